@@ -1,0 +1,35 @@
+namespace ALSAREL.Site.BOM
+{
+    public partial class MaterialProcessEdit
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+
+        protected global::Ext.Net.ResourceManager MainResourceMgr;
+
+        protected global::Ext.Net.FormPanel fpnl;
+
+        protected global::Ext.Net.TextField tfdProcessID;
+
+        protected global::Ext.Net.TextField tfdProcessName;
+
+        protected global::Ext.Net.TextField tfdProcessDscr;
+
+        protected global::Ext.Net.ComboBox cbxdeptname;
+
+        protected global::Ext.Net.ComboBox cbxProcessType;
+
+        protected global::Ext.Net.TextField tfdCreateUser;
+
+        protected global::Ext.Net.TextField tfdCreateDate;
+
+        protected global::Ext.Net.TextField tfdModifyUser;
+
+        protected global::Ext.Net.TextField tfdModifyDate;
+
+        protected global::Ext.Net.TextField tfdRemark;
+
+        protected global::Ext.Net.Button btnSave;
+
+        protected global::Ext.Net.Button btnCancle;
+    }
+}

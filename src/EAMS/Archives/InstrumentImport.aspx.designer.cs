@@ -1,0 +1,15 @@
+namespace ALSAREL.Site.EAMS.Archives
+{
+    public partial class InstrumentImport
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::Ext.Net.ResourceManager MainResourceMgr;
+        protected global::Ext.Net.Hidden hdnJson;
+        protected global::Ext.Net.FileUploadField fufDevice;
+        protected global::Ext.Net.Hyperlink hlkGetHelpInfo;
+        protected global::Ext.Net.Button btnUpload;
+        protected global::Ext.Net.GridPanel gpnlDataDetail;
+        protected global::Ext.Net.Store StoreAll;
+        protected global::Ext.Net.Model Model1;
+    }
+}

@@ -1,0 +1,13 @@
+namespace ALSAREL.Site.EAMS.FendeVelArchives
+{
+    public partial class FendeVelDeviceAddForm
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        protected global::Ext.Net.ResourceManager MainResourceMgr;
+        protected global::Ext.Net.Hidden hdnJson;
+        protected global::Ext.Net.Hidden hdnParaJson;
+        protected global::Ext.Net.FormPanel fpnlBasicInfo;
+        protected global::Ext.Net.Button btnSave;
+        protected global::Ext.Net.Button btnCancle;
+    }
+}

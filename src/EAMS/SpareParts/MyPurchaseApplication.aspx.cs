@@ -1,0 +1,60 @@
+using System;
+using System.Net.Mail;
+using System.Xml.Linq;
+using System.Web.Services;
+using Ext.Net;
+using System.Web.UI.WebControls;
+using ALSAREL.Component.Tools.DotNetCode;
+using ALSAREL.Component.Tools.DotNetJson;
+using ALSAREL.Component.Tools.DotNetXml;
+using ALSAREL.Component.Tools.DotNetUI;
+using ALSAREL.Core.Bussiness.WELVALIA;
+using ALSAREL.Core.Bussiness.EAP;
+using ALSAREL.Core.Bussiness.EAMS;
+using ALSAREL.Core.Model;
+namespace ALSAREL.Site.EAMS.SpareParts
+{
+    public partial class MyPurchaseApplication : PageBase
+    {
+        bllSparePart _bllSparePart = new bllSparePart();
+        string currentUser = new LoginUserInfo().UserID;
+
+        protected void Page_Load(object sender, EventArgs e)
+        {
+            if (!X.IsAjaxRequest)
+            {
+                dfdStart.Value = DateTime.Today.AddMonths(-1);
+                dfdEnd.Value = DateTime.Today;
+            }
+        }
+        protected void BindDemand(object sender, StoreReadDataEventArgs e)
+        {
+            sreDemand.DataSource = _bllSparePart.GetUserPurchaseDemands(currentUser, Convert.ToDateTime(dfdStart.Value), Convert.ToDateTime(dfdEnd.Value));
+            sreDemand.DataBind();
+        }
+
+        protected void BindDetail(object sender, StoreReadDataEventArgs e)
+        {
+            RowSelectionModel sm = gpnlDemand.SelectionModel.Primary as RowSelectionModel;
+            if (sm.SelectedRows.Count > 0)
+            {
+                sreDetail.DataSource = _bllSparePart.GetPurchaseDemandDetails(sm.SelectedRows[0].RecordID);
+                sreDetail.DataBind();
+            }
+        }
+
+        [Ext.Net.DirectMethod]
+        public void Delete(string demandID)
+        {
+            if (_bllSparePart.CheckPurchaseDemandCanDelete(demandID))
+            {
+                _bllSparePart.DeletePurchaseDemand(new EAM_ATTACHMENT_PUR_DEMAND { DEMAND_ID = demandID });
+                sreDemand.Reload();
+            }
+            else 
+            {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>采购需求已被采纳，不能删除！</font>");
+            }
+        }
+    }
+}

@@ -1,0 +1,48 @@
+namespace ALSAREL.Site.Frame
+{
+    public partial class Default
+    {
+        protected global::Ext.Net.ResourceManager MainResourceMgr;
+        protected global::Ext.Net.Hidden hdnUserId;
+        protected global::Ext.Net.Hidden hdnUserName;
+        protected global::Ext.Net.Hidden hdnUserAccount;
+        protected global::Ext.Net.Hidden hdnToUserId;
+        protected global::Ext.Net.Hidden hdnToUserName;
+        protected global::Ext.Net.Hidden hdnMessageId;
+        protected global::Ext.Net.Panel panelTop;
+        protected global::System.Web.UI.WebControls.Image imgLogo;
+        protected global::System.Web.UI.WebControls.Label lblTitle;
+        protected global::Ext.Net.Toolbar Toolbar1;
+        protected global::Ext.Net.Button buttonChinese;
+        protected global::Ext.Net.Button buttonEnglish;
+        protected global::Ext.Net.SplitButton btnUser;
+        protected global::Ext.Net.Panel pnlUserInfo;
+        protected global::Ext.Net.DisplayField dfdUserName;
+        protected global::Ext.Net.DisplayField dfdLoginTime;
+        protected global::Ext.Net.DisplayField dfdLoginIP;
+        protected global::Ext.Net.ToolbarSeparator ToolbarSeparator3;
+        protected global::Ext.Net.ToolbarSeparator ToolbarSeparator1;
+        protected global::Ext.Net.ToolbarSeparator ToolbarSeparator2;
+        protected global::Ext.Net.ToolbarSeparator ToolbarSeparator5;
+        protected global::Ext.Net.ImageButton BtnSafeExit;
+        protected global::Ext.Net.SegmentedButton groupToolbar;
+        protected global::Ext.Net.Panel pnlLeft;
+        protected global::Ext.Net.TreePanel menuTree;
+        protected global::Ext.Net.StatusBar StatusBar1;
+        protected global::Ext.Net.TabPanel tplCenter;
+        protected global::Ext.Net.Panel Panel1;
+        protected global::Ext.Net.TabCloseMenu TabCloseMenu1;
+        protected global::Ext.Net.Panel panelUser;
+        protected global::Ext.Net.TreePanel tpUser;
+        protected global::Ext.Net.Window winPassword;
+        protected global::Ext.Net.FormPanel panelUserInfo;
+        protected global::Ext.Net.TextField tfUserAccount;
+        protected global::Ext.Net.TextField tfUserName;
+        protected global::Ext.Net.TextField tfCurrentPassword;
+        protected global::Ext.Net.TextField tfNewPassword;
+        protected global::Ext.Net.TextField tfCNewPassword;
+        protected global::Ext.Net.Button btnSavePassword;
+        protected global::Ext.Net.Button btnClosePassword;
+        protected global::Ext.Net.StatusBar PasswordStatusBar;
+    }
+}

@@ -1,0 +1,7 @@
+namespace ALSAREL.Site.MMS
+{
+    public partial class TaskGantt
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlTextArea ta;
+    }
+}

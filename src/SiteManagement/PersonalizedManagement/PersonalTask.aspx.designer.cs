@@ -1,0 +1,7 @@
+namespace ALSAREL.Site.SiteManagement.PersonalizedManagement {
+
+    public partial class PersonalTask {
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,36 @@
+namespace ALSAREL.Site.WIS {
+    
+    
+    /// <summary>
+    /// Archives 的部分类声明。
+    /// </summary>
+    public partial class Archives {
+        
+        /// <summary>
+        /// form1 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+        
+        /// <summary>
+        /// PanelFile 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::Ext.Net.Panel PanelFile;
+        
+        /// <summary>
+        /// wucArchivesUploaderExtend 控件。
+        /// </summary>
+        /// <remarks>
+        /// 自动生成的字段。
+        /// 若要进行修改，请将字段声明从设计器文件移到代码隐藏文件。
+        /// </remarks>
+        protected global::ALSAREL.Site.UserControls.wucArchivesUploaderExtend wucArchivesUploaderExtend;
+    }
+}

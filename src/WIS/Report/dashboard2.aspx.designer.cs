@@ -1,0 +1,7 @@
+namespace ALSAREL.Site.WIS.Report
+{
+    public partial class dashboard2
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

@@ -1,0 +1,6 @@
+namespace ALSAREL.Site.WMS.Unit {
+    
+    
+    public partial class UnitSetting {
+    }
+}
