@@ -1,0 +1,1 @@
+namespace Ext.Net { public static class X { } }
