@@ -10,7 +10,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using ALSAREL.Component.Tools.DotNetEncrypt;
 using ALSAREL.Component.Tools.DotNetConfig;
-using ALSAREL.Component.Tools.String;
 using Ext.Net;
 using System.Xml;
 using System.Linq.Expressions;

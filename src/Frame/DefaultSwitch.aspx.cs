@@ -2,7 +2,6 @@
 /// 设置布局跳转页面
 /// </summary>
 using System;
-using ALSAREL.Component.Tools.DotNetCode.DotNetWeb;
 
 namespace ALSAREL.Site.Frame
 {

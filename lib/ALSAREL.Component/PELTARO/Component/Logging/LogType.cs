@@ -1,0 +1,21 @@
+namespace PELTARO.Component.Logging
+{
+    /// <summary>
+    /// 日志类型（WELVALIA_LOG.LOG_TYPE）
+    /// </summary>
+    public enum LogType
+    {
+        /// <summary>
+        /// 用户登录
+        /// </summary>
+        UserLogin = 201,
+        /// <summary>
+        /// 用户注销
+        /// </summary>
+        UserLogOut = 202,
+        /// <summary>
+        /// 页面访问
+        /// </summary>
+        PageVisit = 203
+    }
+}

@@ -1,0 +1,319 @@
+// Ext.NET stand-in: the base of every control. Controls render plain HTML; a property set during a
+// DirectEvent or DirectMethod marks the control changed, and the answer carries its new HTML.
+using System;
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Ext.Net
+{
+    [ParseChildren(false), PersistChildren(true)]
+    public abstract class Component : WebControl
+    {
+        private bool hidden;
+        private string title;
+
+        public bool Hidden
+        {
+            get { return hidden; }
+            set { hidden = value; Changed(); }
+        }
+
+        public string Title
+        {
+            get { return title; }
+            set { title = value; Changed(); }
+        }
+
+        public string Html { get; set; }
+        public string Cls { get; set; }
+
+        /// <summary>Records that this control is to be sent again in a DirectEvent answer.</summary>
+        protected void Changed()
+        {
+            if (Page != null && X.IsAjaxRequest && !DirectResponse.Current.Changed.Contains(this))
+                DirectResponse.Current.Changed.Add(this);
+        }
+
+        public void Show()
+        {
+            Hidden = false;
+        }
+
+        public void Hide()
+        {
+            Hidden = true;
+        }
+
+        /// <summary>The posted value of this control, or null when the request did not post it.</summary>
+        protected string PostedValue
+        {
+            get
+            {
+                HttpContext ctx = HttpContext.Current;
+                if (ctx == null || ctx.Request.HttpMethod != "POST") return null;
+                return ctx.Request.Form[UniqueID] ?? (UniqueID != ID ? ctx.Request.Form[ID] : null);
+            }
+        }
+
+        /// <summary>Raises the named DirectEvent (e.g. "Click") of this control.</summary>
+        public virtual void FireDirectEvent(string name, DirectEventArgs e)
+        {
+            throw new HttpException(400, ID + " has no DirectEvent " + name);
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Class, "x-" + GetType().Name.ToLowerInvariant() + (Cls != null ? " " + Cls : ""));
+            if (Hidden) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+            writer.RenderBeginTag(HtmlTextWriterTag.Div);
+            if (!string.IsNullOrEmpty(Title))
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Class, "x-title");
+                writer.RenderBeginTag(HtmlTextWriterTag.Div);
+                writer.WriteEncodedText(Title);
+                writer.RenderEndTag();
+            }
+            if (Html != null) writer.Write(Html);
+            RenderContents(writer);
+            writer.RenderEndTag();
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            RenderChildren(writer);
+        }
+    }
+
+    /// <summary>Panels, forms, windows and other boxes: their markup children are their items.</summary>
+    public class Container : Component { }
+    public class Panel : Container { }
+    public class FormPanel : Panel { }
+    public class Window : Panel { }
+    public class Viewport : Container { }
+    public class FieldSet : Panel { }
+
+    /// <summary>Sends the page's client script; the rest happens in DirectRequestModule.</summary>
+    public class ResourceManager : Component
+    {
+        protected override void Render(HtmlTextWriter writer) { }
+    }
+
+    public abstract class Field : Component
+    {
+        public string FieldLabel { get; set; }
+        public string Name { get; set; }
+        public bool AllowBlank { get; set; } = true;
+        public bool ReadOnly { get; set; }
+
+        protected override void OnInit(EventArgs e)
+        {
+            base.OnInit(e);
+            if (X.IsAjaxRequest) LoadPosted(PostedValue);
+        }
+
+        /// <summary>Takes the value the request posted for this field.</summary>
+        protected abstract void LoadPosted(string value);
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            if (!string.IsNullOrEmpty(FieldLabel))
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.For, ClientID + "_input");
+                writer.RenderBeginTag(HtmlTextWriterTag.Label);
+                writer.WriteEncodedText(FieldLabel);
+                writer.RenderEndTag();
+            }
+            RenderInput(writer);
+        }
+
+        protected abstract void RenderInput(HtmlTextWriter writer);
+
+        protected void AddInputAttributes(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_input");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            if (ReadOnly) writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
+            foreach (string key in Attributes.Keys) writer.AddAttribute(key, Attributes[key]);
+        }
+    }
+
+    public class TextField : Field
+    {
+        private string text = "";
+
+        public virtual string Text
+        {
+            get { return text; }
+            set { text = value ?? ""; Changed(); }
+        }
+
+        public object Value
+        {
+            get { return Text; }
+            set { Text = value == null ? "" : value.ToString(); }
+        }
+
+        public string InputType { get; set; }
+        public string EmptyText { get; set; }
+
+        public void SetValue(object value)
+        {
+            Value = value;
+        }
+
+        protected override void LoadPosted(string value)
+        {
+            if (value != null) text = value;
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, string.Equals(InputType, "Password", StringComparison.OrdinalIgnoreCase) ? "password" : "text");
+            if (Attributes["value"] == null) writer.AddAttribute(HtmlTextWriterAttribute.Value, Text);
+            if (EmptyText != null) writer.AddAttribute("placeholder", EmptyText);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+    }
+
+    public class TextArea : TextField
+    {
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Textarea);
+            writer.WriteEncodedText(Text);
+            writer.RenderEndTag();
+        }
+    }
+
+    public class Checkbox : Field
+    {
+        private bool isChecked;
+
+        public bool Checked
+        {
+            get { return isChecked; }
+            set { isChecked = value; Changed(); }
+        }
+
+        public string BoxLabel { get; set; }
+
+        protected override void LoadPosted(string value)
+        {
+            isChecked = value != null && value != "false" && value != "0";
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "checkbox");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, "true");
+            if (Checked) writer.AddAttribute(HtmlTextWriterAttribute.Checked, "checked");
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+            if (BoxLabel != null) writer.WriteEncodedText(BoxLabel);
+        }
+    }
+
+    /// <summary>A drop-down list; its options are ListItem children (Text, Value).</summary>
+    public class SelectBox : Field
+    {
+        private string value = "";
+        public ListItemCollection Items { get; } = new ListItemCollection();
+
+        public string SelectedValue
+        {
+            get { return value; }
+            set { this.value = value ?? ""; Changed(); }
+        }
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is ListItem) Items.Add((ListItem)obj);
+            else base.AddParsedSubObject(obj);
+        }
+
+        protected override void LoadPosted(string posted)
+        {
+            if (posted != null) value = posted;
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Select);
+            foreach (ListItem item in Items)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value);
+                if (item.Value == value) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(item.Text);
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+        }
+    }
+
+    public class ListItem : Control
+    {
+        public string Text { get; set; }
+        private string value;
+
+        public string Value
+        {
+            get { return value ?? Text; }
+            set { this.value = value; }
+        }
+
+        public ListItem() { }
+
+        public ListItem(string text) { Text = text; }
+
+        public ListItem(string text, string value)
+        {
+            Text = text;
+            this.value = value;
+        }
+    }
+
+    public class ListItemCollection : System.Collections.Generic.List<ListItem> { }
+
+    /// <summary>A button; OnDirectClick (or DirectEvent "Click") runs on the server, Handler is client script.</summary>
+    public class Button : Component
+    {
+        private string text;
+
+        public string Text
+        {
+            get { return text; }
+            set { text = value; Changed(); }
+        }
+
+        public string Handler { get; set; }
+
+        public event DirectEventHandler DirectClick;
+
+        public override void FireDirectEvent(string name, DirectEventArgs e)
+        {
+            if (name == "Click" && DirectClick != null) DirectClick(this, e);
+            else base.FireDirectEvent(name, e);
+        }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "button");
+            if (Hidden) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
+            string click = Handler ?? "";
+            if (DirectClick != null) click += ";Ext.net.directEvent('" + ID + "','Click')";
+            writer.AddAttribute(HtmlTextWriterAttribute.Onclick, click);
+            writer.RenderBeginTag(HtmlTextWriterTag.Button);
+            writer.WriteEncodedText(Text ?? "");
+            writer.RenderEndTag();
+        }
+    }
+}

@@ -1,0 +1,107 @@
+// Ext.NET stand-in: event arguments and attributes the pages use.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace Ext.Net
+{
+    [AttributeUsage(AttributeTargets.Method)]
+    public class DirectMethodAttribute : Attribute
+    {
+        public string Namespace { get; set; }
+    }
+
+    public class Parameter
+    {
+        public string Name { get; set; }
+        public string Value { get; set; }
+
+        public Parameter() { }
+
+        public Parameter(string name, string value)
+        {
+            Name = name;
+            Value = value;
+        }
+    }
+
+    /// <summary>Extra parameters posted as the JSON object __ExtraParams, in their order.</summary>
+    public class ParameterCollection : List<Parameter>
+    {
+        public Parameter this[string name]
+        {
+            get { return this.FirstOrDefault(p => p.Name == name); }
+        }
+    }
+
+    public class DirectEventArgs : EventArgs
+    {
+        public ParameterCollection ExtraParams { get; private set; }
+        public string Name { get; private set; }
+
+        public DirectEventArgs(string name, string extraParamsJson)
+        {
+            Name = name;
+            ExtraParams = new ParameterCollection();
+            if (string.IsNullOrEmpty(extraParamsJson)) return;
+            foreach (JProperty p in JObject.Parse(extraParamsJson).Properties())
+                ExtraParams.Add(new Parameter(p.Name, p.Value.Type == JTokenType.String ? (string)p.Value : p.Value.ToString(Newtonsoft.Json.Formatting.None)));
+        }
+    }
+
+    public delegate void DirectEventHandler(object sender, DirectEventArgs e);
+
+    public static class JSON
+    {
+        public static string Serialize(object obj)
+        {
+            return JsonConvert.SerializeObject(obj);
+        }
+
+        public static T Deserialize<T>(string json)
+        {
+            return JsonConvert.DeserializeObject<T>(json);
+        }
+
+        public static object Deserialize(string json)
+        {
+            return JsonConvert.DeserializeObject(json);
+        }
+    }
+
+    /// <summary>Turns submitted grid records (a JSON array) into &lt;records&gt;&lt;record&gt;&lt;FIELD&gt;value...</summary>
+    public class StoreSubmitDataEventArgs : EventArgs
+    {
+        private readonly string json;
+
+        public StoreSubmitDataEventArgs(string json, object parameters)
+        {
+            this.json = json;
+        }
+
+        public XmlNode Xml
+        {
+            get
+            {
+                XmlDocument doc = new XmlDocument();
+                XmlElement records = doc.CreateElement("records");
+                doc.AppendChild(records);
+                foreach (JObject o in JArray.Parse(json).OfType<JObject>())
+                {
+                    XmlElement record = doc.CreateElement("record");
+                    foreach (JProperty p in o.Properties())
+                    {
+                        XmlElement field = doc.CreateElement(XmlConvert.EncodeLocalName(p.Name));
+                        field.InnerText = p.Value.Type == JTokenType.Null ? "" : p.Value.ToString();
+                        record.AppendChild(field);
+                    }
+                    records.AppendChild(record);
+                }
+                return doc;
+            }
+        }
+    }
+}

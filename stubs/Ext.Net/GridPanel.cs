@@ -1,0 +1,130 @@
+// Ext.NET stand-in: stores and grids. A grid renders its store's records as a table.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+
+namespace Ext.Net
+{
+    public class ColumnBase : Control
+    {
+        public string Text { get; set; }
+        public string DataIndex { get; set; }
+        public bool Hidden { get; set; }
+        public int Width { get; set; }
+    }
+
+    public class Column : ColumnBase { }
+
+    public class ColumnCollection : List<ColumnBase> { }
+
+    public class ColumnModel
+    {
+        public ColumnCollection Columns { get; } = new ColumnCollection();
+    }
+
+    public class ModelField : Control
+    {
+        public string Name { get; set; }
+    }
+
+    /// <summary>Holds records; DataBind reads DataSource (DataTable, list of objects or dictionaries).</summary>
+    public class Store : Component
+    {
+        public object DataSource { get; set; }
+        public List<Dictionary<string, object>> Records { get; } = new List<Dictionary<string, object>>();
+        public List<ModelField> Fields { get; } = new List<ModelField>();
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is ModelField) Fields.Add((ModelField)obj);
+            else base.AddParsedSubObject(obj);
+        }
+
+        public override void DataBind()
+        {
+            Records.Clear();
+            IEnumerable rows = DataSource is DataTable ? ((DataTable)DataSource).Rows : DataSource as IEnumerable;
+            if (rows != null) foreach (object row in rows) Records.Add(ToRecord(row));
+            Changed();
+            Control grid = Parent as GridPanel;
+            if (grid != null && X.IsAjaxRequest && !DirectResponse.Current.Changed.Contains((Component)grid)) DirectResponse.Current.Changed.Add((Component)grid);
+        }
+
+        private static Dictionary<string, object> ToRecord(object row)
+        {
+            Dictionary<string, object> rec = new Dictionary<string, object>();
+            DataRow dr = row as DataRow;
+            if (dr != null)
+            {
+                foreach (DataColumn c in dr.Table.Columns) rec[c.ColumnName] = dr[c] == DBNull.Value ? null : dr[c];
+                return rec;
+            }
+            IDictionary dict = row as IDictionary;
+            if (dict != null)
+            {
+                foreach (DictionaryEntry e in dict) rec[e.Key.ToString()] = e.Value;
+                return rec;
+            }
+            foreach (PropertyDescriptor p in TypeDescriptor.GetProperties(row)) rec[p.Name] = p.GetValue(row);
+            return rec;
+        }
+
+        protected override void Render(HtmlTextWriter writer) { }
+    }
+
+    public class GridPanel : Panel
+    {
+        public ColumnModel ColumnModel { get; } = new ColumnModel();
+        public Store Store { get; private set; }
+
+        public Store GetStore()
+        {
+            return Store;
+        }
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is ColumnBase) ColumnModel.Columns.Add((ColumnBase)obj);
+            else
+            {
+                if (obj is Store) Store = (Store)obj;
+                base.AddParsedSubObject(obj);
+            }
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            base.RenderContents(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Table);
+            writer.RenderBeginTag(HtmlTextWriterTag.Tr);
+            List<ColumnBase> cols = ColumnModel.Columns.Where(c => !c.Hidden).ToList();
+            foreach (ColumnBase c in cols)
+            {
+                writer.RenderBeginTag(HtmlTextWriterTag.Th);
+                writer.WriteEncodedText(c.Text ?? "");
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+            if (Store != null)
+                foreach (Dictionary<string, object> rec in Store.Records)
+                {
+                    writer.AddAttribute("data-record", JSON.Serialize(rec));
+                    writer.RenderBeginTag(HtmlTextWriterTag.Tr);
+                    foreach (ColumnBase c in cols)
+                    {
+                        object v;
+                        writer.RenderBeginTag(HtmlTextWriterTag.Td);
+                        if (c.DataIndex != null && rec.TryGetValue(c.DataIndex, out v) && v != null) writer.WriteEncodedText(Convert.ToString(v));
+                        writer.RenderEndTag();
+                    }
+                    writer.RenderEndTag();
+                }
+            writer.RenderEndTag();
+        }
+    }
+}

@@ -1,1 +1,0 @@
-namespace Ext.Net { public static class X { } }
