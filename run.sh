@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Start script of the ALSAREL ERP site.
-#   ./run.sh          build when needed, start MariaDB (schema loaded from db/ when empty),
+#   ./run.sh          build, start MariaDB (schema loaded from db/ when empty),
 #                     fastcgi-mono-server4 and nginx; the site answers on http://127.0.0.1:$SITE_PORT/
 #   ./run.sh test     build, start what is not running, run the tests
 #   ./run.sh stop     stop the site (MariaDB keeps running)
@@ -87,16 +87,19 @@ stop_site() {
 
 case "${1:-start}" in
     start)
-        [ -f src/bin/ALSAREL.Site.dll ] || build
+        build
+        stop_site
         start_db
         start_site
         ;;
     test)
         build
+        stop_site
         start_db
         start_site
         export ALSAREL_URL="http://127.0.0.1:$SITE_PORT/" ALSAREL_SITE="$ROOT/src"
-        mono ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe \
+        packages=$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')
+        mono "$packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" \
             tests/bin/Debug/net48/ALSAREL.Tests.dll -parallel none -noshadow | tee "$RUN/test.log"
         ;;
     stop)

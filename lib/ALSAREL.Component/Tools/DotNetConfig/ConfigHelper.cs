@@ -18,33 +18,20 @@ namespace ALSAREL.Component.Tools.DotNetConfig
         private const string ConfigFileName = "App_Code/Config.xml";
 
         /// <summary>
-        /// 取得配置项的值：先读 App_Code/Config.xml，没有时读 Web.config 的 appSettings；都没有时返回 null
+        /// 取得配置项的值：读 App_Code/Config.xml（文件不存在时读 Web.config 的 appSettings）；没有时返回 null
         /// </summary>
         /// <param name="key">配置项名称</param>
         public static string GetAppSettings(string key)
         {
             string file = GetConfigFile();
-            if (file != null && File.Exists(file))
+            if (file == null || !File.Exists(file))
             {
-                try
-                {
-                    XmlDocument xDoc = new XmlDocument();
-                    xDoc.Load(file);
-                    XmlElement node = FindNode(xDoc, "appSettings/add", key);
-                    if (node != null)
-                    {
-                        return node.GetAttribute("value");
-                    }
-                }
-                catch (XmlException)
-                {
-                    // 文件正在被改写时读不全，退回 Web.config 的设置
-                }
-                catch (IOException)
-                {
-                }
+                return ConfigurationManager.AppSettings[key];
             }
-            return ConfigurationManager.AppSettings[key];
+            XmlDocument xDoc = new XmlDocument();
+            xDoc.Load(file);
+            XmlElement node = FindNode(xDoc, "appSettings/add", key);
+            return node == null ? null : node.GetAttribute("value");
         }
 
         /// <summary>

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>
+    /// A user of the running site: one cookie jar, pages fetched without following redirects,
+    /// DirectEvents and DirectMethods posted in the stand-in's request forms (README).
+    /// </summary>
+    public class SiteClient
+    {
+        public static readonly string Url = Environment.GetEnvironmentVariable("ALSAREL_URL") ?? "http://127.0.0.1:8080/";
+        public static readonly string Root = Environment.GetEnvironmentVariable("ALSAREL_SITE") ?? "src";
+
+        public readonly CookieContainer Cookies = new CookieContainer();
+        private readonly HttpClient http;
+
+        public SiteClient()
+        {
+            http = new HttpClient(new HttpClientHandler { CookieContainer = Cookies, AllowAutoRedirect = false }) { BaseAddress = new Uri(Url) };
+        }
+
+        public HttpResponseMessage Get(string path)
+        {
+            return http.GetAsync(path).Result;
+        }
+
+        public string Location(string path)
+        {
+            HttpResponseMessage r = Get(path);
+            return r.Headers.Location == null ? null : r.Headers.Location.ToString();
+        }
+
+        public JObject Post(string path, IDictionary<string, string> form)
+        {
+            HttpResponseMessage r = http.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+            string body = r.Content.ReadAsStringAsync().Result;
+            if (r.Content.Headers.ContentType == null || r.Content.Headers.ContentType.MediaType != "application/json")
+                throw new InvalidOperationException(path + " answered " + (int)r.StatusCode + ": " + body);
+            return JObject.Parse(body);
+        }
+
+        public JObject DirectEvent(string path, string target, object fields = null, object extraParams = null)
+        {
+            Dictionary<string, string> form = Fields(fields);
+            form["__DirectEvent"] = target;
+            if (extraParams != null) form["__ExtraParams"] = JsonConvert.SerializeObject(extraParams);
+            return Post(path, form);
+        }
+
+        public JObject DirectMethod(string path, string method, object[] args, object fields = null)
+        {
+            Dictionary<string, string> form = Fields(fields);
+            form["__DirectMethod"] = method;
+            form["__DirectArgs"] = JsonConvert.SerializeObject(args ?? new object[0]);
+            return Post(path, form);
+        }
+
+        private static Dictionary<string, string> Fields(object fields)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            if (fields != null)
+                foreach (var p in fields.GetType().GetProperties()) form[p.Name] = Convert.ToString(p.GetValue(fields, null));
+            return form;
+        }
+
+        public static string Messages(JObject answer)
+        {
+            return string.Join("\n", answer["messages"].Select(m => (string)m["text"]));
+        }
+
+        public static string ConfigFile
+        {
+            get { return Path.Combine(Root, "App_Code", "Config.xml"); }
+        }
+
+        /// <summary>Registers the server the way a user does, if it is not yet registered.</summary>
+        public static void EnsureRegistered()
+        {
+            SiteClient c = new SiteClient();
+            if (c.Location("Frame/DefaultSwitch.aspx") == "/Frame/WebRegist.aspx")
+                c.DirectEvent("Frame/WebRegist.aspx", "btnRegist.Click");
+        }
+
+        /// <summary>A registered server and a user signed in with the given account and password.</summary>
+        public static SiteClient SignedIn(string account, string password)
+        {
+            EnsureRegistered();
+            SiteClient c = new SiteClient();
+            JObject answer = c.DirectEvent("Frame/Login.aspx", "btnSubmit.Click", new { txtUserName = account, txtPassword = password });
+            if ((string)answer["redirect"] != "DefaultSwitch.aspx") throw new InvalidOperationException(Messages(answer));
+            return c;
+        }
+    }
+}
