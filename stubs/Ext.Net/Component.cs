@@ -8,7 +8,7 @@ using System.Web.UI.WebControls;
 namespace Ext.Net
 {
     [ParseChildren(false), PersistChildren(true)]
-    public abstract class Component : WebControl
+    public abstract partial class Component : WebControl
     {
         private bool hidden;
         private string title;
@@ -87,20 +87,20 @@ namespace Ext.Net
     }
 
     /// <summary>Panels, forms, windows and other boxes: their markup children are their items.</summary>
-    public class Container : Component { }
-    public class Panel : Container { }
-    public class FormPanel : Panel { }
-    public class Window : Panel { }
-    public class Viewport : Container { }
-    public class FieldSet : Panel { }
+    public partial class Container : Component { }
+    public partial class Panel : Container { }
+    public partial class FormPanel : Panel { }
+    public partial class Window : Panel { }
+    public partial class Viewport : Container { }
+    public partial class FieldSet : Panel { }
 
     /// <summary>Sends the page's client script; the rest happens in DirectRequestModule.</summary>
-    public class ResourceManager : Component
+    public partial class ResourceManager : Component
     {
         protected override void Render(HtmlTextWriter writer) { }
     }
 
-    public abstract class Field : Component
+    public abstract partial class Field : Component
     {
         public string FieldLabel { get; set; }
         public string Name { get; set; }
@@ -139,7 +139,7 @@ namespace Ext.Net
         }
     }
 
-    public class TextField : Field
+    public partial class TextField : Field
     {
         private string text = "";
 
@@ -179,7 +179,7 @@ namespace Ext.Net
         }
     }
 
-    public class TextArea : TextField
+    public partial class TextArea : TextField
     {
         protected override void RenderInput(HtmlTextWriter writer)
         {
@@ -190,7 +190,7 @@ namespace Ext.Net
         }
     }
 
-    public class Checkbox : Field
+    public partial class Checkbox : Field
     {
         private bool isChecked;
 
@@ -220,7 +220,7 @@ namespace Ext.Net
     }
 
     /// <summary>A drop-down list; its options are ListItem children (Text, Value).</summary>
-    public class SelectBox : Field
+    public partial class SelectBox : Field
     {
         private string value = "";
         public ListItemCollection Items { get; } = new ListItemCollection();
@@ -258,7 +258,7 @@ namespace Ext.Net
         }
     }
 
-    public class ListItem : Control
+    public partial class ListItem : Control
     {
         public string Text { get; set; }
         private string value;
@@ -280,10 +280,10 @@ namespace Ext.Net
         }
     }
 
-    public class ListItemCollection : System.Collections.Generic.List<ListItem> { }
+    public partial class ListItemCollection : System.Collections.Generic.List<ListItem> { }
 
     /// <summary>A button; OnDirectClick (or DirectEvent "Click") runs on the server, Handler is client script.</summary>
-    public class Button : Component
+    public partial class Button : Component
     {
         private string text;
 

@@ -14,7 +14,7 @@ using Newtonsoft.Json.Linq;
 
 namespace Ext.Net
 {
-    public class DirectRequestModule : IHttpModule
+    public partial class DirectRequestModule : IHttpModule
     {
         public void Init(HttpApplication app)
         {

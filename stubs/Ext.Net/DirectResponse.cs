@@ -10,7 +10,7 @@ using System.Web;
 namespace Ext.Net
 {
     /// <summary>The effects queued during one request (messages, scripts, redirect, result).</summary>
-    public class DirectResponse
+    public partial class DirectResponse
     {
         public List<Dictionary<string, string>> Messages = new List<Dictionary<string, string>>();
         public StringBuilder Script = new StringBuilder();
@@ -37,7 +37,7 @@ namespace Ext.Net
         }
     }
 
-    public static class X
+    public static partial class X
     {
         /// <summary>True for a DirectEvent, a DirectMethod call or a store read (see README).</summary>
         public static bool IsAjaxRequest
@@ -73,7 +73,7 @@ namespace Ext.Net
         }
     }
 
-    public class JsHelper
+    public partial class JsHelper
     {
         public void AddScript(string script)
         {
@@ -81,7 +81,7 @@ namespace Ext.Net
         }
     }
 
-    public class MessageBox
+    public partial class MessageBox
     {
         public MessageBoxConfig Alert(string title, string msg)
         {
@@ -95,7 +95,7 @@ namespace Ext.Net
     }
 
     /// <summary>A message that is shown only when Show() is called.</summary>
-    public class MessageBoxConfig
+    public partial class MessageBoxConfig
     {
         private readonly string type, title, text;
 

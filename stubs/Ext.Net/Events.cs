@@ -9,12 +9,12 @@ using Newtonsoft.Json.Linq;
 namespace Ext.Net
 {
     [AttributeUsage(AttributeTargets.Method)]
-    public class DirectMethodAttribute : Attribute
+    public partial class DirectMethodAttribute : Attribute
     {
         public string Namespace { get; set; }
     }
 
-    public class Parameter
+    public partial class Parameter
     {
         public string Name { get; set; }
         public string Value { get; set; }
@@ -29,7 +29,7 @@ namespace Ext.Net
     }
 
     /// <summary>Extra parameters posted as the JSON object __ExtraParams, in their order.</summary>
-    public class ParameterCollection : List<Parameter>
+    public partial class ParameterCollection : List<Parameter>
     {
         public Parameter this[string name]
         {
@@ -37,7 +37,7 @@ namespace Ext.Net
         }
     }
 
-    public class DirectEventArgs : EventArgs
+    public partial class DirectEventArgs : EventArgs
     {
         public ParameterCollection ExtraParams { get; private set; }
         public string Name { get; private set; }
@@ -54,7 +54,7 @@ namespace Ext.Net
 
     public delegate void DirectEventHandler(object sender, DirectEventArgs e);
 
-    public static class JSON
+    public static partial class JSON
     {
         public static string Serialize(object obj)
         {
@@ -73,7 +73,7 @@ namespace Ext.Net
     }
 
     /// <summary>Turns submitted grid records (a JSON array) into &lt;records&gt;&lt;record&gt;&lt;FIELD&gt;value...</summary>
-    public class StoreSubmitDataEventArgs : EventArgs
+    public partial class StoreSubmitDataEventArgs : EventArgs
     {
         private readonly string json;
 

@@ -10,7 +10,7 @@ using System.Web.UI;
 
 namespace Ext.Net
 {
-    public class ColumnBase : Control
+    public partial class ColumnBase : Control
     {
         public string Text { get; set; }
         public string DataIndex { get; set; }
@@ -18,22 +18,22 @@ namespace Ext.Net
         public int Width { get; set; }
     }
 
-    public class Column : ColumnBase { }
+    public partial class Column : ColumnBase { }
 
-    public class ColumnCollection : List<ColumnBase> { }
+    public partial class ColumnCollection : List<ColumnBase> { }
 
-    public class ColumnModel
+    public partial class ColumnModel
     {
         public ColumnCollection Columns { get; } = new ColumnCollection();
     }
 
-    public class ModelField : Control
+    public partial class ModelField : Control
     {
         public string Name { get; set; }
     }
 
     /// <summary>Holds records; DataBind reads DataSource (DataTable, list of objects or dictionaries).</summary>
-    public class Store : Component
+    public partial class Store : Component
     {
         public object DataSource { get; set; }
         public List<Dictionary<string, object>> Records { get; } = new List<Dictionary<string, object>>();
@@ -77,7 +77,7 @@ namespace Ext.Net
         protected override void Render(HtmlTextWriter writer) { }
     }
 
-    public class GridPanel : Panel
+    public partial class GridPanel : Panel
     {
         public ColumnModel ColumnModel { get; } = new ColumnModel();
         public Store Store { get; private set; }

@@ -16,7 +16,7 @@ namespace Ext.Net
 
     public enum ParameterMode { Auto, Value, Raw }
 
-    public class ConfigItem
+    public partial class ConfigItem
     {
         public string Name { get; set; }
         public string Value { get; set; }
@@ -34,7 +34,7 @@ namespace Ext.Net
         public ConfigItem(string name, string value) : this(name, value, ParameterMode.Value) { }
     }
 
-    public class ConfigItemCollection : List<ConfigItem>
+    public partial class ConfigItemCollection : List<ConfigItem>
     {
         public ConfigItem this[string name]
         {
@@ -43,7 +43,7 @@ namespace Ext.Net
     }
 
     /// <summary>A tree node; custom attributes travel with it to the page (attribute "data-NAME").</summary>
-    public class Node
+    public partial class Node
     {
         public string NodeID { get; set; }
         public string Text { get; set; }
@@ -96,7 +96,7 @@ namespace Ext.Net
         }
     }
 
-    public class NodeCollection : List<Node>
+    public partial class NodeCollection : List<Node>
     {
         public NodeCollection() { }
 
@@ -108,7 +108,7 @@ namespace Ext.Net
         }
     }
 
-    public class SubmittedNode
+    public partial class SubmittedNode
     {
         public string NodeID { get; set; }
         public string Text { get; set; }
@@ -116,10 +116,10 @@ namespace Ext.Net
         public Dictionary<string, string> Attributes { get; set; } = new Dictionary<string, string>();
     }
 
-    public class SubmittedNodeCollection : List<SubmittedNode> { }
+    public partial class SubmittedNodeCollection : List<SubmittedNode> { }
 
     /// <summary>An event of the calendar panel.</summary>
-    public class EventModel
+    public partial class EventModel
     {
         public int? EventId { get; set; }
         public int? CalendarId { get; set; }
@@ -134,5 +134,5 @@ namespace Ext.Net
         public bool? IsNew { get; set; }
     }
 
-    public class SelectedListItemCollection : List<ListItem> { }
+    public partial class SelectedListItemCollection : List<ListItem> { }
 }
