@@ -1,6 +1,7 @@
 // Ext.NET stand-in: the base of every control. Controls render plain HTML; a property set during a
 // DirectEvent or DirectMethod marks the control changed, and the answer carries its new HTML.
 using System;
+using System.Linq;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
@@ -56,10 +57,17 @@ namespace Ext.Net
             }
         }
 
-        /// <summary>Raises the named DirectEvent (e.g. "Click") of this control.</summary>
+        /// <summary>Raises the named DirectEvent (e.g. "Click") of this control: a DirectEvent child of that name.</summary>
         public virtual void FireDirectEvent(string name, DirectEventArgs e)
         {
-            throw new HttpException(400, ID + " has no DirectEvent " + name);
+            DirectEvent de = Controls.OfType<DirectEvent>().FirstOrDefault(d => d.Name == name);
+            if (de == null) throw new HttpException(400, ID + " has no DirectEvent " + name);
+            de.Fire(this, e);
+        }
+
+        protected bool HasDirectEvent(string name)
+        {
+            return Controls.OfType<DirectEvent>().Any(d => d.Name == name);
         }
 
         protected override void Render(HtmlTextWriter writer)
@@ -219,44 +227,7 @@ namespace Ext.Net
         }
     }
 
-    /// <summary>A drop-down list; its options are ListItem children (Text, Value).</summary>
-    public partial class SelectBox : Field
-    {
-        private string value = "";
-        public ListItemCollection Items { get; } = new ListItemCollection();
-
-        public string SelectedValue
-        {
-            get { return value; }
-            set { this.value = value ?? ""; Changed(); }
-        }
-
-        protected override void AddParsedSubObject(object obj)
-        {
-            if (obj is ListItem) Items.Add((ListItem)obj);
-            else base.AddParsedSubObject(obj);
-        }
-
-        protected override void LoadPosted(string posted)
-        {
-            if (posted != null) value = posted;
-        }
-
-        protected override void RenderInput(HtmlTextWriter writer)
-        {
-            AddInputAttributes(writer);
-            writer.RenderBeginTag(HtmlTextWriterTag.Select);
-            foreach (ListItem item in Items)
-            {
-                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value);
-                if (item.Value == value) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
-                writer.RenderBeginTag(HtmlTextWriterTag.Option);
-                writer.WriteEncodedText(item.Text);
-                writer.RenderEndTag();
-            }
-            writer.RenderEndTag();
-        }
-    }
+    public partial class SelectBox : ComboBox { }
 
     public partial class ListItem : Control
     {
@@ -299,21 +270,8 @@ namespace Ext.Net
 
         public override void FireDirectEvent(string name, DirectEventArgs e)
         {
-            if (name == "Click" && DirectClick != null) DirectClick(this, e);
+            if (name == "Click" && DirectClick != null && !HasDirectEvent(name)) DirectClick(this, e);
             else base.FireDirectEvent(name, e);
-        }
-
-        protected override void Render(HtmlTextWriter writer)
-        {
-            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
-            writer.AddAttribute(HtmlTextWriterAttribute.Type, "button");
-            if (Hidden) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
-            string click = Handler ?? "";
-            if (DirectClick != null) click += ";Ext.net.directEvent('" + ID + "','Click')";
-            writer.AddAttribute(HtmlTextWriterAttribute.Onclick, click);
-            writer.RenderBeginTag(HtmlTextWriterTag.Button);
-            writer.WriteEncodedText(Text ?? "");
-            writer.RenderEndTag();
         }
     }
 }

@@ -152,7 +152,7 @@ namespace Ext.Net
                 "Ext.net.post=function(extra){var f=document.forms[0];var d=new URLSearchParams(f?new FormData(f):undefined);" +
                 "for(var k in extra)d.set(k,extra[k]);return fetch(location.href,{method:'POST',body:d,credentials:'same-origin'})" +
                 ".then(function(r){return r.json();}).then(Ext.net.apply);};\n" +
-                "Ext.net.apply=function(a){for(var id in a.updates||{}){var e=document.getElementById(id);if(e)e.outerHTML=a.updates[id];}" +
+                "Ext.net.apply=function(a){for(var id in a.updates||{}){var e=document.getElementById(id);if(e)e.outerHTML=a.updates[id];else document.body.insertAdjacentHTML('beforeend',a.updates[id]);}" +
                 "Ext.net.show(a.messages||[]);if(a.script)eval(a.script);if(a.redirect)location.href=a.redirect;return a.result;};\n" +
                 "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +
                 "d.className='x-msg-'+m.type;d.textContent=(m.title?m.title+' ':'')+m.text;b.appendChild(d);});};\n" +

@@ -14,8 +14,10 @@ namespace Ext.Net
         public string Namespace { get; set; }
     }
 
-    public partial class Parameter
+    public partial class Parameter : System.Web.UI.Control
     {
+        public ParameterMode Mode { get; set; }
+
         public string Name { get; set; }
         public string Value { get; set; }
 
@@ -53,6 +55,25 @@ namespace Ext.Net
     }
 
     public delegate void DirectEventHandler(object sender, DirectEventArgs e);
+
+    /// <summary>A server event of its parent component (markup: &lt;ext:DirectEvent Name="Select" OnEvent="handler"&gt; with Parameter children).</summary>
+    public partial class DirectEvent : System.Web.UI.Control
+    {
+        public string Name { get; set; }
+        public event DirectEventHandler Event;
+
+        public List<Parameter> ExtraParams
+        {
+            get { return Controls.OfType<Parameter>().ToList(); }
+        }
+
+        public void Fire(object sender, DirectEventArgs e)
+        {
+            if (Event != null) Event(sender, e);
+        }
+
+        protected override void Render(System.Web.UI.HtmlTextWriter writer) { }
+    }
 
     public static partial class JSON
     {

@@ -42,7 +42,11 @@ namespace Ext.Net
         protected override void AddParsedSubObject(object obj)
         {
             if (obj is ModelField) Fields.Add((ModelField)obj);
-            else base.AddParsedSubObject(obj);
+            else
+            {
+                if (obj is Model) Model.Add((Model)obj);
+                base.AddParsedSubObject(obj);
+            }
         }
 
         public override void DataBind()
@@ -87,8 +91,11 @@ namespace Ext.Net
             return Store;
         }
 
+        partial void ParsedSubObject(object obj);
+
         protected override void AddParsedSubObject(object obj)
         {
+            ParsedSubObject(obj);
             if (obj is ColumnBase) ColumnModel.Columns.Add((ColumnBase)obj);
             else
             {

@@ -1,0 +1,443 @@
+// Ext.NET stand-in: store reads, models, grid selection and columns, trees, calendar, charts.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Web;
+using System.Web.UI;
+using Newtonsoft.Json;
+
+namespace Ext.Net
+{
+    public partial class StoreReadDataEventArgs : EventArgs
+    {
+        public int Start { get; set; }
+        public int Limit { get; set; }
+        public int Page { get; set; }
+        public int Total { get; set; }
+        public ParameterCollection Parameters { get; } = new ParameterCollection();
+    }
+
+    public delegate void StoreReadDataEventHandler(object sender, StoreReadDataEventArgs e);
+
+    public enum ModelFieldType { Auto, String, Int, Float, Boolean, Date, Object }
+
+    public partial class ModelField
+    {
+        public ModelFieldType Type { get; set; }
+        public string Mapping { get; set; }
+
+        public ModelField() { }
+
+        public ModelField(string name) { Name = name; }
+
+        public ModelField(string name, ModelFieldType type)
+        {
+            Name = name;
+            Type = type;
+        }
+    }
+
+    public partial class Model : Control
+    {
+        public string IDProperty { get; set; }
+        public List<ModelField> Fields { get; } = new List<ModelField>();
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is ModelField) Fields.Add((ModelField)obj);
+            else base.AddParsedSubObject(obj);
+        }
+    }
+
+    public class ModelCollection : List<Model> { }
+
+    public class ReaderCollection : List<object> { }
+
+    public partial class Store
+    {
+        public event StoreReadDataEventHandler ReadData;
+        public int PageSize { get; set; }
+        public bool RemoteSort { get; set; }
+        public bool AutoLoad { get; set; } = true;
+        public ModelCollection Model { get; } = new ModelCollection();
+        public ReaderCollection Reader { get; } = new ReaderCollection();
+
+        public override void FireDirectEvent(string name, DirectEventArgs e)
+        {
+            if (name != "Read" || ReadData == null)
+            {
+                base.FireDirectEvent(name, e);
+                return;
+            }
+            HttpRequest req = HttpContext.Current.Request;
+            StoreReadDataEventArgs args = new StoreReadDataEventArgs();
+            args.Limit = Int(req.Form["limit"], PageSize > 0 ? PageSize : int.MaxValue);
+            args.Page = Int(req.Form["page"], 1);
+            args.Start = Int(req.Form["start"], (args.Page - 1) * (args.Limit == int.MaxValue ? 0 : args.Limit));
+            args.Parameters.AddRange(e.ExtraParams);
+            ReadData(this, args);
+            DirectResponse r = DirectResponse.Current;
+            r.Extra["data"] = Records;
+            r.Extra["total"] = args.Total > 0 ? args.Total : Records.Count;
+        }
+
+        private static int Int(string s, int fallback)
+        {
+            int i;
+            return int.TryParse(s, out i) ? i : fallback;
+        }
+
+        /// <summary>Reads the data again now (the ReadData handler runs on the server).</summary>
+        public void Reload()
+        {
+            if (ReadData != null) ReadData(this, new StoreReadDataEventArgs { Limit = PageSize > 0 ? PageSize : int.MaxValue, Page = 1 });
+            Changed();
+            if (Parent is Component) ((Component)Parent).MarkChanged();
+        }
+
+        public void ClearFilter() { }
+    }
+
+    /// <summary>Builds a page of data and the total count.</summary>
+    public partial class Paging<T>
+    {
+        public List<T> Data { get; set; }
+        public int TotalRecords { get; set; }
+
+        public Paging(IEnumerable<T> data, int totalRecords)
+        {
+            Data = data.ToList();
+            TotalRecords = totalRecords;
+        }
+    }
+
+    public partial class ColumnBase
+    {
+        public string ColumnID { get; set; }
+        public int MaxWidth { get; set; }
+        public int MinWidth { get; set; }
+        public bool Sortable { get; set; }
+        public int Flex { get; set; }
+        public string Align { get; set; }
+        public Renderer Renderer { get; } = new Renderer();
+        public List<ColumnBase> Columns { get; } = new List<ColumnBase>();
+        public ComponentListeners Listeners { get; } = new ComponentListeners();
+
+        public void Show() { Hidden = false; }
+        public void Hide() { Hidden = true; }
+    }
+
+    public class Renderer
+    {
+        public string Fn { get; set; }
+        public string Handler { get; set; }
+    }
+
+    public partial class ColumnCollection
+    {
+        public void AddRange(IEnumerable<ColumnBase> columns)
+        {
+            base.AddRange(columns);
+        }
+    }
+
+    public partial class CheckColumn : Column
+    {
+        public bool Editable { get; set; }
+    }
+
+    public partial class DateColumn : Column
+    {
+        public string Format { get; set; }
+    }
+
+    public partial class NumberColumn : Column
+    {
+        public string Format { get; set; }
+    }
+
+    public partial class RowNumbererColumn : Column { }
+
+    public partial class ImageCommandColumn : Column { }
+
+    public partial class CommandColumn : Column { }
+
+    public partial class TreeColumn : Column { }
+
+    public partial class GridView : Component
+    {
+        public bool StripeRows { get; set; }
+
+        protected override void Render(HtmlTextWriter writer) { }
+    }
+
+    public partial class TreeView : GridView { }
+
+    public partial class DataSorter : Control
+    {
+        public string Property { get; set; }
+        public string Direction { get; set; }
+    }
+
+    public partial class SelectedRow
+    {
+        public string RecordID { get; set; }
+        public int RowIndex { get; set; }
+    }
+
+    public partial class RowSelectionModel : Control
+    {
+        public string Mode { get; set; }
+
+        /// <summary>Posted as &lt;grid ID&gt;_selected: the selected record ids, comma separated.</summary>
+        public List<SelectedRow> SelectedRows
+        {
+            get
+            {
+                string posted = HttpContext.Current.Request.Form[Parent.UniqueID + "_selected"] ?? "";
+                return posted.Split(',').Where(s => s.Length > 0).Select(s => new SelectedRow { RecordID = s }).ToList();
+            }
+        }
+    }
+
+    public partial class CheckboxSelectionModel : RowSelectionModel { }
+
+    public partial class SelectedCell
+    {
+        public string Value { get; set; }
+        public string RecordID { get; set; }
+        public string DataIndex { get; set; }
+    }
+
+    /// <summary>Posted as &lt;grid ID&gt;_cell: JSON {"Value":..,"RecordID":..,"DataIndex":..}.</summary>
+    public partial class CellSelectionModel : Control
+    {
+        public SelectedCell SelectedCell
+        {
+            get
+            {
+                string posted = HttpContext.Current.Request.Form[Parent.UniqueID + "_cell"];
+                return string.IsNullOrEmpty(posted) ? null : JsonConvert.DeserializeObject<SelectedCell>(posted);
+            }
+        }
+    }
+
+    public partial class SelectionModelCollection : List<Control>
+    {
+        public Control Primary
+        {
+            get { return Count == 0 ? null : this[0]; }
+        }
+    }
+
+    public partial class GridPanel
+    {
+        public SelectionModelCollection SelectionModel { get; } = new SelectionModelCollection();
+
+        public Control GetSelectionModel()
+        {
+            return SelectionModel.Primary;
+        }
+
+        partial void ParsedSubObject(object obj)
+        {
+            if (obj is RowSelectionModel || obj is CellSelectionModel) SelectionModel.Add((Control)obj);
+        }
+    }
+
+    public partial class NodeLoadEventArgs : EventArgs
+    {
+        public string NodeID { get; set; }
+        public NodeCollection Nodes { get; } = new NodeCollection();
+    }
+
+    public delegate void NodeLoadEventHandler(object sender, NodeLoadEventArgs e);
+
+    /// <summary>The store of a tree: its ReadData event fills the tree's Root (or e.Nodes).</summary>
+    public partial class TreeStore : Component
+    {
+        public event NodeLoadEventHandler ReadData;
+
+        public override void FireDirectEvent(string name, DirectEventArgs e)
+        {
+            if (name != "Read" || ReadData == null)
+            {
+                base.FireDirectEvent(name, e);
+                return;
+            }
+            NodeLoadEventArgs args = new NodeLoadEventArgs { NodeID = HttpContext.Current.Request.Form["node"] };
+            ReadData(this, args);
+            TreePanel tree = Parent as TreePanel;
+            DirectResponse.Current.Extra["data"] = args.Nodes.Count > 0 || tree == null ? args.Nodes.Select(n => n.ToDictionary()).ToList() : tree.Root.Select(n => n.ToDictionary()).ToList();
+            if (tree != null) tree.MarkChanged();
+        }
+
+        protected override void Render(HtmlTextWriter writer) { }
+    }
+
+    /// <summary>A tree rendered as nested lists; checked nodes are posted as &lt;tree ID&gt;_checked (ids, comma separated).</summary>
+    public partial class TreePanel : Panel
+    {
+        public NodeCollection Root { get; } = new NodeCollection();
+        public bool RootVisible { get; set; } = true;
+        public bool UseArrows { get; set; }
+        public List<GridView> View { get; } = new List<GridView>();
+
+        public Node GetNode(string id)
+        {
+            return Root.Select(n => n.FindById(id)).FirstOrDefault(n => n != null);
+        }
+
+        public TreeNodeProxy GetNodeById(object id)
+        {
+            return new TreeNodeProxy(this, Convert.ToString(id));
+        }
+
+        public SubmittedNodeCollection CheckedNodes
+        {
+            get
+            {
+                SubmittedNodeCollection list = new SubmittedNodeCollection();
+                string posted = HttpContext.Current.Request.Form[UniqueID + "_checked"] ?? "";
+                foreach (string id in posted.Split(',').Where(s => s.Length > 0))
+                {
+                    Node n = GetNode(id);
+                    list.Add(new SubmittedNode { NodeID = id, Text = n != null ? n.Text : null, Checked = true });
+                }
+                return list;
+            }
+        }
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is GridView) View.Add((GridView)obj);
+            base.AddParsedSubObject(obj);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            base.RenderContents(writer);
+            RenderNodes(writer, RootVisible ? Root : Root.SelectMany(n => n.Children));
+        }
+
+        private void RenderNodes(HtmlTextWriter writer, IEnumerable<Node> nodes)
+        {
+            string click = ClientHandler(Listeners.ItemClick, "view,record,item,index,e");
+            string dbl = ClientHandler(Listeners.ItemDblClick, "view,record,item,index,e");
+            writer.Write("<ul>");
+            foreach (Node n in nodes)
+            {
+                string record = HttpUtility.HtmlAttributeEncode(JsonConvert.SerializeObject(n.ToDictionary().Where(kv => kv.Key != "children").ToDictionary(kv => kv.Key, kv => kv.Value)));
+                string call = "(this,{data:JSON.parse(this.parentNode.dataset.record),getId:function(){return this.data.id}},this,0,{stopEvent:function(){}})";
+                writer.Write("<li data-record=\"" + record + "\">");
+                if (n.Checked.HasValue)
+                    writer.Write("<input type=\"checkbox\" name=\"" + UniqueID + "_checked\" value=\"" + HttpUtility.HtmlAttributeEncode(n.NodeID) + "\"" + (n.Checked.Value ? " checked=\"checked\"" : "") + " />");
+                writer.Write("<a" + (n.Href != null ? " href=\"" + HttpUtility.HtmlAttributeEncode(n.Href) + "\"" : "")
+                    + (click != null ? " onclick=\"" + HttpUtility.HtmlAttributeEncode(click + call + ";return false;") + "\"" : "")
+                    + (dbl != null ? " ondblclick=\"" + HttpUtility.HtmlAttributeEncode(dbl + call) + "\"" : "") + ">"
+                    + HttpUtility.HtmlEncode(n.Text) + "</a>");
+                if (n.Children.Count > 0) RenderNodes(writer, n.Children);
+                writer.Write("</li>");
+            }
+            writer.Write("</ul>");
+        }
+    }
+
+    public class TreeNodeProxy
+    {
+        private readonly TreePanel tree;
+        private readonly string id;
+
+        public TreeNodeProxy(TreePanel tree, string id)
+        {
+            this.tree = tree;
+            this.id = id;
+        }
+
+        public void SetChecked(bool value)
+        {
+            Node n = tree.GetNode(id);
+            if (n != null) n.Checked = value;
+            tree.MarkChanged();
+        }
+
+        public void Select()
+        {
+            tree.MarkChanged();
+        }
+    }
+
+    public class EventModelCollection : List<EventModel> { }
+
+    public partial class EventStore : Component
+    {
+        public EventModelCollection Events { get; } = new EventModelCollection();
+
+        public override void DataBind()
+        {
+            Changed();
+            if (Parent is Component) ((Component)Parent).MarkChanged();
+        }
+
+        public void Reload()
+        {
+            DataBind();
+        }
+
+        protected override void Render(HtmlTextWriter writer) { }
+    }
+
+    /// <summary>The calendar shows its events as a list (id, title, start, end, all-day, notes).</summary>
+    public partial class CalendarPanel : Panel
+    {
+        private EventStore store;
+
+        public EventStore EventStore
+        {
+            get
+            {
+                if (store == null)
+                {
+                    store = Controls.OfType<EventStore>().FirstOrDefault();
+                    if (store == null) Controls.Add(store = new EventStore { ID = ID + "_events" });
+                }
+                return store;
+            }
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            base.RenderContents(writer);
+            writer.Write("<table class=\"x-calendar-events\">");
+            foreach (EventModel ev in EventStore.Events)
+                writer.Write("<tr data-record=\"" + HttpUtility.HtmlAttributeEncode(JsonConvert.SerializeObject(ev)) + "\"><td>" + ev.EventId + "</td><td>" + HttpUtility.HtmlEncode(ev.Title)
+                    + "</td><td>" + (ev.StartDate.HasValue ? ev.StartDate.Value.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) : "")
+                    + "</td><td>" + (ev.EndDate.HasValue ? ev.EndDate.Value.ToString("yyyy-MM-dd HH:mm", CultureInfo.InvariantCulture) : "")
+                    + "</td><td>" + HttpUtility.HtmlEncode(ev.Notes) + "</td></tr>");
+            writer.Write("</table>");
+        }
+    }
+
+    /// <summary>A chart is shown as the table of its store's records.</summary>
+    public partial class CartesianChart : Component
+    {
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            Store s = Controls.OfType<Store>().FirstOrDefault();
+            if (s == null) return;
+            writer.Write("<table class=\"x-chart\">");
+            foreach (Dictionary<string, object> rec in s.Records)
+                writer.Write("<tr>" + string.Concat(rec.Values.Select(v => "<td>" + HttpUtility.HtmlEncode(Convert.ToString(v)) + "</td>")) + "</tr>");
+            writer.Write("</table>");
+        }
+    }
+
+    public partial class JsHelper
+    {
+        public void Call(string function, params object[] args)
+        {
+            X.AddScript(function + "(" + string.Join(",", args.Select(a => JsonConvert.SerializeObject(a))) + ")");
+        }
+    }
+}

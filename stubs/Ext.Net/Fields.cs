@@ -1,0 +1,310 @@
+// Ext.NET stand-in: form fields beyond the text field.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Web.UI;
+
+namespace Ext.Net
+{
+    public partial class TextField
+    {
+        public string Regex { get; set; }
+        public string RegexText { get; set; }
+        public int MaxLength { get; set; }
+    }
+
+    public partial class Hidden : TextField
+    {
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, Text);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+    }
+
+    /// <summary>Shows its value; it is posted too, as Ext forms do for their display fields.</summary>
+    public partial class DisplayField : TextField
+    {
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_input");
+            writer.RenderBeginTag(HtmlTextWriterTag.Span);
+            writer.Write(Text);
+            writer.RenderEndTag();
+        }
+    }
+
+    public partial class HtmlEditor : TextArea { }
+
+    public partial class DropDownField : TextField
+    {
+        private string underlying = "";
+
+        /// <summary>The chosen value behind the shown text; posted as &lt;ID&gt;_value.</summary>
+        public string UnderlyingValue
+        {
+            get { return underlying; }
+            set { underlying = value ?? ""; Changed(); }
+        }
+
+        protected override void LoadPosted(string value)
+        {
+            base.LoadPosted(value);
+            string v = System.Web.HttpContext.Current.Request.Form[UniqueID + "_value"];
+            if (v != null) underlying = v;
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            base.RenderInput(writer);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID + "_value");
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, underlying);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+            RenderChildren(writer);
+        }
+
+        protected override void RenderContents(HtmlTextWriter writer)
+        {
+            if (!string.IsNullOrEmpty(FieldLabel)) writer.Write("<label>" + System.Web.HttpUtility.HtmlEncode(FieldLabel) + "</label>");
+            RenderInput(writer);
+        }
+    }
+
+    public partial class NumberField : TextField
+    {
+        public double MinValue { get; set; }
+        public double MaxValue { get; set; }
+        public int DecimalPrecision { get; set; }
+
+        public double Number
+        {
+            get { double d; return double.TryParse(Text, NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0; }
+            set { Text = value.ToString(CultureInfo.InvariantCulture); }
+        }
+    }
+
+    public partial class DateField : Field
+    {
+        private DateTime? date;
+        public string Format { get; set; }
+
+        public object Value
+        {
+            get { return date; }
+            set { SetValue(value); }
+        }
+
+        public DateTime SelectedDate
+        {
+            get { return date ?? DateTime.MinValue; }
+            set { SetValue(value); }
+        }
+
+        public bool IsEmpty
+        {
+            get { return date == null; }
+        }
+
+        public void SetValue(object value)
+        {
+            DateTime d;
+            if (value is DateTime) date = (DateTime)value;
+            else date = value != null && DateTime.TryParse(value.ToString(), out d) ? d : (DateTime?)null;
+            Changed();
+        }
+
+        protected override void LoadPosted(string value)
+        {
+            DateTime d;
+            if (value != null) date = DateTime.TryParse(value, out d) ? d : (DateTime?)null;
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "date");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, date.HasValue ? date.Value.ToString("yyyy-MM-dd") : "");
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+    }
+
+    public partial class TimeField : Field
+    {
+        private TimeSpan time;
+
+        public TimeSpan SelectedTime
+        {
+            get { return time; }
+            set { time = value; Changed(); }
+        }
+
+        protected override void LoadPosted(string value)
+        {
+            TimeSpan t;
+            if (value != null && TimeSpan.TryParse(value, out t)) time = t;
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "time");
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, time.ToString(@"hh\:mm"));
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
+        }
+    }
+
+    public partial class Checkbox
+    {
+        public string InputValue { get; set; }
+
+        public void SetValue(bool value)
+        {
+            Checked = value;
+        }
+    }
+
+    public partial class Radio : Checkbox { }
+
+    /// <summary>Radios in a group; the posted value of the group is the ID of the checked radio.</summary>
+    public partial class RadioGroup : Field
+    {
+        public List<Radio> CheckedItems
+        {
+            get { return Controls.OfType<Radio>().Where(r => r.Checked).ToList(); }
+        }
+
+        protected override void LoadPosted(string value)
+        {
+            if (value == null) return;
+            foreach (Radio r in Controls.OfType<Radio>()) r.Checked = r.ID == value;
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            foreach (Radio r in Controls.OfType<Radio>())
+            {
+                writer.Write("<label><input type=\"radio\" name=\"" + UniqueID + "\" value=\"" + r.ID + "\"" + (r.Checked ? " checked=\"checked\"" : "") + " />" + System.Web.HttpUtility.HtmlEncode(r.BoxLabel) + "</label>");
+            }
+        }
+    }
+
+    /// <summary>A list field: options are ListItem children, Items set in code, or the records of its Store (DisplayField/ValueField).</summary>
+    public partial class ComboBox : Field
+    {
+        public ListItemCollection Items { get; } = new ListItemCollection();
+        public SelectedListItemCollection SelectedItems { get; } = new SelectedListItemCollection();
+        public string DisplayField { get; set; }
+        public string ValueField { get; set; }
+        public bool Editable { get; set; }
+
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is ListItem) Items.Add((ListItem)obj);
+            else base.AddParsedSubObject(obj);
+        }
+
+        public Store GetStore()
+        {
+            return Controls.OfType<Store>().FirstOrDefault();
+        }
+
+        private IEnumerable<ListItem> Options
+        {
+            get
+            {
+                Store s = GetStore();
+                if (s == null || DisplayField == null) return Items;
+                return Items.Concat(s.Records.Select(r => new ListItem(Convert.ToString(r.ContainsKey(DisplayField) ? r[DisplayField] : null),
+                    Convert.ToString(r.ContainsKey(ValueField ?? DisplayField) ? r[ValueField ?? DisplayField] : null))));
+            }
+        }
+
+        /// <summary>The first selected item; setting its Text or Value selects.</summary>
+        public ListItem SelectedItem
+        {
+            get
+            {
+                if (SelectedItems.Count == 0) SelectedItems.Add(new ListItem());
+                Changed();
+                return SelectedItems[0];
+            }
+        }
+
+        public object Value
+        {
+            get { return SelectedItems.Count == 0 ? null : SelectedItems[0].Value; }
+            set { SelectedItems.Clear(); if (value != null) SelectedItems.Add(new ListItem(null, value.ToString())); Changed(); }
+        }
+
+        public string Text
+        {
+            get { return SelectedItems.Count == 0 ? "" : SelectedItems[0].Text; }
+        }
+
+        public void SetValue(object value)
+        {
+            Value = value;
+        }
+
+        public void InsertItem(int index, string text, object value)
+        {
+            Items.Insert(Math.Min(index, Items.Count), new ListItem(text, Convert.ToString(value)));
+            Changed();
+        }
+
+        public void UpdateSelectedItems()
+        {
+            Changed();
+        }
+
+        public void Clear()
+        {
+            SelectedItems.Clear();
+            Changed();
+        }
+
+        /// <summary>Posted values: the selected values, comma separated.</summary>
+        protected override void LoadPosted(string value)
+        {
+            if (value == null) return;
+            SelectedItems.Clear();
+            foreach (string v in value.Split(',').Where(v => v.Length > 0))
+            {
+                ListItem known = Options.FirstOrDefault(o => o.Value == v);
+                SelectedItems.Add(new ListItem(known != null ? known.Text : v, v));
+            }
+        }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.RenderBeginTag(HtmlTextWriterTag.Select);
+            writer.Write("<option value=\"\"></option>");
+            foreach (ListItem item in Options)
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value ?? "");
+                if (SelectedItems.Any(s => s.Value == item.Value || (s.Value == null && s.Text == item.Text))) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(item.Text ?? "");
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+        }
+    }
+
+    public partial class ItemSelector : ComboBox
+    {
+        public new void Render() { Changed(); }
+    }
+
+    public partial class MultiCombo : ComboBox { }
+}
