@@ -97,7 +97,33 @@ namespace Ext.Net
     /// <summary>Panels, forms, windows and other boxes: their markup children are their items.</summary>
     public partial class Container : Component { }
     public partial class Panel : Container { }
-    public partial class FormPanel : Panel { }
+    public partial class FormPanel : Panel
+    {
+        /// <summary>Sets each field whose ID (or Name) is a property of the object.</summary>
+        public void SetValues(object values)
+        {
+            foreach (System.ComponentModel.PropertyDescriptor p in System.ComponentModel.TypeDescriptor.GetProperties(values))
+            {
+                object v = p.GetValue(values);
+                foreach (Field f in Fields(this).Where(f => f.ID == p.Name || f.Name == p.Name))
+                {
+                    if (f is TextField) ((TextField)f).Value = v;
+                    else if (f is ComboBox) ((ComboBox)f).Value = v;
+                    else if (f is DateField) ((DateField)f).SetValue(v);
+                    else if (f is Checkbox) ((Checkbox)f).Checked = v != null && (v.ToString() == "1" || v.ToString().ToLower() == "true");
+                }
+            }
+        }
+
+        private static System.Collections.Generic.IEnumerable<Field> Fields(Control c)
+        {
+            foreach (Control child in c.Controls)
+            {
+                if (child is Field) yield return (Field)child;
+                foreach (Field f in Fields(child)) yield return f;
+            }
+        }
+    }
     public partial class Window : Panel { }
     public partial class Viewport : Container { }
     public partial class FieldSet : Panel { }

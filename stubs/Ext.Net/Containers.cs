@@ -9,7 +9,7 @@ using System.Web.UI;
 namespace Ext.Net
 {
     /// <summary>The Items of a container: components held as its child controls.</summary>
-    public class ItemsCollection : IEnumerable<Component>
+    public partial class ItemsCollection : IEnumerable<Component>
     {
         private readonly Component owner;
 
@@ -141,13 +141,13 @@ namespace Ext.Net
         }
     }
 
-    public class ComponentListener
+    public partial class ComponentListener
     {
         public string Handler { get; set; }
         public string Fn { get; set; }
     }
 
-    public class ComponentListeners
+    public partial class ComponentListeners
     {
         public ComponentListener Click { get; } = new ComponentListener();
         public ComponentListener ItemClick { get; } = new ComponentListener();
@@ -160,7 +160,7 @@ namespace Ext.Net
     public enum LoadMode { Frame, Html, Component }
 
     /// <summary>Loads another page into a component: rendered as an iframe.</summary>
-    public class ComponentLoader
+    public partial class ComponentLoader
     {
         public string Url { get; set; }
         public LoadMode Mode { get; set; }
@@ -199,7 +199,7 @@ namespace Ext.Net
     }
     public partial class ToolbarTextItem : Label { }
 
-    public class StatusBarStatusConfig
+    public partial class StatusBarStatusConfig
     {
         public string Text { get; set; }
         public string IconCls { get; set; }
@@ -252,12 +252,12 @@ namespace Ext.Net
     public enum AnchorPoint { Top, TopLeft, TopRight, Left, Right, Bottom, BottomLeft, BottomRight }
     public enum CalloutTrigger { Hover, Click, Focus }
 
-    public class ToolTip : Component
+    public partial class ToolTip : Component
     {
         protected override void Render(HtmlTextWriter writer) { }
     }
 
-    public class Callout : Component
+    public partial class Callout : Component
     {
         public AnchorPoint Alignment { get; set; }
         public CalloutTrigger Trigger { get; set; }
@@ -266,7 +266,7 @@ namespace Ext.Net
     }
 
     /// <summary>A list that objects can be added to with collection-initializer syntax.</summary>
-    public class ItemList<T> : List<T> { }
+    public partial class ItemList<T> : List<T> { }
 
     public partial class Button
     {
@@ -332,7 +332,7 @@ namespace Ext.Net
 
     public enum ToolType { Gear, Close, Refresh, Help, Plus, Minus, Search }
 
-    public class Tool : Component
+    public partial class Tool : Component
     {
         public ToolType Type { get; set; }
         public string Handler { get; set; }
@@ -360,7 +360,7 @@ namespace Ext.Net
         public void RegisterIcon(Icon icon) { }
     }
 
-    public class UserControlRendererConfig
+    public partial class UserControlRendererConfig
     {
         public string UserControlPath { get; set; }
         public bool SingleControl { get; set; }

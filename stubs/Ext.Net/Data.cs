@@ -50,9 +50,9 @@ namespace Ext.Net
         }
     }
 
-    public class ModelCollection : List<Model> { }
+    public partial class ModelCollection : List<Model> { }
 
-    public class ReaderCollection : List<object> { }
+    public partial class ReaderCollection : List<object> { }
 
     public partial class Store
     {
@@ -128,7 +128,7 @@ namespace Ext.Net
         public void Hide() { Hidden = true; }
     }
 
-    public class Renderer
+    public partial class Renderer
     {
         public string Fn { get; set; }
         public string Handler { get; set; }
@@ -344,7 +344,7 @@ namespace Ext.Net
         }
     }
 
-    public class TreeNodeProxy
+    public partial class TreeNodeProxy
     {
         private readonly TreePanel tree;
         private readonly string id;
@@ -368,7 +368,7 @@ namespace Ext.Net
         }
     }
 
-    public class EventModelCollection : List<EventModel> { }
+    public partial class EventModelCollection : List<EventModel> { }
 
     public partial class EventStore : Component
     {

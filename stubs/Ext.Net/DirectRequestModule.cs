@@ -117,6 +117,12 @@ namespace Ext.Net
                 c.RenderControl(new HtmlTextWriter(sw));
                 updates[c.ClientID] = sw.ToString();
             }
+            foreach (Control c in r.Images)
+            {
+                StringWriter sw = new StringWriter();
+                c.RenderControl(new HtmlTextWriter(sw));
+                updates[c.ClientID] = sw.ToString();
+            }
             answer["updates"] = updates;
             foreach (KeyValuePair<string, object> kv in r.Extra) answer[kv.Key] = kv.Value;
             HttpContext.Current.Items["Ext.Net.Answer"] = JsonConvert.SerializeObject(answer);

@@ -17,6 +17,7 @@ namespace Ext.Net
         public string Redirect;
         public object Result;
         public List<Component> Changed = new List<Component>();
+        public List<System.Web.UI.Control> Images = new List<System.Web.UI.Control>();
         public Dictionary<string, object> Extra = new Dictionary<string, object>();
 
         public static DirectResponse Current

@@ -33,9 +33,10 @@ namespace Ext.Net
     /// <summary>Extra parameters posted as the JSON object __ExtraParams, in their order.</summary>
     public partial class ParameterCollection : List<Parameter>
     {
-        public Parameter this[string name]
+        /// <summary>The value of the named parameter (null when absent).</summary>
+        public string this[string name]
         {
-            get { return this.FirstOrDefault(p => p.Name == name); }
+            get { Parameter p = this.FirstOrDefault(x => x.Name == name); return p == null ? null : p.Value; }
         }
     }
 

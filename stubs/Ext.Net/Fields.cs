@@ -112,6 +112,12 @@ namespace Ext.Net
             get { return date == null; }
         }
 
+        public string Text
+        {
+            get { return date.HasValue ? date.Value.ToString(string.IsNullOrEmpty(Format) ? "yyyy-MM-dd" : Format.Replace("Y", "yyyy").Replace("m", "MM").Replace("d", "dd")) : ""; }
+            set { SetValue(value); }
+        }
+
         public void SetValue(object value)
         {
             DateTime d;
@@ -144,6 +150,12 @@ namespace Ext.Net
         {
             get { return time; }
             set { time = value; Changed(); }
+        }
+
+        public object Value
+        {
+            get { return time; }
+            set { TimeSpan t; if (value is TimeSpan) SelectedTime = (TimeSpan)value; else if (value != null && TimeSpan.TryParse(value.ToString(), out t)) SelectedTime = t; }
         }
 
         protected override void LoadPosted(string value)
@@ -248,6 +260,7 @@ namespace Ext.Net
         public string Text
         {
             get { return SelectedItems.Count == 0 ? "" : SelectedItems[0].Text; }
+            set { SelectedItem.Text = value; }
         }
 
         public void SetValue(object value)
