@@ -15,8 +15,7 @@ using ALSAREL.Core.Model.WFS;
 using ALSAREL.Core.Model;
 using System.Transactions;
 using ALSAREL.Core.Model.MKM;
-using QuavoTra.Engine.Core.Factory;
-using QuavoTra.Engine.Core.Result;
+using PeltaroWf.Engine.Core.Result;
 using ALSAREL.Core.Model.ENUM;
 
 namespace ALSAREL.Site.MMS

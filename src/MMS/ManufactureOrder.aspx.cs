@@ -210,7 +210,7 @@ namespace ALSAREL.Site.MMS
 
                 // UserNum must parse as an int, otherwise int.Parse throws before any batch in the
                 // loop has run.
-                QuavoTra.Engine.Core.Result.WfExecutedResult result = bllMpcssDesign.RunManufactureProcess(batchNo, int.Parse(new LoginUserInfo().UserNum), "J3", null);
+                PeltaroWf.Engine.Core.Result.WfExecutedResult result = bllMpcssDesign.RunManufactureProcess(batchNo, int.Parse(new LoginUserInfo().UserNum), "J3", null);
 
                 // An empty Message means the workflow step succeeded. Only then is the actual
                 // start time stamped.
@@ -253,7 +253,7 @@ namespace ALSAREL.Site.MMS
 
                 // Per-batch results are independent, and an earlier failure does not stop later
                 // batches.
-                QuavoTra.Engine.Core.Result.WfExecutedResult result = bllMpcssDesign.SendBackManufactrueProcess(batchNo, int.Parse(new LoginUserInfo().UserNum), nextStatusCode);
+                PeltaroWf.Engine.Core.Result.WfExecutedResult result = bllMpcssDesign.SendBackManufactrueProcess(batchNo, int.Parse(new LoginUserInfo().UserNum), nextStatusCode);
 
                 if (!string.IsNullOrEmpty(result.Message))
                 {
