@@ -12,6 +12,12 @@ namespace Ext.Net
 {
     public partial class ColumnBase : Control
     {
+        protected override void AddParsedSubObject(object obj)
+        {
+            if (obj is ColumnBase) Columns.Add((ColumnBase)obj);
+            else base.AddParsedSubObject(obj);
+        }
+
         public string Text { get; set; }
         public string DataIndex { get; set; }
         public bool Hidden { get; set; }
@@ -55,8 +61,7 @@ namespace Ext.Net
             IEnumerable rows = DataSource is DataTable ? ((DataTable)DataSource).Rows : DataSource as IEnumerable;
             if (rows != null) foreach (object row in rows) Records.Add(ToRecord(row));
             Changed();
-            Control grid = Parent as GridPanel;
-            if (grid != null && X.IsAjaxRequest && !DirectResponse.Current.Changed.Contains((Component)grid)) DirectResponse.Current.Changed.Add((Component)grid);
+            if (Parent is Component) ((Component)Parent).MarkChanged();
         }
 
         private static Dictionary<string, object> ToRecord(object row)
@@ -109,7 +114,7 @@ namespace Ext.Net
             base.RenderContents(writer);
             writer.RenderBeginTag(HtmlTextWriterTag.Table);
             writer.RenderBeginTag(HtmlTextWriterTag.Tr);
-            List<ColumnBase> cols = ColumnModel.Columns.Where(c => !c.Hidden).ToList();
+            List<ColumnBase> cols = ColumnModel.Columns.SelectMany(c => c.Columns.Count > 0 ? c.Columns : new List<ColumnBase> { c }).Where(c => !c.Hidden).ToList();
             foreach (ColumnBase c in cols)
             {
                 writer.RenderBeginTag(HtmlTextWriterTag.Th);

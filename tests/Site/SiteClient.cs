@@ -39,6 +39,7 @@ namespace ALSAREL.Tests.Site
 
         public JObject Post(string path, IDictionary<string, string> form)
         {
+            if (!form.ContainsKey("__EVENTTARGET")) form["__EVENTTARGET"] = "";
             HttpResponseMessage r = http.PostAsync(path, new FormUrlEncodedContent(form)).Result;
             string body = r.Content.ReadAsStringAsync().Result;
             if (r.Content.Headers.ContentType == null || r.Content.Headers.ContentType.MediaType != "application/json")
