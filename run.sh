@@ -13,6 +13,8 @@ mkdir -p "$RUN"
 export MONO_IOMAP=all
 # Settings files are rewritten at run time (App_Code/Config.xml): no file watching, so no restart mid-request.
 export MONO_MANAGED_WATCHER=disabled
+# Mono's web.config cache of 100 paths crashes the server when it starts evicting.
+export MONO_ASPNET_WEBCONFIG_CACHESIZE=100000
 
 build() {
     dotnet build ALSAREL.slnx -nologo -v q -clp:ErrorsOnly
@@ -41,6 +43,7 @@ up() {
 
 start_site() {
     [ -f src/App_Code/Config.xml ] || cp src/App_Code/Config.default.xml src/App_Code/Config.xml
+    [ -f "$RUN/report-server.pid" ] || start_report_server
     if up; then return; fi
     mkdir -p "$RUN/nginx"
     cat > "$RUN/nginx.conf" <<CONF
@@ -83,6 +86,19 @@ stop_site() {
     [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
     [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
     rm -f "$RUN/fastcgi.pid"
+    stop_report_server
+}
+
+# Stand-in report server (stubs/ReportServer) at the address the ReportServer setting names; it
+# starts and stops with the site. Uploaded files live under src/Upload (VirtualDMSFileRoot, DMSFileRoot).
+start_report_server() {
+    mkdir -p src/Upload
+    nohup mono stubs/ReportServer/bin/ReportServer.exe src/App_Code/Config.xml > "$RUN/report-server.log" 2>&1 &
+    echo $! > "$RUN/report-server.pid"
+}
+stop_report_server() {
+    [ -f "$RUN/report-server.pid" ] && kill "$(cat "$RUN/report-server.pid")" 2>/dev/null || true
+    rm -f "$RUN/report-server.pid"
 }
 
 case "${1:-start}" in

@@ -7,7 +7,6 @@ using Ext.Net;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetConfig;
-using ALSAREL.Component.Tools.DotNetCode.DotNetWeb;
 using ALSAREL.Component.Tools.DotNetUI;
 using System.Web.Security;
 using System.Web;

@@ -2,7 +2,7 @@ using PELTARO.Component.Logging;
 using ALSAREL.Component.Configuration;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetConfig;
-using ALSAREL.Component.Tools.DotNetDAL;
+using DotNetEncrypt = ALSAREL.Component.Tools.DotNetEncrypt;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.WELVALIA;

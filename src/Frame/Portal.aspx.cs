@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using ALSAREL.Core.Bussiness.WELVALIA;
 using ALSAREL.Core.Model;
+using enumData = ALSAREL.Core.Model.enumData;
 using ALSAREL.Component.Tools;
 using System.Data;
 using Ext.Net;

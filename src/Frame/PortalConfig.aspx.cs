@@ -6,6 +6,7 @@ using System.Data;
 using Ext.Net;
 using ALSAREL.Core.Bussiness.WELVALIA;
 using ALSAREL.Core.Model;
+using enumData = ALSAREL.Core.Model.enumData;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetCode;
 

@@ -5,6 +5,7 @@ using System;
 using Ext.Net;
 using ALSAREL.Core.Bussiness.WELVALIA;
 using ALSAREL.Core.Model;
+using enumData = ALSAREL.Core.Model.enumData;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;

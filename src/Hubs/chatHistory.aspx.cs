@@ -25,7 +25,7 @@ namespace ALSAREL.Site.Hubs
         {
             this.tpUser.Items.Clear();
             bllUserManage bllUM = new bllUserManage();
-            DataTable dt = bllUM.GetAllUser(this.LoginUserInfo.UserID);
+            DataTable dt = bllUM.GetAllUser(new LoginUserInfo().UserID);
             if (dt != null)
             {
                 Node root = new Node();                

@@ -61,8 +61,8 @@ namespace ALSAREL.Site.Hubs
                 return;
             }       
             
-            string fromUserId = this.LoginUserInfo.UserID;
-            string fromUserName = this.LoginUserInfo.UserName;
+            string fromUserId = new LoginUserInfo().UserID;
+            string fromUserName = new LoginUserInfo().UserName;
             string toUserId = Context.Request["toUserId"].ToString();
             string toUserName = Context.Request["toUserName"].ToString();
             bllChat bchat = new bllChat();
@@ -102,8 +102,8 @@ namespace ALSAREL.Site.Hubs
         /// </summary>
         protected void BindMsgByContent()
         {
-            string fromUserId = this.LoginUserInfo.UserID;
-            string fromUserName = this.LoginUserInfo.UserName;
+            string fromUserId = new LoginUserInfo().UserID;
+            string fromUserName = new LoginUserInfo().UserName;
             string toUserId = Context.Request["toUserId"].ToString();
             string toUserName = Context.Request["toUserName"].ToString();          
             string MSG_CONTENT = Context.Request["MSG_CONTENT"].ToString();           

@@ -14,8 +14,8 @@ namespace ALSAREL.Site.Hubs
         {
             if (!X.IsAjaxRequest)
             {
-                hdUserId.Text = this.LoginUserInfo.UserID;
-                hdUserName.Text = this.LoginUserInfo.UserName;
+                hdUserId.Text = new LoginUserInfo().UserID;
+                hdUserName.Text = new LoginUserInfo().UserName;
                 hdToUserId.Text = Request["ID"].ToString();
                 hdToUserName.Text = Request["NAME"].ToString();
                 this.BindData();

@@ -115,7 +115,7 @@ namespace ALSAREL.Site.UserControls
                 packageName = packageName + "_" + DateTime.Now.ToString("yyyyMMddHHmmss") + ".zip";
             }
             byte[] fileBytes = null;
-            ICSharpCode.SharpZipLib.Zip.ZipConstants.DefaultCodePage = code.CodePage;
+            ICSharpCode.SharpZipLib.Zip.ZipStrings.CodePage = code.CodePage;
             using (MemoryStream ms = new MemoryStream())
             {
                 using (ICSharpCode.SharpZipLib.Zip.ZipFile packageFile = ICSharpCode.SharpZipLib.Zip.ZipFile.Create(ms))

@@ -54,14 +54,13 @@ namespace ALSAREL.Site.UserControls
                     }
                     else
                     {
-                        for (int j = 0; j < list.Count; j++)
                         {
                             string logContent = table.Rows[i]["CONTROL_NAME"].ToString() + "(" + table.Rows[i]["CONTROL_ID"].ToString() + ")点击事件";
                             this.btgButtonTools.Items.Add(new Ext.Net.Button
                             {
                                 ID = table.Rows[i]["CONTROL_ID"].ToString(),
                                 UI = UI.Primary,
-                                Disabled = list[j].Equals(i) ? true : false,
+                                Disabled = list.Contains(i),
                                 Text = table.Rows[i]["CONTROL_NAME"].ToString(),
                                 IconUrl = ImgPath + table.Rows[i]["CONTROL_IMG"].ToString(),
                                 Height = 25,

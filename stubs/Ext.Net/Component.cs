@@ -26,7 +26,13 @@ namespace Ext.Net
             set { title = value; Changed(); }
         }
 
-        public string Html { get; set; }
+        private string html;
+
+        public string Html
+        {
+            get { return html; }
+            set { html = value; Changed(); }
+        }
         public string Cls { get; set; }
 
         /// <summary>Records that this control is to be sent again in a DirectEvent answer.</summary>

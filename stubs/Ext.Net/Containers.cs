@@ -135,9 +135,17 @@ namespace Ext.Net
         protected string ClientHandler(ComponentListener l, string args)
         {
             if (l == null) return null;
-            if (!string.IsNullOrEmpty(l.Handler)) return "(function(" + args + "){" + l.Handler + "})";
+            if (!string.IsNullOrEmpty(l.Handler)) return "(function(" + args + "){" + ResolveTokens(l.Handler) + "})";
             if (!string.IsNullOrEmpty(l.Fn)) return l.Fn;
             return null;
+        }
+
+        /// <summary>#{DirectMethods} in client script names the DirectMethods of the page or of the enclosing user control.</summary>
+        protected string ResolveTokens(string script)
+        {
+            if (script == null || !script.Contains("#{DirectMethods}")) return script;
+            UserControl uc = NamingContainer as UserControl;
+            return script.Replace("#{DirectMethods}", "App.direct" + (uc != null && uc.ID != null ? "." + uc.ID : ""));
         }
     }
 
@@ -290,7 +298,7 @@ namespace Ext.Net
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "button");
             if (Hidden) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
             if (Disabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
-            string click = Handler ?? "";
+            string click = ResolveTokens(Handler) ?? "";
             string listener = ClientHandler(listenersOrNull == null ? null : Listeners.Click, "item,e");
             if (listener != null) click += ";" + listener + "(this,{stopEvent:function(){}})";
             if (DirectClick != null || HasDirectEvent("Click")) click += ";Ext.net.directEvent('" + ID + "','Click')";

@@ -25,6 +25,17 @@ namespace Ext.Net
                 if (X.IsAjaxRequest) page.LoadComplete += delegate { Dispatch(page); };
                 page.PreRenderComplete += delegate { Answer(page); };
             };
+            app.EndRequest += delegate
+            {
+                // Response.Redirect during a DirectEvent or DirectMethod is answered as a redirect effect.
+                if (!X.IsAjaxRequest || app.Response.StatusCode != 302) return;
+                string location = app.Response.RedirectLocation;
+                app.Response.ClearContent();
+                app.Response.StatusCode = 200;
+                app.Response.RedirectLocation = null;
+                app.Response.ContentType = "application/json";
+                app.Response.Write(JsonConvert.SerializeObject(new { success = true, redirect = location, messages = new object[0] }));
+            };
             app.PostRequestHandlerExecute += delegate
             {
                 string json = app.Context.Items["Ext.Net.Answer"] as string;
@@ -75,7 +86,7 @@ namespace Ext.Net
             MethodInfo mi = owner.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
                 .FirstOrDefault(m => m.Name == method && m.IsDefined(typeof(DirectMethodAttribute), true));
             if (mi == null) throw new HttpException(404, "No DirectMethod " + method);
-            JArray args = string.IsNullOrEmpty(req.Form["__DirectArgs"]) ? new JArray() : JArray.Parse(req.Form["__DirectArgs"]);
+            JArray args = string.IsNullOrEmpty(req.Form["__DirectArgs"]) ? new JArray() : (JArray)DirectEventArgs.Parse(req.Form["__DirectArgs"]);
             ParameterInfo[] ps = mi.GetParameters();
             object[] values = new object[ps.Length];
             for (int i = 0; i < ps.Length; i++)
@@ -145,12 +156,31 @@ namespace Ext.Net
                 foreach (Dictionary<string, string> m in r.Messages)
                     sb.Append("<div class=\"x-msg-" + m["type"] + "\"><b>" + HttpUtility.HtmlEncode(m["title"]) + "</b> " + HttpUtility.HtmlEncode(m["text"]) + "</div>");
                 sb.Append("</div>\n<script>\n").Append(Script);
-                foreach (MethodInfo mi in Page.GetType().GetMethods().Where(m => m.IsDefined(typeof(DirectMethodAttribute), true)))
-                    sb.Append("App.direct." + mi.Name + "=function(){return Ext.net.directMethod('" + mi.Name + "',arguments);};\n");
+                Proxies(sb, Page, "");
+                foreach (UserControl uc in UserControls(Page))
+                {
+                    sb.Append("App.direct." + uc.ID + "=App.direct." + uc.ID + "||{};\n");
+                    Proxies(sb, uc, uc.ID + ".");
+                }
                 if (r.Script.Length > 0) sb.Append("window.addEventListener('load',function(){").Append(r.Script).Append("});\n");
                 if (r.Redirect != null) sb.Append("location.href=" + JsonConvert.SerializeObject(r.Redirect) + ";\n");
                 sb.Append("</script>");
                 w.Write(sb.ToString());
+            }
+
+            private static void Proxies(StringBuilder sb, Control owner, string prefix)
+            {
+                foreach (MethodInfo mi in owner.GetType().GetMethods().Where(m => m.IsDefined(typeof(DirectMethodAttribute), true)))
+                    sb.Append("App.direct." + prefix + mi.Name + "=function(){return Ext.net.directMethod('" + prefix + mi.Name + "',arguments);};\n");
+            }
+
+            private static IEnumerable<UserControl> UserControls(Control c)
+            {
+                foreach (Control child in c.Controls)
+                {
+                    if (child is UserControl && child.ID != null) yield return (UserControl)child;
+                    foreach (UserControl uc in UserControls(child)) yield return uc;
+                }
             }
 
             private const string Script =

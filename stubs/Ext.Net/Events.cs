@@ -50,12 +50,22 @@ namespace Ext.Net
             Name = name;
             ExtraParams = new ParameterCollection();
             if (string.IsNullOrEmpty(extraParamsJson)) return;
-            foreach (JProperty p in JObject.Parse(extraParamsJson).Properties())
+            foreach (JProperty p in ((JObject)Parse(extraParamsJson)).Properties())
                 ExtraParams.Add(new Parameter(p.Name, p.Value.Type == JTokenType.String ? (string)p.Value : p.Value.ToString(Newtonsoft.Json.Formatting.None)));
         }
     }
 
     public delegate void DirectEventHandler(object sender, DirectEventArgs e);
+
+    public partial class DirectEventArgs
+    {
+        /// <summary>Parses posted JSON keeping date-like strings as strings.</summary>
+        public static JToken Parse(string json)
+        {
+            using (JsonTextReader reader = new JsonTextReader(new System.IO.StringReader(json)) { DateParseHandling = DateParseHandling.None })
+                return JToken.Load(reader);
+        }
+    }
 
     /// <summary>A server event of its parent component (markup: &lt;ext:DirectEvent Name="Select" OnEvent="handler"&gt; with Parameter children).</summary>
     public partial class DirectEvent : System.Web.UI.Control

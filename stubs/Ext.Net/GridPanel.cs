@@ -83,6 +83,15 @@ namespace Ext.Net
             return rec;
         }
 
+        /// <summary>An ordinary page load reads the store's data, as an auto-loading store does, and binds a DataSource set without DataBind.</summary>
+        protected override void OnPreRender(EventArgs e)
+        {
+            base.OnPreRender(e);
+            if (X.IsAjaxRequest || Records.Count > 0) return;
+            if (AutoLoad && ReadData != null) ReadData(this, new StoreReadDataEventArgs { Limit = PageSize > 0 ? PageSize : int.MaxValue, Page = 1 });
+            if (Records.Count == 0 && DataSource != null) DataBind();
+        }
+
         protected override void Render(HtmlTextWriter writer) { }
     }
 

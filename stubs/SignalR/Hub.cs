@@ -1,6 +1,6 @@
 // Stand-in for Microsoft.AspNet.SignalR (Microsoft.AspNet.SignalR.Core): the hub classes the site
-// calls (Hub, GlobalHost.ConnectionManager.GetHubContext<T>(), Clients.Client(id) / Caller / All
-// with dynamic client calls). Calls on a client are queued on its connection and delivered to the
+// calls (Hub, GlobalHost.ConnectionManager.GetHubContext<T>(), Clients.Client(id) with
+// dynamic client calls). Calls on a client are queued on its connection and delivered to the
 // browser by HubModule (long polling). Only the members the site uses.
 using System;
 using System.Collections.Generic;
@@ -20,8 +20,6 @@ namespace Microsoft.AspNet.SignalR
         public HubConnectionContext Clients { get; set; }
 
         public virtual Task OnConnected() { return Task.FromResult(0); }
-
-        public virtual Task OnReconnected() { return Task.FromResult(0); }
 
         public virtual Task OnDisconnected(bool stopCalled) { return Task.FromResult(0); }
     }
@@ -66,23 +64,16 @@ namespace Microsoft.AspNet.SignalR
     public class HubConnectionContext : IHubContext
     {
         private readonly string hub;
-        private readonly string caller;
 
-        internal HubConnectionContext(string hub, string caller)
+        internal HubConnectionContext(string hub)
         {
             this.hub = hub;
-            this.caller = caller;
         }
 
         HubConnectionContext IHubContext.Clients { get { return this; } }
 
         public dynamic Client(string connectionId) { return new ClientProxy(hub, c => c.Id == connectionId); }
 
-        public dynamic Caller { get { return new ClientProxy(hub, c => c.Id == caller); } }
-
-        public dynamic All { get { return new ClientProxy(hub, c => true); } }
-
-        public dynamic Others { get { return new ClientProxy(hub, c => c.Id != caller); } }
     }
 
     /// <summary>A dynamic client: each method call is queued as {H, M, A} on the chosen connections.</summary>
@@ -110,7 +101,7 @@ namespace Microsoft.AspNet.SignalR
     {
         public IHubContext GetHubContext<T>() where T : IHub
         {
-            return new HubConnectionContext(HubModule.HubName(typeof(T)), null);
+            return new HubConnectionContext(HubModule.HubName(typeof(T)));
         }
     }
 

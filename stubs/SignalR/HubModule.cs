@@ -91,7 +91,7 @@ namespace Microsoft.AspNet.SignalR
         {
             Hub hub = (Hub)Activator.CreateInstance(type);
             hub.Context = new HubCallerContext(c.Id, c.QueryString, ctx != null && ctx.User != null ? ctx.User : c.User);
-            hub.Clients = new HubConnectionContext(HubName(type), c.Id);
+            hub.Clients = new HubConnectionContext(HubName(type));
             return hub;
         }
 

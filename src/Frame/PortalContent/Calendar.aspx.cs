@@ -105,9 +105,9 @@ namespace ALSAREL.Site.Frame.PortalContent
             tfStart.Value = _starttime;//起始时间
             tfEnd.Value = _endtime;//结束时间
 
-            cbxAllDay.Checked = e.ExtraParams[6].Value.Equals(0) ? false : true;  //是否适用全天
+            cbxAllDay.Checked = e.ExtraParams[6].Value.Equals("0") ? false : true;  //是否适用全天
 
-            if (e.ExtraParams[6].Value.Equals(0)) //不适用全天
+            if (e.ExtraParams[6].Value.Equals("0")) //不适用全天
             {
                 tfEnd.Visible = false;
                 tfStart.Visible = false;

@@ -33,7 +33,7 @@ namespace ALSAREL.Site.SiteManagement.AppendProperty
             if (SaveFunction())
             {
                 this.winFunction.Hidden = true;
-                X.MessageBox.Alert("成功", "<font color='green'>保存成功！</font>");
+                X.MessageBox.Alert("成功", "<font color='green'>保存成功！</font>").Show();
                 treeFunction.UpdateLayout();
             }
         }
@@ -77,7 +77,7 @@ namespace ALSAREL.Site.SiteManagement.AppendProperty
         {
             if (bll.DeleteFunction(strFunctionID) > 0)
             {
-                X.MessageBox.Alert("删除", "<font color='green'>删除成功！</font>");
+                X.MessageBox.Alert("删除", "<font color='green'>删除成功！</font>").Show();
             }
         }
 

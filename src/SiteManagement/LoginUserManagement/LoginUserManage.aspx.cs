@@ -117,7 +117,7 @@ namespace ALSAREL.Site.SiteManagement.LoginUserManagement
                 //日志记录
                 string system = "WELVALIA";
                 string module = "用户附加属性";
-                int type = (int)PageBase.LogType.修改数据;
+                int type = (int)PELTARO.Component.Logging.LogType.修改数据;
                 string content = "修改数据:" + (new PageBase.LoginUserInfo()).UserID;
                 PageBase.WriteLog(system, module, type, content);
             }

@@ -49,7 +49,7 @@ namespace ALSAREL.Site.SiteManagement.MenuManagement
         /// </summary>
         protected void CreateChooser(object sender, DirectEventArgs e)
         {
-            UserControlRendererConfig config = new UserControlRendererConfig { UserControlPath = "wucIconChooser.ascx", SingleControl = true };
+            UserControlRendererConfig config = new UserControlRendererConfig { UserControlPath = "~/UserControls/wucIconChooser.ascx", SingleControl = true };
             UserControlRenderer.Render(config);
 
 

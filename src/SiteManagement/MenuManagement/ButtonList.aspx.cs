@@ -82,7 +82,7 @@ namespace ALSAREL.Site.SiteManagement.MenuManagement
             menu.MENU_TYPE = 3;
             menu.PARENT_ID = strMenuId;
             menu.SEQ = intSeq + 1;
-            menu.MENU_IMG = strControlImg.Split('/')[5].ToString();
+            menu.MENU_IMG = strControlImg.Replace("../../Themes/Images/", "");
             menu.NAVIGATE_URL = strControlAction;
             menu.CREATE_DATE = DateTime.Now;
             menu.CREATE_USERID = new LoginUserInfo().UserID;

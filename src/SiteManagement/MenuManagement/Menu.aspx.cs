@@ -11,7 +11,6 @@ using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Component.Tools.DotNetCode;
-using ALSAREL.Component.Tools.DotNetIO;
 using ALSAREL.Site.UserControls;
 using PELTARO.Component.Logging;
 
@@ -138,7 +137,7 @@ namespace ALSAREL.Site.SiteManagement.MenuManagement
 
         protected void CreateChooser(object sender, DirectEventArgs e)
         {
-            UserControlRenderer.Render(new UserControlRendererConfig{UserControlPath= "wucIconChooser.ascx",SingleControl=true});
+            UserControlRenderer.Render(new UserControlRendererConfig{UserControlPath= "~/UserControls/wucIconChooser.ascx",SingleControl=true});
         }
 
         protected void RowSelect(object sender, DirectEventArgs e)
@@ -202,7 +201,7 @@ namespace ALSAREL.Site.SiteManagement.MenuManagement
                     //日志记录
                     string system = "WELVALIA";
                     string module = "菜单管理";
-                    int type = (int)PageBase.LogType.新增数据;
+                    int type = (int)LogType.新增数据;
                     string content = "新增数据:" + menuInfo.MENU_ID;
                     DotNetLog.WriteLog(system, module, type, content);
                 }
@@ -210,7 +209,7 @@ namespace ALSAREL.Site.SiteManagement.MenuManagement
                 {
                     string system = "WELVALIA";
                     string module = "菜单管理";
-                    int type = (int)PageBase.LogType.修改数据;
+                    int type = (int)LogType.修改数据;
                     string content = "修改数据:" + menuInfo.MENU_ID; ;
                     DotNetLog.WriteLog(system, module, type, content);
                 }

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using Ext.Net;
 using System.Collections.Generic;
 using System.Linq;
-using PELTARO .MES.Component.Tools.DotNetCode;
 
 namespace ALSAREL.Site.SiteManagement.NoticeManagement
 {

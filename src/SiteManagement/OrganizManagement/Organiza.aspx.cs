@@ -184,7 +184,7 @@ namespace ALSAREL.Site.SiteManagement.OrganizManagement
             }
             else
             {
-                return _bllOrganizaManage.ChangeSeq(strPosition, strOldParent, intOldSeq, intNewSeq).Equals(-1) ? false : true;
+                return _bllOrganizaManage.ChangeSeq(strId, strOppId, strPosition, strOldParent, intOldSeq, intNewSeq).Equals(-1) ? false : true;
             }
         }
         #endregion

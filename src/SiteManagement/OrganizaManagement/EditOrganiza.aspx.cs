@@ -52,9 +52,9 @@ namespace ALSAREL.Site.SiteManagement.OrganizaManagement
         {
             WELVALIA_ORGANIZATION GroupBasic = new WELVALIA_ORGANIZATION();
             GroupBasic.ORGANIZATION_ID = OrganizationId;
-            GroupBasic.ORGANIZATION_NAME = Request.Form["Name"].ToString();
-            GroupBasic.ORGANIZATION_CODE = Request.Form["Code"].ToString();
-            GroupBasic.ORGANIZATION_REMARK = Request.Form["Remark"].ToString();
+            GroupBasic.ORGANIZATION_NAME = txtName.Text;
+            GroupBasic.ORGANIZATION_CODE = txtCode.Text;
+            GroupBasic.ORGANIZATION_REMARK = txtRemark.Text;
             GroupBasic.isscdept = cbscdept.Checked == true ? 1 : 0;
             GroupBasic.ENABLE = Convert.ToInt16(cbEnable.Checked == true ? 1 : 0);
             if (_bllOrganizaManage.EditOriganizationByID(GroupBasic) > 0)

@@ -96,7 +96,7 @@ namespace ALSAREL.Site.SiteManagement.RoleManagement {
         protected void btnSaveTree_Event(object sender, DirectEventArgs e) {
             if (SaveFunction()) {
                 this.winTree.Hidden = true;
-                X.MessageBox.Alert("成功", "<font color='green'>保存成功！</font>");
+                X.MessageBox.Alert("成功", "<font color='green'>保存成功！</font>").Show();
                 X.Js.AddScript("window.refreshTree();");
             }
         }
@@ -137,7 +137,7 @@ namespace ALSAREL.Site.SiteManagement.RoleManagement {
         public void DeleteTree(string strTreeID) {
             bllRole bllRole = new bllRole();
             if (bllRole.DeleteTreeByTreeId(strTreeID) > 0) {
-                X.MessageBox.Alert("删除", "<font color='green'>删除成功！</font>");
+                X.MessageBox.Alert("删除", "<font color='green'>删除成功！</font>").Show();
                 X.Js.AddScript("window.refreshTree();");
             }
         }

@@ -6,7 +6,6 @@ using System.Linq;
 
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Component.Tools.Common.Tools;
 using ALSAREL.Component.Tools.DotNetEncrypt;
 using ALSAREL.Component.Tools.DotNetUI;
 

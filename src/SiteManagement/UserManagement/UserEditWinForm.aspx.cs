@@ -187,7 +187,7 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
                 tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", row["ORGANIZATION_NAME"].ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", row["ORGANIZATION_REMARK"].ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("SEQ", row["SEQ"].ToString(), ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("SEQ", row["TYPE"].ToString(), ParameterMode.Raw));             
+                tnChild.CustomAttributes.Add(new ConfigItem("TYPE", row["TYPE"].ToString(), ParameterMode.Raw));             
                 tnChild.CustomAttributes.Add(new ConfigItem("ENABLE", row["ENABLE"].ToString(), ParameterMode.Raw));
 
                 tnRoot.Children.Add(tnChild);
@@ -448,6 +448,7 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             List<string> getCheckedInUserGroup = new List<string>();
             List<string> getAllUserGroupsOfUser = new List<string>();
             List<SubmittedNode> nodes = EditGroupTree.CheckedNodes;
+            foreach (System.Data.DataRow row in _bllUserManage.getUserGroupByUserID(UserID).Rows) getAllGroupsOfUser.Add(row["USERGROUP_ID"].ToString());
             if (nodes == null)
             {
                 getCheckedInUserGroup = null;

@@ -1,5 +1,4 @@
 using PELTARO.Component.Logging;
-using ALSAREL.Component.Data.OleDb.EntLib5;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetEncrypt;
 using ALSAREL.Component.Tools.DotNetUI;

@@ -12,7 +12,6 @@ using System.Web.UI.WebControls;
 
 
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Component.Tools.Common.Tools;
 
 using Ext.Net;
 
@@ -153,7 +152,7 @@ namespace ALSAREL.Site.SiteManagement.WorkCalendar
         {
             DateTime _month = DateTime.Parse(this.dfMonth.Text);
             bllCalendar eCalendar = new bllCalendar();
-            if (eCalendar.AutoScheduling(_month, "admin"))
+            if (eCalendar.AutoScheduling(_month, new LoginUserInfo().UserID))
             {
                 ShowMsgHelper.ShowMessageBoxAlertNoResult("成功", "<font color='green'>自动安排成功！</font>");
                 this.InitGrid();
@@ -171,7 +170,7 @@ namespace ALSAREL.Site.SiteManagement.WorkCalendar
             string _flag = cbxFlag.SelectedItem.Value;
 
             bllCalendar eCalendar = new bllCalendar();
-            if (eCalendar.SaveCalendar(_iDate, _flag, _remark, "admin"))
+            if (eCalendar.SaveCalendar(_iDate, _flag, _remark, new LoginUserInfo().UserID))
             {
                 this.InitGrid();
                 WinEdit.Hide();

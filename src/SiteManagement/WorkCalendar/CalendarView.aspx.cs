@@ -1,6 +1,5 @@
 using ALSAREL.Core.Bussiness.WELVALIA;
 using ALSAREL.Core.Model.enumData;
-using ALSAREL.Core.Model.Interface;
 using Ext.Net;
 using System;
 using System.Collections.Generic;

@@ -6,6 +6,18 @@ namespace PELTARO.Component.Logging
     public enum LogType
     {
         /// <summary>
+        /// 新增数据
+        /// </summary>
+        新增数据 = 101,
+        /// <summary>
+        /// 修改数据
+        /// </summary>
+        修改数据 = 102,
+        /// <summary>
+        /// 删除数据
+        /// </summary>
+        删除数据 = 103,
+        /// <summary>
         /// 用户登录
         /// </summary>
         UserLogin = 201,

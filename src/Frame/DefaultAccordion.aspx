@@ -1,0 +1,80 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="DefaultAccordion.aspx.cs" Inherits="ALSAREL.Site.Frame.DefaultAccordion" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>ALSAREL</title></head>
+<body>
+    <form id="form1" runat="server">
+        <ext:ResourceManager ID="MainResourceMgr" runat="server" />
+        <ext:Hidden ID="hdnUserId" runat="server" />
+        <ext:Hidden ID="hdnUserName" runat="server" />
+        <ext:Hidden ID="hdnUserAccount" runat="server" />
+        <ext:Hidden ID="hdnToUserId" runat="server" />
+        <ext:Hidden ID="hdnToUserName" runat="server" />
+        <ext:Hidden ID="hdnMessageId" runat="server" />
+        <ext:Panel ID="panelTop" runat="server">
+            <asp:Image ID="imgLogo" runat="server" AlternateText="ALSAREL" />
+            <asp:Label ID="lblTitle" runat="server" Text="ALSAREL 企业管理系统" />
+        </ext:Panel>
+        <ext:Toolbar ID="Toolbar1" runat="server">
+            <ext:ImageButton ID="imgB" runat="server" Text="订阅" OnDirectClick="subscribe_Event" />
+            <ext:Button ID="buttonChinese" runat="server" Text="中文" Handler="App.direct.SetLanguage('zh-CN').then(function(){location.reload();})" />
+            <ext:Button ID="buttonEnglish" runat="server" Text="English" Handler="App.direct.SetLanguage('en-US').then(function(){location.reload();})" />
+            <ext:SplitButton ID="btnUser" runat="server" Handler="showPassword()" />
+            <ext:Panel ID="pnlUserInfo" runat="server">
+                <ext:DisplayField ID="dfdUserName" runat="server" FieldLabel="用户" />
+                <ext:DisplayField ID="dfdLoginTime" runat="server" FieldLabel="登录时间" />
+                <ext:DisplayField ID="dfdLoginIP" runat="server" FieldLabel="登录IP" />
+            </ext:Panel>
+            <ext:ToolbarSeparator ID="ToolbarSeparator3" runat="server" />
+            <ext:ToolbarSeparator ID="ToolbarSeparator1" runat="server" />
+            <ext:ToolbarSeparator ID="ToolbarSeparator2" runat="server" />
+            <ext:ToolbarSeparator ID="ToolbarSeparator5" runat="server" />
+            <ext:ImageButton ID="BtnSafeExit" runat="server" Text="安全退出" Handler="App.direct.btnLogout_Click()" />
+        </ext:Toolbar>
+        <ext:Panel ID="pnlLeft" runat="server" Title="菜单" />
+        <ext:TabPanel ID="tplCenter" runat="server">
+            <ext:Panel ID="Panel1" runat="server" Title="首页">
+                <h3 id="mainTitle">首页</h3>
+                <iframe id="mainFrame" name="mainFrame" src="Portal.aspx" style="width:100%;height:600px;border:0"></iframe>
+            </ext:Panel>
+            <ext:TabCloseMenu ID="TabCloseMenu1" runat="server" />
+        </ext:TabPanel>
+        <ext:Panel ID="panelUser" runat="server" Title="同事">
+            <ext:TreePanel ID="tpUser" runat="server" RootVisible="false" />
+        </ext:Panel>
+        <ext:Window ID="winPassword" runat="server" Title="修改密码" Hidden="true">
+            <ext:FormPanel ID="panelUserInfo" runat="server">
+                <ext:TextField ID="tfUserAccount" runat="server" FieldLabel="账号" ReadOnly="true" />
+                <ext:TextField ID="tfUserName" runat="server" FieldLabel="姓名" ReadOnly="true" />
+                <ext:TextField ID="tfCurrentPassword" runat="server" FieldLabel="原密码" InputType="Password" />
+                <ext:TextField ID="tfNewPassword" runat="server" FieldLabel="新密码" InputType="Password" />
+                <ext:TextField ID="tfCNewPassword" runat="server" FieldLabel="确认新密码" InputType="Password" />
+                <input type="hidden" id="OLD_PASSWORD" name="OLD_PASSWORD" />
+                <input type="hidden" id="NEW_PASSWORD" name="NEW_PASSWORD" />
+                <ext:Button ID="btnSavePassword" runat="server" Text="保存" OnDirectClick="btnSavePassword_DirectClick"
+                    Handler="if(document.getElementById('tfNewPassword_input').value!=document.getElementById('tfCNewPassword_input').value){alert('两次输入的新密码不一致');return;}document.getElementById('OLD_PASSWORD').value=document.getElementById('tfCurrentPassword_input').value;document.getElementById('NEW_PASSWORD').value=document.getElementById('tfNewPassword_input').value" />
+                <ext:Button ID="btnClosePassword" runat="server" Text="关闭" Handler="document.getElementById('winPassword').style.display='none'" />
+                <ext:StatusBar ID="PasswordStatusBar" runat="server" Hidden="true" />
+            </ext:FormPanel>
+        </ext:Window>
+    </form>
+    <script>
+        // 打开菜单页面：~/x 转为站点相对地址，在中间的框架中打开
+        function openUrl(name, url, type) {
+            if (!url) return;
+            document.getElementById('mainFrame').src = url.replace(/^~\//, '../');
+            document.getElementById('mainTitle').textContent = name;
+        }
+        function onTreeItemClick(record) {
+            var d = record.data, url = d.href;
+            openUrl(d.text, url + (url.indexOf('?') < 0 ? '?' : '&') + 'ID=' + d.id, d.NAVIGATE_TYPE);
+            writeVisit(d);
+        }
+        function btnMenuClickNew(id, name) { if (App.direct.BuildLeftMenu) App.direct.BuildLeftMenu(id, name); }
+        function onQuickMenuClick(id, url, name) { openUrl(name, url + (url.indexOf('?') < 0 ? '?' : '&') + 'ID=' + id, 0); }
+        function UserDblClick(record) { document.getElementById('hdnToUserId').value = record.data.id; document.getElementById('hdnToUserName').value = record.data.text; }
+        function showPassword() { document.getElementById('winPassword').style.display = ''; }
+    </script>
+    <script>function writeVisit(d) { App.direct.WriteLog(d.text, d.id); }</script>
+</body>
+</html>

@@ -1,0 +1,10 @@
+namespace ALSAREL.Site.SiteManagement.GroupManagement
+{
+    public partial class GroupEditWinForm
+    {
+        protected global::Ext.Net.TextField UserGroupCode;
+        protected global::Ext.Net.TextField UserGroupName;
+        protected global::Ext.Net.TextField UserGroupRemark;
+        protected global::Ext.Net.Checkbox cbEnable;
+    }
+}

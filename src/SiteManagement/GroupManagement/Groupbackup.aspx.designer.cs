@@ -1,0 +1,7 @@
+namespace ALSAREL.Site.SiteManagement.GroupManagement
+{
+    public partial class Group
+    {
+        protected global::Ext.Net.TreePanel treeGroup;
+    }
+}

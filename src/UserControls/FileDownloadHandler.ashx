@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="FileDownloadHandler.ashx.cs" Class="ALSAREL.Site.UserControls.FileDownloadHandler" %>
