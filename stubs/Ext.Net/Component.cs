@@ -86,7 +86,7 @@ namespace Ext.Net
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Class, "x-title");
                 writer.RenderBeginTag(HtmlTextWriterTag.Div);
-                writer.WriteEncodedText(Title);
+                writer.Write(Title);
                 writer.RenderEndTag();
             }
             if (Html != null) writer.Write(Html);

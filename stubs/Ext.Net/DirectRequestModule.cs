@@ -22,6 +22,7 @@ namespace Ext.Net
             {
                 Page page = app.Context.CurrentHandler as Page;
                 if (page == null) return;
+                app.Response.Charset = "utf-8";
                 if (X.IsAjaxRequest) page.LoadComplete += delegate { Dispatch(page); };
                 page.PreRenderComplete += delegate { Answer(page); };
             };
