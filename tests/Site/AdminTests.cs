@@ -203,8 +203,11 @@ namespace ALSAREL.Tests.Site
         [Fact]
         public void PageButtons_ListAttachDetachAndDelete()
         {
-            string control = Unique("BTN");
-            DbHelper.Execute("insert into WELVALIA_PAGECONTROL (CONTROL_ID, CONTROL_CODE, CONTROL_NAME, CONTROL_IMG, CONTROL_ACTION) values (@control, @control, '导出', '16/x.png', 'doExport()')", new { control });
+            string code = Unique("BTN");
+            JObject saved = admin.DirectEvent("SiteManagement/MenuManagement/ButtonForm.aspx", "btnSave.Click",
+                new { hidIconName = "16/x.png", txtButtonCode = code, txtButtonName = "导出", txtButtonAction = "doExport()", sbxButtonPosition = "1", nfldButtonSeq = "2" });
+            Assert.Contains("保存成功", SiteClient.Messages(saved));
+            string control = Id("select CONTROL_ID from WELVALIA_PAGECONTROL where CONTROL_CODE=@code and CONTROL_POSITION=1 and CONTROL_IMG='16/x.png'", new { code });
             Assert.Contains(control, admin.DirectEvent("SiteManagement/MenuManagement/Button.aspx", "PageControlStore.Read")["data"].ToString());
 
             const string list = "SiteManagement/MenuManagement/ButtonList.aspx?ID=SYS_POST";

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Web;
 using System.Web.Security;
 using System.Security.Principal;
@@ -76,6 +77,16 @@ namespace ALSAREL.Tests.Site
         public void SignOutPage_Opens()
         {
             Assert.Equal(HttpStatusCode.OK, new SiteClient().Get("Frame/SignOut.aspx").StatusCode);
+        }
+
+        [Fact]
+        public void PageError_IsLoggedAs303AndTransferredToErrorPage()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            DateTime before = (DateTime)DbHelper.Scalar("select now()");
+            HttpResponseMessage r = admin.Raw("Frame/Home.aspx", new { __DirectMethod = "NoSuchMethod" });
+            Assert.Contains("系统错误", r.Content.ReadAsStringAsync().Result);
+            Assert.Equal(1L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WELVALIA_LOG where LOG_TYPE=303 and LOG_USERID='admin' and LOG_CONTENT like '%NoSuchMethod%' and LOG_DATE>=@before", new { before })));
         }
 
         [Fact]

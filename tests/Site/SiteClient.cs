@@ -37,6 +37,14 @@ namespace ALSAREL.Tests.Site
             return r.Headers.Location == null ? null : r.Headers.Location.ToString();
         }
 
+        /// <summary>Posts the fields as a form and returns the answer as it is.</summary>
+        public HttpResponseMessage Raw(string path, object fields)
+        {
+            Dictionary<string, string> form = Fields(fields);
+            form["__EVENTTARGET"] = "";
+            return http.PostAsync(path, new FormUrlEncodedContent(form)).Result;
+        }
+
         public JObject Post(string path, IDictionary<string, string> form)
         {
             if (!form.ContainsKey("__EVENTTARGET")) form["__EVENTTARGET"] = "";
