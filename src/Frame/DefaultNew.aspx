@@ -71,6 +71,8 @@
             </ext:FormPanel>
         </ext:Window>
     </form>
+    <script type="text/javascript" src="<%= ResolveUrl("~/signalr/hubs") %>"></script>
+    <script type="text/javascript" src="<%= ResolveUrl("~/Hubs/MessageAlert.js") %>"></script>
     <script>
         // 打开菜单页面：~/x 转为站点相对地址，在中间的框架中打开
         function openUrl(name, url, type) {

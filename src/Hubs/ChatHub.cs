@@ -112,7 +112,7 @@ namespace ALSAREL.Site.Hubs
             if (!chats.Any(x => x.FromUserId == toUserId))
             {
                 MessageAlert.RemindUserMessageNotify(toUserId, "新消息", ticket[3] + "：" + m.MESSAGE_CONTENT,
-                    "Hubs/chatWindow.aspx?ID=" + HttpUtility.UrlEncode(ticket[0]) + "&NAME=" + HttpUtility.UrlEncode(ticket[3]));
+                    "../Hubs/chatWindow.aspx?ID=" + HttpUtility.UrlEncode(ticket[0]) + "&NAME=" + HttpUtility.UrlEncode(ticket[3]));
             }
             return true;
         }
