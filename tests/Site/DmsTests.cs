@@ -60,6 +60,16 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void Archives_OfAProductAreListed()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string product = Guid.NewGuid().ToString("N"), version = "V" + product.Substring(0, 6);
+            DbHelper.Execute("insert into WIS_productfile (path, material_id, version, typeid, create_username, create_time) values ('P', @product, @version, 2, '张三', now())", new { product, version });
+            Assert.Contains("<td>" + version + "</td>", admin.Get("WIS/Archives.aspx?objectId=" + product).Content.ReadAsStringAsync().Result);
+            DbHelper.Execute("delete from WIS_productfile where material_id=@product", new { product });
+        }
+
+        [Fact]
         public void Chat_MessageIsStoredPushedToTheColleagueAndShownInHistory()
         {
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
