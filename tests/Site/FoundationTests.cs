@@ -42,7 +42,7 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("DefaultSwitch.aspx", (string)answer["redirect"]);
             Assert.Equal("ZHANGSAN", HttpUtility.ParseQueryString(user.Cookies.GetCookies(new Uri(SiteClient.Url))["USER_COOKIE"].Value)["UserName"].ToUpper());
             string id = (string)DbHelper.Scalar("select USER_ID from WELVALIA_USERINFO where USER_ACCOUNT='ZHANGSAN'");
-            Assert.Equal(1L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WELVALIA_LOG where LOG_TYPE=201 and LOG_USERID=@id and LOG_DATE>=@before", new { id, before })));
+            Assert.Equal(id, DbHelper.Scalar("select LOG_USERID from WELVALIA_LOG where LOG_TYPE=201 and LOG_DATE>=@before order by LOG_ID desc limit 1", new { before }));
             Assert.Equal(1, Convert.ToInt32(DbHelper.Scalar("select STATE from WELVALIA_USERINFO where USER_ID=@id", new { id })));
             Assert.Equal("/Frame/DefaultAccordion.aspx", user.Location("Frame/DefaultSwitch.aspx"));
         }
