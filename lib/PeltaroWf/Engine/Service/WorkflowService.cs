@@ -120,17 +120,7 @@ namespace PeltaroWf.Engine.Service
             {
                 return WfExecutedResult.Failed("步骤【" + current.ActivityName + "】之后没有满足条件的步骤");
             }
-            List<PickedUser> picks = ParseNextUsers(nextUsers);
-            if (picks == null)
-            {
-                return WfExecutedResult.Failed("下一步办理人格式不正确：" + nextUsers);
-            }
-            if (!WfRepository.CloseActivityInstance(current.ID, (int)WfState.Running, WfState.Completed, userID, userName))
-            {
-                return WfExecutedResult.Failed("步骤【" + current.ActivityName + "】已被他人处理");
-            }
-            EnterActivity(model, instance, next, current.ID, ChoosePerformers(model, instance, next, picks), userID, userName);
-            return WfExecutedResult.Success();
+            return MoveTo(model, instance, current, next, nextUsers, userID, userName);
         }
 
         /// <summary>
@@ -186,6 +176,14 @@ namespace PeltaroWf.Engine.Service
             {
                 return WfExecutedResult.Failed("流程【" + model.ProcessName + "】中没有步骤：" + toActivityCode);
             }
+            return MoveTo(model, instance, current, target, nextUsers, userID, userName);
+        }
+
+        /// <summary>
+        /// 完成当前步骤，流程进入目标步骤，任务派给所选（或定义中的）办理人
+        /// </summary>
+        private static WfExecutedResult MoveTo(ProcessModel model, ProcessInstanceEntity instance, ActivityInstanceEntity current, ActivityEntity target, string nextUsers, string userID, string userName)
+        {
             List<PickedUser> picks = ParseNextUsers(nextUsers);
             if (picks == null)
             {
