@@ -83,10 +83,14 @@ CONF
 }
 
 stop_site() {
-    [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
-    [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
+    local pids=""
+    [ -f "$RUN/nginx.pid" ] && pids="$(cat "$RUN/nginx.pid")" && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+    [ -f "$RUN/fastcgi.pid" ] && pids="$pids $(cat "$RUN/fastcgi.pid")" && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
     rm -f "$RUN/fastcgi.pid"
     stop_report_server
+    for p in $pids; do
+        for i in $(seq 50); do kill -0 "$p" 2>/dev/null || break; sleep 0.2; done
+    done
 }
 
 # Stand-in report server (stubs/ReportServer) at the address the ReportServer setting names; it
