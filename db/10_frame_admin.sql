@@ -200,8 +200,8 @@ CREATE TABLE IF NOT EXISTS WMS_INVENTORY (
 
 -- 种子：顶级菜单与本组页面菜单
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
-('SYS',    '100000', '系统管理', '系统管理', '', 0, '', 1, 90, 1, 'admin'),
-('OFFICE', '100000', '协同办公', '协同办公', '', 0, '', 1, 10, 1, 'admin'),
+('SYS',    '100000', '系统管理', '系统管理', '', 0, '32/system.png', 1, 90, 1, 'admin'),
+('OFFICE', '100000', '协同办公', '协同办公', '', 0, '32/office.png', 1, 10, 1, 'admin'),
 ('SYS_ORG',    'SYS', '部门管理',   '部门管理',   '~/SiteManagement/OrganizManagement/Organiza.aspx',         0, '', 2, 1, 1, 'admin'),
 ('SYS_POST',   'SYS', '岗位管理',   '岗位管理',   '~/SiteManagement/PostManagement/PostManage.aspx',          0, '', 2, 2, 1, 'admin'),
 ('SYS_USER',   'SYS', '用户管理',   '用户管理',   '~/SiteManagement/UserManagement/User.aspx',                0, '', 2, 3, 1, 'admin'),
@@ -220,9 +220,9 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 
 -- 种子：工具栏按钮（动作为各页面脚本函数）及其挂接
 INSERT IGNORE INTO WELVALIA_PAGECONTROL (CONTROL_ID, CONTROL_CODE, CONTROL_NAME, CONTROL_IMG, CONTROL_ACTION, CONTROL_REMARK, CONTROL_POSITION, CONTROL_TYPE, SEQ, ENABLE) VALUES
-('BTN_ADD',    'ADD',    '新增', '', 'doAdd()',    '新增', 0, 1, 1, 1),
-('BTN_EDIT',   'EDIT',   '编辑', '', 'doEdit()',   '编辑', 0, 1, 2, 1),
-('BTN_DELETE', 'DELETE', '删除', '', 'doDelete()', '删除', 0, 1, 3, 1);
+('BTN_ADD',    'ADD',    '新增', '16/add.png', 'doAdd()',    '新增', 0, 1, 1, 1),
+('BTN_EDIT',   'EDIT',   '编辑', '16/edit.png', 'doEdit()',   '编辑', 0, 1, 2, 1),
+('BTN_DELETE', 'DELETE', '删除', '16/delete.png', 'doDelete()', '删除', 0, 1, 3, 1);
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, SOURCE_CONTROL_ID, CREATE_USERID)
 SELECT CONCAT(m.MENU_ID, '_', c.CONTROL_CODE), m.MENU_ID, c.CONTROL_NAME, c.CONTROL_NAME, c.CONTROL_ACTION, 0, c.CONTROL_IMG, 3, c.SEQ, 1, c.CONTROL_ID, 'admin'

@@ -87,7 +87,11 @@
         }
         function btnMenuClickNew(id, name) { if (App.direct.BuildLeftMenu) App.direct.BuildLeftMenu(id, name); }
         function onQuickMenuClick(id, url, name) { openUrl(name, url + (url.indexOf('?') < 0 ? '?' : '&') + 'ID=' + id, 0); }
-        function UserDblClick(record) { document.getElementById('hdnToUserId').value = record.data.id; document.getElementById('hdnToUserName').value = record.data.text; }
+        // 双击同事：打开与其聊天的窗口
+        function UserDblClick(record) {
+            document.getElementById('hdnToUserId').value = record.data.id; document.getElementById('hdnToUserName').value = record.data.text;
+            if (record.data.TYP == 'USER') window.open('../Hubs/chatWindow.aspx?ID=' + encodeURIComponent(record.data.id) + '&NAME=' + encodeURIComponent(record.data.text), 'chat' + record.data.id, 'width=560,height=520');
+        }
         function showPassword() { document.getElementById('winPassword').style.display = ''; }
     </script>
     <script>function writeVisit(d) { App.direct.WriteLog(d.text, d.id); }</script>

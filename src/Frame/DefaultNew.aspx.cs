@@ -32,6 +32,7 @@ namespace ALSAREL.Site.Frame
 
                 //生成菜单树
                 InitMenu();
+                InitQuickMenu();
                 //生成用户树
                 bllUserManage bup = new bllUserManage();
                 bup.InitUserTreeByUser(tpUser.Root, DotNetUser.GetUser().UserID);

@@ -14,7 +14,7 @@
     <script type="text/javascript">
         // 选中一个联系人：右侧显示与其的消息记录
         function toUserClick(id, name) {
-            document.getElementById('frmHistory').src = 'chatHistoryUser.aspx?toUserId=' + encodeURIComponent(id) + '&toUserName=' + encodeURIComponent(name) + '&MSG_DATE=' + new Date().toISOString().slice(0, 10);
+            document.getElementById('frmHistory').src = 'chatHistoryUser.aspx?toUserId=' + encodeURIComponent(id) + '&toUserName=' + encodeURIComponent(name);
         }
         function onTreeItemClick(record) {
             if (record.data.TYP == 'USER') { toUserClick(record.data.id, record.data.text); }

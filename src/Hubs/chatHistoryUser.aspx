@@ -33,7 +33,9 @@
         document.addEventListener('change', function (e) {
             if (e.target.id == 'dfMsg_input') { sync(); Ext.net.directEvent('dfMsg', 'Change'); }
         }, true);
+        // 打开时显示日期框中的当天记录
         sync();
+        Ext.net.directEvent('dfMsg', 'Change');
     </script>
 </body>
 </html>

@@ -247,7 +247,7 @@ namespace ALSAREL.Site.UserControls
 					model.PROPERTY_ID = item["PROPERTY_ID"].ToString();
 					model.PROPERTYINSTANCE_ID = CommonHelper.GetGuid;
 					model.PROPERTYINSTANCE_KEY = PROPERTYINSTANCE_KEY;
-					model.PROPERTYINSTANCE_VALUE = ((DateTime)df.Value).ToShortDateString();
+					model.PROPERTYINSTANCE_VALUE = df.Value == null ? "" : ((DateTime)df.Value).ToShortDateString();
 					this._bllAppend.SavePropertyValue(model);
 				}
 			}

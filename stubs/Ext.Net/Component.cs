@@ -263,22 +263,31 @@ namespace Ext.Net
 
     public partial class ListItem : Control
     {
-        public string Text { get; set; }
+        private string text;
         private string value;
+
+        /// <summary>The list field whose selected item this is: setting Text or Value sends the field again.</summary>
+        internal ComboBox Owner;
+
+        public string Text
+        {
+            get { return text; }
+            set { text = value; if (Owner != null) Owner.UpdateSelectedItems(); }
+        }
 
         public string Value
         {
             get { return value ?? Text; }
-            set { this.value = value; }
+            set { this.value = value; if (Owner != null) Owner.UpdateSelectedItems(); }
         }
 
         public ListItem() { }
 
-        public ListItem(string text) { Text = text; }
+        public ListItem(string text) { this.text = text; }
 
         public ListItem(string text, string value)
         {
-            Text = text;
+            this.text = text;
             this.value = value;
         }
     }

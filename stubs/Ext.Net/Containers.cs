@@ -125,10 +125,12 @@ namespace Ext.Net
             Changed();
         }
 
-        /// <summary>Controls placed in the body of a panel from code.</summary>
+        private Control content;
+
+        /// <summary>Controls placed in the body of a panel from code; its items (markup children, Items) are apart.</summary>
         public ControlCollection ContentControls
         {
-            get { Changed(); return Controls; }
+            get { Changed(); if (content == null) Controls.Add(content = new Control()); return content.Controls; }
         }
 
         /// <summary>Listener scripts (Click, ItemClick ...) rendered as the element's event handlers.</summary>
@@ -163,6 +165,8 @@ namespace Ext.Net
         public ComponentListener Command { get; } = new ComponentListener();
         public ComponentListener Select { get; } = new ComponentListener();
         public ComponentListener Change { get; } = new ComponentListener();
+        public ComponentListener CheckChange { get; } = new ComponentListener();
+        public ComponentListener Drop { get; } = new ComponentListener();
     }
 
     public enum LoadMode { Frame, Html, Component }

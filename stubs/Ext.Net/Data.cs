@@ -276,7 +276,7 @@ namespace Ext.Net
         protected override void Render(HtmlTextWriter writer) { }
     }
 
-    /// <summary>A tree rendered as nested lists; checked nodes are posted as &lt;tree ID&gt;_checked (ids, comma separated).</summary>
+    /// <summary>A tree rendered as nested lists; checked nodes are posted as &lt;tree ID&gt;_checked (ids, comma separated), none ticked gives null.</summary>
     public partial class TreePanel : Panel
     {
         public NodeCollection Root { get; } = new NodeCollection();
@@ -305,7 +305,7 @@ namespace Ext.Net
                     Node n = GetNode(id);
                     list.Add(new SubmittedNode { NodeID = id, Text = n != null ? n.Text : null, Checked = true });
                 }
-                return list;
+                return list.Count == 0 ? null : list;
             }
         }
 
@@ -325,18 +325,33 @@ namespace Ext.Net
         {
             string click = ClientHandler(Listeners.ItemClick, "view,record,item,index,e");
             string dbl = ClientHandler(Listeners.ItemDblClick, "view,record,item,index,e");
+            // a view's Drop listener lets a node be dragged onto another: before, after (upper or lower quarter) or append
+            string drop = View.Select(v => ClientHandler(v.Listeners.Drop, "node,data,overModel,dropPosition")).FirstOrDefault(h => h != null);
             writer.Write("<ul>");
             foreach (Node n in nodes)
             {
-                string record = HttpUtility.HtmlAttributeEncode(JsonConvert.SerializeObject(n.ToDictionary().Where(kv => kv.Key != "children").ToDictionary(kv => kv.Key, kv => kv.Value)));
+                Dictionary<string, object> data = n.ToDictionary().Where(kv => kv.Key != "children").ToDictionary(kv => kv.Key, kv => kv.Value);
+                string record = HttpUtility.HtmlAttributeEncode(JsonConvert.SerializeObject(data));
                 string call = "(this,{data:JSON.parse(this.parentNode.dataset.record),getId:function(){return this.data.id}},this,0,{stopEvent:function(){}})";
                 writer.Write("<li data-record=\"" + record + "\">");
                 if (n.Checked.HasValue)
                     writer.Write("<input type=\"checkbox\" name=\"" + UniqueID + "_checked\" value=\"" + HttpUtility.HtmlAttributeEncode(n.NodeID) + "\"" + (n.Checked.Value ? " checked=\"checked\"" : "") + " />");
                 writer.Write("<a" + (n.Href != null ? " href=\"" + HttpUtility.HtmlAttributeEncode(n.Href) + "\"" : "")
                     + (click != null ? " onclick=\"" + HttpUtility.HtmlAttributeEncode(click + call + ";return false;") + "\"" : "")
-                    + (dbl != null ? " ondblclick=\"" + HttpUtility.HtmlAttributeEncode(dbl + call) + "\"" : "") + ">"
+                    + (dbl != null ? " ondblclick=\"" + HttpUtility.HtmlAttributeEncode(dbl + call) + "\"" : "")
+                    + (drop != null ? " draggable=\"true\" ondragstart=\"event.dataTransfer.setData('text/plain',this.parentNode.dataset.record)\" ondragover=\"event.preventDefault()\" ondrop=\""
+                        + HttpUtility.HtmlAttributeEncode("event.preventDefault();var b=this.getBoundingClientRect(),y=(event.clientY-b.top)/b.height;" + drop
+                        + "(this,{records:[{data:JSON.parse(event.dataTransfer.getData('text/plain'))}]},{data:JSON.parse(this.parentNode.dataset.record)},y<0.25?'before':y>0.75?'after':'append')") + "\"" : "") + ">"
                     + HttpUtility.HtmlEncode(n.Text) + "</a>");
+                // check columns show the node's value; ticking one raises the column's CheckChange listener
+                foreach (CheckColumn c in Controls.OfType<CheckColumn>())
+                {
+                    object v;
+                    string change = ClientHandler(c.Listeners.CheckChange, "column,rowIndex,checked,record");
+                    bool on = data.TryGetValue(c.DataIndex ?? "", out v) && (Convert.ToString(v) == "1" || Convert.ToString(v).ToLower() == "true");
+                    writer.Write(" <label><input type=\"checkbox\"" + (on ? " checked=\"checked\"" : "") + (change == null ? " disabled=\"disabled\"" : " onchange=\""
+                        + HttpUtility.HtmlAttributeEncode(change + "(this,0,this.checked,{data:JSON.parse(this.closest('li').dataset.record)})") + "\"") + " />" + HttpUtility.HtmlEncode(c.Text) + "</label>");
+                }
                 if (n.Children.Count > 0) RenderNodes(writer, n.Children);
                 writer.Write("</li>");
             }

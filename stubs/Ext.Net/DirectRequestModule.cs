@@ -188,7 +188,10 @@ namespace Ext.Net
                 "var App=window.App||{};App.direct=App.direct||{};var Ext={net:{}};\n" +
                 "Ext.net.post=function(extra){var f=document.forms[0];var d=new URLSearchParams(f?new FormData(f):undefined);" +
                 "for(var k in extra)d.set(k,extra[k]);return fetch(location.href,{method:'POST',body:d,credentials:'same-origin'})" +
-                ".then(function(r){return r.json();}).then(Ext.net.apply);};\n" +
+                ".then(function(r){var c=r.headers.get('Content-Disposition');return c&&/attachment/i.test(c)?r.blob().then(function(b){Ext.net.save(b,c);}):r.json().then(Ext.net.apply);});};\n" +
+                // an answer that is a file is saved as a download under the name it gives
+                "Ext.net.save=function(b,c){var a=document.createElement('a');a.href=URL.createObjectURL(b);" +
+                "a.download=decodeURIComponent((/filename\\*?=(?:UTF-8'')?\"?([^\";]+)/i.exec(c)||[])[1]||'download');document.body.appendChild(a);a.click();a.remove();};\n" +
                 "Ext.net.apply=function(a){for(var id in a.updates||{}){var e=document.getElementById(id);if(e)e.outerHTML=a.updates[id];else document.body.insertAdjacentHTML('beforeend',a.updates[id]);}" +
                 "Ext.net.show(a.messages||[]);if(a.script)eval(a.script);if(a.redirect)location.href=a.redirect;return a.result;};\n" +
                 "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +

@@ -224,9 +224,12 @@ namespace Ext.Net
             else base.AddParsedSubObject(obj);
         }
 
+        /// <summary>The store of another control that this field lists.</summary>
+        public string StoreID { get; set; }
+
         public Store GetStore()
         {
-            return Controls.OfType<Store>().FirstOrDefault();
+            return Controls.OfType<Store>().FirstOrDefault() ?? (StoreID != null && Page != null ? DirectRequestModule.Find(Page, StoreID) as Store : null);
         }
 
         private IEnumerable<ListItem> Options
@@ -246,7 +249,7 @@ namespace Ext.Net
             get
             {
                 if (SelectedItems.Count == 0) SelectedItems.Add(new ListItem());
-                Changed();
+                SelectedItems[0].Owner = this;
                 return SelectedItems[0];
             }
         }
@@ -314,9 +317,26 @@ namespace Ext.Net
         }
     }
 
+    /// <summary>Offers its Items and its SelectedItems in one multiple list, the selected ones chosen.</summary>
     public partial class ItemSelector : ComboBox
     {
         public new void Render() { Changed(); }
+
+        protected override void RenderInput(HtmlTextWriter writer)
+        {
+            AddInputAttributes(writer);
+            writer.AddAttribute("multiple", "multiple");
+            writer.RenderBeginTag(HtmlTextWriterTag.Select);
+            foreach (ListItem item in SelectedItems.Concat(Items.Where(i => !SelectedItems.Any(s => s.Value == i.Value))))
+            {
+                writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value ?? "");
+                if (SelectedItems.Contains(item)) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                writer.RenderBeginTag(HtmlTextWriterTag.Option);
+                writer.WriteEncodedText(item.Text ?? "");
+                writer.RenderEndTag();
+            }
+            writer.RenderEndTag();
+        }
     }
 
     public partial class MultiCombo : ComboBox { }

@@ -57,16 +57,29 @@ namespace Ext.Net
 
         public override void DataBind()
         {
-            Records.Clear();
-            IEnumerable rows = DataSource is DataTable ? ((DataTable)DataSource).Rows : DataSource as IEnumerable;
-            if (rows != null) foreach (object row in rows) Records.Add(ToRecord(row));
+            Bind();
             Changed();
             if (Parent is Component) ((Component)Parent).MarkChanged();
         }
 
-        private static Dictionary<string, object> ToRecord(object row)
+        private void Bind()
+        {
+            Records.Clear();
+            IEnumerable rows = DataSource is DataTable ? ((DataTable)DataSource).Rows : DataSource as IEnumerable;
+            if (rows != null) foreach (object row in rows) Records.Add(ToRecord(row));
+        }
+
+        private Dictionary<string, object> ToRecord(object row)
         {
             Dictionary<string, object> rec = new Dictionary<string, object>();
+            object[] values = row as object[];
+            if (values != null)
+            {
+                // rows given as arrays fill the store's fields by position
+                List<ModelField> fields = Fields.Concat(Model.SelectMany(m => m.Fields)).ToList();
+                for (int i = 0; i < values.Length && i < fields.Count; i++) rec[fields[i].Name] = values[i];
+                return rec;
+            }
             DataRow dr = row as DataRow;
             if (dr != null)
             {
@@ -83,11 +96,17 @@ namespace Ext.Net
             return rec;
         }
 
-        /// <summary>An ordinary page load reads the store's data, as an auto-loading store does, and binds a DataSource set without DataBind.</summary>
+        /// <summary>An ordinary page load reads the store's data, as an auto-loading store does, and binds a DataSource set without DataBind
+        /// (during a DirectEvent too, for an owner that is sent again).</summary>
         protected override void OnPreRender(EventArgs e)
         {
             base.OnPreRender(e);
-            if (X.IsAjaxRequest || Records.Count > 0) return;
+            if (Records.Count > 0) return;
+            if (X.IsAjaxRequest)
+            {
+                if (DataSource != null) Bind();
+                return;
+            }
             if (AutoLoad && ReadData != null) ReadData(this, new StoreReadDataEventArgs { Limit = PageSize > 0 ? PageSize : int.MaxValue, Page = 1 });
             if (Records.Count == 0 && DataSource != null) DataBind();
         }

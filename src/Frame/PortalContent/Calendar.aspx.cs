@@ -107,7 +107,7 @@ namespace ALSAREL.Site.Frame.PortalContent
 
             cbxAllDay.Checked = e.ExtraParams[6].Value.Equals("0") ? false : true;  //是否适用全天
 
-            if (e.ExtraParams[6].Value.Equals("0")) //不适用全天
+            if (!e.ExtraParams[6].Value.Equals("0")) //适用全天
             {
                 tfEnd.Visible = false;
                 tfStart.Visible = false;

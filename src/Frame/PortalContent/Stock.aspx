@@ -20,9 +20,7 @@
                 <ext:ListItem runat="server" Text="是" Value="是" />
                 <ext:ListItem runat="server" Text="否" Value="否" />
             </ext:ComboBox>
-            <ext:ComboBox ID="ComboBox1" runat="server" FieldLabel="库房">
-                <ext:ListItem runat="server" Text="全部" Value="全部" />
-            </ext:ComboBox>
+            <ext:ComboBox ID="ComboBox1" runat="server" FieldLabel="库房" StoreID="deptinfo" DisplayField="Warehouse_name" ValueField="Warehouse_name" />
             <ext:Button ID="btnSearch" runat="server" Text="查询" Handler="Ext.net.directEvent('dqkcStore','Read')" />
             <ext:Button ID="btnExcel" runat="server" Text="导出Excel" OnDirectClick="Excel" />
         </ext:Panel>

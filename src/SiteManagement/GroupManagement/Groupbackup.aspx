@@ -11,6 +11,8 @@
         <ext:Button ID="btnDelete" runat="server" Text="删除" Handler="doDelete()" />
         <ext:TreePanel ID="treeGroup" runat="server" Title="用户组" Listeners-ItemClick-Handler="window.selNode=record.data;">
             <ext:TreeStore ID="GroupListStore" runat="server" OnReadData="GroupListStore_ReadData" />
+            <ext:CheckColumn ID="Column1" runat="server" Text="启用" DataIndex="ENABLE" Listeners-CheckChange-Handler="App.direct.EnableChange(record.data.id, checked);" />
+            <ext:TreeView ID="TreeView1" runat="server" Listeners-Drop-Handler="var r = data.records[0].data; App.direct.ChangeSeq(r.id, overModel.data.id, dropPosition, r.PARENT_ID, +r.SEQ, +overModel.data.SEQ).then(refreshTree);" />
         </ext:TreePanel>
         <iframe id="popup" style="width:100%;height:360px;border:0;display:none"></iframe>
     </form>

@@ -87,6 +87,7 @@ namespace ALSAREL.Site.SiteManagement.MenuManagement
                 this.txtButtonAction.Text = dt.Rows[0]["CONTROL_ACTION"].ToString();
                 this.images.Src = strFileRoot + dt.Rows[0]["CONTROL_IMG"].ToString();
                 this.lblName.Text = dt.Rows[0]["CONTROL_IMG"].ToString();
+                this.hidIconName.Text = dt.Rows[0]["CONTROL_IMG"].ToString();
                 this.sbxButtonPosition.Value = dt.Rows[0]["CONTROL_POSITION"].ToString();
                 this.nfldButtonSeq.Text = dt.Rows[0]["SEQ"].ToString();
             }

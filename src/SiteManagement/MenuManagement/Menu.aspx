@@ -21,6 +21,7 @@
             <ext:Column ID="Column1" runat="server" Text="链接" DataIndex="NAVIGATE_URL" />
             <ext:Column ID="Column2" runat="server" Text="顺序" DataIndex="SEQ" />
             <ext:CheckColumn ID="Column8" runat="server" Text="启用" DataIndex="ENABLE" />
+            <ext:TreeView ID="TreeView1" runat="server" Listeners-Drop-Handler="var r = data.records[0].data, o = overModel.data; App.direct.ChangeSeq(r.id, o.id, dropPosition, r.PARENT_ID, dropPosition == 'append' ? o.id : o.PARENT_ID, +r.SEQ, +o.SEQ).then(function () { location.reload(); });" />
             <ext:DirectEvent runat="server" Name="Select" OnEvent="RowSelect">
                 <ext:Parameter runat="server" Name="MENU_ID" Value="record.data.id" Mode="Raw" />
             </ext:DirectEvent>

@@ -12,7 +12,9 @@
             <ext:Model ID="Model1" runat="server" />
             <ext:TreeColumn ID="Column4" runat="server" Text="部门名称" DataIndex="text" />
             <ext:Column ID="Column2" runat="server" Text="编号" DataIndex="ORGANIZATION_CODE" />
-            <ext:Column ID="Column5" runat="server" Text="启用" DataIndex="ENABLE" />
+            <ext:CheckColumn ID="Column5" runat="server" Text="启用" DataIndex="ENABLE" Listeners-CheckChange-Handler="App.direct.EnableChange(record.data.id, checked);" />
+            <ext:CheckColumn ID="Column6" runat="server" Text="筛选部门" DataIndex="isscdept" Listeners-CheckChange-Handler="App.direct.EnableChange_1(record.data.id, checked);" />
+            <ext:TreeView ID="TreeView1" runat="server" Listeners-Drop-Handler="var r = data.records[0].data; App.direct.ChangeSeq(r.id, overModel.data.id, dropPosition, r.PARENT_ID, +r.SEQ, +overModel.data.SEQ).then(refreshTree);" />
         </ext:TreePanel>
         <iframe id="popup" style="width:100%;height:320px;border:0;display:none"></iframe>
     </form>

@@ -43,7 +43,7 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             USER_NAME.Text = dt.Rows[0]["USER_NAME"].ToString();
             USER_NUM.Text = dt.Rows[0]["USER_NUM"].ToString();
             USER_REMARK.Text = dt.Rows[0]["USER_REMARK"].ToString();
-            USER_SEX.Text = dt.Rows[0]["USER_SEX"].ToString();
+            USER_SEX.Text = dt.Rows[0]["USER_SEX"].ToString() == "1" ? "男" : "女";
             
             //加载输入框,给系统自动业务赋值
             CREATE_DATE.Text = dt.Rows[0]["CREATE_DATE"].ToString();
@@ -53,10 +53,10 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             USER_ACCOUNT.Text = dt.Rows[0]["USER_ACCOUNT"].ToString();
             USER_REMARK.Text = dt.Rows[0]["USER_REMARK"].ToString();
             MOBILE.Text = dt.Rows[0]["MOBILE"].ToString();
-            ENABLE.Text = dt.Rows[0]["ENABLE"].ToString();
+            ENABLE.Text = dt.Rows[0]["ENABLE"].ToString() == "1" ? "是" : "否";
             EMAIL.Text = dt.Rows[0]["EMAIL"].ToString();
             USERCARD.Text = dt.Rows[0]["USERCARD"].ToString();
-            IsManager.Text = dt.Rows[0]["ismanager"].ToString();
+            IsManager.Text = dt.Rows[0]["ismanager"].ToString() == "1" ? "是" : "否";
         }
 
         protected void EditUserInfo_Click(object sender, EventArgs e)

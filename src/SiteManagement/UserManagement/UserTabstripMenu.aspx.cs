@@ -42,7 +42,7 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             }
             else
             {
-                if (UserNum.Text == "" || UserAccount.Text == null)
+                if (UserNum.Text == "" || UserAccount.Text == "")
                 {
                     X.MessageBox.Alert("提示", "职工号或登录帐号不能为空！").Show();
                     return;

@@ -89,7 +89,7 @@ namespace ALSAREL.Site.SiteManagement.WorkCalendar
             this.tfEnd.Value = endtime;
             this.cbxAllDay.Checked = e.ExtraParams[6].Value.Equals("0") ? false : true;
 
-            if (e.ExtraParams[6].Value.Equals("0"))
+            if (!e.ExtraParams[6].Value.Equals("0"))
             {
                 this.tfEnd.Visible = false;
                 this.tfStart.Visible = false;
