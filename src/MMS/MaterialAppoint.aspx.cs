@@ -4,7 +4,6 @@ using Newtonsoft;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Serialization;
 using Ext.Net;
-using Ext.Net.Utilities;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -12,14 +11,9 @@ using System.Web.UI.HtmlControls;
 using ALSAREL.Component.Configuration;
 using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools;
-using ALSAREL.Component.Tools.ConfigurationTools;
 using ALSAREL.Component.Tools.DotNetUI;
-using ALSAREL.Component.Tools.Export;
-using ALSAREL.Component.Tools.ExtensionMethods;
-using ALSAREL.Component.Tools.OCX;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
-using Ext.Net.Extensions;
 using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Core.Bussiness.WMS;
@@ -178,8 +172,7 @@ namespace ALSAREL.Site.MMS
                 tn.CustomAttributes.Add(new ConfigItem("PLAN_END_DATE", pm.PLAN_END_DATE.ToString(), ParameterMode.Value));
                 tn.CustomAttributes.Add(new ConfigItem("SCHEDULE_DATE", pm.SCHEDULE_DATE.ToString(), ParameterMode.Value));
                 tn.CustomAttributes.Add(new ConfigItem("ACTUAL_START_DATE", pm.ACTUAL_START_DATE.ToString(), ParameterMode.Value));
-                // Child nodes carry the same attributes as top-level nodes apart from
-                // ACTUAL_END_DATE.
+                tn.CustomAttributes.Add(new ConfigItem("ACTUAL_END_DATE", pm.ACTUAL_END_DATE.ToString(), ParameterMode.Value));
                 tn.Checked = false;
                 tn.Expanded = true;
                 tnRoot.Children.Add(tn);

@@ -32,7 +32,7 @@ namespace ALSAREL.Site.MMS
 
             DataTable dtDesign = _bllProcssDesign.GetScheduleTask("", processMProcessId, statusOrderId);
 
-            string strDesign = DotNetJson.JsonHelper.DataTableToJson(dtDesign, "tasks");
+            string strDesign = JsonHelper.DataTableToJson(dtDesign, "tasks");
 
             strDesign = strDesign.Replace("canwrite", "canWrite").TrimEnd('}');
 
@@ -77,6 +77,7 @@ namespace ALSAREL.Site.MMS
                 if (string.IsNullOrEmpty(rs.Message))
                 {
                     Component.Tools.DotNetUI.ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", "指令下发成功");
+                    result = true;
                 }
                 else
                 {

@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using ALSAREL.Core.Bussiness.MMS;
 using Ext.Net;
-using ALSAREL.Component.Configuration.Configure.AppSettings;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Component.Tools.DotNetJson;
 using ALSAREL.Core.Bussiness.WFS;

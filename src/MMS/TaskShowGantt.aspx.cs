@@ -32,7 +32,7 @@ namespace ALSAREL.Site.MMS
 
             DataTable dtDesign = _bllProcssDesign.GetScheduleTask("", processMProcessId, statusOrderId);
 
-            string strDesign = DotNetJson.JsonHelper.DataTableToJson(dtDesign, "tasks");
+            string strDesign = JsonHelper.DataTableToJson(dtDesign, "tasks");
 
             strDesign = strDesign.Replace("canwrite", "canWrite").TrimEnd('}');
 

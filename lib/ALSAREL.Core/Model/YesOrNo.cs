@@ -1,0 +1,10 @@
+namespace ALSAREL.Core.Model
+{
+    /// <summary>
+    /// 是否
+    /// </summary>
+    public enum YesOrNo
+    {
+        Yes = 1
+    }
+}

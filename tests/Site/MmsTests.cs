@@ -1,0 +1,92 @@
+using System;
+using System.Linq;
+using ALSAREL.Component.Data;
+using ALSAREL.Core.Bussiness.MMS;
+using ALSAREL.Core.Model;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Manufacturing: scheduling, acceptance, material reservation, process registration (MMS-3..6).</summary>
+    public class MmsTests
+    {
+        private readonly bllManufacture manufacture = new bllManufacture();
+        private readonly bllManufactureProcess process = new bllManufactureProcess();
+        private readonly SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+
+        /// <summary>A new task of the seeded bill line (two designed processes), moved on to the given status.</summary>
+        private string Task(string status)
+        {
+            string id = "P" + manufacture.GetTaskNo();
+            Assert.Equal(1, manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = id, PARENT_ID = "100000", MATERIAL_ID = "M1001", MATERIAL_NAME = "减速机壳体", MATERIAL_NUM = 7, BILL_ID = "BL2026001", STATUS = "G0" }));
+            while (Status(id) != status) Assert.Equal("", process.RunManufactureProcess(id, 0, Status(id)).Message);
+            return id;
+        }
+
+        private static string Status(string id)
+        {
+            return (string)DbHelper.Scalar("select STATUS from MMS_ORDER where ORDER_ID=@id", new { id });
+        }
+
+        [Fact]
+        public void Schedule_SavesDatesAndIssuesTheInstruction()
+        {
+            string id = Task("J2");
+            string page = "MMS/TaskSchedule.aspx?ORDERIDS=" + id + "|";
+            Assert.Contains(id, admin.Get(page).Content.ReadAsStringAsync().Result);
+            Assert.True((bool)admin.DirectMethod(page, "SaveTaskDate", new object[] { id, "2026-03-02", "2026-03-06", "", "0" })["result"]);
+            Assert.Equal(new DateTime(2026, 3, 6), DbHelper.Scalar("select PLAN_END_DATE from MMS_ORDER where ORDER_ID=@id", new { id }));
+            Assert.True((bool)admin.DirectMethod("MMS/TaskGantt.aspx", "SendInstruction", new object[] { id })["result"]);
+            Assert.Equal("J3", Status(id));
+        }
+
+        [Fact]
+        public void Accept_AdvancesFromJ3AndStampsStart_UnAcceptReturnsIt()
+        {
+            string id = Task("J3");
+            admin.DirectMethod("MMS/ManufactureOrder.aspx", "AcceptTask", new object[] { id + "|" });
+            Assert.Equal("J4", Status(id));
+            Assert.NotNull(manufacture.GetTaskById(id).ACTUAL_START_DATE);
+            Assert.Contains(id, (string)admin.DirectMethod("MMS/ManufactureOrder.aspx", "RefreshAcceptTree", new object[0])["result"]);
+            admin.DirectMethod("MMS/ManufactureOrder.aspx", "UnAcceptTask", new object[] { id + "|" });
+            Assert.Equal("J3", Status(id));
+        }
+
+        [Fact]
+        public void Reserve_AdvancesFromJ4_CancelGivesStockBackAndReturnsIt()
+        {
+            string id = Task("J4"), material = "MA" + id;
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, AMOUNT, DISTRIBUTE_NUM) values (@material, @material, 10, 5)", new { material });
+            DbHelper.Execute("insert into MMS_ORDER_APPOINT (P_ID, ORDER_ID, MATERIAL_ID, APPOINT_NUM) values ('A1', @id, @material, 3)", new { id, material });
+            admin.DirectMethod("MMS/MaterialAppoint.aspx", "AcceptTask", new object[] { id + "|" });
+            Assert.Equal("J5", Status(id));
+            JObject answer = admin.DirectMethod("MMS/MaterialAppoint.aspx", "UnAcceptTask", new object[] { id + "|" });
+            Assert.Equal("撤销成功！", SiteClient.Messages(answer));
+            Assert.Equal("J4", Status(id));
+            Assert.Equal(2.0, DbHelper.Scalar("select DISTRIBUTE_NUM from WMS_INVENTORY where P_ID=@material", new { material }));
+            Assert.Empty(manufacture.GetAppointDataById(id));
+            DbHelper.Execute("delete from WMS_INVENTORY where P_ID=@material", new { material });
+        }
+
+        [Fact]
+        public void Register_FinishingEveryProcessLetsTheTaskComplete()
+        {
+            string id = Task("J6");
+            Assert.Contains("工序还没有完成", SiteClient.Messages(admin.DirectMethod("MMS/ProcessRegister.aspx", "TaskComplete", new object[] { id + "|" })));
+            JObject read = admin.DirectEvent("MMS/ProcessRegister.aspx", "sreProcess.Read", new { hdnOrderId = id, hdnBillId = "BL2026001" });
+            string[] processes = read["data"].Select(r => (string)r["P_ID"]).ToArray();
+            Assert.Equal(2, processes.Length);
+            foreach (string p in processes)
+            {
+                string page = "MMS/ProcessRegisterDetail.aspx?ID=" + p;
+                Assert.True((bool)admin.DirectMethod(page, "RegsiterProcess", new object[0], new { hdnId = p, cbxStatus = "1", tfdTime = "3", tarContent = "完工" })["result"]);
+                Assert.False((bool)admin.DirectMethod(page, "RegsiterProcess", new object[0], new { hdnId = p, cbxStatus = "0", tarContent = "再登记" })["result"]);
+            }
+            Assert.Equal(2L, DbHelper.Scalar("select count(*) from QMS_INSTRUCTION where ORDER_ID=@id and STATUS=0", new { id }));
+            admin.DirectMethod("MMS/ProcessRegister.aspx", "TaskComplete", new object[] { id + "|" });
+            Assert.Equal("J7", Status(id));
+            Assert.Equal(6m, DbHelper.Scalar("select TASK_HOUR from MMS_ORDER where ORDER_ID=@id", new { id }));
+        }
+    }
+}
