@@ -121,6 +121,18 @@ namespace Ext.Net
             }
         }
 
+        /// <summary>Empties every field of the form.</summary>
+        public void Reset(bool all)
+        {
+            foreach (Field f in Fields(this))
+            {
+                if (f is TextField) ((TextField)f).Text = "";
+                else if (f is ComboBox) ((ComboBox)f).Clear();
+                else if (f is DateField) ((DateField)f).SetValue(null);
+                else if (f is Checkbox) ((Checkbox)f).Checked = false;
+            }
+        }
+
         private static System.Collections.Generic.IEnumerable<Field> Fields(Control c)
         {
             foreach (Control child in c.Controls)

@@ -176,6 +176,24 @@ namespace Ext.Net
     {
         public string Url { get; set; }
         public LoadMode Mode { get; set; }
+
+        /// <summary>The client configuration of a component built on the server: a tree's nodes, or the items of a list.</summary>
+        public static string ToConfig(object component)
+        {
+            TreePanel tree = component as TreePanel;
+            if (tree != null) return tree.Root.ToJson();
+            return JSON.Serialize(((IEnumerable)component).OfType<Component>().Select(c => new { id = c.ID, text = c is Button ? ((Button)c).Text : null }));
+        }
+    }
+
+    /// <summary>Layout regions of a border layout.</summary>
+    public static class Region
+    {
+        public const string North = "north";
+        public const string South = "south";
+        public const string East = "east";
+        public const string West = "west";
+        public const string Center = "center";
     }
 
     public partial class Panel
@@ -257,6 +275,22 @@ namespace Ext.Net
 
     public partial class Badge : Label { }
 
+    /// <summary>A link (markup: Text, NavigateUrl).</summary>
+    public partial class Hyperlink : Component
+    {
+        public string Text { get; set; }
+        public string NavigateUrl { get; set; }
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Href, NavigateUrl == null ? "#" : ResolveUrl(NavigateUrl));
+            writer.RenderBeginTag(HtmlTextWriterTag.A);
+            writer.WriteEncodedText(Text ?? "");
+            writer.RenderEndTag();
+        }
+    }
+
     public enum ButtonScale { Small, Medium, Large }
     public enum IconAlign { Left, Top, Right, Bottom }
     public enum UI { Default, Primary, Info, Success, Warning, Danger }
@@ -332,6 +366,11 @@ namespace Ext.Net
     public partial class Menu : MenuBase { }
 
     public partial class MenuItem : Button { }
+
+    public partial class CheckMenuItem : MenuItem
+    {
+        public bool Checked { get; set; }
+    }
 
     public partial class MenuSeparator : ToolbarSeparator { }
 

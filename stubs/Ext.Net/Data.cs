@@ -165,6 +165,13 @@ namespace Ext.Net
 
     public partial class TreeColumn : Column { }
 
+    /// <summary>A column of links: the record's DataIndexHref value put into HrefPattern at {href}.</summary>
+    public partial class HyperlinkColumn : Column
+    {
+        public string DataIndexHref { get; set; }
+        public string HrefPattern { get; set; }
+    }
+
     public partial class GridView : Component
     {
         public bool StripeRows { get; set; }
@@ -258,6 +265,7 @@ namespace Ext.Net
     public partial class TreeStore : Component
     {
         public event NodeLoadEventHandler ReadData;
+        public ModelCollection Model { get; } = new ModelCollection();
 
         public override void FireDirectEvent(string name, DirectEventArgs e)
         {
@@ -283,6 +291,9 @@ namespace Ext.Net
         public bool RootVisible { get; set; } = true;
         public bool UseArrows { get; set; }
         public List<GridView> View { get; } = new List<GridView>();
+        public ColumnModel ColumnModel { get; } = new ColumnModel();
+        public List<TreeStore> Store { get; } = new List<TreeStore>();
+        public bool ForceFit { get; set; }
 
         public Node GetNode(string id)
         {
@@ -352,6 +363,10 @@ namespace Ext.Net
                     writer.Write(" <label><input type=\"checkbox\"" + (on ? " checked=\"checked\"" : "") + (change == null ? " disabled=\"disabled\"" : " onchange=\""
                         + HttpUtility.HtmlAttributeEncode(change + "(this,0,this.checked,{data:JSON.parse(this.closest('li').dataset.record)})") + "\"") + " />" + HttpUtility.HtmlEncode(c.Text) + "</label>");
                 }
+                HyperlinkColumn link = ColumnModel.Columns.Concat(Controls.OfType<ColumnBase>()).OfType<HyperlinkColumn>().FirstOrDefault();
+                ConfigItem linkText = link == null ? null : n.CustomAttributes[link.DataIndex];
+                if (linkText != null && !string.IsNullOrEmpty(linkText.Value))
+                    writer.Write(" <a href=\"" + HttpUtility.HtmlAttributeEncode(link.HrefPattern.Replace("{href}", n.CustomAttributes[link.DataIndexHref].Value)) + "\">" + HttpUtility.HtmlEncode(linkText.Value) + "</a>");
                 if (n.Children.Count > 0) RenderNodes(writer, n.Children);
                 writer.Write("</li>");
             }

@@ -36,6 +36,11 @@ namespace Ext.Net
 
     public partial class ConfigItemCollection : List<ConfigItem>
     {
+        public void Add(string name, string value)
+        {
+            Add(new ConfigItem(name, value));
+        }
+
         public ConfigItem this[string name]
         {
             get { return this.FirstOrDefault(c => c.Name == name); }

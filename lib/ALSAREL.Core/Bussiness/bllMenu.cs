@@ -277,5 +277,13 @@ namespace ALSAREL.Core.Bussiness
             }
             return DbHelper.Query(sql + " order by m.SEQ", new { MENU_ID = menuId, USER_ID = userId });
         }
+
+        /// <summary>
+        /// 菜单下某一子页面（按链接地址）的菜单ID：第 0 行第 0 列
+        /// </summary>
+        public DataTable GetSubPageMenuID(string menuId, string url)
+        {
+            return DbHelper.Query("select MENU_ID from WELVALIA_MENU where PARENT_ID=@MENU_ID and NAVIGATE_URL=@URL and MENU_TYPE<>3", new { MENU_ID = menuId, URL = url });
+        }
     }
 }

@@ -110,8 +110,8 @@ namespace ALSAREL.Site.EAMS.Archives
                     string _value = "";
                     switch (PARA_TYPE)
                     {
+                        case "0":
                         case "1":
-                        case "2":
                             _value = jo[PARA_ID].ToString();
                             break;
                     }

@@ -2,7 +2,6 @@ using System;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.Enums;
 using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 using ALSAREL.Component.Tools.DotNetCode;

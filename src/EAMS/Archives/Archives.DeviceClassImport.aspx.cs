@@ -1,6 +1,6 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
+using System.Linq;
 using System.Web.UI;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.EAMS;
@@ -89,18 +89,18 @@ namespace ALSAREL.Site.EAMS.Archives
 
         private void DataOperator(string fileName, string savePath)
         {
-            string connString = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source =  " + savePath + ";Extended Properties=Excel 8.0";
-            OleDbConnection conn = new OleDbConnection(connString);
-            conn.Open();
             DataSet ds = new DataSet();
-            OleDbDataAdapter odda = new OleDbDataAdapter("select * from [Sheet1$]", conn);
-            odda.Fill(ds);
+            NPOI.SS.UserModel.ISheet sheet = NPOI.SS.UserModel.WorkbookFactory.Create(savePath).GetSheet("Sheet1");
+            System.Data.DataTable sheetTable = ds.Tables.Add();
+            NPOI.SS.UserModel.DataFormatter formatter = new NPOI.SS.UserModel.DataFormatter();
+            for (int c = 0; c < sheet.GetRow(0).LastCellNum; c++) sheetTable.Columns.Add();
+            for (int r = 1; r <= sheet.LastRowNum; r++)
+                if (sheet.GetRow(r) != null) sheetTable.Rows.Add(System.Linq.Enumerable.Range(0, sheetTable.Columns.Count).Select(c => (object)formatter.FormatCellValue(sheet.GetRow(r).GetCell(c))).ToArray());
             ds.Tables[0].Columns[0].ColumnName = "分类编码|SORT_ID";
             ds.Tables[0].Columns[1].ColumnName = "分类名称|SORT_NAME";
             ds.Tables[0].Columns[2].ColumnName = "父分类编码|PARENT_ID";
             ds.Tables[0].Columns[3].ColumnName = "备注|REMARK";
             ds.Tables[0].Columns[4].ColumnName = "分类描述|SORT_DSCR";
-            conn.Close();
             DataSetOperator(ds, savePath + fileName);
         }
 

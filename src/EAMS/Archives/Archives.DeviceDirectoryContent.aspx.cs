@@ -1,6 +1,5 @@
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.Enums;
 using ALSAREL.Core.Bussiness.EAMS;
 using Ext.Net;
 using System;

@@ -4,7 +4,6 @@ using System.Web.UI.WebControls;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.Enums;
 using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 using Ext.Net;

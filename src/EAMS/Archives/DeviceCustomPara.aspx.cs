@@ -4,7 +4,6 @@ using System.Data;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.Enums;
 using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 using ALSAREL.Component.Tools.DotNetCode;

@@ -98,18 +98,15 @@ namespace ALSAREL.Site.EAMS.Archives
         //加载导入文件数据
         private void DataOperator(string fileName, string savePath)
         {
-            // The Jet 4.0 provider with Excel 8.0 reads the legacy .xls format. It needs the
-            // 32-bit OLE DB driver on the server.
-            string strConn = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source =  " + savePath + ";Extended Properties=Excel 8.0";
-
-            System.Data.OleDb.OleDbConnection con = new System.Data.OleDb.OleDbConnection(strConn);
-            con.Open();
-
             System.Data.DataSet ds = new System.Data.DataSet();
-            // Only the sheet named Sheet1 is read. With the default header setting, the first row
-            // is taken as column headings and not as data.
-            System.Data.OleDb.OleDbDataAdapter da = new System.Data.OleDb.OleDbDataAdapter("select * from [Sheet1$]", con);
-            da.Fill(ds);
+            // Only the sheet named Sheet1 is read (NPOI: .xls and .xlsx); the first row is taken as
+            // column headings and not as data.
+            NPOI.SS.UserModel.ISheet sheet = NPOI.SS.UserModel.WorkbookFactory.Create(savePath).GetSheet("Sheet1");
+            System.Data.DataTable sheetTable = ds.Tables.Add();
+            NPOI.SS.UserModel.DataFormatter formatter = new NPOI.SS.UserModel.DataFormatter();
+            for (int c = 0; c < sheet.GetRow(0).LastCellNum; c++) sheetTable.Columns.Add();
+            for (int r = 1; r <= sheet.LastRowNum; r++)
+                if (sheet.GetRow(r) != null) sheetTable.Rows.Add(System.Linq.Enumerable.Range(0, sheetTable.Columns.Count).Select(c => (object)formatter.FormatCellValue(sheet.GetRow(r).GetCell(c))).ToArray());
 
             // Columns are renamed by position, so the sheet must have at least 31 columns in
             // exactly this order. Fewer columns throws, and extra columns keep their names and
@@ -122,7 +119,7 @@ namespace ALSAREL.Site.EAMS.Archives
             ds.Tables[0].Columns[4].ColumnName = "设备专业描述|MAJOR_NAME";
             ds.Tables[0].Columns[5].ColumnName = "设备分类|SORT_ID";
             ds.Tables[0].Columns[6].ColumnName = "设备分类描述|SORT_NAME";
-            ds.Tables[0].Columns[7].ColumnName = "使用状态|STAUTS_ID";
+            ds.Tables[0].Columns[7].ColumnName = "使用状态|STATUS_ID";
             ds.Tables[0].Columns[8].ColumnName = "使用状态描述|STATUS_NAME";
             ds.Tables[0].Columns[9].ColumnName = "运行状态|RUNNING_STATUS";
             ds.Tables[0].Columns[10].ColumnName = "运行状态描述|RUNNINGSTATUS_NAME";
@@ -148,9 +145,6 @@ namespace ALSAREL.Site.EAMS.Archives
             ds.Tables[0].Columns[30].ColumnName = "位置|POSITION";
 
 
-            // The connection is only closed on the success path. If Fill or a rename throws, it
-            // stays open.
-            con.Close();
             DataSetOperator(ds, savePath + fileName);
         }
 

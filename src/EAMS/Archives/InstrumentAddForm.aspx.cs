@@ -274,11 +274,10 @@ namespace ALSAREL.Site.EAMS.Archives
                     string strVal = "";
                     switch (strParaType)
                     {
-                        // Only types "1" and "2" read a value from the form JSON; type "0" saves
-                        // an empty string. A key missing from the JSON makes the indexer return
-                        // null and ToString throws.
+                        // Types "0" (number) and "1" (text) read a value from the form JSON. A key
+                        // missing from the JSON makes the indexer return null and ToString throws.
+                        case "0":
                         case "1":
-                        case "2":
                             strVal = o[strParaId].ToString();
                             break;
                     }

@@ -260,7 +260,7 @@ namespace ALSAREL.Site.EAMS.Archives
 
                 bllInstrument bll = new bllInstrument();
 
-                if (bll.SaveInstrumentParaValue(lstPara, 0))
+                if (bll.SaveInstrumentParaValue(lstPara, pType))
                 {
                     ShowMsgHelper.ShowMessageBoxAlertNoResult("成功", "<font color='green'>保存成功！</font>");
                     X.Js.AddScript("window.parent.window.App.topWindow.close();");

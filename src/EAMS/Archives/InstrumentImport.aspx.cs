@@ -5,7 +5,6 @@ using Ext.Net;
 using System;
 using System.Collections.Generic;
 using System.Data;
-using System.Data.OleDb;
 using System.IO;
 using System.Linq;
 using System.Web;
@@ -73,12 +72,13 @@ namespace ALSAREL.Site.EAMS.Archives
 
         private void DataOperator(string fileName, string savePath)
         {
-            string strConn = @"Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source =  " + savePath + ";Extended Properties=Excel 8.0";
-            OleDbConnection oleCon = new OleDbConnection(strConn);
-            oleCon.Open();
             System.Data.DataSet ds = new System.Data.DataSet();
-            OleDbDataAdapter oleAda = new OleDbDataAdapter("select * from [Sheet1$]", oleCon);
-            oleAda.Fill(ds);
+            NPOI.SS.UserModel.ISheet sheet = NPOI.SS.UserModel.WorkbookFactory.Create(savePath).GetSheet("Sheet1");
+            System.Data.DataTable sheetTable = ds.Tables.Add();
+            NPOI.SS.UserModel.DataFormatter formatter = new NPOI.SS.UserModel.DataFormatter();
+            for (int c = 0; c < sheet.GetRow(0).LastCellNum; c++) sheetTable.Columns.Add();
+            for (int r = 1; r <= sheet.LastRowNum; r++)
+                if (sheet.GetRow(r) != null) sheetTable.Rows.Add(System.Linq.Enumerable.Range(0, sheetTable.Columns.Count).Select(c => (object)formatter.FormatCellValue(sheet.GetRow(r).GetCell(c))).ToArray());
             ds.Tables[0].Columns[0].ColumnName = "计量器具编码|MEASURE_ID";
             ds.Tables[0].Columns[1].ColumnName = "计量器具名称|MEASURE_NAME";
             ds.Tables[0].Columns[2].ColumnName = "计量器具描述|MEASURE_DSCR";
@@ -104,7 +104,6 @@ namespace ALSAREL.Site.EAMS.Archives
             ds.Tables[0].Columns[22].ColumnName = "检验周期|INSPECTION_CYCLE";
             ds.Tables[0].Columns[23].ColumnName = "序号|SEQ_NO";
             ds.Tables[0].Columns[24].ColumnName = "备注|REMARK";
-            oleCon.Close();
             DataSetOperator(ds, savePath + fileName);
 
         }

@@ -8,7 +8,6 @@ using System.Data;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Bussiness.WELVALIA;
-using ALSAREL.Core.Bussiness.WorkOrder;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Component.Tools.DotNetUI;
 

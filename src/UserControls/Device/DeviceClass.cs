@@ -1,5 +1,4 @@
 using ALSAREL.Core.Model;
-using ALSAREL.Site.Controls.Project;
 using Ext.Net;
 using Newtonsoft.Json;
 using System;

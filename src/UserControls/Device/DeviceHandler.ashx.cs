@@ -1,5 +1,4 @@
 using System.Web;
-using ALSAREL.Site.Controls.Project;
 using Ext.Net;
 using System.Web.UI;
 using System.Web.SessionState;
