@@ -133,6 +133,7 @@ namespace ALSAREL.Tests.Site
                 Assert.Equal("张三", (string)row["USER_NAME"]);
                 Assert.Empty(read("200", ""));
                 Assert.Empty(read("100000", "李四"));
+                Assert.Null(admin.DirectEvent("SiteManagement/LogManagement/LogQuery.aspx", "btnSearch.Click", new { dfStart = DateTime.Today.ToString("yyyy-MM-dd"), dfEnd = DateTime.Today.ToString("yyyy-MM-dd"), cbApp = "ADMINB", hdLogType = "100" })["updates"]["cbApp"]);
             }
             finally
             {
@@ -290,9 +291,11 @@ namespace ALSAREL.Tests.Site
             {
                 admin.DirectEvent(Append + "AppendPropertyEdit.aspx?FUNC_ID=USER", "btnSaveProperty.Click", new { Property_ID = "ADMINB_MAIL", Property_Name = "私人邮箱", Property_Control_Type = "1", Property_Control_Validator = "Email", Property_Control_DataSource = "" });
                 Assert.Contains("name=\"UserAppend$ADMINB_MAIL\"", zhang.Get(profile).Content.ReadAsStringAsync().Result);
+                admin.DirectEvent(Append + "AppendPropertyEdit.aspx?FUNC_ID=USER", "btnSaveProperty.Click", new { Property_ID = "ADMINB_DAY", Property_Name = "生日", Property_Control_Type = "3", Property_Control_Validator = "None", Property_Control_DataSource = "" });
 
                 zhang.DirectEvent(profile, "btnSave.Click", new { ADMINB_MAIL = "zhang@home.cn" });
                 Assert.Contains("value=\"zhang@home.cn\"", zhang.Get(profile).Content.ReadAsStringAsync().Result);
+                Assert.Equal(1, FrameTests.Count("select count(*) from WELVALIA_APPENDPROPERTY_INSTANCE where PROPERTY_ID='ADMINB_DAY' and PROPERTYINSTANCE_KEY=@ZhangSan and PROPERTYINSTANCE_VALUE=''", new { ZhangSan }));
 
                 JObject refused = zhang.DirectEvent(profile, "btnSave.Click", new { ADMINB_MAIL = "not-a-mail" });
                 Assert.Contains("私人邮箱：请输入正确的电子邮件地址", SiteClient.Messages(refused));
@@ -301,6 +304,7 @@ namespace ALSAREL.Tests.Site
             finally
             {
                 new bllAppend().DeleteProperty("ADMINB_MAIL");
+                new bllAppend().DeleteProperty("ADMINB_DAY");
             }
         }
 

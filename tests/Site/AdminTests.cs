@@ -37,6 +37,10 @@ namespace ALSAREL.Tests.Site
             const string page = "SiteManagement/OrganizManagement/Organiza.aspx";
             string name = Unique("D"), id = NewDepartment("100000", name);
             Assert.Contains(name, (string)admin.DirectMethod(page, "RefreshMenu", null)["result"]);
+            string tree = admin.Get(page).Content.ReadAsStringAsync().Result;
+            Assert.Contains("ondrop=", tree);
+            Assert.Contains("App.direct.ChangeSeq(", tree);
+            Assert.Contains("App.direct.EnableChange_1(", tree);
 
             admin.DirectEvent("SiteManagement/OrganizaManagement/EditOrganiza.aspx?ID=" + id, "BtnEditOrganiza.Click", new { txtCode = "E1", txtName = name + "改", txtRemark = "备注", cbEnable = "true" });
             admin.DirectMethod(page, "EnableChange", new object[] { id, false });
@@ -71,6 +75,7 @@ namespace ALSAREL.Tests.Site
             string d1 = NewDepartment("100000", Unique("D")), d2 = NewDepartment("100000", Unique("D")), name = Unique("岗位");
             const string create = "SiteManagement/PostManagement/CreateNewPost.aspx";
             Assert.Contains("不能同时添加", SiteClient.Messages(admin.DirectEvent(create, "btnSave.Click", new { txtPOSITION_NAME = name, TreeDepart_checked = d1 + "," + d2 })));
+            Assert.Contains("请选择部门岗位", SiteClient.Messages(admin.DirectEvent(create, "btnSave.Click", new { txtPOSITION_NAME = name })));
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(create, "btnSave.Click", new { txtPOSITION_NAME = name, txtPOSITION_DSCR = "描述", TreeDepart_checked = d1 })));
             string pid = Id("select P_ID from WELVALIA_POSITION where POSITION_NAME=@name and DEPT_ID=@d1", new { name, d1 });
 
@@ -94,6 +99,7 @@ namespace ALSAREL.Tests.Site
             admin.DirectEvent(wizard, "SaveBasic.Click", new { UserNum = num, UserAccount = account, UserName = "李四", UserSex = "男", UserMobile = "139", UserEmail = "a@b.c", UserEnable = "是", IsManager = "否", CreateTime = now, ModifyTime = now, UserRemark = "", USERCARD = "" });
             string id = Id("select USER_ID from WELVALIA_USERINFO where USER_NUM=@num and USER_ACCOUNT=@a and USER_PWD=@pwd and USER_SEX=1 and ENABLE=1", new { num, a = account.ToUpper(), pwd = Md5Helper.MD5("123456", 32) });
             Assert.Contains("用户编号已存在", SiteClient.Messages(admin.DirectEvent(wizard, "SaveBasic.Click", new { UserNum = num, UserAccount = "x" })));
+            Assert.Contains("不能为空", SiteClient.Messages(admin.DirectEvent(wizard, "SaveBasic.Click", new { UserNum = Unique("N"), UserAccount = "" })));
             admin.DirectEvent(wizard, "DepartmentSave.Click", new { hdUserId = id, TreeDepart_checked = position });
             admin.DirectEvent(wizard, "btnRoleManage.Click", new { hdUserId = id, TreeRole_checked = role });
             admin.DirectEvent(wizard, "btnGroupSave.Click", new { hdUserId = id, TreeGroupMain_checked = g1 });
@@ -105,6 +111,9 @@ namespace ALSAREL.Tests.Site
             admin.DirectEvent(edit, "SaveEditRole.Click", new { hdUserId = id, EditRoleTree_checked = "" });
             Assert.Equal("李四四|0|1|" + g2 + "|0", DbHelper.Scalar("select concat_ws('|', USER_NAME, USER_SEX, ISMANAGER, (select group_concat(USERGROUP_ID) from WELVALIA_USER_GROUP where USER_ID=@id), "
                 + "(select count(*) from WELVALIA_USER_ROLE where USER_ID=@id)) from WELVALIA_USERINFO where USER_ID=@id", new { id }));
+            string form = admin.Get(edit).Content.ReadAsStringAsync().Result;
+            foreach (string chosen in new[] { "USER_SEX:女", "ENABLE:是", "IsManager:是" })
+                Assert.Matches("id=\"" + chosen.Split(':')[0] + "_input\"(?:(?!</select>)[\\s\\S])*value=\"" + chosen.Split(':')[1] + "\" selected", form);
 
             const string list = "SiteManagement/UserManagement/User.aspx";
             string rows = "[{\"USER_ID\":\"" + id + "\"}]";
@@ -194,7 +203,9 @@ namespace ALSAREL.Tests.Site
             Assert.True((bool)admin.DirectMethod(page, "SaveNode", new object[] { id, name + "改", "SYS", "", "~/y.aspx", "", "1" })["result"]);
             Assert.True((bool)admin.DirectMethod(page, "ChangeSeq", new object[] { id, "SYS_ORG", "before", "SYS", "SYS", 9, 1 })["result"]);
             Assert.Equal(name + "改|1", DbHelper.Scalar("select concat_ws('|', MENU_NAME, (select SEQ from WELVALIA_MENU where MENU_ID='SYS_ORG') - SEQ) from WELVALIA_MENU where MENU_ID=@id", new { id }));
-            Assert.Contains("ImgChooserDlg", admin.DirectEvent(page, "btnChooseIcon.Click")["updates"].ToString());
+            string chooser = admin.DirectEvent(page, "btnChooseIcon.Click")["updates"].ToString();
+            Assert.Contains("ImgChooserDlg", chooser);
+            Assert.Contains("16/add.png", chooser);
 
             Assert.True((bool)admin.DirectMethod(page, "DelNode", new object[] { id })["result"]);
             Assert.Equal(0, Count("select count(*) from WELVALIA_MENU where MENU_ID=@id", new { id }));
@@ -209,6 +220,7 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("保存成功", SiteClient.Messages(saved));
             string control = Id("select CONTROL_ID from WELVALIA_PAGECONTROL where CONTROL_CODE=@code and CONTROL_POSITION=1 and CONTROL_IMG='16/x.png'", new { code });
             Assert.Contains(control, admin.DirectEvent("SiteManagement/MenuManagement/Button.aspx", "PageControlStore.Read")["data"].ToString());
+            Assert.Contains("name=\"hidIconName\" type=\"hidden\" value=\"16/x.png\"", admin.Get("SiteManagement/MenuManagement/ButtonForm.aspx?ID=" + control).Content.ReadAsStringAsync().Result);
 
             const string list = "SiteManagement/MenuManagement/ButtonList.aspx?ID=SYS_POST";
             Assert.Contains(control, admin.Get(list).Content.ReadAsStringAsync().Result);

@@ -90,8 +90,11 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(new JArray("receivePrivateMessage", text), new JArray(echo["M"][0]["M"], echo["M"][0]["A"][2]));
 
             string query = "Hubs/chatHistoryUser.aspx?toUserId=" + zs + "&toUserName=ZS";
-            Assert.Contains(text, admin.Get(query + "&MSG_DATE=" + DateTime.Now.ToString("yyyy-MM-dd")).Content.ReadAsStringAsync().Result);
-            Assert.DoesNotContain(text, admin.Get(query + "&MSG_DATE=" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd")).Content.ReadAsStringAsync().Result);
+            string today = DateTime.Now.ToString("yyyy-MM-dd"), yesterday = DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd");
+            Assert.DoesNotContain("MSG_DATE", admin.Get("Hubs/chatHistory.aspx").Content.ReadAsStringAsync().Result);
+            Assert.Contains(text, (string)admin.DirectEvent(query, "dfMsg.Change", new { MSG_DATE = today })["updates"]["panelMsg"]);
+            Assert.Contains(yesterday, (string)admin.DirectEvent(query, "btnPreviousDate.Click", new { MSG_DATE = today })["updates"]["dfMsg"]);
+            Assert.DoesNotContain(text, (string)admin.DirectEvent(query, "dfMsg.Change", new { MSG_DATE = yesterday })["updates"]["panelMsg"]);
             Assert.Contains(text, (string)admin.DirectEvent(query, "btnSearch.Click", new { MSG_CONTENT = text.Substring(6) })["updates"]["panelMsg"]);
             Assert.Contains(text, zhangsan.Get("Hubs/chatWindow.aspx?ID=admin&NAME=admin").Content.ReadAsStringAsync().Result);
         }

@@ -37,6 +37,7 @@ namespace ALSAREL.Tests.Site
             string page = admin.Get("Frame/Default.aspx").Content.ReadAsStringAsync().Result;
             Assert.Contains("系统管理", page);
             Assert.Contains("Organiza.aspx?ID=SYS_ORG", page);
+            Assert.Contains("Organiza.aspx", (string)admin.DirectMethod("Frame/DefaultNew.aspx", "BuildLeftMenu", new object[] { "SYS", "系统管理" })["updates"]["pnlLeft"]);
 
             Assert.True((bool)admin.DirectMethod("Frame/DefaultNew.aspx", "SetLanguage", new object[] { "en-US" })["result"]);
             Assert.Contains("Departments", admin.Get("Frame/DefaultAccordion.aspx").Content.ReadAsStringAsync().Result);
@@ -110,13 +111,15 @@ namespace ALSAREL.Tests.Site
             DbHelper.Execute("insert into WELVALIA_ROLE (ROLE_ID, ROLE_NAME) values (@role, 'r'); insert into WELVALIA_USER_ROLE values (@userId, @role); "
                 + "insert into WELVALIA_ROLE_MENU values (@role, 'SYS_ROLE'), (@role, 'SYS_MENU'); insert into WELVALIA_QUICK_MENU (USER_ID, MENU_ID) values (@userId, 'SYS_ROLE')", new { userId, role });
             SiteClient user = SiteClient.SignedIn(account, "123456");
-            string selector = user.DirectMethod("Frame/DefaultNew.aspx", "InitQuickMenuSelector", null)["updates"].ToString();
+            string selector = (string)user.DirectMethod("Frame/DefaultNew.aspx", "InitQuickMenuSelector", null)["updates"]["WinQuickMenu"];
             Assert.Contains("菜单管理", selector);
+            Assert.Contains("<option value=\"SYS_ROLE\" selected=\"selected\">", selector);
             Assert.DoesNotContain("部门管理", selector);
 
             JObject answer = user.DirectEvent("Frame/DefaultNew.aspx", "btnSaveQuickMenu.Click", new { ItemSelector1 = "SYS_MENU" });
             Assert.Contains("保存成功", SiteClient.Messages(answer));
             Assert.Equal("SYS_MENU", DbHelper.Scalar("select group_concat(MENU_ID) from WELVALIA_QUICK_MENU where USER_ID=@userId", new { userId }));
+            Assert.Contains("onQuickMenuClick(&#39;SYS_MENU&#39;", user.Get("Frame/DefaultNew.aspx").Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
@@ -165,6 +168,8 @@ namespace ALSAREL.Tests.Site
             // 修改：非全天的日程打开时“全天”不勾选
             JObject edit = user.DirectEvent(page, "CalendarPanel1.EventClick", null, new { id = 1, title = "周会", start = "2026-12-20 09:00:00", end = "2026-12-20 10:00:00", notes = "", color = "1", allDay = 0, pid });
             Assert.DoesNotContain("checked", ((string)edit["updates"]["winContent"]).Split(new[] { "cbxAllDay_input" }, StringSplitOptions.None)[1].Split('>')[0]);
+            Assert.Contains("value=\"09:00\"", (string)edit["updates"]["winContent"]);
+            Assert.Equal("紧急", (string)user.DirectEvent(page, "Store1.Read")["data"][1]["NAME"]);
 
             user.DirectEvent(page, "btnDeleteEvent.Click", new { hdnJson = "{\"P_ID\":\"" + pid + "\"}" });
             Assert.Equal(0, Count("select count(*) from WELVALIA_USER_CALENDAR where P_ID=@pid", new { pid }));
@@ -185,6 +190,7 @@ namespace ALSAREL.Tests.Site
             JArray rows = (JArray)admin.DirectEvent(page, "dqkcStore.Read", new { materid = code, ComboBox1 = store })["data"];
             Assert.Equal(12m, (decimal)rows.Single()["库存量"]);
             Assert.Contains(store, admin.DirectEvent(page, "deptinfo.Read")["data"].ToString());
+            Assert.Contains(store, admin.Get(page).Content.ReadAsStringAsync().Result.Split(new[] { "ComboBox1_input" }, StringSplitOptions.None)[2]);
 
             HttpResponseMessage xls = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(SiteClient.Url) }
                 .PostAsync(page, new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("__DirectEvent", "btnExcel.Click"),
