@@ -65,6 +65,11 @@ namespace Ext.Net
 
         public override void FireDirectEvent(string name, DirectEventArgs e)
         {
+            if (name == "Sync" && BeforeStoreChanged != null)
+            {
+                Sync();
+                return;
+            }
             if (name != "Read" || ReadData == null)
             {
                 base.FireDirectEvent(name, e);
@@ -99,6 +104,77 @@ namespace Ext.Net
         public void ClearFilter() { }
     }
 
+    public enum StoreAction { Create, Update, Destroy }
+
+    public partial class StoreCollection : List<Store> { }
+
+    /// <summary>The records a store sends to save, as JSON.</summary>
+    public partial class StoreDataHandler
+    {
+        public string JsonData { get; private set; }
+
+        public StoreDataHandler(string jsonData)
+        {
+            JsonData = jsonData;
+        }
+
+        public List<T> ObjectData<T>()
+        {
+            return JsonConvert.DeserializeObject<List<T>>(JsonData);
+        }
+    }
+
+    public partial class BeforeStoreChangedEventArgs : EventArgs
+    {
+        public StoreDataHandler DataHandler { get; set; }
+        public StoreAction Action { get; set; }
+        public List<object> ResponseRecords { get; } = new List<object>();
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void BeforeStoreChangedEventHandler(object sender, BeforeStoreChangedEventArgs e);
+
+    /// <summary>A record of a store on the client.</summary>
+    public partial class ModelProxy
+    {
+        public string RecordID { get; set; }
+
+        /// <summary>Marks the record saved; the plain HTML grid keeps no unsaved state, so nothing is left to do.</summary>
+        public void Commit() { }
+    }
+
+    public partial class Store
+    {
+        /// <summary>Saving records: the store's OnBeforeStoreChanged handler gets them (request __DirectEvent=&lt;StoreID&gt;.Sync, action, data).</summary>
+        public event BeforeStoreChangedEventHandler BeforeStoreChanged;
+
+        private void Sync()
+        {
+            HttpRequest req = HttpContext.Current.Request;
+            BeforeStoreChangedEventArgs args = new BeforeStoreChangedEventArgs
+            {
+                DataHandler = new StoreDataHandler(req.Form["data"] ?? "[]"),
+                Action = (StoreAction)Enum.Parse(typeof(StoreAction), req.Form["action"] ?? "Update", true)
+            };
+            BeforeStoreChanged(this, args);
+            DirectResponse.Current.Extra["data"] = args.ResponseRecords;
+        }
+
+        public ModelProxy GetById(object id)
+        {
+            return new ModelProxy { RecordID = Convert.ToString(id) };
+        }
+
+        public Model ModelInstance
+        {
+            get
+            {
+                if (Model.Count == 0) Model.Add(new Model());
+                return Model[0];
+            }
+        }
+    }
+
     /// <summary>Builds a page of data and the total count.</summary>
     public partial class Paging<T>
     {
@@ -120,7 +196,7 @@ namespace Ext.Net
         public bool Sortable { get; set; }
         public int Flex { get; set; }
         public string Align { get; set; }
-        public Renderer Renderer { get; } = new Renderer();
+        public Renderer Renderer { get; set; } = new Renderer();
         public List<ColumnBase> Columns { get; } = new List<ColumnBase>();
         public ComponentListeners Listeners { get; } = new ComponentListeners();
 
@@ -161,7 +237,17 @@ namespace Ext.Net
 
     public partial class ImageCommandColumn : Column { }
 
-    public partial class CommandColumn : Column { }
+    public partial class GridCommand
+    {
+        public string CommandName { get; set; }
+        public Icon Icon { get; set; }
+        public string Text { get; set; }
+    }
+
+    public partial class CommandColumn : Column
+    {
+        public List<GridCommand> Commands { get; } = new List<GridCommand>();
+    }
 
     public partial class TreeColumn : Column { }
 
@@ -193,7 +279,25 @@ namespace Ext.Net
         public int RowIndex { get; set; }
     }
 
-    public partial class RowSelectionModel : Control
+    /// <summary>Rows selected by the server: the grid renders them with class x-selected (rows are known by the model's IDProperty).</summary>
+    public partial class AbstractSelectionModel : Control
+    {
+        public List<string> ServerSelected { get; } = new List<string>();
+
+        public void DeselectAll()
+        {
+            ServerSelected.Clear();
+            ((Component)Parent).MarkChanged();
+        }
+
+        public void Select(params string[] ids)
+        {
+            ServerSelected.AddRange(ids);
+            ((Component)Parent).MarkChanged();
+        }
+    }
+
+    public partial class RowSelectionModel : AbstractSelectionModel
     {
         public string Mode { get; set; }
 
@@ -218,7 +322,7 @@ namespace Ext.Net
     }
 
     /// <summary>Posted as &lt;grid ID&gt;_cell: JSON {"Value":..,"RecordID":..,"DataIndex":..}.</summary>
-    public partial class CellSelectionModel : Control
+    public partial class CellSelectionModel : AbstractSelectionModel
     {
         public SelectedCell SelectedCell
         {
@@ -242,14 +346,32 @@ namespace Ext.Net
     {
         public SelectionModelCollection SelectionModel { get; } = new SelectionModelCollection();
 
-        public Control GetSelectionModel()
+        public AbstractSelectionModel GetSelectionModel()
         {
-            return SelectionModel.Primary;
+            return (AbstractSelectionModel)SelectionModel.Primary;
         }
+
+        public bool EnableColumnHide { get; set; }
+        public ScrollMode Scroll { get; set; }
 
         partial void ParsedSubObject(object obj)
         {
             if (obj is RowSelectionModel || obj is CellSelectionModel) SelectionModel.Add((Control)obj);
+        }
+    }
+
+    public enum ScrollMode { Both, Horizontal, Vertical, None }
+
+    public partial class ComponentLoader
+    {
+        /// <summary>The HTML of a grid built in code (its stores bound), for the client to insert.</summary>
+        public static string ToConfig(GridPanel grid)
+        {
+            foreach (Store store in grid.Store)
+                if (store.Records.Count == 0 && store.DataSource != null) store.DataBind();
+            System.IO.StringWriter html = new System.IO.StringWriter();
+            grid.RenderControl(new HtmlTextWriter(html));
+            return html.ToString();
         }
     }
 

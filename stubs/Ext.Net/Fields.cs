@@ -341,3 +341,34 @@ namespace Ext.Net
 
     public partial class MultiCombo : ComboBox { }
 }
+
+namespace Ext.Net
+{
+    public partial class RemoteValidationEventArgs : EventArgs
+    {
+        public bool Success { get; set; }
+        public string ErrorMessage { get; set; }
+    }
+
+    public delegate void RemoteValidationEventHandler(object sender, RemoteValidationEventArgs e);
+
+    /// <summary>Remote validation (markup OnRemoteValidation): request __DirectEvent=&lt;FieldID&gt;.RemoteValidation; the answer adds valid and message.</summary>
+    public partial class TextField
+    {
+        public bool IsRemoteValidation { get; set; }
+        public event RemoteValidationEventHandler RemoteValidation;
+
+        public override void FireDirectEvent(string name, DirectEventArgs e)
+        {
+            if (name != "RemoteValidation" || RemoteValidation == null)
+            {
+                base.FireDirectEvent(name, e);
+                return;
+            }
+            RemoteValidationEventArgs args = new RemoteValidationEventArgs();
+            RemoteValidation(this, args);
+            DirectResponse.Current.Extra["valid"] = args.Success;
+            DirectResponse.Current.Extra["message"] = args.ErrorMessage;
+        }
+    }
+}

@@ -7,6 +7,7 @@ using System.Data;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
+using System.Web.UI.WebControls;
 
 namespace Ext.Net
 {
@@ -21,7 +22,7 @@ namespace Ext.Net
         public string Text { get; set; }
         public string DataIndex { get; set; }
         public bool Hidden { get; set; }
-        public int Width { get; set; }
+        public Unit Width { get; set; }
     }
 
     public partial class Column : ColumnBase { }
@@ -117,11 +118,12 @@ namespace Ext.Net
     public partial class GridPanel : Panel
     {
         public ColumnModel ColumnModel { get; } = new ColumnModel();
-        public Store Store { get; private set; }
+        /// <summary>The grid's store (the first; a grid built in code adds one).</summary>
+        public StoreCollection Store { get; } = new StoreCollection();
 
         public Store GetStore()
         {
-            return Store;
+            return Store.FirstOrDefault();
         }
 
         partial void ParsedSubObject(object obj);
@@ -132,7 +134,7 @@ namespace Ext.Net
             if (obj is ColumnBase) ColumnModel.Columns.Add((ColumnBase)obj);
             else
             {
-                if (obj is Store) Store = (Store)obj;
+                if (obj is Store) Store.Add((Store)obj);
                 base.AddParsedSubObject(obj);
             }
         }
@@ -150,10 +152,14 @@ namespace Ext.Net
                 writer.RenderEndTag();
             }
             writer.RenderEndTag();
-            if (Store != null)
-                foreach (Dictionary<string, object> rec in Store.Records)
+            if (GetStore() != null)
+                foreach (Dictionary<string, object> rec in GetStore().Records)
                 {
                     writer.AddAttribute("data-record", JSON.Serialize(rec));
+                    object id;
+                    string idProperty = GetStore().Model.Select(m => m.IDProperty).FirstOrDefault();
+                    if (GetSelectionModel() != null && idProperty != null && rec.TryGetValue(idProperty, out id) && GetSelectionModel().ServerSelected.Contains(Convert.ToString(id)))
+                        writer.AddAttribute(HtmlTextWriterAttribute.Class, "x-selected");
                     writer.RenderBeginTag(HtmlTextWriterTag.Tr);
                     foreach (ColumnBase c in cols)
                     {

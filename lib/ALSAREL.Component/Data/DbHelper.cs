@@ -91,14 +91,14 @@ namespace ALSAREL.Component.Data
             }
         }
 
-        /// <summary>按实体的非空属性插入一行</summary>
+        /// <summary>按实体的非空属性插入一行（只读属性不是列）</summary>
         public static int Insert(string table, object entity)
         {
             List<string> cols = new List<string>();
             Dictionary<string, object> values = new Dictionary<string, object>();
             foreach (PropertyInfo pi in entity.GetType().GetProperties())
             {
-                object v = pi.GetValue(entity, null);
+                object v = pi.CanWrite ? pi.GetValue(entity, null) : null;
                 if (v == null || (v is DateTime && (DateTime)v == DateTime.MinValue)) continue;
                 cols.Add(pi.Name);
                 values[pi.Name] = v;
@@ -114,7 +114,7 @@ namespace ALSAREL.Component.Data
             Dictionary<string, object> values = new Dictionary<string, object>();
             foreach (PropertyInfo pi in entity.GetType().GetProperties())
             {
-                object v = pi.GetValue(entity, null);
+                object v = pi.CanWrite ? pi.GetValue(entity, null) : null;
                 if (v == null || (v is DateTime && (DateTime)v == DateTime.MinValue)) continue;
                 values[pi.Name] = v;
                 if (pi.Name != key) sets.Add(pi.Name + "=@" + pi.Name);

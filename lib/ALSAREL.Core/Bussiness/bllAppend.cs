@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Text.RegularExpressions;
 using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
@@ -100,14 +101,11 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
-        /// 功能的全部属性定义（按顺序），带控件类型、验证方式、启用的名称
+        /// 功能的全部属性定义（按顺序）
         /// </summary>
-        public DataTable GetPropertyByFunctionID(string funcId)
+        public List<WELVALIA_APPEND_PROPERTY> GetPropertyByFunctionID(string funcId)
         {
-            string sql = "select p.*, case p.PROPERTY_CONTROL_TYPE when 1 then '文本框' when 2 then '下拉框' when 3 then '日期' end as CONTROL_TYPE_NAME, "
-                + "case when p.ENABLE=1 then '启用' else '停用' end as ENABLE_NAME "
-                + "from WELVALIA_APPEND_PROPERTY p where p.PROPERTY_FUNCTION_ID=@ID order by p.SEQ";
-            return DbHelper.Query(sql, new { ID = funcId });
+            return DbHelper.ToList<WELVALIA_APPEND_PROPERTY>(DbHelper.Query("select * from WELVALIA_APPEND_PROPERTY where PROPERTY_FUNCTION_ID=@ID order by SEQ", new { ID = funcId }));
         }
 
         /// <summary>
@@ -202,6 +200,39 @@ namespace ALSAREL.Core.Bussiness
         public void DeletePropertyValueByKey(string key)
         {
             DbHelper.Execute("delete from WELVALIA_APPENDPROPERTY_INSTANCE where PROPERTYINSTANCE_KEY=@KEY", new { KEY = key });
+        }
+
+        /// <summary>
+        /// 表的全部行，每个属性（按顺序）加一列（列名为属性名称），值为以 keyColumn 列为主键的属性值
+        /// </summary>
+        /// <param name="tableName">表名（如 MKM_ORDER_DETAIL）</param>
+        /// <param name="functionId">功能ID</param>
+        /// <param name="keyColumn">记录主键列，默认 P_ID</param>
+        public DataTable GetAllInstanceWithFullPropertis(string tableName, string functionId, string keyColumn = "P_ID", object where = null)
+        {
+            if (!Regex.IsMatch(tableName, @"^\w+$") || !Regex.IsMatch(keyColumn ?? "P_ID", @"^\w+$"))
+            {
+                throw new ArgumentException("表名或列名无效：" + tableName + "." + keyColumn);
+            }
+            DataTable dt = DbHelper.Query("select * from " + tableName);
+            DataTable values = DbHelper.Query("select i.PROPERTYINSTANCE_KEY, p.PROPERTY_NAME, i.PROPERTYINSTANCE_VALUE from WELVALIA_APPENDPROPERTY_INSTANCE i "
+                + "join WELVALIA_APPEND_PROPERTY p on p.PROPERTY_ID=i.PROPERTY_ID where p.PROPERTY_FUNCTION_ID=@ID", new { ID = functionId });
+            foreach (WELVALIA_APPEND_PROPERTY p in GetPropertyByFunctionID(functionId))
+            {
+                if (!dt.Columns.Contains(p.PROPERTY_NAME))
+                {
+                    dt.Columns.Add(p.PROPERTY_NAME, typeof(string));
+                }
+            }
+            foreach (DataRow row in dt.Rows)
+            {
+                string key = Convert.ToString(row[keyColumn ?? "P_ID"]);
+                foreach (DataRow v in values.Select("PROPERTYINSTANCE_KEY='" + key.Replace("'", "''") + "'"))
+                {
+                    row[v["PROPERTY_NAME"].ToString()] = v["PROPERTYINSTANCE_VALUE"];
+                }
+            }
+            return dt;
         }
 
         #endregion

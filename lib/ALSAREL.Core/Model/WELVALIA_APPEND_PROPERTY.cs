@@ -66,5 +66,21 @@ namespace ALSAREL.Core.Model
         /// 修改时间
         /// </summary>
         public DateTime? MODIFY_DATE { get; set; }
+
+        /// <summary>
+        /// 控件类型名称
+        /// </summary>
+        public string CONTROL_TYPE_NAME
+        {
+            get { return PROPERTY_CONTROL_TYPE == 1 ? "文本框" : PROPERTY_CONTROL_TYPE == 2 ? "下拉框" : PROPERTY_CONTROL_TYPE == 3 ? "日期" : null; }
+        }
+
+        /// <summary>
+        /// 启用状态名称
+        /// </summary>
+        public string ENABLE_NAME
+        {
+            get { return ENABLE == 1 ? "启用" : "停用"; }
+        }
     }
 }

@@ -55,7 +55,7 @@ namespace ALSAREL.Site.MKM.CustomerManage
                         break;
                     case StoreAction.Update:
                         item.CREATE_DATE = DateTime.Now;
-                        item.CREATE_USER = this.LoginUserInfo.UserID;
+                        item.CREATE_USER = new LoginUserInfo().UserID;
                         _bllCustomer.UpdateReceiveAddresse(item);
                         break;
                     case StoreAction.Create:
@@ -63,7 +63,7 @@ namespace ALSAREL.Site.MKM.CustomerManage
                         item.CUSTOMER_ID = hidCustomerID.Text;
                         item.DEFAULT_FLAG = 0;
                         item.CREATE_DATE = DateTime.Now;
-                        item.CREATE_USER = this.LoginUserInfo.UserID;
+                        item.CREATE_USER = new LoginUserInfo().UserID;
                         _bllCustomer.AddReceiveAddresse(item);
                         break;
                     default:

@@ -4,18 +4,13 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using Ext.Net;
-using Action = Ext.Net.Action;
-using Point = ALSAREL.Core.Model.Point;
 
 using ALSAREL.Component.Tools.DotNetCode;
-using ALSAREL.Component.Tools.Extension;
 using ALSAREL.Component.Tools.DotNetUI;
-using ALSAREL.Core.Bussiness.SC;
 using ALSAREL.Core.Model;
 using ALSAREL.Component.Configuration;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Site.UserControls;
-using ALSAREL.Core.Bussiness.SFC;
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Bussiness.WFS;
 

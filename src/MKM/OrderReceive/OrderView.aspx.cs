@@ -10,7 +10,7 @@ using Ext.Net;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Bussiness.WFS;
-using ALSAREL.Core.Bussiness.MES;
+using ALSAREL.Core.Model;
 
 using ALSAREL.Component.Tools;
 

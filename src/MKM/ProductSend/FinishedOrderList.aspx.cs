@@ -63,7 +63,7 @@ namespace ALSAREL.Site.MKM.ProductSend
             {
                 MKM_DELIVERY_LIST newDelivery = new MKM_DELIVERY_LIST();
 
-                newDelivery.P_ID = DotNetCode.CommonHelper.GetGuid;
+                newDelivery.P_ID = CommonHelper.GetGuid;
                 newDelivery.DELIVERY_NO = strDeliveryNo;
                 newDelivery.MKM_ORDER_ID = productRecord["MKM_ORDER_ID"];
                 newDelivery.BATCH_CODE = productRecord["BATCH_CODE"];
@@ -85,7 +85,7 @@ namespace ALSAREL.Site.MKM.ProductSend
             foreach (Dictionary<string, string>  accessoryRecord in accessoryModifiedRecords)
             {
                 MKM_DELIVERY_LIST newDelivery = new MKM_DELIVERY_LIST();
-                newDelivery.P_ID = DotNetCode.CommonHelper.GetGuid;
+                newDelivery.P_ID = CommonHelper.GetGuid;
                 newDelivery.DELIVERY_NO = strDeliveryNo;
                 newDelivery.MKM_ORDER_ID = accessoryRecord["ORDER_ID"];
                 newDelivery.BATCH_CODE = accessoryRecord["BATCH_CODE"];

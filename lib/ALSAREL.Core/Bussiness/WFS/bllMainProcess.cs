@@ -1,5 +1,6 @@
 using System;
 using ALSAREL.Core.Bussiness.MMS;
+using ALSAREL.Core.Model;
 using PeltaroWf.Engine.Core.Result;
 using PeltaroWf.Engine.Service;
 using PeltaroWf.Engine.Xpdl;
@@ -11,7 +12,7 @@ namespace ALSAREL.Core.Bussiness.WFS
     /// </summary>
     public class bllMainProcess
     {
-        private const string ProcessId = "ce329362-3986-4131-a4c4-e267b448340f";
+        public const string ProcessId = "ce329362-3986-4131-a4c4-e267b448340f";
 
         private readonly WorkflowService _service = new WorkflowService();
 
@@ -22,6 +23,22 @@ namespace ALSAREL.Core.Bussiness.WFS
         {
             ActivityEntity next = _service.GetNextActivity(Guid.Parse(ProcessId), status, null);
             return next == null ? null : next.ActivityCode;
+        }
+
+        /// <summary>
+        /// 流程实例对应的订单（RECORDGUID 为订单号）
+        /// </summary>
+        public WFREFER GetMainProcess(int processInstanceID)
+        {
+            return WfRefer.ByInstance(processInstanceID);
+        }
+
+        /// <summary>
+        /// 当前用户启动订单主流程：订单录入完成，进入工艺设计（G）
+        /// </summary>
+        public WfExecutedResult StartMainProcess(string orderID)
+        {
+            return WfRefer.Start(ProcessId, orderID, "订单 " + orderID, null);
         }
 
         /// <summary>
