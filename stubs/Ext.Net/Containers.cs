@@ -176,6 +176,7 @@ namespace Ext.Net
     {
         public string Url { get; set; }
         public LoadMode Mode { get; set; }
+        public bool DisableCaching { get; set; }
 
         /// <summary>The client configuration of a component built on the server: a tree's nodes, or the items of a list.</summary>
         public static string ToConfig(object component)
@@ -199,6 +200,13 @@ namespace Ext.Net
     public partial class Panel
     {
         public string BodyStyle { get; set; }
+
+        /// <summary>Loads the page into the panel now (the answer sends the panel again with its frame).</summary>
+        public void LoadContent(ComponentLoader loader)
+        {
+            Loader = loader;
+            MarkChanged();
+        }
 
         protected override void RenderContents(HtmlTextWriter writer)
         {

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Web;
 using System.Web.UI;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 
 namespace Ext.Net
 {
@@ -70,6 +71,11 @@ namespace Ext.Net
                 Sync();
                 return;
             }
+            if (name == "Submit" && SubmitData != null)
+            {
+                FireSubmit();
+                return;
+            }
             if (name != "Read" || ReadData == null)
             {
                 base.FireDirectEvent(name, e);
@@ -102,6 +108,26 @@ namespace Ext.Net
         }
 
         public void ClearFilter() { }
+
+        /// <summary>Reads the data once when nothing is loaded yet (used to name a list field's posted value).</summary>
+        internal void EnsureRead()
+        {
+            if (Records.Count == 0 && ReadData != null) ReadData(this, new StoreReadDataEventArgs { Limit = PageSize > 0 ? PageSize : int.MaxValue, Page = 1 });
+        }
+
+        public event StoreSubmitDataEventHandler SubmitData;
+
+        /// <summary>"Submit": the records posted as JSON in the form field "data" (a browser sends the grid's records), or else the store's own data.</summary>
+        private void FireSubmit()
+        {
+            string json = HttpContext.Current.Request.Form["data"];
+            if (string.IsNullOrEmpty(json))
+            {
+                EnsureRead();
+                json = JSON.Serialize(Records);
+            }
+            SubmitData(this, new StoreSubmitDataEventArgs(json, null));
+        }
     }
 
     public enum StoreAction { Create, Update, Destroy }
@@ -174,6 +200,8 @@ namespace Ext.Net
             }
         }
     }
+
+    public delegate void StoreSubmitDataEventHandler(object sender, StoreSubmitDataEventArgs e);
 
     /// <summary>Builds a page of data and the total count.</summary>
     public partial class Paging<T>
@@ -266,6 +294,13 @@ namespace Ext.Net
     }
 
     public partial class TreeView : GridView { }
+
+    /// <summary>Grid features (grouping, summaries): the plain grid shows the rows as they are.</summary>
+    public partial class Grouping : GridView
+    {
+        public string GroupHeaderTplString { get; set; }
+        public bool HideGroupedHeader { get; set; }
+    }
 
     public partial class DataSorter : Control
     {
@@ -439,6 +474,22 @@ namespace Ext.Net
                     list.Add(new SubmittedNode { NodeID = id, Text = n != null ? n.Text : null, Checked = true });
                 }
                 return list.Count == 0 ? null : list;
+            }
+        }
+
+        /// <summary>The selected node, posted as &lt;tree ID&gt;_selected: a JSON object of its attributes (the clicked record's data, with "id").</summary>
+        public SubmittedNodeCollection SelectedNodes
+        {
+            get
+            {
+                SubmittedNodeCollection list = new SubmittedNodeCollection();
+                string posted = HttpContext.Current.Request.Form[UniqueID + "_selected"];
+                if (string.IsNullOrEmpty(posted)) return list;
+                JObject o = (JObject)DirectEventArgs.Parse(posted);
+                SubmittedNode node = new SubmittedNode { NodeID = (string)o["id"], Text = (string)o["text"] };
+                foreach (JProperty p in o.Properties()) node.Attributes[p.Name] = p.Value.Type == JTokenType.String ? (string)p.Value : p.Value.ToString(Formatting.None);
+                list.Add(node);
+                return list;
             }
         }
 

@@ -249,7 +249,14 @@ namespace Ext.Net
             get
             {
                 if (SelectedItems.Count == 0) SelectedItems.Add(new ListItem());
-                SelectedItems[0].Owner = this;
+                ListItem first = SelectedItems[0];
+                first.Owner = this;
+                if (first.Value != null && first.Text == first.Value && GetStore() != null)
+                {
+                    GetStore().EnsureRead();
+                    ListItem known = Options.FirstOrDefault(o => o.Value == first.Value);
+                    if (known != null) first.Text = known.Text;
+                }
                 return SelectedItems[0];
             }
         }

@@ -66,7 +66,7 @@ namespace ALSAREL.Site.EAMS.Checkout
             }
             
             //保存
-            selectInt = this._bllInspect.UpdateInspectDept(model, Request["InspectDeptId"]);
+            selectInt = this._bllInspect.UpdateInspectDept(model, Request["InspectDeptId"] == null ? "Add" : "Edit");
             if (selectInt != -1)
             {
                 ShowMsgHelper.ShowMessageBoxAlert("提示", "<font color='green'>保存成功！</font>");

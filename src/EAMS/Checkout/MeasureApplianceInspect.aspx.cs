@@ -211,8 +211,6 @@ namespace ALSAREL.Site.EAMS.Checkout
             // The file-time suffix keeps export names unique, e.g. "...记录" followed by
             // 131000000000000000.
             string fileName = "计量器具检定记录" + System.DateTime.Now.ToFileTimeUtc();
-            // This export URL-encodes the Chinese file name; the pending-plan export below passes
-            // it raw.
             ExcelHelper.ExportData(this.Page, Server.UrlEncode(fileName), FormatType, this.gpnlPlanMeasure, e);
         }
 
@@ -220,7 +218,7 @@ namespace ALSAREL.Site.EAMS.Checkout
         {
             string FormatType = this.FormatType.Value.ToString();
             string fileName = "计量器具待检定计划" + System.DateTime.Now.ToFileTimeUtc();
-            ExcelHelper.ExportData(this.Page, fileName, FormatType, this.gpnlUnPlanMeasure, e);
+            ExcelHelper.ExportData(this.Page, Server.UrlEncode(fileName), FormatType, this.gpnlUnPlanMeasure, e);
         }
 
         protected void sreInspectType1_ReadData(object sender, StoreReadDataEventArgs e)
