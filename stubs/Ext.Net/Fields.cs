@@ -250,13 +250,14 @@ namespace Ext.Net
             {
                 if (SelectedItems.Count == 0) SelectedItems.Add(new ListItem());
                 ListItem first = SelectedItems[0];
-                first.Owner = this;
-                if (first.Value != null && first.Text == first.Value && GetStore() != null)
+                if (first.Owner == null && first.Value != null && first.Text == first.Value && GetStore() != null)
                 {
+                    // only the value was posted: the text comes from the list's data
                     GetStore().EnsureRead();
                     ListItem known = Options.FirstOrDefault(o => o.Value == first.Value);
                     if (known != null) first.Text = known.Text;
                 }
+                first.Owner = this;
                 return SelectedItems[0];
             }
         }
