@@ -187,6 +187,7 @@ namespace Ext.Net
             writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_input");
             writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
             if (ReadOnly) writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
+            if (Name != null) writer.AddAttribute("data-name", Name);
             foreach (string key in Attributes.Keys) writer.AddAttribute(key, Attributes[key]);
         }
     }

@@ -84,7 +84,7 @@ namespace Ext.Net
                 method = method.Substring(mdot + 1);
                 if (owner == null) throw new HttpException(404, "No control " + req.Form["__DirectMethod"]);
             }
-            MethodInfo mi = owner.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static)
+            MethodInfo mi = owner.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy)
                 .FirstOrDefault(m => m.Name == method && m.IsDefined(typeof(DirectMethodAttribute), true));
             if (mi == null) throw new HttpException(404, "No DirectMethod " + method);
             JArray args = string.IsNullOrEmpty(req.Form["__DirectArgs"]) ? new JArray() : (JArray)DirectEventArgs.Parse(req.Form["__DirectArgs"]);
@@ -171,7 +171,7 @@ namespace Ext.Net
 
             private static void Proxies(StringBuilder sb, Control owner, string prefix)
             {
-                foreach (MethodInfo mi in owner.GetType().GetMethods().Where(m => m.IsDefined(typeof(DirectMethodAttribute), true)))
+                foreach (MethodInfo mi in owner.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static | BindingFlags.FlattenHierarchy).Where(m => m.IsDefined(typeof(DirectMethodAttribute), true)))
                     sb.Append("App.direct." + prefix + mi.Name + "=function(){return Ext.net.directMethod('" + prefix + mi.Name + "',arguments);};\n");
             }
 

@@ -304,12 +304,21 @@ namespace Ext.Net
             foreach (string v in value.Split(',').Where(v => v.Length > 0))
             {
                 ListItem known = Options.FirstOrDefault(o => o.Value == v);
-                SelectedItems.Add(new ListItem(known != null ? known.Text : v, v));
+                string text = System.Web.HttpContext.Current.Request.Form[UniqueID + "_text"];
+                SelectedItems.Add(new ListItem(known != null ? known.Text : !string.IsNullOrEmpty(text) && !value.Contains(",") ? text : v, v));
             }
         }
 
         protected override void RenderInput(HtmlTextWriter writer)
         {
+            // the shown text of the choice is posted too, as <ID>_text, for options of a store the request does not read
+            if (GetType() == typeof(ComboBox) || GetType() == typeof(SelectBox))
+            {
+                ListItem shown = Options.FirstOrDefault(o => SelectedItems.Any(s => s.Value == o.Value));
+                writer.Write("<input type=\"hidden\" name=\"" + UniqueID + "_text\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(shown != null ? shown.Text : "") + "\" />");
+                string sync = "this.form.elements['" + UniqueID + "_text'].value=this.selectedIndex<0?'':this.options[this.selectedIndex].text;";
+                if (Attributes["onchange"] == null || !Attributes["onchange"].StartsWith(sync)) Attributes["onchange"] = sync + Attributes["onchange"];
+            }
             AddInputAttributes(writer);
             writer.RenderBeginTag(HtmlTextWriterTag.Select);
             writer.Write("<option value=\"\"></option>");

@@ -69,7 +69,7 @@ namespace ALSAREL.Site.EAMS.Archives
                 Response.Clear();
                 Response.AddHeader("Content-Disposition", "attachment; filename=" + HttpUtility.UrlEncode(filename, Encoding.Default));
                 Response.ContentType = "application/octet-stream";
-                Response.TransmitFile(filepath);
+                Response.TransmitFile(Server.MapPath(filepath));
                 Response.End();
             }
         }

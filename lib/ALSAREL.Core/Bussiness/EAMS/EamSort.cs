@@ -183,7 +183,7 @@ namespace ALSAREL.Core.Bussiness.EAMS
         /// </summary>
         public DataTable GetParaAndValue(string sortId, string pid)
         {
-            return DbHelper.Query("select p.PARA_ID, p.PARA_NAME, p.DATA_TYPE, p.UNIT, ifnull(v.P_ID,'') as P_ID, ifnull(v.PARA_VALUE,'') as PARA_VALUE from " + paraTable + " p "
+            return DbHelper.Query("select p.PARA_ID, p.SORT_ID, p.PARA_NAME, p.DATA_TYPE, p.UNIT, ifnull(v.P_ID,'') as P_ID, ifnull(v.PARA_VALUE,'') as PARA_VALUE from " + paraTable + " p "
                 + "left join " + valueTable + " v on v.PARA_P_ID=p.PARA_ID and v.DEVICE_P_ID=@PID where p.SORT_ID=@SORT_ID order by p.PARA_NAME", new { SORT_ID = sortId, PID = pid });
         }
 

@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="DeviceHandler.ashx.cs" Class="ALSAREL.Site.UserControls.Device.DeviceHandler" %>
