@@ -1,4 +1,3 @@
-using ALSAREL.Base;
 using ALSAREL.Core;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.PMS;

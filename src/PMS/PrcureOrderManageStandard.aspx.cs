@@ -75,7 +75,7 @@ namespace ALSAREL.Site.PMS
             {
                 string startDate = DateTime.Parse(dfStart.Text).ToString("yyyy-MM-dd");
                 string endDate = DateTime.Parse(dfEnd.Text).ToString("yyyy-MM-dd");
-                gpOrderSubmit.GetStore().DataSource = bll.GetSubmitPmsOrder(OrderType, "1", startDate, endDate);
+                gpOrderSubmit.GetStore().DataSource = bll.GetSubmitPmsOrder("1", OrderType, startDate, endDate);
                 gpOrderSubmit.GetStore().DataBind();
             }
             catch (Exception)
@@ -91,7 +91,7 @@ namespace ALSAREL.Site.PMS
             {
                 string startDate = DateTime.Parse(dfStart.Text).ToString("yyyy-MM-dd");
                 string endDate = DateTime.Parse(dfEnd.Text).ToString("yyyy-MM-dd");
-                gpOrderSubmit.GetStore().DataSource = bll.GetSubmitPmsOrder(OrderType, "1", startDate, endDate);
+                gpOrderSubmit.GetStore().DataSource = bll.GetSubmitPmsOrder("1", OrderType, startDate, endDate);
                 gpOrderSubmit.GetStore().DataBind();
                 gpOrderSubmit.GetStore().Reload();
             }

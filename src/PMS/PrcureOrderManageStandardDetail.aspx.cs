@@ -1,4 +1,3 @@
-using ALSAREL.Component.PageAccessControl;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.PMS;
@@ -316,7 +315,7 @@ namespace ALSAREL.Site.PMS
             try
             {
                 DataSet ds = new DataSet();
-                ds = bll.GetSupplierOrderData(txtOrderId.Text.Trim().ToUpper(), this.sbxSupplier.SelectedItem.Value, Request.QueryString["isSubmit"].ToString());
+                ds = bll.GetSupplierOrderStandardData(txtOrderId.Text.Trim().ToUpper(), this.sbxSupplier.SelectedItem.Value, Request.QueryString["isSubmit"].ToString());
                 if (ds.Tables[0].Rows.Count > 0)
                 {
 

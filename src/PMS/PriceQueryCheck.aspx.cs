@@ -1,4 +1,3 @@
-using ALSAREL.Component.PageAccessControl;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.PMS;

@@ -100,7 +100,7 @@ namespace ALSAREL.Site.PMS
         {
             try
             {
-                DataSet ds = bll.InitgpPriceQuerySubmit(dfStart.Text, dfEnd.Text);
+                DataSet ds = bll.InitgpPriceQuerySubmit(dfStart.Text, DateTime.Parse(dfEnd.Text).AddDays(1).ToString("yyyy-MM-dd"));
                 this.gpPriceQuerySubmit.GetStore().DataSource = ds;
                 this.gpPriceQuerySubmit.GetStore().DataBind();
             }

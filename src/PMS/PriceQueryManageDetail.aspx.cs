@@ -292,6 +292,7 @@ namespace ALSAREL.Site.PMS
             try
             {
                 string iId = Request.QueryString["P_Id"].ToString();
+                isT = bll.SavePriceQuerySelect(iId, txtPriceQueryName.Text.Trim(), new LoginUserInfo().UserID, list);
                 if (isT)
                 {
                     ShowMsgHelper.ShowMessageBoxAlert("成功", "<font color='green'>保存成功！</font>");

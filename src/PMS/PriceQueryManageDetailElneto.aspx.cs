@@ -1,4 +1,5 @@
 using ALSAREL.Component.Tools;
+using DotNetCode = ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.PMS;
 using ALSAREL.Core.Bussiness.WFS;
@@ -311,6 +312,7 @@ namespace ALSAREL.Site.PMS
                 try
                 {
                     string id = Request.QueryString["P_Id"].ToString();//业务id 
+                    resultUpd = bll.SavePriceQuerySelect(id, txtPriceQueryName.Text.Trim(), new LoginUserInfo().UserID, priceQueryList1);
                     if (resultUpd == true)
                     {
                         ShowMsgHelper.ShowMessageBoxAlert("成功", "<font color='green'>保存成功！</font>");

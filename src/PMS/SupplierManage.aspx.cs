@@ -100,9 +100,8 @@ namespace ALSAREL.Site.PMS
         {
             PMS_SUPPLIER supplier = new PMS_SUPPLIER();
 
-            // The supplier code is trimmed and upper-cased here, but the material rows and the
-            // empty check below use the raw text, so "abc" is stored as "ABC" on the supplier and
-            // "abc" on each material.
+            // The supplier code is trimmed and upper-cased here, and the material rows take the
+            // same code; the empty check below uses the raw text.
             supplier.SUPPLIER_ID = txtSupplierId.Text.Trim().ToUpper();
             supplier.ADDRESS = txtAddress.Text;
             supplier.COUNTRY = txtCountry.Text;
@@ -132,7 +131,7 @@ namespace ALSAREL.Site.PMS
                     foreach (var columns in data)
                     {
                         PMS_SUPPLIER_MATERIAL m_SupplierMaterial = new PMS_SUPPLIER_MATERIAL();
-                        m_SupplierMaterial.SUPPLIER_ID = txtSupplierId.Text.Trim();
+                        m_SupplierMaterial.SUPPLIER_ID = supplier.SUPPLIER_ID;
                         // An empty P_ID marks a material row not yet saved, so it gets a new
                         // 32-character hex GUID; a non-empty P_ID is passed on unchanged.
                         m_SupplierMaterial.P_ID = columns["P_ID"] == "" ? Guid.NewGuid().ToString("N") : columns["P_ID"];

@@ -294,6 +294,8 @@ namespace Ext.Net
             set { this.value = value; if (Owner != null) Owner.UpdateSelectedItems(); }
         }
 
+        public int Index { get; set; } = -1;
+
         public ListItem() { }
 
         public ListItem(string text) { this.text = text; }

@@ -187,6 +187,18 @@ namespace Ext.Net
         }
     }
 
+    public partial class Component
+    {
+        /// <summary>The component's HTML (a grid's stores given a DataSource are bound first).</summary>
+        public string ToConfig()
+        {
+            if (this is GridPanel) return ComponentLoader.ToConfig((GridPanel)this);
+            System.IO.StringWriter sw = new System.IO.StringWriter();
+            RenderControl(new HtmlTextWriter(sw));
+            return sw.ToString();
+        }
+    }
+
     /// <summary>Layout regions of a border layout.</summary>
     public static class Region
     {

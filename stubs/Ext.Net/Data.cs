@@ -289,6 +289,7 @@ namespace Ext.Net
     public partial class GridView : Component
     {
         public bool StripeRows { get; set; }
+        public string LoadingText { get; set; }
 
         protected override void Render(HtmlTextWriter writer) { }
     }

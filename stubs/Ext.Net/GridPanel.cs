@@ -29,6 +29,8 @@ namespace Ext.Net
 
     public partial class ColumnCollection : List<ColumnBase> { }
 
+    public partial class StoreCollection : List<Store> { }
+
     public partial class ColumnModel
     {
         public ColumnCollection Columns { get; } = new ColumnCollection();
@@ -66,7 +68,7 @@ namespace Ext.Net
         private void Bind()
         {
             Records.Clear();
-            IEnumerable rows = DataSource is DataTable ? ((DataTable)DataSource).Rows : DataSource as IEnumerable;
+            IEnumerable rows = DataSource is DataSet ? ((DataSet)DataSource).Tables[0].Rows : DataSource is DataTable ? ((DataTable)DataSource).Rows : DataSource as IEnumerable;
             if (rows != null) foreach (object row in rows) Records.Add(ToRecord(row));
         }
 
@@ -120,6 +122,8 @@ namespace Ext.Net
         public ColumnModel ColumnModel { get; } = new ColumnModel();
         /// <summary>The grid's store (the first; a grid built in code adds one).</summary>
         public StoreCollection Store { get; } = new StoreCollection();
+        public List<GridView> View { get; } = new List<GridView>();
+        public bool ForceFit { get; set; }
 
         public Store GetStore()
         {

@@ -72,6 +72,14 @@ namespace ALSAREL.Component.Data
             }
         }
 
+        /// <summary>查询，返回只含一张表的 DataSet（调用方读 Tables[0]）</summary>
+        public static DataSet QuerySet(string sql, object param = null)
+        {
+            DataSet ds = new DataSet();
+            ds.Tables.Add(Query(sql, param));
+            return ds;
+        }
+
         /// <summary>执行，返回影响行数</summary>
         public static int Execute(string sql, object param = null)
         {
