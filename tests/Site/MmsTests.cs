@@ -19,7 +19,7 @@ namespace ALSAREL.Tests.Site
         private string Task(string status)
         {
             string id = "P" + manufacture.GetTaskNo();
-            Assert.Equal(1, manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = id, PARENT_ID = "100000", MATERIAL_ID = "M1001", MATERIAL_NAME = "减速机壳体", MATERIAL_NUM = 7, BILL_ID = "BL2026001", STATUS = "G0" }));
+            Assert.Equal(1, manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = id, PARENT_ID = "100000", MATERIAL_ID = "CP-001", MATERIAL_NAME = "换热器", MATERIAL_NUM = 7, BILL_ID = "BL2026001", STATUS = "G0" }));
             while (Status(id) != status) Assert.Equal("", process.RunManufactureProcess(id, 0, Status(id)).Message);
             return id;
         }

@@ -35,16 +35,7 @@ namespace ALSAREL.Core.Bussiness.MMS
         /// </summary>
         public string GetSectionNameById(string sectionID)
         {
-            return Convert.ToString(DbHelper.Scalar("select SECTION_NAME from BOM_MATERIAL_SECTION where SECTION_ID=@SECTION_ID", new { SECTION_ID = sectionID }));
-        }
-
-        /// <summary>
-        /// 工段工期（h）
-        /// </summary>
-        public decimal? CalSectionDuration(string sectionID)
-        {
-            object o = DbHelper.Scalar("select DURATION from BOM_MATERIAL_SECTION where SECTION_ID=@SECTION_ID", new { SECTION_ID = sectionID });
-            return o == null ? (decimal?)null : Convert.ToDecimal(o);
+            return Convert.ToString(DbHelper.Scalar("select SECTION_NAME from BOM_SECTION where SECTION_ID=@SECTION_ID", new { SECTION_ID = sectionID }));
         }
 
         /// <summary>
