@@ -88,5 +88,14 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("J7", Status(id));
             Assert.Equal(6m, DbHelper.Scalar("select TASK_HOUR from MMS_ORDER where ORDER_ID=@id", new { id }));
         }
+
+        [Fact]
+        public void Purchase_ShowsTheDemandsOfTheBatches()
+        {
+            string batch = "B" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            DbHelper.Execute("insert into PMS_DEMAND (DEMAND_ID, BATCH_CODE, MATERIAL_ID, MATERIAL_NAME, DEMAND_NUM) values (@batch, @batch, 'GB_6_Q235', '钢板', 4)", new { batch });
+            JObject read = admin.DirectEvent("MMS/TaskPurchase.aspx?ORDERS=" + batch + ",X", "sreOrder.Read");
+            Assert.Equal("钢板", (string)read["data"].Single()["MATERIAL_NAME"]);
+        }
     }
 }

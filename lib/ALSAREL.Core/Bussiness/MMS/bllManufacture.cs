@@ -136,6 +136,22 @@ namespace ALSAREL.Core.Bussiness.MMS
         }
 
         /// <summary>
+        /// 批次的采购情况：批次（带引号的批次号列表 'a','b'）的采购需求，及其采购订单与审批流程所在步骤
+        /// </summary>
+        public DataTable GetPurchaseOrdeByBatchCode(string orderIDsInList, string procureProcessID)
+        {
+            Dictionary<string, object> p = new Dictionary<string, object> { { "PROCESS", procureProcessID } };
+            string[] ids = orderIDsInList.Split(',').Select(x => x.Trim().Trim('\'').Replace("''", "'")).ToArray();
+            for (int i = 0; i < ids.Length; i++) p["ID" + i] = ids[i];
+            return DbHelper.Query("select d.BATCH_CODE, d.MATERIAL_ID, d.MATERIAL_NAME, d.SPEC_DSCR, d.TEXTURE_DSCR, d.DEMAND_NUM, d.PLAN_ARRIVAL_DATE,"
+                + " o.ORDER_ID, o.SUPPLIER_NAME, od.MATERIAL_NUM, w.ActivityName PROCESS_STATUS"
+                + " from PMS_DEMAND d left join PMS_ORDER_DEMAND_RELATION r on r.DEMAND_ID=d.DEMAND_ID left join PMS_ORDER_DETAIL od on od.P_ID=r.P_ID"
+                + " left join PMS_ORDER o on o.ORDER_ID=od.ORDER_ID"
+                + " left join WfProcessInstance w on w.ID=(select max(ID) from WfProcessInstance where ProcessGUID=@PROCESS and RecordGUID=o.ORDER_ID)"
+                + " where d.BATCH_CODE in (" + string.Join(",", ids.Select((x, i) => "@ID" + i)) + ") order by d.BATCH_CODE, d.MATERIAL_ID", p);
+        }
+
+        /// <summary>
         /// 保存任务的计划起止日期与前置任务
         /// </summary>
         public int UpdateTaskDate(string orderID, DateTime start, DateTime end, string depends)
