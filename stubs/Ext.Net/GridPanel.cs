@@ -108,10 +108,19 @@ namespace Ext.Net
             if (X.IsAjaxRequest)
             {
                 if (DataSource != null) Bind();
+                // a list field sent again keeps its options, as the client's store still holds them
+                else if (AutoLoad && ReadData != null && Parent is ComboBox && DirectResponse.Current.Changed.Any(c => c == Parent || IsIn(Parent, c)))
+                    ReadData(this, new StoreReadDataEventArgs { Limit = PageSize > 0 ? PageSize : int.MaxValue, Page = 1 });
                 return;
             }
             if (AutoLoad && ReadData != null) ReadData(this, new StoreReadDataEventArgs { Limit = PageSize > 0 ? PageSize : int.MaxValue, Page = 1 });
             if (Records.Count == 0 && DataSource != null) DataBind();
+        }
+
+        private static bool IsIn(Control c, Control outer)
+        {
+            for (Control p = c.Parent; p != null; p = p.Parent) if (p == outer) return true;
+            return false;
         }
 
         protected override void Render(HtmlTextWriter writer) { }

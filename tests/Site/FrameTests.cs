@@ -169,7 +169,7 @@ namespace ALSAREL.Tests.Site
             JObject edit = user.DirectEvent(page, "CalendarPanel1.EventClick", null, new { id = 1, title = "周会", start = "2026-12-20 09:00:00", end = "2026-12-20 10:00:00", notes = "", color = "1", allDay = 0, pid });
             Assert.DoesNotContain("checked", ((string)edit["updates"]["winContent"]).Split(new[] { "cbxAllDay_input" }, StringSplitOptions.None)[1].Split('>')[0]);
             Assert.Contains("value=\"09:00\"", (string)edit["updates"]["winContent"]);
-            Assert.Equal("紧急", (string)user.DirectEvent(page, "Store1.Read")["data"][1]["NAME"]);
+            Assert.Contains("<option value=\"1\" selected=\"selected\">", (string)edit["updates"]["winContent"]);
 
             user.DirectEvent(page, "btnDeleteEvent.Click", new { hdnJson = "{\"P_ID\":\"" + pid + "\"}" });
             Assert.Equal(0, Count("select count(*) from WELVALIA_USER_CALENDAR where P_ID=@pid", new { pid }));
