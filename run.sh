@@ -44,6 +44,7 @@ up() {
 start_site() {
     [ -f src/App_Code/Config.xml ] || cp src/App_Code/Config.default.xml src/App_Code/Config.xml
     [ -f "$RUN/report-server.pid" ] || start_report_server
+    [ -f "$RUN/wms-server.pid" ] || start_wms_server
     if up; then return; fi
     mkdir -p "$RUN/nginx"
     cat > "$RUN/nginx.conf" <<CONF
@@ -88,6 +89,7 @@ stop_site() {
     [ -f "$RUN/fastcgi.pid" ] && pids="$pids $(cat "$RUN/fastcgi.pid")" && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
     rm -f "$RUN/fastcgi.pid"
     stop_report_server
+    stop_wms_server
     for p in $pids; do
         for i in $(seq 50); do kill -0 "$p" 2>/dev/null || break; sleep 0.2; done
     done
@@ -103,6 +105,17 @@ start_report_server() {
 stop_report_server() {
     [ -f "$RUN/report-server.pid" ] && kill "$(cat "$RUN/report-server.pid")" 2>/dev/null || true
     rm -f "$RUN/report-server.pid"
+}
+
+# Stand-in WMS web service (stubs/WmsServer) at the address the WebServiceUrlWms setting names; it
+# starts and stops with the site and keeps the SKUs it is sent in .run/wms-sku.json.
+start_wms_server() {
+    nohup mono stubs/WmsServer/bin/WmsServer.exe src/App_Code/Config.xml "$RUN/wms-sku.json" > "$RUN/wms-server.log" 2>&1 &
+    echo $! > "$RUN/wms-server.pid"
+}
+stop_wms_server() {
+    [ -f "$RUN/wms-server.pid" ] && kill "$(cat "$RUN/wms-server.pid")" 2>/dev/null || true
+    rm -f "$RUN/wms-server.pid"
 }
 
 case "${1:-start}" in

@@ -7,8 +7,6 @@ using Ext.Net;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
 using System.Configuration;
-using ALSAREL.Core.Bussiness.CS;
-using ALSAREL.Core.Bussiness.MFS;
 
 namespace ALSAREL.Site.BOM
 {

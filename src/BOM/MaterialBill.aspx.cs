@@ -404,7 +404,7 @@ namespace ALSAREL.Site.BOM
             tnRoot.CustomAttributes.Add(new ConfigItem("P_ID", "", ParameterMode.Value));
             tnRoot.CustomAttributes.Add(new ConfigItem("SECTION_ID", "", ParameterMode.Value));
             tnRoot.CustomAttributes.Add(new ConfigItem("SECTION_NAME", "", ParameterMode.Value));
-            tnRoot.CustomAttributes.Add(new ConfigItem("SECTION_DSC", "", ParameterMode.Value));
+            tnRoot.CustomAttributes.Add(new ConfigItem("SECTION_DSCR", "", ParameterMode.Value));
             tnRoot.CustomAttributes.Add(new ConfigItem("DEFAULT_FLAG", "", ParameterMode.Value));
             nodes.Clear();
             nodes.Add(tnRoot);

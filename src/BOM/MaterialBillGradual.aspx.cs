@@ -358,7 +358,7 @@ namespace ALSAREL.Site.BOM
             node.CustomAttributes.Add(new ConfigItem("P_ID", "", ParameterMode.Value));
             node.CustomAttributes.Add(new ConfigItem("SECTION_ID", "", ParameterMode.Value));
             node.CustomAttributes.Add(new ConfigItem("SECTION_NAME", "", ParameterMode.Value));
-            node.CustomAttributes.Add(new ConfigItem("SECTION_DSC", "", ParameterMode.Value));
+            node.CustomAttributes.Add(new ConfigItem("SECTION_DSCR", "", ParameterMode.Value));
             node.CustomAttributes.Add(new ConfigItem("DEFAULT_FLAG", "", ParameterMode.Value));
 
             nodes.Clear();

@@ -1,12 +1,9 @@
 using ALSAREL.Core.Model;
-using ALSAREL.Site.Dal;
 using ALSAREL.Component.Tools;
 using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using ALSAREL.Core.Model.DTO;
-using ALSAREL.Site.BLL;
 using System.Data;
 using Ext.Net;
 using ALSAREL.Core.Bussiness.BOM;

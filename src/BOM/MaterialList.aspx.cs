@@ -5,10 +5,8 @@ namespace ALSAREL.Site.BOM
     using System.Collections.Generic;
     using System.Linq;
     using Ext.Net;
-    using Ext.Net.Utilities;
     using ALSAREL.Core.Bussiness;
     using ALSAREL.Core.Model;
-    using ALSAREL.Core.Model.WELVALIA;
     using ALSAREL.Core.Bussiness.BOM;
     using ALSAREL.Component.Tools.DotNetExcel;
     using ALSAREL.Component.Tools.DotNetUI;

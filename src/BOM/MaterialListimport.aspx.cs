@@ -9,6 +9,7 @@ using ALSAREL.Core.Model;
 using Ext.Net;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetUI;
+using DotNetUI = ALSAREL.Component.Tools.DotNetUI;
 using System.Text;
 using System.Data;
 using System.Data.OleDb;

@@ -7,14 +7,11 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using ALSAREL.Site.Dal;
 using Ext.Net;
 using System.Collections.Generic;
 using System.Linq;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetUI;
-using ALSAREL.Core.Model.DTO;
-using ALSAREL.Site.BLL;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
 

@@ -60,7 +60,7 @@ namespace ALSAREL.Site.BOM
             // The root carries DEPTH 0 and empty P_ID and SECTION_ID, so client code can tell it
             // apart from sections (DEPTH 1) and processes (DEPTH 2).
             nodeRoot.CustomAttributes.Add(new ConfigItem("SECTION_NAME", "物料工段", Ext.Net.ParameterMode.Value));
-            nodeRoot.CustomAttributes.Add(new ConfigItem("SECTION_DSC", "", Ext.Net.ParameterMode.Value));
+            nodeRoot.CustomAttributes.Add(new ConfigItem("SECTION_DSCR", "", Ext.Net.ParameterMode.Value));
             // Clearing first means a repeated call replaces the tree instead of adding a second
             // root.
             nodes.Clear();

@@ -1,4 +1,3 @@
-using ALSAREL.Ext.Net.UI;
 using Ext.Net;
 using System;
 using System.Linq;

@@ -1,6 +1,5 @@
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
-using ALSAREL.Ext.Net.UI;
 using Ext.Net;
 using System;
 

@@ -1,6 +1,5 @@
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Model;
-using ALSAREL.Ext.Net.UI;
 using Ext.Net;
 using System;
 using System.Linq;

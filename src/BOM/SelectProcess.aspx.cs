@@ -1,7 +1,6 @@
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Model;
-using ALSAREL.Ext.Net.UI;
 using PeltaroWf.Helper;
 using Ext.Net;
 using System;

@@ -52,6 +52,19 @@ namespace Ext.Net
             Hidden = true;
         }
 
+        /// <summary>Adds this component to the container's items (sent in the answer with the container).</summary>
+        public void AddTo(Component container)
+        {
+            container.Items.Add(this);
+        }
+
+        /// <summary>Removes the item of that ID from this container.</summary>
+        public void Remove(string id, bool destroy)
+        {
+            Component c = Items.FirstOrDefault(i => i.ID == id);
+            if (c != null) Items.Remove(c);
+        }
+
         /// <summary>The posted value of this control, or null when the request did not post it.</summary>
         protected string PostedValue
         {

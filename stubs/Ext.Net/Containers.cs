@@ -125,6 +125,17 @@ namespace Ext.Net
             Changed();
         }
 
+        public void Disable()
+        {
+            SetDisabled(true);
+        }
+
+        public void Enable()
+        {
+            Enabled = true;
+            SetDisabled(false);
+        }
+
         private Control content;
 
         /// <summary>Controls placed in the body of a panel from code; its items (markup children, Items) are apart.</summary>
@@ -178,11 +189,20 @@ namespace Ext.Net
         public LoadMode Mode { get; set; }
         public bool DisableCaching { get; set; }
 
-        /// <summary>The client configuration of a component built on the server: a tree's nodes, or the items of a list.</summary>
+        /// <summary>The client configuration of a component built on the server: a tree's nodes, the items of a list,
+        /// or the HTML of another component (a grid, with its stores bound).</summary>
         public static string ToConfig(object component)
         {
             TreePanel tree = component as TreePanel;
             if (tree != null) return tree.Root.ToJson();
+            GridPanel grid = component as GridPanel;
+            if (grid != null)
+            {
+                foreach (Store s in grid.Store.Where(s => s.Records.Count == 0 && s.DataSource != null)) s.DataBind();
+                System.IO.StringWriter sw = new System.IO.StringWriter();
+                grid.RenderControl(new HtmlTextWriter(sw));
+                return sw.ToString();
+            }
             return JSON.Serialize(((IEnumerable)component).OfType<Component>().Select(c => new { id = c.ID, text = c is Button ? ((Button)c).Text : null }));
         }
     }
@@ -355,7 +375,7 @@ namespace Ext.Net
             writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID);
             writer.AddAttribute(HtmlTextWriterAttribute.Type, "button");
             if (Hidden) writer.AddStyleAttribute(HtmlTextWriterStyle.Display, "none");
-            if (Disabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
+            if (Disabled || !Enabled) writer.AddAttribute(HtmlTextWriterAttribute.Disabled, "disabled");
             string click = ResolveTokens(Handler) ?? "";
             string listener = ClientHandler(listenersOrNull == null ? null : Listeners.Click, "item,e");
             if (listener != null) click += ";" + listener + "(this,{stopEvent:function(){}})";

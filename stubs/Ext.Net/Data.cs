@@ -134,6 +134,30 @@ namespace Ext.Net
 
     public partial class StoreCollection : List<Store> { }
 
+    /// <summary>The header filters of a grid (store read parameter "filterheader": JSON object of data index -> value).</summary>
+    public partial class FilterHeaderConditions
+    {
+        public List<FilterHeaderCondition> Conditions { get; } = new List<FilterHeaderCondition>();
+
+        public FilterHeaderConditions(string json)
+        {
+            if (string.IsNullOrEmpty(json)) return;
+            foreach (KeyValuePair<string, Newtonsoft.Json.Linq.JToken> kv in Newtonsoft.Json.Linq.JObject.Parse(json))
+                Conditions.Add(new FilterHeaderCondition { DataIndex = kv.Key, Token = kv.Value });
+        }
+    }
+
+    public partial class FilterHeaderCondition
+    {
+        public string DataIndex { get; set; }
+        internal Newtonsoft.Json.Linq.JToken Token { get; set; }
+
+        public T Value<T>()
+        {
+            return Token.ToObject<T>();
+        }
+    }
+
     /// <summary>The records a store sends to save, as JSON.</summary>
     public partial class StoreDataHandler
     {
@@ -289,7 +313,10 @@ namespace Ext.Net
     public partial class GridView : Component
     {
         public bool StripeRows { get; set; }
+        public bool TrackOver { get; set; }
+        public bool EnableTextSelection { get; set; }
         public string LoadingText { get; set; }
+        public string EmptyText { get; set; }
 
         protected override void Render(HtmlTextWriter writer) { }
     }
@@ -311,6 +338,13 @@ namespace Ext.Net
 
     public partial class SelectedRow
     {
+        public SelectedRow() { }
+
+        public SelectedRow(int rowIndex)
+        {
+            RowIndex = rowIndex;
+        }
+
         public string RecordID { get; set; }
         public int RowIndex { get; set; }
     }
@@ -463,16 +497,23 @@ namespace Ext.Net
             return new TreeNodeProxy(this, Convert.ToString(id));
         }
 
+        /// <summary>The checked nodes (null when none), with their attributes: those of the tree's own node, else those
+        /// posted as &lt;tree ID&gt;_records (JSON array of the checked nodes' records).</summary>
         public SubmittedNodeCollection CheckedNodes
         {
             get
             {
                 SubmittedNodeCollection list = new SubmittedNodeCollection();
                 string posted = HttpContext.Current.Request.Form[UniqueID + "_checked"] ?? "";
+                string records = HttpContext.Current.Request.Form[UniqueID + "_records"];
+                List<Dictionary<string, object>> recs = string.IsNullOrEmpty(records) ? new List<Dictionary<string, object>>() : JsonConvert.DeserializeObject<List<Dictionary<string, object>>>(records);
                 foreach (string id in posted.Split(',').Where(s => s.Length > 0))
                 {
                     Node n = GetNode(id);
-                    list.Add(new SubmittedNode { NodeID = id, Text = n != null ? n.Text : null, Checked = true });
+                    Dictionary<string, object> rec = n != null ? n.ToDictionary() : recs.FirstOrDefault(r => Convert.ToString(r["id"]) == id) ?? new Dictionary<string, object>();
+                    SubmittedNode sn = new SubmittedNode { NodeID = id, Text = rec.ContainsKey("text") ? Convert.ToString(rec["text"]) : null, Checked = true };
+                    foreach (KeyValuePair<string, object> kv in rec.Where(kv => kv.Key != "children")) sn.Attributes[kv.Key] = Convert.ToString(kv.Value);
+                    list.Add(sn);
                 }
                 return list.Count == 0 ? null : list;
             }

@@ -40,7 +40,8 @@ namespace Ext.Net
             app.PostRequestHandlerExecute += delegate
             {
                 string json = app.Context.Items["Ext.Net.Answer"] as string;
-                if (json == null) return;
+                // A handler that sent a file itself (and suppressed the rest) keeps its answer.
+                if (json == null || app.Response.SuppressContent) return;
                 app.Response.Clear();
                 app.Response.ContentType = "application/json";
                 app.Response.Write(json);
@@ -187,7 +188,8 @@ namespace Ext.Net
             private const string Script =
                 "var App=window.App||{};App.direct=App.direct||{};var Ext={net:{}};\n" +
                 "Ext.net.post=function(extra){var f=document.forms[0];var d=new URLSearchParams(f?new FormData(f):undefined);" +
-                "for(var k in extra)d.set(k,extra[k]);return fetch(location.href,{method:'POST',body:d,credentials:'same-origin'})" +
+                "var rs={};document.querySelectorAll('li[data-record]>input[type=checkbox]:checked').forEach(function(c){(rs[c.name]=rs[c.name]||[]).push(JSON.parse(c.parentNode.dataset.record));});" +
+                "for(var n in rs)d.set(n.replace(/_checked$/,'_records'),JSON.stringify(rs[n]));for(var k in extra)d.set(k,extra[k]);return fetch(location.href,{method:'POST',body:d,credentials:'same-origin'})" +
                 ".then(function(r){var c=r.headers.get('Content-Disposition');return c&&/attachment/i.test(c)?r.blob().then(function(b){Ext.net.save(b,c);}):r.json().then(Ext.net.apply);});};\n" +
                 // an answer that is a file is saved as a download under the name it gives
                 "Ext.net.save=function(b,c){var a=document.createElement('a');a.href=URL.createObjectURL(b);" +

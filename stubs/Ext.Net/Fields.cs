@@ -217,6 +217,17 @@ namespace Ext.Net
         public string DisplayField { get; set; }
         public string ValueField { get; set; }
         public bool Editable { get; set; }
+        public DataLoadMode QueryMode { get; set; }
+        public string EmptyText { get; set; }
+
+        /// <summary>Stores added in code (a markup store is a child control).</summary>
+        public StoreCollection Store { get; } = new StoreCollection();
+
+        /// <summary>Selects the option of that value.</summary>
+        public void Select(object value)
+        {
+            Value = value;
+        }
 
         protected override void AddParsedSubObject(object obj)
         {
@@ -229,7 +240,7 @@ namespace Ext.Net
 
         public Store GetStore()
         {
-            return Controls.OfType<Store>().FirstOrDefault() ?? (StoreID != null && Page != null ? DirectRequestModule.Find(Page, StoreID) as Store : null);
+            return Controls.OfType<Store>().FirstOrDefault() ?? Store.FirstOrDefault() ?? (StoreID != null && Page != null ? DirectRequestModule.Find(Page, StoreID) as Store : null);
         }
 
         private IEnumerable<ListItem> Options
@@ -296,11 +307,12 @@ namespace Ext.Net
             Changed();
         }
 
-        /// <summary>Posted values: the selected values, comma separated.</summary>
+        /// <summary>Posted values: the selected values, comma separated; an empty value posted leaves the value "".</summary>
         protected override void LoadPosted(string value)
         {
             if (value == null) return;
             SelectedItems.Clear();
+            if (value == "") SelectedItems.Add(new ListItem("", ""));
             foreach (string v in value.Split(',').Where(v => v.Length > 0))
             {
                 ListItem known = Options.FirstOrDefault(o => o.Value == v);

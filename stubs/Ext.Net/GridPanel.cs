@@ -179,6 +179,11 @@ namespace Ext.Net
                         object v;
                         writer.RenderBeginTag(HtmlTextWriterTag.Td);
                         if (c.DataIndex != null && rec.TryGetValue(c.DataIndex, out v) && v != null) writer.WriteEncodedText(Convert.ToString(v));
+                        CommandColumn cc = c as CommandColumn;
+                        if (cc != null && cc.Listeners.Command.Fn != null)
+                            foreach (GridCommand g in cc.Commands)
+                                writer.Write("<button type=\"button\" onclick=\"" + HttpUtility.HtmlAttributeEncode(cc.Listeners.Command.Fn
+                                    + "(this,'" + g.CommandName + "',{data:JSON.parse(this.closest('tr').dataset.record)})") + "\">" + HttpUtility.HtmlEncode(g.Text) + "</button>");
                         writer.RenderEndTag();
                     }
                     writer.RenderEndTag();

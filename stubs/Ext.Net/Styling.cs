@@ -5,6 +5,15 @@ using System.Web.UI.HtmlControls;
 namespace Ext.Net
 {
     public enum LabelAlign { Left, Top, Right }
+    public enum DataLoadMode { Local, Remote }
+
+    /// <summary>Selection modes of a grid's selection model.</summary>
+    public static class SelectionMode
+    {
+        public const string Single = "Single";
+        public const string Simple = "Simple";
+        public const string Multi = "Multi";
+    }
 
     public partial class Component
     {

@@ -1,10 +1,11 @@
 using System.Data;
 using ALSAREL.Component.Data;
+using ALSAREL.Core.Model;
 
 namespace ALSAREL.Core.Bussiness
 {
     /// <summary>
-    /// 订单物料清单设计
+    /// 订单物料清单设计（设计BOM：订单行的物料清单 MMS_ORDER_BILL）
     /// </summary>
     public partial class bllMaterialBillDesign
     {
@@ -15,6 +16,24 @@ namespace ALSAREL.Core.Bussiness
         {
             return DbHelper.Query("select * from MMS_ORDER_PROCESS where ORDER_ID=@ORDER_ID and BILL_P_ID=@BILL_P_ID order by SEQ_NO",
                 new { ORDER_ID = orderPID, BILL_P_ID = billPID });
+        }
+
+        public MMS_ORDER_BILL GetMaterialBillDesign(string pId)
+        {
+            return DbHelper.First<MMS_ORDER_BILL>(DbHelper.Query("select * from MMS_ORDER_BILL where P_ID=@ID", new { ID = pId }));
+        }
+
+        public void UpdateOneBill(MMS_ORDER_BILL bill)
+        {
+            DbHelper.Update("MMS_ORDER_BILL", bill, "P_ID");
+        }
+
+        /// <summary>
+        /// 行的物料替换后：其下级行的上级物料改为新物料
+        /// </summary>
+        public void UpdateBillAfterReplace(string materialId, string materialName, string billPId, string orderId)
+        {
+            DbHelper.Execute("update MMS_ORDER_BILL set PARENT_MATERIAL_ID=@MATERIAL where PARENT_ID=@P_ID", new { MATERIAL = materialId, P_ID = billPId });
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using System.Text;
 using System.Web;
@@ -57,6 +58,34 @@ namespace ALSAREL.Component.Tools.DotNetExcel
                 xsl.Transform(xml, null, response.OutputStream);
             }
             response.End();
+        }
+
+        /// <summary>
+        /// 以表格的可见列导出服务器端查询的数据，下载 fileName.xls
+        /// </summary>
+        public static void ExportServerData(GridPanel grid, DataTable data, string fileName)
+        {
+            List<ColumnBase> columns = grid.ColumnModel.Columns.Where(c => !c.Hidden && !string.IsNullOrEmpty(c.DataIndex) && data.Columns.Contains(c.DataIndex)).ToList();
+            XmlDocument xml = new XmlDocument();
+            XmlElement records = xml.CreateElement("records");
+            xml.AppendChild(records);
+            records.AppendChild(Record(xml, columns.Select(c => c.Text ?? c.DataIndex)));
+            foreach (DataRow row in data.Rows)
+            {
+                records.AppendChild(Record(xml, columns.Select(c => row[c.DataIndex].ToString())));
+            }
+            HttpResponse response = HttpContext.Current.Response;
+            response.Clear();
+            response.ContentEncoding = Encoding.UTF8;
+            response.ContentType = "application/vnd.ms-excel";
+            response.AddHeader("Content-Disposition", "attachment; filename=" + HttpUtility.UrlEncode(fileName + ".xls"));
+            XslCompiledTransform xsl = new XslCompiledTransform();
+            xsl.Load(HttpContext.Current.Server.MapPath("~/Resources/ExcelTemp/Excel.xsl"));
+            xsl.Transform(xml, null, response.OutputStream);
+            // 文件已发出：页面其余的输出不再发送（调用方的 catch 不会拦下）
+            response.Flush();
+            response.SuppressContent = true;
+            HttpContext.Current.ApplicationInstance.CompleteRequest();
         }
 
         private static XmlElement Record(XmlDocument xml, IEnumerable<string> values)
