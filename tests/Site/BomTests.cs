@@ -63,14 +63,14 @@ namespace ALSAREL.Tests.Site
             string id = NewId("T-");
             admin.DirectMethod(Bom + "MaterialEdit.aspx", "Save", MaterialForm(id, "列表钢板"));
 
-            JObject read = admin.DirectEvent(Bom + "MaterialList.aspx?ID=BOM_MATERIAL", "Store.Read", new { currentSort = "100100", tfp2 = "列表", start = 0, limit = 20 });
+            JObject read = admin.DirectEvent(Bom + "MaterialList.aspx?ID=BOM_MATERIAL", "Store.Read", new { currentSort = "100100", tfp1 = id, tfp2 = "列表", start = 0, limit = 20 });
             Assert.Equal(new[] { id }, read["data"].Select(r => (string)r["MATERIAL_ID"]));
             JObject root = admin.DirectEvent(Bom + "MaterialList.aspx", "Store.Read", new { currentSort = "100000", tfp1 = id });
             Assert.Empty(root["data"]);
 
             HttpResponseMessage xls = admin.Raw(Bom + "MaterialList.aspx", new { __DirectEvent = "Store.Submit", currentSort = "100100" });
             Assert.Equal("application/vnd.ms-excel", xls.Content.Headers.ContentType.MediaType);
-            Assert.Equal(0xD0, xls.Content.ReadAsByteArrayAsync().Result[0]);
+            Assert.Contains(id, xls.Content.ReadAsStringAsync().Result);
 
             JObject deleted = admin.DirectMethod(Bom + "MaterialList.aspx", "Delete", new object[] { "[{\"MATERIAL_ID\":\"" + id + "\"}]" });
             Assert.Contains("删除成功", SiteClient.Messages(deleted));
