@@ -89,8 +89,8 @@ namespace ALSAREL.Site.WIS
                 model.jh_material_name = Request.Form["material_name"];
                 model.jh_material_sort = Request.Form["material_sort"];
                 model.jh_material_unit = Request.Form["material_unit"];
-                // Material type text is mapped to codes 3, 2 and 1; any other text keeps the
-                // earlier value of the type field, which is null on a new request.
+                // Material type text is mapped to codes 3, 2 and 1; a code (as the plan stores it) is
+                // kept as it is.
                 switch (Request.Form["material_type"])
                 {
                     case "成品":
@@ -103,7 +103,7 @@ namespace ALSAREL.Site.WIS
                         type = "1";
                         break;
                 }
-                model.jh_material_type = type;
+                model.jh_material_type = type ?? Request.Form["material_type"];
                 model.xs_code = Request.Form["order_code"];
                 model.jh_MATERIAL_DSCR = Request.Form["material_dscr"];
                 model.jh_material_SPEC_DSCR = Request.Form["material_spec_dscr"];
@@ -115,7 +115,7 @@ namespace ALSAREL.Site.WIS
                 model.pp_update_username = userinfo.UserName;
                 model.pp_update_userid = userinfo.UserID;
                 model.pp_update_time = System.DateTime.Now;
-                model.notes = Request.Form["notes"].ToString();
+                model.notes = Request.Form["txtnotes"].ToString();
                 if (bll.saveEditPplan(model) > 0)
                 {
                     PageBase.WriteLog("WIS", "生产计划管理", 102, "修改数据:" + model.pplan_code);

@@ -178,7 +178,7 @@ namespace ALSAREL.Site.WIS
         public void setPgState_1(string pplancode, int type)
         {
             bllPplan plan = new bllPplan();
-            plan.setPgState_1(pplancode, 0);
+            plan.setPgState_1(pplancode, type);
         }
 
         [DirectMethod]

@@ -175,7 +175,7 @@ namespace Ext.Net
         protected override void OnInit(EventArgs e)
         {
             base.OnInit(e);
-            if (X.IsAjaxRequest) LoadPosted(PostedValue);
+            if (X.IsAjaxRequest) LoadPosted(Name != null ? HttpContext.Current.Request.Form[Name] ?? PostedValue : PostedValue);
         }
 
         /// <summary>Takes the value the request posted for this field.</summary>
@@ -198,7 +198,7 @@ namespace Ext.Net
         protected void AddInputAttributes(HtmlTextWriter writer)
         {
             writer.AddAttribute(HtmlTextWriterAttribute.Id, ClientID + "_input");
-            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, Name ?? UniqueID);
             if (ReadOnly) writer.AddAttribute(HtmlTextWriterAttribute.ReadOnly, "readonly");
             if (Name != null) writer.AddAttribute("data-name", Name);
             foreach (string key in Attributes.Keys) writer.AddAttribute(key, Attributes[key]);

@@ -139,6 +139,11 @@ namespace Ext.Net
             return Store.FirstOrDefault();
         }
 
+        public void Reload()
+        {
+            if (Store != null) Store.Reload();
+        }
+
         partial void ParsedSubObject(object obj);
 
         protected override void AddParsedSubObject(object obj)

@@ -1,0 +1,31 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using ALSAREL.Component.Data;
+using ALSAREL.Core.Model;
+
+namespace ALSAREL.Core.Bussiness
+{
+    /// <summary>
+    /// 物料业务类：生产报工用到的查询
+    /// </summary>
+    public partial class bllMaterial
+    {
+        /// <summary>
+        /// 一个物料的资料及当前库存（INVENTORY_NUM）
+        /// </summary>
+        public DataTable GetMaterial1(string id)
+        {
+            return DbHelper.Query("select m.*, (select cast(sum(i.AMOUNT) as signed) from WMS_INVENTORY i where i.MATERIAL_ID=m.MATERIAL_ID and i.INSTOCK_FLAG=1) as INVENTORY_NUM "
+                + "from BOM_MATERIAL m where m.MATERIAL_ID=@id", new { id });
+        }
+
+        /// <summary>
+        /// 自制物料
+        /// </summary>
+        public List<BOM_MATERIAL> GetSelfmadeMateID()
+        {
+            return DbHelper.ToList<BOM_MATERIAL>(DbHelper.Query("select * from BOM_MATERIAL where MATERIAL_RESOURCE_DSCR='自制' order by MATERIAL_ID"));
+        }
+    }
+}

@@ -1,0 +1,152 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Text.RegularExpressions;
+using ALSAREL.Component.Data;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Work reporting A: alerts, NG reasons, inspection items, production plans (WIS-1 to WIS-4, WIS-9).</summary>
+    public class WisTests
+    {
+        private const string Wis = "WIS/";
+
+        private static string Unique(int length = 8)
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, length);
+        }
+
+        private static DataRow Row(string sql, object param)
+        {
+            DataTable dt = DbHelper.Query(sql, param);
+            return dt.Rows.Count == 0 ? null : dt.Rows[0];
+        }
+
+        /// <summary>Posts a DirectEvent with the page's view state, as a browser's form post does (radio buttons are read from it).</summary>
+        private static JObject WithViewState(SiteClient user, string path, string target, Dictionary<string, string> form)
+        {
+            string html = user.Get(path).Content.ReadAsStringAsync().Result;
+            form["__VIEWSTATE"] = Regex.Match(html, "id=\"__VIEWSTATE\" value=\"([^\"]*)\"").Groups[1].Value;
+            form["__DirectEvent"] = target;
+            return user.Post(path, form);
+        }
+
+        [Fact]
+        public void Alerts_TypeIsSavedWithItsEscalationChainAndDeletedWithIt()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string name = "故障" + Unique();
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(Wis + "CreateAlert.aspx?flag=0&alertid=", "BtnConfirm.Click", new { alert_name = name })));
+            int id = Convert.ToInt32(DbHelper.Scalar("select alert_id from WIS_alert where alert_type=@name", new { name }));
+            Assert.Contains(name, admin.DirectEvent(Wis + "AlertSet.aspx", "Store.Read")["updates"]["GridPanel"].ToString());
+
+            string flow = Wis + "SetAlertProcess.aspx?alertid=" + id + "&alerttype=x";
+            admin.DirectEvent(flow, "Button1.Click", new { PersonNum = "3", inputName_1 = "张三", inputUserNum_1 = "1001", flowID_1 = "", textMessage_1 = "请处理", inputDay_1 = "1", inputHour_1 = "2", inputMinute_1 = "5",
+                inputName_2 = "系统管理员", inputUserNum_2 = "admin", flowID_2 = "", textMessage_2 = "升级", inputDay_2 = "", inputHour_2 = "", inputMinute_2 = "30", inputName_3 = "" });
+            JArray chain = JArray.Parse((string)admin.DirectMethod(flow, "transferDtToJson", null)["result"]);
+            Assert.Equal(new[] { "1:张三:1565", "2:系统管理员:30" }, chain.Select(r => r["flow_num"] + ":" + r["flow_username"] + ":" + r["permission_time"]));
+
+            admin.DirectMethod(Wis + "AlertSet.aspx", "DeleteAlert", new object[] { id.ToString() });
+            Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select (select count(*) from WIS_alert where alert_id=@id) + (select count(*) from WIS_alertflow where alter_id=@id)", new { id })));
+        }
+
+        [Fact]
+        public void Alerts_UnsolvedAlertEscalatesToTheNextHandlerUntilTheLast()
+        {
+            int id = Convert.ToInt32(DbHelper.Scalar("insert into WIS_alert (alert_type) values ('停机'); select last_insert_id();"));
+            DbHelper.Execute("insert into WIS_alertflow (alter_id, flow_num, flow_username, flow_userid, flow_msg) values (@id, 1, '张三', '1001', '请处理'), (@id, 2, '系统管理员', 'admin', '升级')", new { id });
+            int op = Convert.ToInt32(DbHelper.Scalar("insert into WIS_alertop (alert_id, flow_num, flow_username, flow_userid, flow_msg, start_username, current_state, start_time) "
+                + "values (@id, 1, '张三', '1001', '请处理', '李四', '已启动', now() - interval 125 minute); select last_insert_id();", new { id }));
+            SiteClient zhangsan = SiteClient.SignedIn("ZHANGSAN", "123456");
+            Assert.Contains("\"alertop_id\":" + op + ",", WebUtilityDecode(zhangsan.DirectEvent(Wis + "AlertManager.aspx", "Store1.Read")["updates"]["GridPanel1"]));
+
+            string start = DateTime.Now.AddMinutes(-125).ToString("yyyy-MM-dd HH:mm:ss");
+            string status = Wis + "AlertStatusSet.aspx?flowMsg=m&alertType=t&startUsername=s&startTime=" + Uri.EscapeDataString(start) + "&alertid=" + id + "&alertopid=";
+            JObject answer = WithViewState(zhangsan, status + op + "&flowNum=1", "Button1.Click", new Dictionary<string, string> { { "state", "3" } });
+            Assert.Contains("topWindow.close", (string)answer["script"]);
+            DataRow first = Row("select * from WIS_alertop where alertop_id=@op", new { op });
+            Assert.Equal("未解决，报后续处理人", first["current_state"]);
+            Assert.InRange(Convert.ToInt32(first["dispos_num"]), 124, 126);
+            DataRow next = Row("select * from WIS_alertop where alert_id=@id and flow_num=2", new { id });
+            Assert.Equal(new object[] { "已启动", "admin", "李四" }, new[] { next["current_state"], next["flow_userid"], next["start_username"] });
+            Assert.Contains("2小时", WebUtilityDecode(zhangsan.DirectEvent(Wis + "AlertManager.aspx", "Store2.Read")["updates"]["GridPanel2"]));
+
+            answer = WithViewState(SiteClient.SignedIn("admin", "admin123"), status + next["alertop_id"] + "&flowNum=2", "Button1.Click", new Dictionary<string, string> { { "state", "3" } });
+            Assert.Contains("没有后续处理人", SiteClient.Messages(answer));
+            Assert.Equal("已启动", Row("select current_state from WIS_alertop where alertop_id=@a", new { a = next["alertop_id"] })[0]);
+        }
+
+        private static string WebUtilityDecode(JToken html)
+        {
+            return System.Net.WebUtility.HtmlDecode((string)html);
+        }
+
+        [Fact]
+        public void NgReasons_CodeMustBeANumberNotUsedByAnotherReason()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = new Random().Next(100000, 999999).ToString(), other = (int.Parse(code) + 1).ToString();
+            Assert.Contains("编号必须为整数", SiteClient.Messages(admin.DirectEvent(Wis + "CreateNgReason.aspx", "BtnEditNgReason.Click", new { ngcode = "A" + code, ngreason = "划伤" })));
+            admin.DirectEvent(Wis + "CreateNgReason.aspx", "BtnEditNgReason.Click", new { ngcode = code, ngreason = "划伤" });
+            admin.DirectEvent(Wis + "CreateNgReason.aspx", "BtnEditNgReason.Click", new { ngcode = other, ngreason = "压痕" });
+            Assert.Contains("编号已存在", SiteClient.Messages(admin.DirectEvent(Wis + "CreateNgReason.aspx", "BtnEditNgReason.Click", new { ngcode = code, ngreason = "重复" })));
+            string id = Convert.ToString(DbHelper.Scalar("select ng_id from WIS_ngreason where ngcode=@code", new { code }));
+
+            Assert.Contains("编号已存在", SiteClient.Messages(admin.DirectEvent(Wis + "NgReasonEdit.aspx?ID=" + id, "BtnEditNgReason.Click", new { ngcode = other, ngreason = "x" })));
+            admin.DirectEvent(Wis + "NgReasonEdit.aspx?ID=" + id, "BtnEditNgReason.Click", new { ngcode = code, ngreason = "划痕" });
+            Assert.Equal("划痕", DbHelper.Scalar("select ngreason from WIS_ngreason where ng_id=@id", new { id }));
+            Assert.Contains("refreshTree", (string)admin.DirectMethod(Wis + "BadReasonSet.aspx", "DeleteNgReason", new object[] { id })["script"]);
+            Assert.Equal(1L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WIS_ngreason where ngcode in (@code, @other)", new { code, other })));
+            Assert.Equal(1L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WELVALIA_LOG where LOG_APP='WIS' and LOG_TYPE=103 and LOG_CONTENT=@c", new { c = "删除数据:" + id })));
+        }
+
+        [Fact]
+        public void InspectionItems_AreAddedEditedAndDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = Unique();
+            admin.DirectEvent(Wis + "QualityInspectionEdit.aspx?checktype_id=null", "BtnEditQualityInspection.Click", new { typecode = code, typename = "外径" });
+            string id = (string)DbHelper.Scalar("select checktype_id from WIS_checktype where typecode=@code", new { code });
+            admin.DirectEvent(Wis + "QualityInspectionEdit.aspx?checktype_id=" + id, "BtnEditQualityInspection.Click", new { typecode = code, typename = "内径" });
+            Assert.Contains("内径", admin.Get(Wis + "QualityInspectionEdit.aspx?checktype_id=" + id).Content.ReadAsStringAsync().Result);
+            Assert.DoesNotContain(code, (string)admin.DirectMethod(Wis + "QualityInspectionSetting.aspx", "DeleteCheckType", new object[] { id })["updates"]["gpnl"]);
+        }
+
+        [Fact]
+        public void Plans_AreCreatedEditedReleasedAndStateChangesWaitForRunningOrders()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string material = "P" + Unique(), code = "JH" + Unique();
+            DbHelper.Execute("insert into BOM_MATERIAL (MATERIAL_ID, MATERIAL_NAME, MATERIAL_RESOURCE_DSCR, MATERIAL_TYPE, MATERIAL_TYPE_DSCR, UNIT) values (@material, '泵体', '自制', '3', '成品', '台')", new { material });
+            Assert.Contains(material, admin.Get(Wis + "CreatePplan.aspx").Content.ReadAsStringAsync().Result);
+            Assert.Contains("泵体", (string)admin.DirectMethod(Wis + "CreatePplan.aspx", "loadBomInfomation", null, new { material_id = material })["updates"]["material_name"]);
+            var plan = new { pplan_code = code, material_id = material, pplan_num = "10", material_name = "泵体", material_type = "成品", current_num = "0", pplan_start = "2026-12-01", pplan_complete = "2026-12-20", txtnotes = "急" };
+            admin.DirectEvent(Wis + "CreatePplan.aspx", "EditUserInfo.Click", plan);
+            Assert.Contains("计划号已存在", SiteClient.Messages(admin.DirectEvent(Wis + "CreatePplan.aspx", "EditUserInfo.Click", plan)));
+
+            string edit = Wis + "EditPplan.aspx?ID=" + code;
+            Assert.Contains("value=\"3\"", admin.Get(edit).Content.ReadAsStringAsync().Result);
+            admin.DirectEvent(edit, "EditUserInfo.Click", new { pplan_code = code, material_id = material, pplan_num = "12", material_name = "泵体", material_type = "3", current_num = "", pplan_start = "2026-12-01", pplan_complete = "2026-12-21", txtnotes = "改" });
+            DataRow row = Row("select * from WIS_pplan where pplan_code=@code", new { code });
+            Assert.Equal(new object[] { 12, "3", "改", 1 }, new[] { row["pplan_num"], row["jh_material_type"], row["notes"], row["typeid"] });
+
+            string page = Wis + "ProductPlan.aspx";
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            admin.DirectMethod(page, "setPgState", new object[] { code, 2 });
+            Assert.Contains(code, (string)admin.DirectEvent(page, "store1.Read", new { dfStart1 = today, dfEnd1 = today })["updates"]["GridPanel1"]);
+            DbHelper.Execute("insert into WIS_pg (pg_code, pplan_code, pgtype) values (@pg, @code, 1), (@pg, @code, 0)", new { pg = "PG" + Unique(), code });
+            Assert.Contains("还有正在加工的工单", SiteClient.Messages(admin.DirectMethod(page, "SetPplanState", new object[] { code, 4 })));
+            Assert.Equal(2, Convert.ToInt32(DbHelper.Scalar("select typeid from WIS_pplan where pplan_code=@code", new { code })));
+
+            DbHelper.Execute("update WIS_pg set pgtype=3 where pplan_code=@code and pgtype=1", new { code });
+            admin.DirectMethod(page, "SetPplanState", new object[] { code, 6 });
+            Assert.Equal("6:3,3", Convert.ToString(DbHelper.Scalar("select concat(p.typeid, ':', group_concat(g.pgtype)) from WIS_pplan p join WIS_pg g on g.pplan_code=p.pplan_code where p.pplan_code=@code", new { code })));
+            admin.DirectMethod(page, "reStart", new object[] { code });
+            admin.DirectMethod(page, "setPgState_1", new object[] { code, 1 });
+            Assert.Equal("2:1:0,0", Convert.ToString(DbHelper.Scalar("select concat(p.typeid, ':', p.pgtypeid, ':', group_concat(g.pgtype)) from WIS_pplan p join WIS_pg g on g.pplan_code=p.pplan_code where p.pplan_code=@code", new { code })));
+        }
+    }
+}
