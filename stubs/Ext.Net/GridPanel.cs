@@ -141,7 +141,7 @@ namespace Ext.Net
 
         public void Reload()
         {
-            if (Store != null) Store.Reload();
+            if (GetStore() != null) GetStore().Reload();
         }
 
         partial void ParsedSubObject(object obj);
