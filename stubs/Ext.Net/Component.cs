@@ -337,9 +337,13 @@ namespace Ext.Net
 
         public event DirectEventHandler DirectClick;
 
+        /// <summary>The server click (OnClick): raised by the same request as a DirectEvent Click.</summary>
+        public event EventHandler Click;
+
         public override void FireDirectEvent(string name, DirectEventArgs e)
         {
             if (name == "Click" && DirectClick != null && !HasDirectEvent(name)) DirectClick(this, e);
+            else if (name == "Click" && Click != null && !HasDirectEvent(name)) Click(this, e);
             else base.FireDirectEvent(name, e);
         }
     }

@@ -379,7 +379,7 @@ namespace Ext.Net
             string click = ResolveTokens(Handler) ?? "";
             string listener = ClientHandler(listenersOrNull == null ? null : Listeners.Click, "item,e");
             if (listener != null) click += ";" + listener + "(this,{stopEvent:function(){}})";
-            if (DirectClick != null || HasDirectEvent("Click")) click += ";Ext.net.directEvent('" + ID + "','Click')";
+            if (DirectClick != null || Click != null || HasDirectEvent("Click")) click += ";Ext.net.directEvent('" + ID + "','Click')";
             writer.AddAttribute(HtmlTextWriterAttribute.Onclick, click);
             writer.RenderBeginTag(HtmlTextWriterTag.Button);
             writer.Write(Text ?? "");

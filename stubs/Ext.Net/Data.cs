@@ -323,6 +323,12 @@ namespace Ext.Net
 
     public partial class TreeView : GridView { }
 
+    /// <summary>A row's details below it: the plain grid shows every column of the row already.</summary>
+    public partial class RowExpander : Component
+    {
+        protected override void Render(HtmlTextWriter writer) { }
+    }
+
     /// <summary>Grid features (grouping, summaries): the plain grid shows the rows as they are.</summary>
     public partial class Grouping : GridView
     {
@@ -347,6 +353,11 @@ namespace Ext.Net
 
         public string RecordID { get; set; }
         public int RowIndex { get; set; }
+
+        public SelectedRow(string recordId)
+        {
+            RecordID = recordId;
+        }
     }
 
     /// <summary>Rows selected by the server: the grid renders them with class x-selected (rows are known by the model's IDProperty).</summary>
@@ -371,14 +382,32 @@ namespace Ext.Net
     {
         public string Mode { get; set; }
 
-        /// <summary>Posted as &lt;grid ID&gt;_selected: the selected record ids, comma separated.</summary>
+        private List<SelectedRow> selectedRows;
+
+        /// <summary>Posted as &lt;grid ID&gt;_selected: the selected record ids, comma separated; rows the server adds are shown selected.</summary>
         public List<SelectedRow> SelectedRows
         {
             get
             {
-                string posted = HttpContext.Current.Request.Form[Parent.UniqueID + "_selected"] ?? "";
-                return posted.Split(',').Where(s => s.Length > 0).Select(s => new SelectedRow { RecordID = s }).ToList();
+                if (selectedRows == null)
+                {
+                    string posted = HttpContext.Current.Request.Form[Parent.UniqueID + "_selected"] ?? "";
+                    selectedRows = posted.Split(',').Where(s => s.Length > 0).Select(s => new SelectedRow { RecordID = s }).ToList();
+                }
+                return selectedRows;
             }
+        }
+
+        /// <summary>Whether the record (by id or position) is among the selected rows.</summary>
+        internal bool IsSelected(string recordId, int rowIndex)
+        {
+            return selectedRows != null && selectedRows.Any(r => (r.RecordID != null && r.RecordID == recordId) || (r.RecordID == null && r.RowIndex == rowIndex));
+        }
+
+        /// <summary>Sends the grid again with the selected rows.</summary>
+        public void UpdateSelection()
+        {
+            ((Component)Parent).MarkChanged();
         }
     }
 

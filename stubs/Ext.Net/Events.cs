@@ -104,6 +104,15 @@ namespace Ext.Net
         }
     }
 
+    /// <summary>A JSON object argument of a DirectMethod; ToString gives its JSON.</summary>
+    public partial class JsonObject : Dictionary<string, object>
+    {
+        public override string ToString()
+        {
+            return JsonConvert.SerializeObject(this);
+        }
+    }
+
     /// <summary>Turns submitted grid records (a JSON array) into &lt;records&gt;&lt;record&gt;&lt;FIELD&gt;value...</summary>
     public partial class StoreSubmitDataEventArgs : EventArgs
     {

@@ -170,14 +170,18 @@ namespace Ext.Net
                 writer.RenderEndTag();
             }
             writer.RenderEndTag();
+            int index = 0;
             if (GetStore() != null)
                 foreach (Dictionary<string, object> rec in GetStore().Records)
                 {
                     writer.AddAttribute("data-record", JSON.Serialize(rec));
                     object id;
                     string idProperty = GetStore().Model.Select(m => m.IDProperty).FirstOrDefault();
-                    if (GetSelectionModel() != null && idProperty != null && rec.TryGetValue(idProperty, out id) && GetSelectionModel().ServerSelected.Contains(Convert.ToString(id)))
+                    string recordId = idProperty != null && rec.TryGetValue(idProperty, out id) ? Convert.ToString(id) : null;
+                    RowSelectionModel rows = GetSelectionModel() as RowSelectionModel;
+                    if (GetSelectionModel() != null && ((recordId != null && GetSelectionModel().ServerSelected.Contains(recordId)) || (rows != null && rows.IsSelected(recordId, index))))
                         writer.AddAttribute(HtmlTextWriterAttribute.Class, "x-selected");
+                    index++;
                     writer.RenderBeginTag(HtmlTextWriterTag.Tr);
                     foreach (ColumnBase c in cols)
                     {

@@ -1,6 +1,8 @@
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using ALSAREL.Component.Data;
+using ALSAREL.Core.Model;
 using Ext.Net;
 
 namespace ALSAREL.Core.Bussiness
@@ -30,6 +32,14 @@ namespace ALSAREL.Core.Bussiness
                 AddChildren(node, dt, id);
             }
             parent.Leaf = parent.Children.Count == 0;
+        }
+
+        /// <summary>
+        /// 某部门的下级部门
+        /// </summary>
+        public List<WELVALIA_ORGANIZATION> GetOriganizationbyParentID(string parentId)
+        {
+            return DbHelper.ToList<WELVALIA_ORGANIZATION>(DbHelper.Query("select * from WELVALIA_ORGANIZATION where PARENT_ID=@parentId order by SEQ", new { parentId }));
         }
     }
 }

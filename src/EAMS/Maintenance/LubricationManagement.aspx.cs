@@ -4,16 +4,12 @@ using System.Linq;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Ext.Net;
-using ALSAREL.Core.Bussiness.Material;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Component.Tools.DotNetCode;
-using ALSAREL.Core.Bussiness.RecordsTeam;
 using ALSAREL.Component.Tools;
-using ALSAREL.Component.Tools.WebControl;
 using ALSAREL.Core;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
-using PELTARO.Core.Framework;
 using ALSAREL.Core.Bussiness.EAMS;
 
 namespace ALSAREL.Site.EAMS.Maintenance

@@ -55,7 +55,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
             model.LUBRICATE_DATE = Convert.ToDateTime(this.dfdLubricationDate.Value).Add(this.tmdLubricationTime.SelectedTime);
             model.REMARK = this.txaRemark.Text;
             model.CREATE_DATE = DateTime.Now;
-            model.CREATE_USER = new LoginUserInfo().UserID;
+            model.CREATE_USER = new PageBase.LoginUserInfo().UserID;
 
             if (_bllLubrication.GetLubricationRecordByPID(model.P_ID) == null)
             {

@@ -285,7 +285,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
             entity.RECORD_PERSON = this.tfdRecordPersonDis.Text;
             entity.RECORD_TIME = DateTime.Parse(this.tfdRecordTimeDis.Text);
             entity.SEAL_ID = this.tfdSealIDDis.Text;
-            this.tfdCheckPersonDis.Text = _bllDisCharge.Save(entity);
+            this.tfdDisChargeIDDis.Text = _bllDisCharge.Save(entity);
             ShowMsgHelper.ShowMessageBoxAlertNoResult("恭喜你", "保存成功");
             this.gpnlDisCharge.GetStore().Reload();
             this.DisChargeEditWin.Hide();

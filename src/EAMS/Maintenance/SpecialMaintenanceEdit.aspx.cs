@@ -93,7 +93,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
             unitObj.UNIT_NAME = txtUnitName.Text;
             unitObj.UNIT_STATE = Convert.ToInt32(cbxUnitState.SelectedItem.Value);
          
-            unitObj.SUBSIDIARY_UNIT = cbxSubsidiaryUnit.SelectedItem.Text;
+            unitObj.SUBSIDIARY_UNIT = cbxSubsidiaryUnit.SelectedItem.Value;
             unitObj.PERSON_ID = cbxPersonID.SelectedItem.Value;
             unitObj.PERSON_NAME = cbxPersonID.SelectedItem.Text;
 
@@ -182,7 +182,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
                 txtUnitID.ReadOnly = true;
                 txtUnitName.Text = info.UNIT_NAME;
            
-                cbxSubsidiaryUnit.Text = info.SUBSIDIARY_UNIT;
+                cbxSubsidiaryUnit.SetValue(info.SUBSIDIARY_UNIT);
                 cbxUnitState.SelectedItem.Value = info.UNIT_STATE.ToString();
                 cbxPersonID.SetValue(info.PERSON_ID);
             }
