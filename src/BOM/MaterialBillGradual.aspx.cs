@@ -81,7 +81,7 @@ namespace ALSAREL.Site.BOM
             }
             else if (QueryType == "2")
             {
-                source = _bllMaterialBill.GetMaterialSubBillListByParentMaterialID(MaterialID);
+                source = _bllMaterialBill.GetMaterialBillListByMaterialIDInStock(MaterialID, null, null);
                 source.Add(_bllMaterialBill.GetMaterialBillRoot(MaterialID));
             }
             NodeCollection tree = InitTree(this.tpnl.Root);

@@ -20,7 +20,9 @@
                 <ext:TextField ID="tfp1" runat="server" FieldLabel="物料ID" />
                 <ext:TextField ID="tfp2" runat="server" FieldLabel="物料名称" />
                 <ext:Button runat="server" Text="查询" Handler="page(0)" />
+                <ext:Button runat="server" Text="快速查询" Handler="App.direct.Query_mater(val('tfp0'), val('tfp1'), val('tfp2'))" />
                 <ext:Button runat="server" Text="导出Excel" Handler="exportExcel()" />
+                <ext:Button runat="server" Text="规格" Handler="spec()" />
                 <ext:Button runat="server" Text="上一页" Handler="page(-1)" />
                 <ext:Button runat="server" Text="下一页" Handler="page(1)" />
                 <ext:ToolbarTextItem ID="pageInfo" runat="server" />
@@ -63,6 +65,7 @@
             e.type = 'hidden'; e.name = '__DirectEvent'; e.value = 'Store.Submit'; f.appendChild(e); f.submit(); f.removeChild(e);
         }
         function afterPopup() { page(0); }
+        function spec() { var r = selectedRecords('List0fMaterial'); if (r.length != 1) { alert('请选择一个物料'); return; } popup('MaterialSpec.aspx?MaterialID=' + encodeURIComponent(r[0].MATERIAL_ID)); }
         function doAdd() { popup('MaterialEdit.aspx?sortid=' + encodeURIComponent(document.getElementById('currentSort').value)); }
         function doEdit() {
             var r = selectedRecords('List0fMaterial');

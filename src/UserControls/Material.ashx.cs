@@ -73,7 +73,7 @@ namespace ALSAREL.Site.UserControls
 		/// <returns></returns>
 		public static Ext.Net.Paging<MaterialItem> PlantsPaging(int start, int limit, string sort, string dir, string filter)
 		{
-			List<Materials.MaterialItem> materials = MaterialData(filter, limit);
+			List<Materials.MaterialItem> materials = MaterialData(filter, int.MaxValue);
 			if (!string.IsNullOrEmpty(sort))
 			{
 				materials.Sort(delegate(Materials.MaterialItem x, Materials.MaterialItem y)

@@ -53,7 +53,7 @@ namespace Ext.Net
         /// <summary>Finds a control by its ID anywhere in the page, user controls included.</summary>
         public static Control Find(Control root, string id)
         {
-            if (root.ID == id) return root;
+            if (root.ID == id || root.UniqueID == id) return root;
             foreach (Control c in root.Controls)
             {
                 Control found = Find(c, id);

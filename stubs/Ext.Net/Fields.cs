@@ -342,6 +342,9 @@ namespace Ext.Net
                 writer.WriteEncodedText(item.Text ?? "");
                 writer.RenderEndTag();
             }
+            // a selected value that no option offers (set in code, or an option the page added) stays shown
+            foreach (ListItem s in SelectedItems.Where(s => !string.IsNullOrEmpty(s.Value ?? s.Text) && !Options.Any(o => o.Value == (s.Value ?? s.Text))))
+                writer.Write("<option value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(s.Value ?? s.Text) + "\" selected=\"selected\">" + System.Web.HttpUtility.HtmlEncode(s.Text ?? s.Value) + "</option>");
             writer.RenderEndTag();
         }
     }

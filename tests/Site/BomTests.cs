@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -115,6 +116,129 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("100000", (string)top["id"]);
             Assert.Equal(new[] { "100100" }, top["children"].Select(c => (string)c["id"]));
             Assert.Equal(new[] { "100101" }, top["children"][0]["children"].Select(c => (string)c["id"]));
+        }
+        [Fact]
+        public void MaterialBill_TreeSubItemsLinesAndSections()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string parent = NewId("T-"), child = NewId("T-");
+            admin.DirectMethod(Bom + "MaterialEdit.aspx", "Save", MaterialForm(parent, "部件"));
+            admin.DirectMethod(Bom + "MaterialEdit.aspx", "Save", MaterialForm(child, "零件"));
+            const string Page = Bom + "MaterialBill.aspx";
+            try
+            {
+                JObject saved = admin.Post(Page, new Dictionary<string, string> { { "__DirectEvent", "btnSave.Click" }, { "CurrentMaterialID", parent }, { "tfdParentID", parent },
+                    { "wucMaterialBill$cbxMaterialId", child }, { "tfdMaterialNum", "2" } });
+                Assert.Contains("保存成功", SiteClient.Messages(saved));
+                JToken tree = JArray.Parse((string)admin.DirectMethod(Page, "RefreshMenu", new object[] { "1", parent })["result"])[0];
+                Assert.Equal(parent, (string)tree["MATERIAL_ID"]);
+                Assert.Equal(child, (string)tree["children"][0]["MATERIAL_ID"]);
+                JObject info = admin.DirectMethod(Page, "GetMaterialInfo", null, new { CurrentMaterialID = parent });
+                Assert.Contains(child, (string)info["updates"]["gpnlBill"]);
+
+                JToken sections = JArray.Parse((string)admin.DirectMethod(Page, "RefreshMenuSection", null, new { CurrentMaterialID = parent })["result"])[0];
+                Assert.Equal("", (string)sections["SECTION_DSCR"]);
+                admin.Post(Page, new Dictionary<string, string> { { "__DirectMethod", "SaveMaterialSection" }, { "__DirectArgs", "[]" }, { "CurrentMaterialID", parent },
+                    { "tpnlSection_checked", "S01,S02" }, { "tpnlSection_records", "[{\"id\":\"S01\",\"SECTION_ID\":\"S01\",\"DEFAULT_FLAG\":\"\"},{\"id\":\"S02\",\"SECTION_ID\":\"S02\",\"DEFAULT_FLAG\":\"\"}]" } });
+                Assert.Equal("S01", (string)DbHelper.Scalar("select SECTION_ID from BOM_MATERIAL_SECTION where MATERIAL_ID=@parent and DEFAULT_FLAG=1", new { parent }));
+                admin.Post(Page, new Dictionary<string, string> { { "__DirectMethod", "SaveDefaultMaterialSection" }, { "__DirectArgs", "[]" }, { "CurrentMaterialID", parent },
+                    { "tpnlSection_checked", "S02" }, { "tpnlSection_records", "[{\"id\":\"S02\",\"SECTION_ID\":\"S02\"}]" } });
+                Assert.Equal("S02", (string)DbHelper.Scalar("select SECTION_ID from BOM_MATERIAL_SECTION where MATERIAL_ID=@parent and DEFAULT_FLAG=1", new { parent }));
+
+                string pId = (string)DbHelper.Scalar("select P_ID from BOM_MATERIAL_BILL where PARENT_ID=@parent", new { parent });
+                admin.DirectMethod(Page, "Delete", new object[] { "[{\"P_ID\":\"" + pId + "\"}]" }, new { CurrentMaterialID = parent });
+                Assert.Equal(0, Count("select count(*) from BOM_MATERIAL_BILL where PARENT_ID=@parent", new { parent }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from BOM_MATERIAL_BILL where PARENT_ID=@parent", new { parent });
+                DbHelper.Execute("delete from BOM_MATERIAL_SECTION where MATERIAL_ID=@parent", new { parent });
+                DbHelper.Execute("delete from BOM_MATERIAL where MATERIAL_ID in (@parent, @child)", new { parent, child });
+            }
+        }
+
+        [Fact]
+        public void MaterialBillTree_ListsEveryLevelOnceAndInUseOnlyActiveLines()
+        {
+            string a = NewId("T-"), b = NewId("T-"), c = NewId("T-");
+            bllMaterial materials = new bllMaterial();
+            bllMaterialBill bill = new bllMaterialBill();
+            try
+            {
+                foreach (string id in new[] { a, b, c }) materials.SaveMaterial(new ALSAREL.Core.Model.BOM_MATERIAL { MATERIAL_ID = id, MATERIAL_NAME = id });
+                bill.SaveMaterialBill(new ALSAREL.Core.Model.BOM_MATERIAL_BILL { PARENT_ID = a, MATERIAL_ID = b });
+                bill.SaveMaterialBill(new ALSAREL.Core.Model.BOM_MATERIAL_BILL { PARENT_ID = b, MATERIAL_ID = c, ACTIVE_FLAG = 0 });
+                bill.SaveMaterialBill(new ALSAREL.Core.Model.BOM_MATERIAL_BILL { PARENT_ID = c, MATERIAL_ID = a });
+
+                var all = bill.GetMaterialBillListByMaterialIDAll(a);
+                Assert.Equal(new[] { a, b, c, a }, all.Select(x => x.MATERIAL_ID));
+                Assert.Equal(new[] { "", a, b, c }, all.Select(x => x.PARENT_ID));
+                Assert.Equal(new[] { a, b }, bill.GetMaterialBillListByMaterialIDInStock(a, null, null).Select(x => x.MATERIAL_ID));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from BOM_MATERIAL_BILL where PARENT_ID in (@a, @b, @c)", new { a, b, c });
+                DbHelper.Execute("delete from BOM_MATERIAL where MATERIAL_ID in (@a, @b, @c)", new { a, b, c });
+            }
+        }
+
+        [Fact]
+        public void SectionsProcessesAndSpecs_AreSavedListedAndDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string section = NewId("S"), process = NewId("P");
+            try
+            {
+                admin.DirectMethod(Bom + "MaterialSectionEdit.aspx", "Save", new object[] { section, "测试工段", "描述", "", "", "", "", "" });
+                admin.DirectMethod(Bom + "MaterialProcessEdit.aspx", "Save", new object[] { process, "测试工序", "描述", "", "", "", "", "", "1", "" }, new { cbxdeptname = "" });
+                Assert.Contains(process, admin.DirectEvent(Bom + "MaterialProcess.aspx", "Store.Read")["data"].Select(r => (string)r["PROCESS_ID"]));
+                admin.DirectMethod(Bom + "SectionProcessRelationEdit.aspx", "Save", new object[] { "", section, process, "1.5", "", "1", "", "", "", "", "" });
+                JToken tree = JArray.Parse((string)admin.DirectMethod(Bom + "MaterialSection.aspx", "RefreshMenu", null)["result"])[0];
+                JToken node = tree["children"].First(n => (string)n["SECTION_ID"] == section);
+                Assert.Equal("测试工序", (string)node["children"][0]["SECTION_NAME"]);
+                string relation = (string)node["children"][0]["P_ID"];
+
+                admin.Post(Bom + "MaterialSection.aspx", new Dictionary<string, string> { { "__DirectMethod", "Delete" }, { "__DirectArgs", "[]" },
+                    { "gpnl_checked", "x" }, { "gpnl_records", "[{\"id\":\"x\",\"P_ID\":\"" + relation + "\",\"SECTION_ID\":\"" + process + "\"}]" } });
+                Assert.Equal(0, Count("select count(*) from BOM_SECTION_PROCESS where P_ID=@relation", new { relation }));
+                admin.DirectMethod(Bom + "MaterialProcess.aspx", "Delete", new object[] { "[{\"PROCESS_ID\":\"" + process + "\"}]" });
+                Assert.Equal(0, Count("select count(*) from BOM_PROCESS where PROCESS_ID=@process", new { process }));
+
+                admin.DirectMethod(Bom + "MaterialSpecEdit.aspx", "Save", new object[] { "", "CP-001", "SP", "规格名", section, "1", "" });
+                JToken spec = admin.DirectEvent(Bom + "MaterialSpec.aspx?MaterialID=CP-001", "Store.Read")["data"].First(r => (string)r["SPEC_DSCR"] == section);
+                admin.DirectMethod(Bom + "MaterialSpec.aspx?MaterialID=CP-001", "Delete", new object[] { "[{\"P_ID\":\"" + (string)spec["P_ID"] + "\"}]" });
+                Assert.Equal(0, Count("select count(*) from BOM_MATERIAL_SEPC where SPEC_DSCR=@section", new { section }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from BOM_SECTION_PROCESS where SECTION_ID=@section", new { section });
+                DbHelper.Execute("delete from BOM_SECTION where SECTION_ID=@section", new { section });
+                DbHelper.Execute("delete from BOM_PROCESS where PROCESS_ID=@process", new { process });
+            }
+        }
+
+        [Fact]
+        public void MaterialPicker_HandlerPagesFromStartAndCountsAll()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string all = admin.Get("UserControls/Material.ashx?start=0&limit=100&query=*").Content.ReadAsStringAsync().Result;
+            int total = int.Parse(System.Text.RegularExpressions.Regex.Match(all, @"^\{total:(\d+),").Groups[1].Value);
+            Assert.True(total >= 3);
+            string second = admin.Get("UserControls/Material.ashx?start=1&limit=1&query=*").Content.ReadAsStringAsync().Result;
+            Assert.StartsWith("{total:" + total + ",'material':", second);
+            JArray page = JArray.Parse(second.Substring(second.IndexOf('[')).TrimEnd('}'));
+            Assert.Equal((string)JArray.Parse(all.Substring(all.IndexOf('[')).TrimEnd('}'))[1]["MATERIAL_ID"], (string)Assert.Single(page)["MATERIAL_ID"]);
+        }
+
+        [Fact]
+        public void BomVersionAndPickers_ShowTheVersionTreeAndTheChoices()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            JToken tree = JArray.Parse((string)admin.DirectMethod(Bom + "MaterialBomView.aspx", "InitMaterialTreeByBomId", null, new { hdnBomVersionID = "V1" })["result"])[0];
+            Assert.Equal("CP-001", (string)tree["MATERIAL_ID"]);
+            Assert.Equal("GB_6_Q235", (string)tree["children"][0]["children"][0]["MATERIAL_ID"]);
+            Assert.Contains("切割(数控切割)", admin.Get(Bom + "SelectProcess.aspx").Content.ReadAsStringAsync().Result);
+            Assert.Contains("BCP-001", admin.Get(Bom + "SelectProcess.aspx?IsVirtual=1").Content.ReadAsStringAsync().Result);
         }
     }
 }
