@@ -114,8 +114,11 @@ start_wms_server() {
     echo $! > "$RUN/wms-server.pid"
 }
 stop_wms_server() {
-    [ -f "$RUN/wms-server.pid" ] && kill "$(cat "$RUN/wms-server.pid")" 2>/dev/null || true
+    local p
+    [ -f "$RUN/wms-server.pid" ] && p="$(cat "$RUN/wms-server.pid")" && kill "$p" 2>/dev/null || true
     rm -f "$RUN/wms-server.pid"
+    # wait until the port is free again for the next start
+    for i in $(seq 50); do [ -n "$p" ] && kill -0 "$p" 2>/dev/null || break; sleep 0.2; done
 }
 
 case "${1:-start}" in
