@@ -90,15 +90,26 @@ namespace ALSAREL.Core.Bussiness.EAMS
         }
 
         /// <summary>
+        /// 插入一个分类：编码不为空、不重复，父分类须存在
+        /// </summary>
+        private string InsertSql
+        {
+            get
+            {
+                return "insert into " + sortTable + " (SORT_ID, SORT_NAME, SORT_DSCR, PARENT_ID, REMARK, CREATE_USER, CREATE_DATE, MODIFY_USER, MODIFY_DATE) "
+                    + "select @SORT_ID, @SORT_NAME, @SORT_DSCR, @PARENT_ID, @REMARK, @USER_ID, now(), @USER_ID, now() from dual "
+                    + "where @SORT_ID<>'' and exists (select 1 from " + sortTable + " where SORT_ID=@PARENT_ID) and not exists (select 1 from " + sortTable + " where SORT_ID=@SORT_ID)";
+            }
+        }
+
+        /// <summary>
         /// 新增分类（编码不可重复，父分类须存在）
         /// </summary>
         public bool Insert(object sort, string userId)
         {
             try
             {
-                return DbHelper.Execute("insert into " + sortTable + " (SORT_ID, SORT_NAME, SORT_DSCR, PARENT_ID, REMARK, CREATE_USER, CREATE_DATE, MODIFY_USER, MODIFY_DATE) "
-                    + "select @SORT_ID, @SORT_NAME, @SORT_DSCR, @PARENT_ID, @REMARK, @USER_ID, now(), @USER_ID, now() from dual "
-                    + "where exists (select 1 from " + sortTable + " where SORT_ID=@PARENT_ID)", Values(sort, userId)) == 1;
+                return DbHelper.Execute(InsertSql, Values(sort, userId)) == 1;
             }
             catch (Exception)
             {
@@ -111,7 +122,15 @@ namespace ALSAREL.Core.Bussiness.EAMS
         /// </summary>
         public bool Check(string sortId, DateTime? modifyDate)
         {
-            DataTable dt = DbHelper.Query("select MODIFY_DATE from " + sortTable + " where SORT_ID=@SORT_ID", new { SORT_ID = sortId });
+            return Unchanged(sortTable, "SORT_ID", sortId, modifyDate);
+        }
+
+        /// <summary>
+        /// 行未被他人修改：库中存在且修改时间与提交的一致（未提交修改时间时只看存在）
+        /// </summary>
+        internal static bool Unchanged(string table, string keyColumn, string key, DateTime? modifyDate)
+        {
+            DataTable dt = DbHelper.Query("select MODIFY_DATE from " + table + " where " + keyColumn + "=@KEY", new { KEY = key });
             if (dt.Rows.Count == 0)
             {
                 return false;
@@ -151,9 +170,7 @@ namespace ALSAREL.Core.Bussiness.EAMS
                 foreach (T sort in list)
                 {
                     Dictionary<string, object> v = Values(sort, userId);
-                    MySqlConnector.MySqlCommand cmd = new MySqlConnector.MySqlCommand("insert into " + sortTable + " (SORT_ID, SORT_NAME, SORT_DSCR, PARENT_ID, REMARK, CREATE_USER, CREATE_DATE, MODIFY_USER, MODIFY_DATE) "
-                        + "select @SORT_ID, @SORT_NAME, @SORT_DSCR, @PARENT_ID, @REMARK, @USER_ID, now(), @USER_ID, now() from dual "
-                        + "where @SORT_ID<>'' and exists (select 1 from " + sortTable + " where SORT_ID=@PARENT_ID) and not exists (select 1 from " + sortTable + " where SORT_ID=@SORT_ID)", conn, tx);
+                    MySqlConnector.MySqlCommand cmd = new MySqlConnector.MySqlCommand(InsertSql, conn, tx);
                     foreach (KeyValuePair<string, object> p in v)
                     {
                         cmd.Parameters.AddWithValue("@" + p.Key, p.Value ?? "");

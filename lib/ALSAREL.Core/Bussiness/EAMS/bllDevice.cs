@@ -286,7 +286,7 @@ namespace ALSAREL.Core.Bussiness.EAMS
         /// </summary>
         public bool CheckDirectoryDetail(EAM_DIRECTORY_DETAIL detail)
         {
-            return Unchanged("EAM_DIRECTORY_DETAIL", detail.P_ID, detail.MODIFY_DATE);
+            return EamSort.Unchanged("EAM_DIRECTORY_DETAIL", "P_ID", detail.P_ID, detail.MODIFY_DATE);
         }
 
         public bool UpdateDirectoryDetail(EAM_DIRECTORY_DETAIL detail, string userId)
@@ -294,17 +294,6 @@ namespace ALSAREL.Core.Bussiness.EAMS
             detail.MODIFY_DATE = DateTime.Now;
             return DbHelper.Execute("update EAM_DIRECTORY_DETAIL set ITEM_NAME=@ITEM_NAME, ITEM_DSCR=@ITEM_DSCR, SEQ_NO=ifnull(@SEQ_NO,SEQ_NO), REMARK=@REMARK, MODIFY_DATE=@MODIFY_DATE "
                 + "where P_ID=@P_ID and PARENT_ID<>'SYSTEM'", detail) == 1;
-        }
-
-        private static bool Unchanged(string table, string pid, DateTime? modifyDate)
-        {
-            DataTable dt = DbHelper.Query("select MODIFY_DATE from " + table + " where P_ID=@P_ID", new { P_ID = pid });
-            if (dt.Rows.Count == 0)
-            {
-                return false;
-            }
-            object stored = dt.Rows[0]["MODIFY_DATE"];
-            return modifyDate == null || stored == DBNull.Value || Math.Abs(((DateTime)stored - modifyDate.Value).TotalSeconds) < 1;
         }
 
         #endregion
@@ -332,7 +321,7 @@ namespace ALSAREL.Core.Bussiness.EAMS
 
         public bool CheckDirectoryContent(EAM_DIRECTORY_CONTENT content)
         {
-            return Unchanged("EAM_DIRECTORY_CONTENT", content.P_ID, content.MODIFY_DATE);
+            return EamSort.Unchanged("EAM_DIRECTORY_CONTENT", "P_ID", content.P_ID, content.MODIFY_DATE);
         }
 
         public bool UpdateDirectoryContent(EAM_DIRECTORY_CONTENT content, string userId)
