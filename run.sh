@@ -114,7 +114,7 @@ start_wms_server() {
     echo $! > "$RUN/wms-server.pid"
 }
 stop_wms_server() {
-    local p
+    local p=""
     [ -f "$RUN/wms-server.pid" ] && p="$(cat "$RUN/wms-server.pid")" && kill "$p" 2>/dev/null || true
     rm -f "$RUN/wms-server.pid"
     # wait until the port is free again for the next start
