@@ -231,6 +231,7 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_ALERTOP',    'WIS', '异常处理',     '异常处理',     '~/WIS/AlertManager.aspx',             0, '', 2, 2, 1, 'admin'),
 ('WIS_NGREASON',   'WIS', '不良原因设置', '不良原因设置', '~/WIS/BadReasonSet.aspx',             0, '', 2, 3, 1, 'admin'),
 ('WIS_CHECKTYPE',  'WIS', '检验项目设置', '检验项目设置', '~/WIS/QualityInspectionSetting.aspx', 0, '', 2, 4, 1, 'admin'),
+('WIS_BOMVERSION', 'WIS', 'BOM 版本',     'BOM 版本',     '~/WIS/WisBomVersion.aspx',            0, '', 2, 7, 1, 'admin'),
 ('WIS_PPLAN',      'WIS', '生产计划管理', '生产计划管理', '~/WIS/ProductPlan.aspx',              0, '', 2, 9, 1, 'admin');
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, SOURCE_CONTROL_ID, CREATE_USERID)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.IO;
+using System.Linq;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
@@ -75,17 +76,17 @@ namespace ALSAREL.Site.WIS
 
         private void DataOperator(string fileName, string savePath)
         {
-            string connectionString = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source =  " + savePath + ";Extended Properties=Excel 8.0";
-            OleDbConnection con = new OleDbConnection(connectionString);
-            con.Open();
-
+            // Sheet1 is read with NPOI (.xls and .xlsx); the first row gives the column names.
             DataSet dst = new DataSet();
-            OleDbDataAdapter da = new OleDbDataAdapter("select * from [Sheet1$]", con);
-            da.Fill(dst);
+            NPOI.SS.UserModel.ISheet sheet = NPOI.SS.UserModel.WorkbookFactory.Create(savePath).GetSheet("Sheet1");
+            DataTable sheetTable = dst.Tables.Add();
+            NPOI.SS.UserModel.DataFormatter formatter = new NPOI.SS.UserModel.DataFormatter();
+            foreach (NPOI.SS.UserModel.ICell head in sheet.GetRow(0)) sheetTable.Columns.Add(formatter.FormatCellValue(head));
+            for (int r = 1; r <= sheet.LastRowNum; r++)
+                if (sheet.GetRow(r) != null) sheetTable.Rows.Add(Enumerable.Range(0, sheetTable.Columns.Count).Select(c => (object)formatter.FormatCellValue(sheet.GetRow(r).GetCell(c))).ToArray());
             dst.Tables[0].Columns[0].ColumnName = "序号|xuhao";
             dst.Tables[0].Columns[1].ColumnName = "物料编号|material_id";
             dst.Tables[0].Columns[2].ColumnName = "组成数量|single_num";
-            con.Close();
 
             DataSetOperator(dst, savePath);
         }

@@ -1,6 +1,5 @@
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.BLLBase;
 using Ext.Net;
 using System;
 using System.Collections.Generic;
@@ -165,7 +164,9 @@ namespace ALSAREL.Site.WIS
         /// <param name="e"></param>
         protected void NodeLoad(object sender, NodeLoadEventArgs e)
         {
-            DataTable insttable = _bllbombill.Getbombill(e.NodeID.Split('#')[1]);
+            // 节点的物料取其默认版本的组成
+            DataTable version = _bllbombill.Getbomversion(e.NodeID.Split('#')[1]);
+            DataTable insttable = _bllbombill.Getbombill(version.Rows.Count == 0 ? "0" : version.Rows[0]["bomver_id"].ToString());
             foreach (DataRow item in insttable.Rows)
             {
                 Node newNode = new Node();

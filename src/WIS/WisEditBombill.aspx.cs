@@ -1,6 +1,5 @@
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.BLLBase;
 using ALSAREL.Core.Model;
 using Ext.Net;
 using System;
@@ -66,7 +65,7 @@ namespace ALSAREL.Site.WIS
             this.txtMaterialResource.Text = dt.Rows[0]["MATERIAL_RESOURCE_DSCR"].ToString();
             this.txtUnit.Text = dt.Rows[0]["UNIT"].ToString();
             this.txtSingleNum.Text = dt.Rows[0]["SINGLE_NUM"].ToString();
-            DataTable dtMaterial =_bllBomVersin.GetVWisBombillFromAddbill(bomid, material_id.Text);
+            DataTable dtMaterial =_bllBomVersin.GetVWisBombillFromAddbill(bomid, parentid);
 
             DataRow dr = dtMaterial.NewRow();      // 新建一行
             dr["MATERIAL_ID"] = this.material_id.Text;

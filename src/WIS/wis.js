@@ -25,3 +25,12 @@ var App = window.App || {};
 App.topWindow = { close: function () { var f = document.getElementById('popup'); f.style.display = 'none'; f.src = 'about:blank'; if (window.refresh) refresh(); } };
 function refreshTree() { if (window.refresh) refresh(); }
 function reload(store) { return Ext.net.directEvent(store, 'Read'); }
+// 导入页：文件以 multipart 提交到按钮的 DirectEvent；导入前把预览表格的行写入 hdnJson
+function upload(button) {
+    var d = new FormData(document.forms[0]);
+    d.set('__EVENTTARGET', ''); d.set('__DirectEvent', button + '.Click');
+    return fetch(location.href, { method: 'POST', body: d, credentials: 'same-origin' }).then(function (r) { return r.json(); }).then(Ext.net.apply);
+}
+function fillJson() {
+    document.getElementById('hdnJson').value = JSON.stringify([].map.call(document.querySelectorAll('#gpnlDataDetail tr[data-record]'), function (t) { return JSON.parse(t.dataset.record); }));
+}

@@ -1,15 +1,19 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using ALSAREL.Component.Data;
+using NPOI.HSSF.UserModel;
+using NPOI.SS.UserModel;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting A: alerts, NG reasons, inspection items, production plans (WIS-1 to WIS-4, WIS-9).</summary>
+    /// <summary>Work reporting A: alerts, NG reasons, inspection items, BOM versions, production plans (WIS-1 to WIS-4, WIS-7, WIS-9).</summary>
     public class WisTests
     {
         private const string Wis = "WIS/";
@@ -147,6 +151,73 @@ namespace ALSAREL.Tests.Site
             admin.DirectMethod(page, "reStart", new object[] { code });
             admin.DirectMethod(page, "setPgState_1", new object[] { code, 1 });
             Assert.Equal("2:1:0,0", Convert.ToString(DbHelper.Scalar("select concat(p.typeid, ':', p.pgtypeid, ':', group_concat(g.pgtype)) from WIS_pplan p join WIS_pg g on g.pplan_code=p.pplan_code where p.pplan_code=@code", new { code })));
+        }
+
+        private static string Material(string name, string type = "半成品", string resource = "自制")
+        {
+            string id = "M" + Unique();
+            DbHelper.Execute("insert into BOM_MATERIAL (MATERIAL_ID, MATERIAL_NAME, MATERIAL_RESOURCE_DSCR, MATERIAL_TYPE_DSCR, UNIT) values (@id, @name, @resource, @type, '件')", new { id, name, resource, type });
+            return id;
+        }
+
+        /// <summary>Posts an Excel workbook (Sheet1 with the given rows) to an upload DirectEvent as a browser's multipart form does.</summary>
+        private static JObject Upload(SiteClient user, string path, string button, params string[][] rows)
+        {
+            IWorkbook book = new HSSFWorkbook();
+            ISheet sheet = book.CreateSheet("Sheet1");
+            for (int r = 0; r < rows.Length; r++)
+            {
+                IRow row = sheet.CreateRow(r);
+                for (int c = 0; c < rows[r].Length; c++) row.CreateCell(c).SetCellValue(rows[r][c]);
+            }
+            MemoryStream file = new MemoryStream();
+            book.Write(file);
+            MultipartFormDataContent form = new MultipartFormDataContent();
+            form.Add(new StringContent(""), "__EVENTTARGET");
+            form.Add(new StringContent(button + ".Click"), "__DirectEvent");
+            form.Add(new ByteArrayContent(file.ToArray()), "fufDevice", "import.xls");
+            HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = user.Cookies }) { BaseAddress = new Uri(SiteClient.Url) };
+            return JObject.Parse(http.PostAsync(path, form).Result.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void BomVersions_OneDefaultPerMaterialLinesCopyAndImport()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string product = Material("换热器"), part = Material("筒体"), steel = Material("钢板", "原材料", "采购");
+            string page = Wis + "WisBomVersion.aspx";
+            admin.DirectMethod(page, "GetBomMaterialInfo", new object[] { product });
+            admin.DirectEvent(Wis + "WisAddBomversion.aspx?BomMaterialId=" + product, "btnSave.Click", new { txtMaterialId = product, txtVersion = "2.0", IsDefault = "是" });
+            Func<string> versions = () => string.Join(",", DbHelper.Query("select concat(version, ':', isdefault) from WIS_bomversion where material_id=@product order by bomver_id", new { product }).Rows.Cast<DataRow>().Select(r => r[0]));
+            Assert.Equal("1.0:0,2.0:1", versions());
+            int first = Convert.ToInt32(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@product and version='1.0'", new { product }));
+            int second = Convert.ToInt32(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@product and version='2.0'", new { product }));
+            admin.DirectEvent(Wis + "WisEditBomversion.aspx?bomverid=" + first, "btnSave.Click", new { txtMaterialId = product, txtVersion = "1.1", IsDefault = "是" });
+            Assert.Equal("1.1:1,2.0:0", versions());
+
+            string add = Wis + "WisAddBombill.aspx?BomverId=" + first + "&MaterialId=" + product;
+            Assert.Contains("value=\"" + part + "\"", admin.Get(add).Content.ReadAsStringAsync().Result);
+            admin.DirectEvent(add, "btnSave.Click", new { material_id = part, txtSingleNum = "2", hdnJson = "{}" });
+            Assert.Contains("保存失败", SiteClient.Messages(admin.DirectEvent(add, "btnSave.Click", new { material_id = part, txtSingleNum = "3", hdnJson = "{}" })));
+            admin.DirectMethod(page, "GetBomMaterialInfo", new object[] { part });
+            int partVersion = Convert.ToInt32(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@part", new { part }));
+            admin.DirectEvent(Wis + "WisAddBombill.aspx?BomverId=" + partVersion + "&MaterialId=" + part, "btnSave.Click", new { material_id = steel, txtSingleNum = "4", hdnJson = "{}" });
+            JArray level = (JArray)admin.DirectEvent(page, "treeStore.Read", new { node = "0#" + product + "#root" })["data"];
+            Assert.Equal(part + "(筒体)", (string)level.Single()["text"]);
+            Assert.Equal(steel + "(钢板)", (string)admin.DirectEvent(page, "treeStore.Read", new { node = (string)level[0]["id"] })["data"][0]["text"]);
+
+            Assert.Equal("ok", (string)admin.DirectMethod(page, "CheckBom", new object[] { product, second.ToString() })["result"]);
+            Assert.Equal(1, (int)admin.DirectMethod(page, "CopytBomversion", new object[] { product, first.ToString(), product, second.ToString() }, new { BomversionId = second })["result"]);
+            Assert.Equal(-1, (int)admin.DirectMethod(page, "CopytBomversion", new object[] { product, first.ToString(), part, partVersion.ToString() }, new { BomversionId = partVersion })["result"]);
+            Assert.Contains("请先删除物料组成", SiteClient.Messages(admin.DirectMethod(page, "DeleteBomversion", new object[] { second }, new { BomMaterialIds = product })));
+            string lines = JArray.FromObject(DbHelper.Query("select bombill_id from WIS_bombill where bomver_id=@second", new { second })).ToString();
+            admin.DirectMethod(page, "DeleteBomBill", new object[] { lines }, new { BomversionId = second });
+
+            string import = Wis + "BomImport.aspx?BomverId=" + second;
+            string preview = (string)Upload(admin, import, "btnUpload", new[] { "序号", "物料编号", "组成数量" }, new[] { "1", steel, "6" })["updates"]["gpnlDataDetail"];
+            Assert.Contains(steel, preview);
+            admin.DirectEvent(import, "btnImport.Click", new { hdnJson = "[{\"material_id\":\"" + steel + "\",\"single_num\":\"6\"}]" });
+            Assert.Equal(product + ">" + steel + ":6", Convert.ToString(DbHelper.Scalar("select concat(parent_id, '>', material_id, ':', single_num) from WIS_bombill where bomver_id=@second", new { second })));
         }
     }
 }

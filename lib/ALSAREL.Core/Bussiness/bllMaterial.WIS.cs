@@ -21,6 +21,14 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
+        /// 物料的 BOM 与工艺版本
+        /// </summary>
+        public DataTable GetMaterialList(string materialId)
+        {
+            return new bllBomVersin().GetVWisBomversion(materialId);
+        }
+
+        /// <summary>
         /// 自制物料
         /// </summary>
         public List<BOM_MATERIAL> GetSelfmadeMateID()
