@@ -192,10 +192,16 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('MKM_QUERY',     'MKM', '订单查询',     '订单查询',     '~/MKM/OrderReceive/OrderInformationQuery.aspx',    0, '', 2, 9, 1, 'admin'),
 ('MKM_SEND',      'MKM', '出货指示',     '出货指示',     '~/MKM/ProductSend/ProductSendInstructionList.aspx', 0, '', 2, 10, 1, 'admin'),
 ('MKM_RECORD',    'MKM', '发货记录',     '发货记录',     '~/MKM/ProductSend/DeliveryRecordList.aspx',        0, '', 2, 11, 1, 'admin'),
-('MKM_CUSTOMER_EDIT',  'MKM_CUSTOMER', '客户编辑', '客户编辑', '~/MKM/CustomerManage/CustomerEdit.aspx',       0, '', 2, 1, 0, 'admin'),
+('MKM_CUSTOMER_FORM',  'MKM_CUSTOMER', '客户编辑', '客户编辑', '~/MKM/CustomerManage/CustomerEdit.aspx',       0, '', 2, 1, 0, 'admin'),
 ('MKM_CUSTOMER_ADDR',  'MKM_CUSTOMER', '收货地址', '收货地址', '~/MKM/CustomerManage/ReceiveAddressEdit.aspx', 0, '', 2, 2, 0, 'admin'),
-('MKM_BIDING_EDIT',    'MKM_BIDING',   '投标费用编辑', '投标费用编辑', '~/MKM/FinanceManage/BidingEdit.aspx',  0, '', 2, 1, 0, 'admin'),
-('MKM_CONTRACT_EDIT',  'MKM_CONTRACT', '合同编辑', '合同编辑', '~/MKM/FinanceManage/ContractEdit.aspx',        0, '', 2, 1, 0, 'admin'),
-('MKM_ORDER_EDIT',     'MKM_ORDER',    '订单编辑', '订单编辑', '~/MKM/OrderReceive/OrderEdit.aspx',            0, '', 2, 1, 0, 'admin'),
+('MKM_BIDING_FORM',    'MKM_BIDING',   '投标费用编辑', '投标费用编辑', '~/MKM/FinanceManage/BidingEdit.aspx',  0, '', 2, 1, 0, 'admin'),
+('MKM_CONTRACT_FORM',  'MKM_CONTRACT', '合同编辑', '合同编辑', '~/MKM/FinanceManage/ContractEdit.aspx',        0, '', 2, 1, 0, 'admin'),
+('MKM_ORDER_FORM',     'MKM_ORDER',    '订单编辑', '订单编辑', '~/MKM/OrderReceive/OrderEdit.aspx',            0, '', 2, 1, 0, 'admin'),
 ('MKM_PREPARE_VIEW',   'MKM_PREPARE',  '订单查看', '订单查看', '~/MKM/OrderReceive/OrderView2.aspx',           0, '', 2, 1, 0, 'admin'),
-('MKM_SEND_EDIT',      'MKM_SEND',     '出货指示编辑', '出货指示编辑', '~/MKM/ProductSend/FinishedOrderList.aspx', 0, '', 2, 1, 0, 'admin');
+('MKM_SEND_FORM',      'MKM_SEND',     '出货指示编辑', '出货指示编辑', '~/MKM/ProductSend/FinishedOrderList.aspx', 0, '', 2, 1, 0, 'admin');
+
+-- 种子：列表页工具栏按钮（动作为各页面脚本函数 doAdd()、doEdit()、doDelete()）
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, SOURCE_CONTROL_ID, CREATE_USERID)
+SELECT CONCAT(m.MENU_ID, '_', c.CONTROL_CODE), m.MENU_ID, c.CONTROL_NAME, c.CONTROL_NAME, c.CONTROL_ACTION, 0, c.CONTROL_IMG, 3, c.SEQ, 1, c.CONTROL_ID, 'admin'
+FROM WELVALIA_MENU m JOIN WELVALIA_PAGECONTROL c ON c.CONTROL_ID IN ('BTN_ADD', 'BTN_EDIT', 'BTN_DELETE')
+WHERE m.MENU_ID IN ('MKM_CUSTOMER', 'MKM_CONTRACT', 'MKM_ORDER') OR (m.MENU_ID = 'MKM_BIDING' AND c.CONTROL_ID <> 'BTN_DELETE');

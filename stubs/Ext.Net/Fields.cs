@@ -36,6 +36,12 @@ namespace Ext.Net
             writer.RenderBeginTag(HtmlTextWriterTag.Span);
             writer.Write(Text);
             writer.RenderEndTag();
+            // the shown value goes back with the form, as the page reads it in later requests
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "hidden");
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, UniqueID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Value, Text);
+            writer.RenderBeginTag(HtmlTextWriterTag.Input);
+            writer.RenderEndTag();
         }
     }
 
@@ -87,6 +93,13 @@ namespace Ext.Net
         {
             get { double d; return double.TryParse(Text, NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0; }
             set { Text = value.ToString(CultureInfo.InvariantCulture); }
+        }
+
+        /// <summary>The number, or null when the field is empty.</summary>
+        public new object Value
+        {
+            get { return Text.Trim().Length == 0 ? null : (object)Number; }
+            set { Text = value == null ? "" : Convert.ToString(value, CultureInfo.InvariantCulture); }
         }
     }
 
