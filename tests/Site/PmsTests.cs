@@ -13,12 +13,12 @@ namespace ALSAREL.Tests.Site
     {
         private const string P2 = "40335a39-94b9-45a8-93c8-5190a9f61aa2";
 
-        /// <summary>A fresh purchase demand of the given type (0 non-standard, 1 standard) in category S01.</summary>
+        /// <summary>A fresh purchase demand of the given type (0 non-standard, 1 standard) in material category 100101 (钢板).</summary>
         private static string Demand(int type)
         {
             string id = "T" + Guid.NewGuid().ToString("N").Substring(0, 12);
             DbHelper.Execute("insert into PMS_DEMAND (DEMAND_ID, DEMAND_TYPE, BATCH_CODE, SORT_ID, MATERIAL_ID, MATERIAL_NAME, SPEC_DSCR, TEXTURE_DSCR, DEMAND_NUM, PLAN_ARRIVAL_DATE, CURRENCY, REMARK) "
-                + "values (@id, @type, 'PCTEST', 'S01', 'M-STEEL-01', '钢板', '10mm', 'Q235', 5, '2027-02-01', '人民币', '')", new { id, type });
+                + "values (@id, @type, 'PCTEST', '100101', 'M-STEEL-01', '钢板', '10mm', 'Q235', 5, '2027-02-01', '人民币', '')", new { id, type });
             return id;
         }
 
@@ -156,6 +156,34 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(1L, Convert.ToInt64(Scalar("select count(*) from PMS_INQUIRY_RECORD_DETAIL_1 where INQUIRY_ID=@id", new { id })));
             Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod("PMS/PriceQueryManage.aspx", "Delete", null, new { gpPriceQuery_selected = id })));
             Assert.Equal(0L, Convert.ToInt64(Scalar("select count(*) from PMS_INQUIRY_RECORD_DETAIL_1 where INQUIRY_ID=@id", new { id })));
+        }
+
+        [Fact]
+        public void Suppliers_AddWithCategoriesEditMaterialsUnderUpperCaseCodeAndDelete()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = "t" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            const string page = "PMS/SupplierManage.aspx";
+            admin.Get(page);
+            admin.DirectMethod(page, "SupplierAdd", null);
+            string sorts = JsonConvert.SerializeObject(new[] { new { SORT_ID = "100101", SORT_SELECT = "true" }, new { SORT_ID = "100102", SORT_SELECT = "false" } });
+            var form = new { txtSupplierId = code, txtSupplierName = "测试供应商" };
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page, "gpSupplierAddSaveNew", new object[] { sorts }, form)));
+            Assert.Contains("编码已存在", SiteClient.Messages(admin.DirectMethod(page, "gpSupplierAddSaveNew", new object[] { sorts }, form)));
+            Assert.Equal("[100101]", Scalar("select PRDCT_SORT from PMS_SUPPLIER where SUPPLIER_ID=@code", new { code = code.ToUpper() }));
+            Assert.False((bool)admin.DirectEvent(page, "txtSupplierId.RemoteValidation", form)["valid"]);
+
+            JToken row = admin.DirectEvent(page, "sreSupplier.Read")["data"].Single(r => (string)r["SUPPLIER_ID"] == code.ToUpper());
+            admin.DirectEvent(page, "gpSupplier.Select", null, new { Values = new JArray(row).ToString() });
+            Assert.Equal("true", (string)admin.DirectEvent(page, "strSupplierPrdctSort.Read", form)["data"].Single(r => (string)r["SORT_ID"] == "100101")["SORT_SELECT"]);
+            string materials = JsonConvert.SerializeObject(new[] { new { P_ID = "", MATERIAL_ID = "M-STEEL-01", MATERIAL_NAME = "钢板", SPEC_DSCR = "10mm", TEXTURE_DSCR = "Q235", MIN_BUY = "1", PRICE = "4450", CURRENCY = "人民币" } });
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page, "gpSupplierAddSave", new object[] { materials }, form)));
+            Assert.Equal(code.ToUpper(), (string)Scalar("select SUPPLIER_ID from PMS_SUPPLIER_MATERIAL where SUPPLIER_ID=@code", new { code }));
+            Assert.Equal("M-STEEL-01", (string)admin.DirectEvent(page, "sreSupplierPrdct.Read", new { txtSupplierId = code.ToUpper() })["data"].Single()["MATERIAL_ID"]);
+
+            admin.DirectMethod(page, "DelSupplier", null, new { gpSupplier_selected = code.ToUpper() });
+            Assert.Null(Scalar("select SUPPLIER_ID from PMS_SUPPLIER where SUPPLIER_ID=@code", new { code }));
+            Assert.Null(Scalar("select SUPPLIER_ID from PMS_SUPPLIER_MATERIAL where SUPPLIER_ID=@code", new { code }));
         }
     }
 }

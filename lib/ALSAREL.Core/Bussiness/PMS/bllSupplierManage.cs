@@ -6,7 +6,7 @@ using ALSAREL.Core.Model;
 namespace ALSAREL.Core.Bussiness.PMS
 {
     /// <summary>
-    /// 供应商（PMS_SUPPLIER）、供应物料（PMS_SUPPLIER_MATERIAL）与供应品类（PMS_PRDCT_SORT）
+    /// 供应商（PMS_SUPPLIER）、供应物料（PMS_SUPPLIER_MATERIAL）与供应品类（物料分类 BOM_MATERIAL_SORT）
     /// </summary>
     public class bllSupplierManage
     {
@@ -102,12 +102,12 @@ namespace ALSAREL.Core.Bussiness.PMS
         }
 
         /// <summary>
-        /// 全部品类，SORT_SELECT 为该供应商是否供应（"true"/"false"）
+        /// 全部物料分类（根节点除外），SORT_SELECT 为该供应商是否供应（"true"/"false"）
         /// </summary>
         public DataSet InitSupplierPrdctSort(string supplierId)
         {
-            return DbHelper.QuerySet("select p.SORT_ID, p.SORT_NAME, case when s.SUPPLIER_ID is null then 'false' else 'true' end SORT_SELECT from PMS_PRDCT_SORT p "
-                + "left join PMS_SUPPLIER s on s.SUPPLIER_ID=@SUPPLIER_ID and s.PRDCT_SORT like concat('%[', p.SORT_ID, ']%') order by p.SORT_ID",
+            return DbHelper.QuerySet("select p.SORT_ID, p.SORT_NAME, case when s.SUPPLIER_ID is null then 'false' else 'true' end SORT_SELECT from BOM_MATERIAL_SORT p "
+                + "left join PMS_SUPPLIER s on s.SUPPLIER_ID=@SUPPLIER_ID and s.PRDCT_SORT like concat('%[', p.SORT_ID, ']%') where ifnull(p.PARENT_ID,'')<>'' order by p.SORT_ID",
                 new { SUPPLIER_ID = supplierId });
         }
     }

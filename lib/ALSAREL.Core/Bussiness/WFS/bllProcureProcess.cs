@@ -1,18 +1,15 @@
-using System;
-using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools.DotNetConfig;
 using PeltaroWf.Engine.Core.Result;
-using PeltaroWf.Engine.Service;
 
 namespace ALSAREL.Core.Bussiness.WFS
 {
     /// <summary>
-    /// 采购订单审批流程（流程定义 PeltaroWf/Process/ProcureOrder.xml，流程 GUID 为设置 ProcureProcessId）
+    /// 采购订单审批流程（设置项 ProcureProcessId，默认为 PeltaroWf/Process/ProcureOrder.xml），业务主键为订单号
     /// </summary>
     public class bllProcureProcess
     {
         /// <summary>
-        /// 采购审批流程的 GUID（系统参数页“采购审批流程”）
+        /// 采购审批流程 GUID（设置项 ProcureProcessId）
         /// </summary>
         public string ProcureProcessId
         {
@@ -20,20 +17,11 @@ namespace ALSAREL.Core.Bussiness.WFS
         }
 
         /// <summary>
-        /// 以订单号启动审批流程；allUsers 为选人页面选出的下一步办理人，为空时用流程定义中的办理人
+        /// 当前用户（工号 userNum）以订单号启动审批流程；allUsers 为所选的下一步审批人，为空时用流程定义中的办理人
         /// </summary>
         public WfExecutedResult StartProcureProcess(string orderId, int userNum, string allUsers)
         {
-            return new WorkflowService().StartProcess(Guid.Parse(ProcureProcessId), orderId, "采购订单" + orderId, userNum.ToString(), UserName(userNum), allUsers);
-        }
-
-        /// <summary>
-        /// 工号对应的姓名，没有时为工号
-        /// </summary>
-        internal static string UserName(int userNum)
-        {
-            object name = DbHelper.Scalar("select USER_NAME from WELVALIA_USERINFO where USER_NUM=@USER_NUM", new { USER_NUM = userNum.ToString() });
-            return name == null ? userNum.ToString() : name.ToString();
+            return WfRefer.Start(ProcureProcessId, orderId, "采购订单 " + orderId, allUsers);
         }
     }
 }
