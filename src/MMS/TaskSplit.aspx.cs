@@ -6,7 +6,6 @@ using Ext.Net;
 using System.Collections.Generic;
 using System.Linq;
 using ALSAREL.Core.Model;
-using ALSAREL.Component.Configuration.Configure.AppSettings;
 using ALSAREL.Site.UserControls;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.WFS;
@@ -218,7 +217,7 @@ namespace ALSAREL.Site.MMS
             omk.STATUS = "G0";
             omk.ORDER_FLAG = 1;
             omk.CREATE_DATE = DateTime.Now;
-            omk.CREATE_USER = new LoginUserInfo().UserName;
+            omk.CREATE_USER = new LoginUserInfo().UserID;
             omk.SECTION_DURATION = bllMk.CalSectionDuration(cbxSection.SelectedItem.Value);
             omk.ORDER_ID = "T" + bllMk.GetTaskNo();           
 
@@ -260,7 +259,7 @@ namespace ALSAREL.Site.MMS
             double splitNum = double.Parse(nfdSplitNum.Text);
             MMS_ORDER order = bllMk.GetTaskById(orderId) ;
             order.CREATE_DATE = DateTime.Now;
-            order.CREATE_USER = new LoginUserInfo().UserName;
+            order.CREATE_USER = new LoginUserInfo().UserID;
             int count = (int)(double.Parse(order.MATERIAL_NUM.ToString()) / splitNum);
             double remain = double.Parse(order.MATERIAL_NUM.ToString()) % splitNum;
             if (count > 0)
@@ -309,11 +308,11 @@ namespace ALSAREL.Site.MMS
                     return;
                 }
             }
-            MMS_ORDER newOrder = lstOrder[0];
+            MMS_ORDER newOrder = bllMk.GetTaskById(lstOrder[0].ORDER_ID);
             newOrder.ORDER_ID = lstOrder[0].ORDER_ID.Substring(0,1) +bllMk.GetTaskNo();
             newOrder.MATERIAL_NUM = 0;
             newOrder.CREATE_DATE = DateTime.Now;
-            newOrder.CREATE_USER = new LoginUserInfo().UserName;
+            newOrder.CREATE_USER = new LoginUserInfo().UserID;
             foreach (MMS_ORDER m in lstOrder)
             {
                 newOrder.MATERIAL_NUM += m.MATERIAL_NUM;

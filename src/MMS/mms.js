@@ -19,6 +19,13 @@ function treeAction(treeId, method, refresh) {
     return App.direct[method](ids).then(function () { refreshTrees(refresh); });
 }
 function refreshTrees(refresh) { for (var id in refresh) (function (id) { App.direct[refresh[id]]().then(function (json) { renderTree(id, json); }); })(id); }
+// 选中节点随表单提交（<树ID>_selected）
+function setSelected(treeId, record) {
+    var f = document.getElementsByName(treeId + '_selected')[0];
+    if (!f) { f = document.createElement('input'); f.type = 'hidden'; f.name = treeId + '_selected'; document.forms[0].appendChild(f); }
+    f.value = JSON.stringify(record);
+}
+function selectFirstChecked(treeId) { var c = document.querySelector('#' + treeId + ' input[type=checkbox]:checked'); if (c) setSelected(treeId, JSON.parse(c.parentNode.dataset.record)); }
 // 点选任务：window.selected 为节点数据
 document.addEventListener('click', function (e) {
     var a = e.target.closest && e.target.closest('li[data-record] > a'); if (!a) return;

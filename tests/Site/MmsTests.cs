@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Bussiness.MMS;
@@ -39,6 +40,35 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(new DateTime(2026, 3, 6), DbHelper.Scalar("select PLAN_END_DATE from MMS_ORDER where ORDER_ID=@id", new { id }));
             Assert.True((bool)admin.DirectMethod("MMS/TaskGantt.aspx", "SendInstruction", new object[] { id })["result"]);
             Assert.Equal("J3", Status(id));
+            admin.DirectMethod("MMS/TaskSplit.aspx", "UnAcceptTask", new object[] { id + "|" });
+            Assert.Equal("J2", Status(id));
+        }
+
+        [Fact]
+        public void AddedTaskIsScheduled_OnlyAddedTasksDelete()
+        {
+            JObject answer = admin.Post("MMS/TaskSplit.aspx", new Dictionary<string, string> { { "__DirectMethod", "btnAddTask_Click" }, { "__DirectArgs", "[]" },
+                { "wucMaterial$cbxMaterialId", "BCP-001" }, { "wucMaterial$lblMaterialName", "筒体" }, { "tfdNum", "4" }, { "cbxSection", "S01" }, { "tfdRemark", "插单" } });
+            Assert.Equal("保存成功", SiteClient.Messages(answer));
+            MMS_ORDER task = manufacture.GetTaskById((string)DbHelper.Scalar("select max(ORDER_ID) from MMS_ORDER where ORDER_ID like 'T%'"));
+            Assert.Equal(new object[] { "BCP-001", 4.0, "J2", "admin", 1m }, new object[] { task.MATERIAL_ID, task.MATERIAL_NUM, task.STATUS, task.CREATE_USER, task.SECTION_DURATION });
+            Assert.Equal("该任务无法删除", SiteClient.Messages(admin.DirectMethod("MMS/TaskSplit.aspx", "btnDeleteTask_Click", new object[] { "P20260101002|" })));
+            admin.DirectMethod("MMS/TaskSplit.aspx", "btnDeleteTask_Click", new object[] { task.ORDER_ID + "|" });
+            Assert.Null(manufacture.GetTaskById(task.ORDER_ID));
+        }
+
+        [Fact]
+        public void Split_KeepsTheTotalQuantity_MergeJoinsTheParts()
+        {
+            string id = Task("J2");
+            admin.DirectMethod("MMS/TaskSplit.aspx", "btnSplitTask_Click", new object[] { id }, new { nfdSplitNum = "3" });
+            Assert.Null(manufacture.GetTaskById(id));
+            System.Data.DataTable parts = DbHelper.Query("select ORDER_ID, MATERIAL_NUM from MMS_ORDER where ORDER_ID>@id and ORDER_ID like 'P%' and STATUS='J2' order by ORDER_ID", new { id });
+            Assert.Equal(new[] { 3.0, 3.0, 1.0 }, parts.Rows.Cast<System.Data.DataRow>().Select(r => (double)r["MATERIAL_NUM"]));
+            string ids = string.Join("", parts.Rows.Cast<System.Data.DataRow>().Select(r => r["ORDER_ID"] + "|"));
+            admin.DirectMethod("MMS/TaskSplit.aspx", "btnMergeTask_Click", new object[] { ids }, new { tpnlTask_selected = "{\"id\":\"x\",\"MATERIAL_ID\":\"CP-001\"}" });
+            Assert.Equal(7.0, DbHelper.Scalar("select sum(MATERIAL_NUM) from MMS_ORDER where ORDER_ID>@id and ORDER_ID like 'P%' and STATUS='J2'", new { id }));
+            Assert.Equal(2L, DbHelper.Scalar("select count(*) from MMS_ORDER_PROCESS where ORDER_ID=(select max(ORDER_ID) from MMS_ORDER where ORDER_ID like 'P%')"));
         }
 
         [Fact]

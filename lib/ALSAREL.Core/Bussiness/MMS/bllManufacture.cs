@@ -39,6 +39,15 @@ namespace ALSAREL.Core.Bussiness.MMS
         }
 
         /// <summary>
+        /// 工段工期：工段各工序工时之和（h）
+        /// </summary>
+        public decimal? CalSectionDuration(string sectionID)
+        {
+            object o = DbHelper.Scalar("select sum(HOUR) from BOM_SECTION_PROCESS where SECTION_ID=@SECTION_ID", new { SECTION_ID = sectionID });
+            return o == null ? (decimal?)null : Convert.ToDecimal(o);
+        }
+
+        /// <summary>
         /// 新任务号的数字部分：当天日期 + 三位序号（任务号首位为类别字母）
         /// </summary>
         public string GetTaskNo()
