@@ -334,12 +334,23 @@ namespace Ext.Net
             }
         }
 
+        /// <summary>An option is chosen by its value, or by its text when the choice was given a text only (SetDeviceById).</summary>
+        private bool IsSelected(ListItem item)
+        {
+            return SelectedItems.Any(s => Chooses(s, item));
+        }
+
+        private static bool Chooses(ListItem chosen, ListItem item)
+        {
+            return chosen.Value == item.Value || ((chosen.Value == null || chosen.Value == chosen.Text) && chosen.Text != null && chosen.Text == item.Text);
+        }
+
         protected override void RenderInput(HtmlTextWriter writer)
         {
             // the shown text of the choice is posted too, as <ID>_text, for options of a store the request does not read
             if (GetType() == typeof(ComboBox) || GetType() == typeof(SelectBox))
             {
-                ListItem shown = Options.FirstOrDefault(o => SelectedItems.Any(s => s.Value == o.Value));
+                ListItem shown = Options.FirstOrDefault(IsSelected);
                 writer.Write("<input type=\"hidden\" name=\"" + UniqueID + "_text\" value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(shown != null ? shown.Text : "") + "\" />");
                 string sync = "this.form.elements['" + UniqueID + "_text'].value=this.selectedIndex<0?'':this.options[this.selectedIndex].text;";
                 if (Attributes["onchange"] == null || !Attributes["onchange"].StartsWith(sync)) Attributes["onchange"] = sync + Attributes["onchange"];
@@ -350,13 +361,13 @@ namespace Ext.Net
             foreach (ListItem item in Options)
             {
                 writer.AddAttribute(HtmlTextWriterAttribute.Value, item.Value ?? "");
-                if (SelectedItems.Any(s => s.Value == item.Value || (s.Value == null && s.Text == item.Text))) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
+                if (IsSelected(item)) writer.AddAttribute(HtmlTextWriterAttribute.Selected, "selected");
                 writer.RenderBeginTag(HtmlTextWriterTag.Option);
                 writer.WriteEncodedText(item.Text ?? "");
                 writer.RenderEndTag();
             }
             // a selected value that no option offers (set in code, or an option the page added) stays shown
-            foreach (ListItem s in SelectedItems.Where(s => !string.IsNullOrEmpty(s.Value ?? s.Text) && !Options.Any(o => o.Value == (s.Value ?? s.Text))))
+            foreach (ListItem s in SelectedItems.Where(s => !string.IsNullOrEmpty(s.Value ?? s.Text) && !Options.Any(o => Chooses(s, o))))
                 writer.Write("<option value=\"" + System.Web.HttpUtility.HtmlAttributeEncode(s.Value ?? s.Text) + "\" selected=\"selected\">" + System.Web.HttpUtility.HtmlEncode(s.Text ?? s.Value) + "</option>");
             writer.RenderEndTag();
         }
