@@ -38,6 +38,11 @@ namespace ALSAREL.Tests.Site
 
             admin.DirectMethod(page, "DeleteInspectDept", null, new { hidJson = JsonConvert.SerializeObject(new[] { new { DEPT_ID = id } }) });
             Assert.Null(Value("select DEPT_ID from EAM_INSPECT_DEPT where DEPT_ID=@id", new { id }));
+
+            // the popup without a department adds one
+            admin.DirectMethod(Checkout + "InspectDeptEdit.aspx", "SaveInspectDept", null, new { tfdDeptId = "", tfdDeptName = name, tfdDeptDscr = "f", tfdSeqNo = "" });
+            Assert.Equal(1L, Convert.ToInt64(Value("select count(*) from EAM_INSPECT_DEPT where DEPT_NAME=@name", new { name })));
+            DbHelper.Execute("delete from EAM_INSPECT_DEPT where DEPT_NAME=@name", new { name });
         }
 
         [Fact]
@@ -148,6 +153,98 @@ namespace ALSAREL.Tests.Site
             {
                 DbHelper.Execute("delete from EAM_MEASURE where P_ID=@id; delete from EAM_MEASURE_SORT where SORT_ID=@sort; delete from EAM_INSPECT_RECORD where P_ID=@record", new { id, sort, record });
                 if (plan != null) admin.DirectMethod(plans, "DeletePlan", new object[] { JsonConvert.SerializeObject(new[] { new { PLAN_ID = plan } }) });
+            }
+        }
+
+        /// <summary>A device of the ledger, removed with the register and plan rows made for it by the returned action.</summary>
+        private static Action Device(string no)
+        {
+            DbHelper.Execute("insert into EAM_DEVICE_INFO (P_ID, DEVICE_NO, DEVICE_NAME) values (@no, @no, '储罐')", new { no });
+            return () => DbHelper.Execute("delete from EAM_DEVICE_SPECIAL where DEVICE_NO=@no; delete from EAM_DEVICE_MEASURE where DEVICE_NO=@no; "
+                + "delete from EAM_INSPECT_PLAN_DETAIL where DEVICE_ID=@no; delete from EAM_DEVICE_INFO where P_ID=@no", new { no });
+        }
+
+        /// <summary>The device picker posts the device name as its value and the number as its text.</summary>
+        private static System.Collections.Generic.Dictionary<string, string> Chosen(string no, string button, string json, string dept)
+        {
+            return new System.Collections.Generic.Dictionary<string, string> { { "__DirectEvent", button }, { "hdnJson", json }, { "hdnJsonDetail", json },
+                { "wucChooseDevice$cbxDeviceId", "储罐" }, { "wucChooseDevice$cbxDeviceId_text", no }, { "sbxInspectDept", dept } };
+        }
+
+        [Fact]
+        public void SpecialEquipment_RegisterRefusesADuplicateFiltersByTypeAndSetsTheDeviceCycle()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string no = "SP" + New(), page = Checkout + "SpecialEquipment.aspx";
+            Action clear = Device(no);
+            try
+            {
+                string json = JsonConvert.SerializeObject(new { P_ID = "", NEXT_DATE = "2027-01-10", INSPECTION_CYCLE = 12, DEVICE_TYPE = "02" });
+                Assert.Contains("保存成功", SiteClient.Messages(admin.Post(page, Chosen(no, "Button1.Click", json, "EAM_INSPECT_DEPT_1"))));
+                Assert.Contains("该设备已添加", SiteClient.Messages(admin.Post(page, Chosen(no, "Button1.Click", json, "EAM_INSPECT_DEPT_1"))));
+                Assert.Equal(12m, Value("select INSPECTION_CYCLE from EAM_DEVICE_INFO where P_ID=@no", new { no }));
+                Func<string, JToken> ofType = code => admin.DirectEvent(page, "sreSpecial.Read", new { tpnlType_selected = JsonConvert.SerializeObject(new { id = code, CODE = code }) })["data"];
+                Assert.Contains(ofType("02"), r => (string)r["DEVICE_NO"] == no && (string)r["INSPECT_DEPT_NAME"] == "市特种设备检验所");
+                Assert.DoesNotContain(ofType("01"), r => (string)r["DEVICE_NO"] == no);
+                admin.DirectMethod(page, "DeleteClick", new object[] { JsonConvert.SerializeObject(new[] { new { P_ID = (string)Value("select P_ID from EAM_DEVICE_SPECIAL where DEVICE_NO=@no", new { no }) } }) });
+                Assert.Null(Value("select P_ID from EAM_DEVICE_SPECIAL where DEVICE_NO=@no", new { no }));
+            }
+            finally
+            {
+                clear();
+            }
+        }
+
+        [Fact]
+        public void SpecialEquipmentPlan_TakesRegisterDevicesOnceAndSingleDevicesAsNormalInspections()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string no = "SQ" + New(), plans = Checkout + "SpecialEquipmentPlan.aspx", plan = null;
+            Action clear = Device(no);
+            DbHelper.Execute("insert into EAM_DEVICE_SPECIAL (P_ID, DEVICE_ID, DEVICE_NO, DEVICE_NAME, LAST_DATE, NEXT_DATE, INSPECT_TYPE) values (@no, @no, @no, '储罐', '2026-01-10', '2027-01-10', '1')", new { no });
+            try
+            {
+                admin.DirectEvent(plans, "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = "", REMARK = no }), MONTH = "2027-01" });
+                plan = (string)Value("select PLAN_ID from EAM_INSPECT_PLAN where REMARK=@no and SORT_ID='1'", new { no });
+                string add = Checkout + "SpecialEquipmentPlanAdd.aspx?PLANID=" + plan, all = JsonConvert.SerializeObject(new { id = "100000", ORGANIZATION_ID = "100000" });
+                JObject row = (JObject)admin.DirectEvent(add, "srePlanDetail.Read", new { tpnlDept_selected = all })["data"].Single(r => (string)r["DEVICE_NO"] == no);
+                foreach (JProperty p in row.Properties().ToList()) row[p.Name] = p.Value.Type == JTokenType.Null ? "" : p.Value.Type == JTokenType.Date ? ((DateTime)p.Value).ToString("yyyy-MM-dd") : p.Value.ToString();
+                Assert.Equal(1, (int)admin.DirectMethod(add, "SavePlan", new object[] { new JArray(row).ToString() })["result"]);
+                Assert.DoesNotContain(admin.DirectEvent(add, "srePlanDetail.Read", new { tpnlDept_selected = all })["data"], r => (string)r["DEVICE_NO"] == no);
+
+                admin.Post(plans, Chosen(no, "Button1.Click", JsonConvert.SerializeObject(new { P_ID = "", NEXT_DATE = "2027-01-20" }), "EAM_INSPECT_DEPT_1").Concat(new[] { new System.Collections.Generic.KeyValuePair<string, string>("hdnPlanId", plan) }).ToDictionary(k => k.Key, k => k.Value));
+                Assert.Equal(new[] { "1|1", "2|0" }, admin.DirectEvent(plans, "srePlanDetail.Read", new { hdnPlanId = plan })["data"].Select(r => (int)r["SEQ_NO"] + "|" + (string)r["INSPECT_TYPE"]));
+            }
+            finally
+            {
+                if (plan != null) admin.DirectMethod(plans, "DeletePlan", new object[] { JsonConvert.SerializeObject(new[] { new { PLAN_ID = plan } }) });
+                clear();
+            }
+        }
+
+        [Fact]
+        public void MeasureEquipment_RegisterAndItsCalibrationPlan()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string no = "MQ" + New(), page = Checkout + "MeasureEquipment.aspx", plans = Checkout + "MeasureEquipmentPlan.aspx", plan = null;
+            Action clear = Device(no);
+            try
+            {
+                string json = JsonConvert.SerializeObject(new { P_ID = "", LAST_DATE = "2026-06-01", NEXT_DATE = "2026-12-01", INSPECTION_CYCLE = 6 });
+                Assert.Contains("保存成功", SiteClient.Messages(admin.Post(page, Chosen(no, "Button1.Click", json, "EAM_INSPECT_DEPT_2"))));
+                Assert.Contains(admin.DirectEvent(page, "sreMeasure.Read")["data"], r => (string)r["DEVICE_NO"] == no);
+
+                admin.DirectEvent(plans, "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = "", REMARK = no }), MONTH = "2026-12" });
+                plan = (string)Value("select PLAN_ID from EAM_INSPECT_PLAN where REMARK=@no and SORT_ID='2'", new { no });
+                string add = Checkout + "MeasureEquipmentPlanAdd.aspx?PLANID=" + plan;
+                var row = new { DEVICE_NO = no, DEVICE_NAME = "储罐", LAST_DATE = "2026-06-01", NEXT_DATE = "2026-12-01", INSPECT_DEPT_ID = "EAM_INSPECT_DEPT_2", INSPECT_DEPT_NAME = "市计量测试所", INSPECT_CONTENT = "", INSPECT_TYPE = "2", INSPECT_PERSON = "" };
+                Assert.Equal(1, (int)admin.DirectMethod(add, "SavePlan", new object[] { JsonConvert.SerializeObject(new[] { row }) })["result"]);
+                Assert.Equal("2026-12-01", ((DateTime)Value("select NEXT_DATE from EAM_INSPECT_PLAN_DETAIL where PLAN_ID=@plan and DEVICE_ID=@no", new { plan, no })).ToString("yyyy-MM-dd"));
+            }
+            finally
+            {
+                if (plan != null) admin.DirectMethod(plans, "DeletePlan", new object[] { JsonConvert.SerializeObject(new[] { new { PLAN_ID = plan } }) });
+                clear();
             }
         }
     }

@@ -22,7 +22,6 @@
                 <ext:Column runat="server" DataIndex="WARN_CYCLE" Text="提前提醒（天）" />
                 <ext:Column runat="server" DataIndex="INSPECT_CONTENT" Text="检验内容" />
                 <ext:Column runat="server" DataIndex="INSPECT_DEPT_NAME" Text="检验部门" />
-                <ext:DirectEvent runat="server" Name="Select" OnEvent="RowSelect" />
             </ext:GridPanel>
         </ext:Panel>
         <ext:Window ID="winDetail" runat="server" Title="计量设备台账" Hidden="true">
@@ -49,7 +48,7 @@
         function field(id) { var e = document.forms[0].elements[id]; return e ? e.value : ''; }
         function setField(id, v) { var e = document.forms[0].elements[id]; if (e) e.value = v == null ? '' : v; }
         function day(v) { return v ? String(v).substring(0, 10) : ''; }
-        document.addEventListener('click', function (e) { var tr = e.target.closest && e.target.closest('#gpnlMeasure tr[data-record]'); if (tr) { tr.classList.toggle('x-selected'); Ext.net.directEvent('gpnlMeasure', 'Select'); } });
+        document.addEventListener('click', function (e) { var tr = e.target.closest && e.target.closest('#gpnlMeasure tr[data-record]'); if (tr) { tr.classList.toggle('x-selected'); } });
         function selectedRecords() { return [].map.call(document.querySelectorAll('#gpnlMeasure tr.x-selected[data-record]'), function (t) { return JSON.parse(t.dataset.record); }); }
         function detailJson() {
             return { P_ID: field('hdnId'), LAST_DATE: field('dfLast') || null, NEXT_DATE: field('dfNext') || null, INSPECTION_CYCLE: field('NumberField1') || 0,
