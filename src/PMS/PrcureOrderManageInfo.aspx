@@ -12,7 +12,9 @@
             <ext:Button ID="btnSubmit" runat="server" Text="提交审批" Handler="App.direct.Submit(document.getElementById('allUsers').value)" />
             <ext:Button ID="btnFile" runat="server" Text="上传附件" Handler="document.getElementById('winFileUpload').style.display=''" />
         </ext:Toolbar>
-        <label>下一步审批人（步骤GUID*工号*姓名，空为流程默认）<input type="text" id="allUsers" /></label>
+        <label>下一步审批人（空为流程定义的审批人）<input type="text" id="allUsers" readonly="readonly" /></label>
+        <button type="button" onclick="chooseUsers()">选择审批人</button>
+        <iframe id="popup" style="width:100%;height:300px;border:0;display:none"></iframe>
         <ext:Panel ID="pContractInfo" runat="server" Title="订单信息">
             <ext:FormPanel ID="pPanel" runat="server">
                 <ext:TextField ID="txtOrderId" runat="server" FieldLabel="订单编号" IsRemoteValidation="true" OnRemoteValidation="CheckField"
@@ -80,6 +82,14 @@
             </ext:GridPanel>
         </ext:Window>
     </form>
+    <script>
+        function chooseUsers() {
+            var f = document.getElementById('popup');
+            f.src = '../BOM/NextStepUsersSelect.aspx?ProcessGUID=' + document.getElementById('hdProcessGUID').value + '&ActivityGUID=' + document.getElementById('hdActivityGUID').value;
+            f.style.display = '';
+        }
+        function setNextUsers(users) { document.getElementById('allUsers').value = users; document.getElementById('popup').style.display = 'none'; }
+    </script>
     <script>var postAll = true, editCols = { 6: 'MATERIAL_NUM', 7: 'MATERIAL_PRICE', 8: 'PLAN_ARRIVAL_DATE', 9: 'REMARK' };</script>
     <script src="PmsOrder.js"></script>
 </body>

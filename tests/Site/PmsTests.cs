@@ -56,6 +56,12 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(orderId, drafts["data"].Select(r => (string)r["ORDER_ID"]));
             Assert.Contains("钢板", (string)admin.DirectMethod("PMS/PrcureOrderManage.aspx", "GetOrderDetail", new object[] { new { orderId } })["result"]);
 
+            // 选择下一步审批人：选人页面列出流程定义中下一步的办理人，确定后交回“步骤GUID*工号*姓名”
+            string chooser = "BOM/NextStepUsersSelect.aspx?ProcessGUID=14cf8fab-3b1e-49d2-9d42-634663f06d1f&ActivityGUID=40487e21-b156-4bc1-861a-89d64ea6b0fb";
+            Assert.Contains("张三", admin.Get(chooser).Content.ReadAsStringAsync().Result);
+            string picked = JsonConvert.SerializeObject(new[] { new { id = "1001#x", name = "张三", pId = P2 } });
+            Assert.Contains(P2 + "*1001*张三", (string)admin.DirectEvent(chooser, "btnSelectUser.Click", new { tpnlUser_checked = "1001#x", tpnlUser_records = picked })["script"]);
+
             string edit = "PMS/PrcureOrderManageInfo.aspx?orderId=" + orderId + "&orderType=0&isSubmit=NOSUBMIT";
             Assert.Contains("已启动审批流程", SiteClient.Messages(admin.DirectMethod(edit, "Submit", new object[] { P2 + "*1001*张三" }, form)));
             Assert.Equal(1, Convert.ToInt32(Scalar("select STATUS from PMS_ORDER where ORDER_ID=@orderId", new { orderId })));
