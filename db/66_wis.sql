@@ -231,6 +231,8 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_ALERTOP',    'WIS', '异常处理',     '异常处理',     '~/WIS/AlertManager.aspx',             0, '', 2, 2, 1, 'admin'),
 ('WIS_NGREASON',   'WIS', '不良原因设置', '不良原因设置', '~/WIS/BadReasonSet.aspx',             0, '', 2, 3, 1, 'admin'),
 ('WIS_CHECKTYPE',  'WIS', '检验项目设置', '检验项目设置', '~/WIS/QualityInspectionSetting.aspx', 0, '', 2, 4, 1, 'admin'),
+('WIS_PARAMETER',  'WIS', '工序检验参数', '工序检验参数', '~/WIS/ParameterSet.aspx',             0, '', 2, 5, 1, 'admin'),
+('WIS_PROCESS',    'WIS', '工艺路线',     '工艺路线',     '~/WIS/ProcessControl.aspx',           0, '', 2, 6, 1, 'admin'),
 ('WIS_BOMVERSION', 'WIS', 'BOM 版本',     'BOM 版本',     '~/WIS/WisBomVersion.aspx',            0, '', 2, 7, 1, 'admin'),
 ('WIS_PPLAN',      'WIS', '生产计划管理', '生产计划管理', '~/WIS/ProductPlan.aspx',              0, '', 2, 9, 1, 'admin');
 

@@ -86,13 +86,14 @@ namespace ALSAREL.Site.WIS
         //操作excel文件
         private void DataOperator(string fileName, string savePath)
         {
-            string strConn = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source =  " + savePath + ";Extended Properties=Excel 8.0";
-            OleDbConnection Conn = new OleDbConnection(strConn);
-            Conn.Open();
-
+            // Sheet1 is read with NPOI (.xls and .xlsx); the first row gives the column names.
             DataSet ds = new DataSet();
-            OleDbDataAdapter cmd = new OleDbDataAdapter("select * from [Sheet1$]", Conn);
-            cmd.Fill(ds);
+            NPOI.SS.UserModel.ISheet sheet = NPOI.SS.UserModel.WorkbookFactory.Create(savePath).GetSheet("Sheet1");
+            DataTable sheetTable = ds.Tables.Add();
+            NPOI.SS.UserModel.DataFormatter formatter = new NPOI.SS.UserModel.DataFormatter();
+            foreach (NPOI.SS.UserModel.ICell head in sheet.GetRow(0)) sheetTable.Columns.Add(formatter.FormatCellValue(head));
+            for (int r = 1; r <= sheet.LastRowNum; r++)
+                if (sheet.GetRow(r) != null) sheetTable.Rows.Add(Enumerable.Range(0, sheetTable.Columns.Count).Select(c => (object)formatter.FormatCellValue(sheet.GetRow(r).GetCell(c))).ToArray());
             DataTable dt = ds.Tables[0];
             DataRow[] drs2 = dt.Select("isnull(工序号,0)<>0");
             foreach (DataRow item in drs2)
@@ -109,7 +110,6 @@ namespace ALSAREL.Site.WIS
             ds.Tables[0].Columns[6].ColumnName = "是否必检|ischeck";
             ds.Tables[0].Columns[7].ColumnName = "是否准备工序|isprepare";
 
-            Conn.Close();
             DataSetOperator(ds, savePath);
         }
 

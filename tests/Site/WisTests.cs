@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting A: alerts, NG reasons, inspection items, BOM versions, production plans (WIS-1 to WIS-4, WIS-7, WIS-9).</summary>
+    /// <summary>Work reporting A: alerts, NG reasons, inspection items, BOM versions, production plans (WIS-1 to WIS-7, WIS-9).</summary>
     public class WisTests
     {
         private const string Wis = "WIS/";
@@ -218,6 +218,58 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(steel, preview);
             admin.DirectEvent(import, "btnImport.Click", new { hdnJson = "[{\"material_id\":\"" + steel + "\",\"single_num\":\"6\"}]" });
             Assert.Equal(product + ">" + steel + ":6", Convert.ToString(DbHelper.Scalar("select concat(parent_id, '>', material_id, ':', single_num) from WIS_bombill where bomver_id=@second", new { second })));
+        }
+
+        [Fact]
+        public void Routing_StepsAreSavedWithTheirStandardTimeCopiedImportedAndDeletedWithTheirFiles()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string product = Material("换热器"), other = Material("筒体"), page = Wis + "ProcessControl.aspx";
+            admin.DirectMethod(page, "GetBomMaterialInfo", new object[] { product });
+            admin.DirectMethod(page, "GetBomMaterialInfo", new object[] { other });
+            Func<string, int> version = m => Convert.ToInt32(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@m", new { m }));
+            int v = version(product), target = version(other);
+            string step = "[{\"bomver_id\":\"" + v + "\",\"material_id\":\"" + product + "\",\"process_code\":\"10\",\"process_name\":\"下料\",\"dept_name\":\"机加车间\",\"hour\":\"1.5\",\"hourunit\":\"小时\",\"ischeck\":\"是\",\"isprepare\":\"否\"}]";
+            admin.DirectMethod(page, "save_click", new object[] { step });
+            DataRow saved = Row("select * from WIS_processbill where bomver_id=@v", new { v });
+            Assert.Equal(new object[] { 5400.0, 1, 0, "WIS_MACHINING" }, new[] { saved["standhour"], saved["ischeck"], saved["isprepare"], saved["dept_id"] });
+            int id = Convert.ToInt32(saved["probill_id"]);
+            admin.DirectEvent(page, "Store3.Sync", new { bomverid = v, action = "Update", data = "[{\"probill_id\":" + id + ",\"process_code\":\"10\",\"process_name\":\"下料\",\"hour\":\"30\",\"hourunit\":\"分钟\",\"ischeck\":0,\"isprepare\":1}]" });
+            Assert.Equal(1800.0, DbHelper.Scalar("select standhour from WIS_processbill where probill_id=@id", new { id }));
+
+            Assert.Equal("ok", (string)admin.DirectMethod(page, "CheckProces", new object[] { target.ToString() })["result"]);
+            admin.DirectMethod(page, "CopyProduce", new object[] { v.ToString(), product, other, target.ToString() });
+            Assert.Equal("no", (string)admin.DirectMethod(page, "CheckProces", new object[] { target.ToString() })["result"]);
+            string import = Wis + "ProcessImport.aspx?BomverId=" + target + "&materialid=" + other;
+            Assert.Contains("装配", (string)Upload(admin, import, "btnUpload", new[] { "序号", "工序号", "工序名称", "工序名描述", "单位工时", "工时单位", "是否必检", "是否准备工序" },
+                new[] { "1", "20", "装配", "总装", "2", "分钟", "是", "否" })["updates"]["gpnlDataDetail"]);
+            admin.DirectEvent(import, "btnImport.Click", new { hdnJson = "[{\"process_code\":\"20\",\"process_name\":\"装配\",\"hour\":\"2\",\"hourunit\":\"分钟\",\"ischeck\":\"1\",\"isprepare\":\"0\"}]" });
+            Assert.Equal("10:下料:1800,20:装配:120", Convert.ToString(DbHelper.Scalar("select group_concat(concat(process_code, ':', process_name, ':', standhour) order by process_code) from WIS_processbill where bomver_id=@target", new { target })));
+
+            admin.DirectEvent(Wis + "ProcessUploadFile.aspx?materialID=" + product + "&probillID=" + id, "SaveInfo.Click", new { Version = "A", IsDefault = "是", DocType = "操作说明" });
+            int file = Convert.ToInt32(DbHelper.Scalar("select prof_id from WIS_processfile where probill_id=@id", new { id }));
+            DbHelper.Execute("insert into DMS_ATTACHMENT (FILE_ID, OBJECT_ID, OBJECT_TYPE, FILE_NAME, FILE_PATH) values (@f, @o, 20, 'a.pdf', 'x')", new { f = Guid.NewGuid().ToString(), o = product + "_probill" + id + "_profid" + file });
+            Assert.Contains("请先删除工序", SiteClient.Messages(admin.DirectEvent(page, "btnDelVersion.Click", null, new { Values = "[{\"bomver_id\":\"" + v + "\"}]" })));
+            admin.DirectMethod(page, "deleteProcess_1", new object[] { "[{\"probill_id\":\"" + id + "\",\"material_id\":\"" + product + "\"}]" }, new { bomverid = v });
+            Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select (select count(*) from WIS_processbill where probill_id=@id) + (select count(*) from WIS_processfile where prof_id=@file) "
+                + "+ (select count(*) from DMS_ATTACHMENT where OBJECT_ID=@o)", new { id, file, o = product + "_probill" + id + "_profid" + file })));
+        }
+
+        [Fact]
+        public void InspectionParameters_OfAStepAreSavedUpdatedAndDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string type = "长度" + Unique(4);
+            DbHelper.Execute("insert into WIS_checktype values (@id, @code, @type)", new { id = Guid.NewGuid().ToString(), code = Unique(4), type });
+            int step = Convert.ToInt32(DbHelper.Scalar("insert into WIS_processbill (bomver_id, process_code, process_name) values (0, '10', '车削'); select last_insert_id();"));
+            string page = Wis + "parameterSetting.aspx?_probillid=" + step + "&process_code=10&process_name=" + Uri.EscapeDataString("车削");
+            Assert.Contains(type, admin.Get(page).Content.ReadAsStringAsync().Result);
+            admin.DirectEvent(page, "btnSave.Click", null, new { Values = "[{\"probill_id\":\"" + step + "\",\"typename\":\"" + type + "\",\"stdvalue\":\"10\",\"big\":\"10.5\",\"small\":\"9.5\",\"unit\":\"mm\"}]" });
+            string ckp = (string)DbHelper.Scalar("select ckp_id from WIS_checkprocess where probill_id=@step", new { step });
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", null, new { Values = "[{\"ckp_id\":\"" + ckp + "\",\"probill_id\":\"" + step + "\",\"typename\":\"" + type + "\",\"big\":\"11\"}]" })));
+            Assert.Equal("11:9.5", Convert.ToString(DbHelper.Scalar("select concat(big, ':', small) from WIS_checkprocess where ckp_id=@ckp", new { ckp })));
+            admin.DirectMethod(page, "Delete", new object[] { ckp });
+            Assert.Null(DbHelper.Scalar("select ckp_id from WIS_checkprocess where ckp_id=@ckp", new { ckp }));
         }
     }
 }

@@ -27,18 +27,18 @@ namespace ALSAREL.Core.Model
         /// <summary>
         /// 上限
         /// </summary>
-        public double big { get; set; }
+        public double? big { get; set; }
 
         /// <summary>
         /// 下限
         /// </summary>
-        public double small { get; set; }
+        public double? small { get; set; }
 
         public string note { get; set; }
 
         /// <summary>
         /// 标准值
         /// </summary>
-        public double stdvalue { get; set; }
+        public double? stdvalue { get; set; }
     }
 }

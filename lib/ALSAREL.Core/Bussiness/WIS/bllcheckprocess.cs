@@ -21,13 +21,14 @@ namespace ALSAREL.Core.Bussiness.WIS
         }
 
         /// <summary>
-        /// 按 ckp_id 新增或修改
+        /// 按 ckp_id 新增或修改（修改时未给出的值保持不变）
         /// </summary>
         public void Save(WIS_checkprocess m)
         {
             DbHelper.Execute("insert into WIS_checkprocess (ckp_id, probill_id, typecode, typename, unit, stdvalue, big, small, note) "
                 + "values (@ckp_id, @probill_id, @typecode, @typename, @unit, @stdvalue, @big, @small, @note) on duplicate key update probill_id=@probill_id, "
-                + "typecode=@typecode, typename=@typename, unit=@unit, stdvalue=@stdvalue, big=@big, small=@small, note=@note", m);
+                + "typecode=ifnull(@typecode,typecode), typename=ifnull(@typename,typename), unit=ifnull(@unit,unit), stdvalue=ifnull(@stdvalue,stdvalue), "
+                + "big=ifnull(@big,big), small=ifnull(@small,small), note=ifnull(@note,note)", m);
         }
     }
 }
