@@ -12,7 +12,6 @@ using ALSAREL.Component.Tools.DotNetUI;
 using DotNetUI = ALSAREL.Component.Tools.DotNetUI;
 using System.Text;
 using System.Data;
-using System.Data.OleDb;
 using System.Web;
 
 namespace ALSAREL.Site.BOM
@@ -92,6 +91,7 @@ namespace ALSAREL.Site.BOM
                 material.MATERIAL_NAME = InDictionary["MATERIAL_NAME"];
                 material.MATERIAL_DSCR = InDictionary["MATERIAL_DSCR"];
                 material.SPEC_DSCR = InDictionary["SPEC_DSCR"];
+                material.TEXTURE_DSCR = InDictionary["TEXTURE_DSCR"];
                 material.UNIT = InDictionary["UNIT"];
                 material.MATERIAL_RESOURCE_DSCR = InDictionary["MATERIAL_RESOURCE_DSCR"];
                 material.MATERIAL_TYPE_DSCR = InDictionary["MATERIAL_TYPE_DSCR"];
@@ -440,15 +440,15 @@ namespace ALSAREL.Site.BOM
             DataSet result = new DataSet();
             try
             {
-                // HDR=YES makes the first sheet row the column headers. IMEX=1 reads mixed-type
-                // columns as text, so codes like 00123 keep their leading zeros.
-                string strConnection = "Provider = Microsoft.Jet.OLEDB.4.0 ; Data Source =  " + savePath + ";Extended Properties='Excel 8.0;HDR=YES;IMEX=1'";
-                OleDbConnection objConnection;
-                objConnection = new OleDbConnection(strConnection);
-                objConnection.Open();
-                // Only a sheet named Sheet1 is read.
-                OleDbDataAdapter objCommand = new OleDbDataAdapter("select * from [Sheet1$]", objConnection);
-                objCommand.Fill(result);
+                // Only a sheet named Sheet1 is read (NPOI: .xls and .xlsx); the first row is taken as
+                // column headings, and cells are read as the text they show, so codes like 00123 keep
+                // their leading zeros.
+                NPOI.SS.UserModel.ISheet sheet = NPOI.SS.UserModel.WorkbookFactory.Create(savePath).GetSheet("Sheet1");
+                DataTable sheetTable = result.Tables.Add();
+                NPOI.SS.UserModel.DataFormatter formatter = new NPOI.SS.UserModel.DataFormatter();
+                for (int c = 0; c < sheet.GetRow(0).LastCellNum; c++) sheetTable.Columns.Add();
+                for (int r = 1; r <= sheet.LastRowNum; r++)
+                    if (sheet.GetRow(r) != null) sheetTable.Rows.Add(Enumerable.Range(0, sheetTable.Columns.Count).Select(c => (object)formatter.FormatCellValue(sheet.GetRow(r).GetCell(c))).ToArray());
 
                 // Columns are renamed by position, not by header text, so the template column
                 // order must match this list. A sheet with fewer than 17 columns throws here and
@@ -470,8 +470,6 @@ namespace ALSAREL.Site.BOM
                 result.Tables[0].Columns[14].ColumnName = "SEQ_NO";
                 result.Tables[0].Columns[15].ColumnName = "ABILITY_NUM";
                 result.Tables[0].Columns[16].ColumnName = "REMARK";
-
-                objConnection.Close();
             }
             catch (Exception)
             {

@@ -144,8 +144,7 @@ namespace ALSAREL.Site.BOM
                 if (Remark.Value == null) model.REMARK = ""; else model.REMARK = Remark.Value.ToString();
                 if (Unit.Value == null) model.UNIT = ""; else model.UNIT = Unit.Value.ToString();
                 var list = _bllMaterial.GetMaterialByMaterialNameAll(model.MATERIAL_NAME);
-                // When no material with this name exists yet, nothing is added, and the bill keeps
-                // the fresh Guid set above as its MATERIAL_ID.
+                // When no material with this name exists yet, the new variant is added.
                 if (list.Count > 0)
                 {
                     // A match needs both SPEC_DSCR and TEXTURE_DSCR equal, so the same text split
@@ -162,6 +161,8 @@ namespace ALSAREL.Site.BOM
                         model.MATERIAL_ID = _bllMaterial.AddMaterialForAttri(model);
                     }
                 }
+                else
+                    model.MATERIAL_ID = _bllMaterial.AddMaterialForAttri(model);
                 modelBill.MATERIAL_ID = model.MATERIAL_ID;
                 modelBill.MATERIAL_NAME = model.MATERIAL_NAME;
                 modelBill.INSTOCK_FLAG = Convert.ToDecimal(model.INSTOCK_FLAG);

@@ -240,5 +240,162 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("切割(数控切割)", admin.Get(Bom + "SelectProcess.aspx").Content.ReadAsStringAsync().Result);
             Assert.Contains("BCP-001", admin.Get(Bom + "SelectProcess.aspx?IsVirtual=1").Content.ReadAsStringAsync().Result);
         }
+        private static Dictionary<string, string> Form(params string[] pairs)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
+        [Fact]
+        public void MaterialImport_TemplateUploadCheckAndImport()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string Page = Bom + "MaterialListimport.aspx";
+            string location = admin.Location(Bom + "DownLoad.aspx?type=meterial");
+            Assert.Equal("/Download/物料导入模板.xls", System.Text.Encoding.UTF8.GetString(System.Text.Encoding.GetEncoding("ISO-8859-1").GetBytes(location)));
+            string template = System.IO.Path.Combine(SiteClient.Root, "Download", "物料导入模板.xls");
+            MultipartFormDataContent upload = new MultipartFormDataContent();
+            upload.Add(new StringContent(""), "__EVENTTARGET");
+            upload.Add(new StringContent("btnUpload.Upload"), "__DirectEvent");
+            upload.Add(new ByteArrayContent(System.IO.File.ReadAllBytes(template)), "fufDevice", "template.xls");
+            HttpClient http = new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(SiteClient.Url) };
+            string preview = JObject.Parse(http.PostAsync(Page, upload).Result.Content.ReadAsStringAsync().Result)["updates"]["gpnlDataDetail"].ToString();
+            Assert.Contains("IMP-001", preview);
+
+            string id = NewId("T-");
+            string rows = "[{\"MATERIAL_ID\":\"" + id + "\",\"MATERIAL_NAME\":\"导入钢板\",\"MATERIAL_DSCR\":\"\",\"TEXTURE_DSCR\":\"Q235B\",\"SPEC_DSCR\":\"10mm\",\"UNIT\":\"张\","
+                + "\"MATERIAL_RESOURCE_DSCR\":\"采购\",\"MATERIAL_TYPE_DSCR\":\"原材料\",\"MATERIAL_SORT_DSCR\":\"钢板\",\"MATERIAL_STATUS_DSCR\":\"启用\",\"Warehouse_name\":\"原材料库\","
+                + "\"Inventory_min\":\"0\",\"Inventory_max\":\"100\",\"INSTOCK_FLAG\":\"在库\",\"SEQ_NO\":\"1\",\"ABILITY_NUM\":\"\",\"REMARK\":\"\"}]";
+            try
+            {
+                Assert.Contains("校验成功", SiteClient.Messages(admin.Post(Page, Form("__DirectEvent", "btnCheck.Click", "hdnJson", rows))));
+                Assert.Contains("导入成功", SiteClient.Messages(admin.Post(Page, Form("__DirectEvent", "btnImport.Click", "hdnJson", rows))));
+                System.Data.DataRow m = DbHelper.Query("select * from BOM_MATERIAL where MATERIAL_ID=@id", new { id }).Rows[0];
+                Assert.Equal(new object[] { "Q235B", "100101", 1, "1" }, new[] { m["TEXTURE_DSCR"], m["MATERIAL_SORT"], m["Warehouse_id"], m["MATERIAL_RESOURCE"] });
+                Assert.Contains("已存在", admin.Post(Page, Form("__DirectEvent", "btnImport.Click", "hdnJson", rows))["updates"]["pnlImportMsg"].ToString());
+            }
+            finally
+            {
+                DbHelper.Execute("delete from BOM_MATERIAL where MATERIAL_ID=@id", new { id });
+            }
+        }
+
+        [Fact]
+        public void SortAttributes_ComposeACodeFromTheChosenValuesAndAddTheMaterial()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string Page = Bom + "MaterialSortAttriList.aspx?SortID=100101";
+            Assert.Contains("6叒6mm", admin.Get(Page).Content.ReadAsStringAsync().Result);
+            JObject query = admin.Post(Page, Form("__DirectEvent", "btnQuery.Click", "hdnJson", "{\"$STANDARD\":\"GB叒GB/T 9119\",\"SPEC1\":\"8叒8mm\",\"TEXTURE1\":\"304叒不锈钢304\"}"));
+            Assert.Contains("value=\"GB_8_304\"", query["updates"]["Container"].ToString());
+            string flange = admin.Post(Bom + "MaterialSortAttriList.aspx?SortID=100102", Form("__DirectEvent", "btnQuery.Click",
+                "hdnJson", "{\"$STANDARD\":\"GB\",\"SPEC1\":\"PL\",\"SPEC2\":\"PN16\",\"SPEC3\":\"DN100\",\"SPEC4\":\"RF\"}"))["updates"]["Container"].ToString();
+            Assert.Contains("FL_220.00×23.00", flange);
+            Assert.Contains("没有查询到相关物料信息", SiteClient.Messages(admin.Post(Bom + "MaterialSortAttriList.aspx?SortID=100102", Form("__DirectEvent", "btnQuery.Click",
+                "hdnJson", "{\"$STANDARD\":\"GB\",\"SPEC1\":\"PL\",\"SPEC2\":\"PN16\",\"SPEC3\":\"DN200\",\"SPEC4\":\"RF\"}"))));
+            try
+            {
+                admin.DirectMethod(Page, "AddMaterial", new object[] { "[{\"SPEC1\":\"8mm\",\"TEXTURE1\":\"不锈钢304\"}]", "GB_8_304" });
+                Assert.Equal("8mm", (string)DbHelper.Scalar("select SPEC_DSCR from BOM_MATERIAL where MATERIAL_ID='GB_8_304'"));
+                Assert.Contains("已经存在", SiteClient.Messages(admin.DirectMethod(Page, "AddMaterial", new object[] { "[{\"SPEC1\":\"8mm\"}]", "GB_8_304" })));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from BOM_MATERIAL where MATERIAL_ID='GB_8_304'");
+            }
+        }
+
+        [Fact]
+        public void AttributeTree_LoadsTheNextLevelWithJoinedCodes()
+        {
+            JArray level = JArray.Parse((string)SiteClient.SignedIn("admin", "admin123").DirectMethod(Bom + "MaterialSortAttriTree.aspx?SortID=100101", "NodeLoad",
+                new object[] { "1", "V_STD_GB", "GB_GB", "GB/T", "GB", "GB/T", "1", "", "$STANDARD", "100101", "" })["result"]);
+            Assert.Equal(new[] { "GB_GB_6", "GB_GB_8" }, level.Select(n => (string)n["VALUE_NAME"]));
+            Assert.Equal("GB/T+6mm", (string)level[0]["VALUE_DSCR"]);
+        }
+
+        [Fact]
+        public void MaterialOptions_CreateVariantsAndChooseThemForADesignLine()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string name = NewId("选项"), line = NewId("L");
+            string[] combos = { "FigureNumber", "Standard", "Spec1", "Spec2", "Spec3", "Spec4", "Spec5", "Spec6", "Spec7", "Spec8", "Spec9", "Spec10", "Texture1", "Texture2", "Texture3", "Texture4", "Texture5", "Remark", "Unit" };
+            Func<string, string, Dictionary<string, string>> choose = (spec, method) =>
+            {
+                Dictionary<string, string> f = combos.ToDictionary(c => c, c => c == "Spec1" ? spec : "");
+                f["wucMaterial"] = name;
+                f["__DirectMethod"] = method;
+                f["__DirectArgs"] = "[]";
+                return f;
+            };
+            try
+            {
+                JObject created = admin.Post(Bom + "Material.aspx", Form("__DirectMethod", "AddAttri", "__DirectArgs", "[]", "AddType", "M", "tfdName", name, "tfdSeq", "1", "tfdUnit", "个"));
+                Assert.StartsWith("/BOM/Material.aspx?MaterialID=", (string)created["redirect"]);
+                admin.Post(Bom + "Material.aspx", Form("__DirectMethod", "AddAttri", "__DirectArgs", "[]", "AddType", "Spec1", "wucMaterial", name, "tfdName", "M12", "tfdSeq", "1"));
+                Assert.Contains("物料已生成", SiteClient.Messages(admin.Post(Bom + "Material.aspx", choose("M12", "CreateMaterial"))));
+                Assert.Contains("已经存在", SiteClient.Messages(admin.Post(Bom + "Material.aspx", choose("M12", "CreateMaterial"))));
+                Assert.Equal(1, Count("select count(*) from BOM_MATERIAL where MATERIAL_NAME=@name and SPEC_DSCR='M12' and INSTOCK_FLAG=1", new { name }));
+
+                DbHelper.Execute("insert into MMS_ORDER_BILL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME) values (@line, 'NONE', 'X', @name)", new { line, name });
+                Dictionary<string, string> pick = choose("M16", null);
+                pick.Remove("__DirectMethod");
+                pick.Remove("__DirectArgs");
+                pick["__DirectEvent"] = "btnQuery.Click";
+                pick["NumNfd"] = "3";
+                DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID) values ('NONE', 'NONE') on duplicate key update ORDER_ID='NONE'");
+                Assert.Contains("ReplaceMaterial('" + line + "')", (string)admin.Post(Bom + "_2MaterialAttri.aspx?PID=" + line, pick)["script"]);
+                string material = (string)DbHelper.Scalar("select MATERIAL_ID from MMS_ORDER_BILL where P_ID=@line", new { line });
+                Assert.Equal("M16", (string)DbHelper.Scalar("select SPEC_DSCR from BOM_MATERIAL where MATERIAL_ID=@material", new { material }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from MMS_ORDER_BILL where P_ID=@line", new { line });
+                DbHelper.Execute("delete from BOM_MATERIAL_ATTRI where MATERIAL_NAME=@name", new { name });
+                DbHelper.Execute("delete from BOM_MATERIAL where MATERIAL_NAME=@name", new { name });
+            }
+        }
+
+        [Fact]
+        public void MaterialSpilt_SplitsAPieceAndMergesPiecesBack()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string spec = NewId("Φ"), source = spec + "^6000";
+            bllMaterial materials = new bllMaterial();
+            const string Page = Bom + "MaterialSpilt.aspx";
+            try
+            {
+                materials.SaveMaterial(new ALSAREL.Core.Model.BOM_MATERIAL { MATERIAL_ID = source, MATERIAL_NAME = "圆钢", SPEC_DSCR = spec, MATERIAL_LENGTH = "6000" });
+                materials.UpdateStock(source, 3, "");
+                admin.DirectMethod(Page, "btnSpiltSave_Click", new object[] { source, "{\"SpiltStock\":\"1\",\"SpiltNum1\":\"2000\",\"SpiltNum2\":\"4000\"}" }, new { wucMaterial = source, SpiltStock = "1" });
+                Assert.Equal(2.0, materials.GetMaterialInventory(source).INVENTORY_NUM);
+                Assert.Equal("2000", materials.GetMaterial(spec + "^2000").MATERIAL_LENGTH);
+                JObject read = admin.DirectEvent(Page, "Store.Read", new { wucMaterial = source });
+                Assert.Equal(3, read["data"].Count());
+
+                admin.DirectMethod(Page, "btnMerge_Click", new object[] { "[{\"MATERIAL_ID\":\"" + spec + "^2000\",\"MATERIAL_LENGTH\":\"2000\"},{\"MATERIAL_ID\":\"" + spec + "^4000\",\"MATERIAL_LENGTH\":\"4000\"}]" }, new { wucMaterial = source });
+                Assert.Equal("2000+4000", materials.GetMaterial(spec + "^6000_1").REMARK);
+                Assert.Null(materials.GetMaterial(spec + "^2000"));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WMS_INVENTORY where SPEC_DSCR=@spec or MATERIAL_ID like concat(@spec, '%')", new { spec });
+                DbHelper.Execute("delete from BOM_MATERIAL where SPEC_DSCR=@spec", new { spec });
+            }
+        }
+
+        [Fact]
+        public void NextStepUsers_TreeOfTheNextStepAndTheCheckedUsersHandedBack()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = Bom + "NextStepUsersSelect.aspx?ProcessGUID=ace5b7dd-88b5-4713-8974-5fde59285641&ActivityGUID=35f3538d-a05c-4cdc-813b-b7617018b6b4";
+            JToken step = JArray.Parse((string)admin.DirectMethod(page, "refleshtpnlUser", null)["result"])[0]["children"][0];
+            Assert.Equal("仓库发货", (string)step["text"]);
+            JToken user = step["children"][0];
+            JObject answer = admin.Post(page, Form("__DirectEvent", "btnSelectUser.Click", "tpnlUser_checked", (string)user["id"],
+                "tpnlUser_records", new JArray(user).ToString()));
+            Assert.Equal("RefleshParent(\"4fd85e2d-b636-496d-91c8-9984d828267e*" + ((string)user["id"]).Split('#')[0] + "*" + (string)user["name"] + "\");\n", (string)answer["script"]);
+        }
     }
 }
