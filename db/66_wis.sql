@@ -234,7 +234,10 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_PARAMETER',  'WIS', '工序检验参数', '工序检验参数', '~/WIS/ParameterSet.aspx',             0, '', 2, 5, 1, 'admin'),
 ('WIS_PROCESS',    'WIS', '工艺路线',     '工艺路线',     '~/WIS/ProcessControl.aspx',           0, '', 2, 6, 1, 'admin'),
 ('WIS_BOMVERSION', 'WIS', 'BOM 版本',     'BOM 版本',     '~/WIS/WisBomVersion.aspx',            0, '', 2, 7, 1, 'admin'),
-('WIS_PPLAN',      'WIS', '生产计划管理', '生产计划管理', '~/WIS/ProductPlan.aspx',              0, '', 2, 9, 1, 'admin');
+('WIS_BOMDOC',     'WIS', '产品图档',     '产品图档',     '~/WIS/UploadBomDoc.aspx',             0, '', 2, 8, 1, 'admin'),
+('WIS_ARCHIVES',   'WIS', '产品档案',     '产品档案',     '~/WIS/UploadArchives.aspx',           0, '', 2, 8, 1, 'admin'),
+('WIS_PPLAN',      'WIS', '生产计划管理', '生产计划管理', '~/WIS/ProductPlan.aspx',              0, '', 2, 9, 1, 'admin'),
+('WIS_WHOLESET',   'WIS', '齐套率',       '齐套率',       '~/WIS/ProductWholeSetRatio.aspx',     0, '', 2, 10, 1, 'admin');
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, SOURCE_CONTROL_ID, CREATE_USERID)
 SELECT CONCAT(m.MENU_ID, '_', c.CONTROL_CODE), m.MENU_ID, c.CONTROL_NAME, c.CONTROL_NAME, c.CONTROL_ACTION, 0, c.CONTROL_IMG, 3, c.SEQ, 1, c.CONTROL_ID, 'admin'

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting A: alerts, NG reasons, inspection items, BOM versions, production plans (WIS-1 to WIS-7, WIS-9).</summary>
+    /// <summary>Work reporting A: alerts, NG reasons, inspection items, BOM versions, production plans (WIS-1 to WIS-10).</summary>
     public class WisTests
     {
         private const string Wis = "WIS/";
@@ -270,6 +270,57 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("11:9.5", Convert.ToString(DbHelper.Scalar("select concat(big, ':', small) from WIS_checkprocess where ckp_id=@ckp", new { ckp })));
             admin.DirectMethod(page, "Delete", new object[] { ckp });
             Assert.Null(DbHelper.Scalar("select ckp_id from WIS_checkprocess where ckp_id=@ckp", new { ckp }));
+        }
+
+        [Fact]
+        public void ProductDocuments_OneDefaultPerTypeAndDeletedWithTheirFiles()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string product = Material("换热器", "成品"), edit = Wis + "UploadBomDocEdit.aspx?ID=" + product;
+            Assert.Contains(product, admin.Get(Wis + "UploadBomDoc.aspx").Content.ReadAsStringAsync().Result);
+            int next = Convert.ToInt32(DbHelper.Scalar("select AUTO_INCREMENT from information_schema.TABLES where TABLE_SCHEMA=database() and TABLE_NAME='WIS_productfile'"));
+            Assert.Contains("value=\"" + product + "_No" + next + "\"", admin.Get(edit).Content.ReadAsStringAsync().Result);
+            admin.DirectEvent(edit, "SaveInfo.Click", new { Version = "A", IsDefault = "是", DocType = "产品图档" });
+            admin.DirectEvent(edit, "SaveInfo.Click", new { Version = "B", IsDefault = "是", DocType = "产品图档" });
+            Func<string> files = () => string.Join(",", DbHelper.Query("select concat(version, typeid, isdefault) from WIS_productfile where material_id=@product order by pf_id", new { product }).Rows.Cast<DataRow>().Select(r => r[0]));
+            Assert.Equal("A10,B11", files());
+            int first = Convert.ToInt32(DbHelper.Scalar("select min(pf_id) from WIS_productfile where material_id=@product", new { product }));
+            Assert.Equal(next, first);
+            admin.DirectEvent(Wis + "UploadBomDocEdit1.aspx?ID=" + product + "&pfid=" + first, "SaveInfo.Click", new { Version = "A2", IsDefault = "是", DocType = "检验说明" });
+            Assert.Equal("A231,B11", files());
+
+            DbHelper.Execute("insert into DMS_ATTACHMENT (FILE_ID, OBJECT_ID, OBJECT_TYPE, FILE_NAME, FILE_PATH) values (@f, @o, 10, 'a.pdf', 'x')", new { f = Guid.NewGuid().ToString(), o = product + "_No" + first });
+            Assert.Contains("删除成功", SiteClient.Messages(admin.DirectEvent(Wis + "UploadBomDoc.aspx", "deletedoc.Click", new { Materialid = product }, new { pfid = first.ToString() })));
+            Assert.Equal("B11", files());
+            Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select count(*) from DMS_ATTACHMENT where OBJECT_ID=@o", new { o = product + "_No" + first })));
+        }
+
+        [Fact]
+        public void WholeSetRatio_ExplodesTheBomCreatesPlansAndExportsThePurchaseList()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string product = Material("换热器", "成品"), part = Material("筒体"), steel = Material("钢板", "原材料", "采购"), page = Wis + "ProductWholeSetRatio.aspx";
+            int v = Convert.ToInt32(DbHelper.Scalar("insert into WIS_bomversion (material_id, version, isdefault) values (@product, '1.0', 1), (@part, '1.0', 1); select last_insert_id();", new { product, part }));
+            DbHelper.Execute("insert into WIS_bombill (bomver_id, parent_id, material_id, single_num) values (@v, @product, @part, 2), (@v2, @part, @steel, 3)", new { v, v2 = v + 1, product, part, steel });
+            Assert.Contains(product, admin.Get(Wis + "BomMaterialVersionList.aspx").Content.ReadAsStringAsync().Result);
+
+            JArray first = JArray.Parse((string)admin.DirectMethod(page, "getJsonForTable", new object[] { "[{\"materialId\":\"" + product + "\",\"planNum\":\"5\"}]" }, new { currentBomLevel = "1", currentVerid = v })["result"][0]);
+            Assert.Equal(new[] { product + "=5", part + "=2" }, first.Select(r => (string)(r["key"] ?? r["material_id"]) + "=" + (string)(r["value"] ?? r["single_num"])));
+            JArray second = JArray.Parse((string)admin.DirectMethod(page, "getJsonForTable", new object[] { "[{\"materialId\":\"" + part + "\",\"planNum\":\"6\"},{\"materialId\":\"" + part + "\",\"planNum\":\"4\"}]" }, new { currentBomLevel = "2" })["result"][0]);
+            Assert.Equal(new[] { part + "=10", steel + "=3" }, second.Select(r => (string)(r["key"] ?? r["material_id"]) + "=" + (string)(r["value"] ?? r["single_num"])));
+            JToken whole = admin.DirectMethod(page, "getWholeTableJson", new object[] { "[{\"materialId\":\"" + part + "\",\"planNum\":\"10\"},{\"materialId\":\"" + steel + "\",\"planNum\":\"30\"}]" })["result"];
+            Assert.Equal(part, (string)JArray.Parse((string)whole[0]).Single()["MATERIAL_ID"]);
+            string bought = (string)whole[1];
+            Assert.Equal("30", (string)JArray.Parse(bought).Single()["planNum"]);
+
+            admin.DirectMethod(page, "insertPlan", new object[] { "[{\"MATERIAL_ID\":\"" + part + "\",\"planNum\":\"10\"}]" }, new { planStart = "2026-12-20", planEnd = "2026-12-30", productHouose = "WIS_ASSEMBLY" });
+            DataRow plan = Row("select * from WIS_pplan where jh_material_id=@part", new { part });
+            Assert.Equal(new object[] { 10, "WIS_ASSEMBLY", "\\", 1 }, new[] { plan["pplan_num"], plan["org_id"], plan["xs_code"], plan["typeid"] });
+            Assert.StartsWith("JH", (string)plan["pplan_code"]);
+
+            HttpResponseMessage file = admin.Raw(page, new { __DirectEvent = "Button1.Click", jsonStrTmp2 = bought });
+            ISheet sheet = new HSSFWorkbook(file.Content.ReadAsStreamAsync().Result).GetSheet("采购计划表");
+            Assert.Equal(new[] { steel, "钢板", "30" }, new[] { 0, 1, 5 }.Select(c => sheet.GetRow(1).GetCell(c).StringCellValue));
         }
     }
 }

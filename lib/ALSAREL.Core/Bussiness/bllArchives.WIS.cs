@@ -18,9 +18,12 @@ namespace ALSAREL.Core.Bussiness
             return DbHelper.ToList<BOM_MATERIAL>(DbHelper.Query("select * from BOM_MATERIAL order by MATERIAL_ID"));
         }
 
+        /// <summary>
+        /// 已分配的最大ID（下一条记录的ID为其加 1，删除过的ID不再使用）
+        /// </summary>
         public int getCurrentMaxId()
         {
-            return Convert.ToInt32(DbHelper.Scalar("select ifnull(max(pf_id),0) from WIS_productfile"));
+            return Convert.ToInt32(DbHelper.Scalar("select AUTO_INCREMENT - 1 from information_schema.TABLES where TABLE_SCHEMA=database() and TABLE_NAME='WIS_productfile'"));
         }
 
         /// <summary>

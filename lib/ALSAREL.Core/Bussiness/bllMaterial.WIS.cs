@@ -29,6 +29,16 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
+        /// 有 BOM 版本的物料，每个版本一行（含当前库存）
+        /// </summary>
+        public DataTable GetBomMaterialversionList()
+        {
+            return DbHelper.Query("select m.MATERIAL_ID, m.MATERIAL_NAME, m.SPEC_DSCR, m.MATERIAL_TYPE_DSCR, m.MATERIAL_SORT_DSCR, m.MATERIAL_RESOURCE_DSCR, v.bomver_id, v.version, "
+                + "(select ifnull(cast(sum(i.AMOUNT) as signed),0) from WMS_INVENTORY i where i.MATERIAL_ID=m.MATERIAL_ID and i.INSTOCK_FLAG=1) as INVENTORY_NUM "
+                + "from WIS_bomversion v join BOM_MATERIAL m on m.MATERIAL_ID=v.material_id order by m.MATERIAL_ID, v.version");
+        }
+
+        /// <summary>
         /// 自制物料
         /// </summary>
         public List<BOM_MATERIAL> GetSelfmadeMateID()

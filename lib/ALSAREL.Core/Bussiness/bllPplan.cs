@@ -27,8 +27,13 @@ namespace ALSAREL.Core.Bussiness
             return DbHelper.First<WIS_pplan>(DbHelper.Query("select * from WIS_pplan where pplan_code=@code", new { code }));
         }
 
+        /// <summary>
+        /// 新增计划；没有计划号时（齐套率生成的计划）按日期和顺序号编一个
+        /// </summary>
         public int saveNewPplan(WIS_pplan m)
         {
+            if (string.IsNullOrEmpty(m.pplan_code))
+                m.pplan_code = "JH" + DateTime.Now.ToString("yyyyMMdd") + Convert.ToInt32(DbHelper.Scalar("select ifnull(max(pplan_id),0)+1 from WIS_pplan")).ToString("D4");
             return DbHelper.Insert("WIS_pplan", m);
         }
 

@@ -31,9 +31,12 @@ namespace ALSAREL.Core.Bussiness
             return DbHelper.Insert("WIS_processfile", m) > 0;
         }
 
+        /// <summary>
+        /// 已分配的最大ID（下一条记录的ID为其加 1，删除过的ID不再使用）
+        /// </summary>
         public int getCurrentMaxId()
         {
-            return Convert.ToInt32(DbHelper.Scalar("select ifnull(max(prof_id),0) from WIS_processfile"));
+            return Convert.ToInt32(DbHelper.Scalar("select AUTO_INCREMENT - 1 from information_schema.TABLES where TABLE_SCHEMA=database() and TABLE_NAME='WIS_processfile'"));
         }
 
         public int SaveEdit(WIS_processfile m)
