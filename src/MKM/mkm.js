@@ -18,7 +18,7 @@ function syncStore(storeId, action, records) { return Ext.net.post({ __DirectEve
 function popup(url) { var f = document.getElementById('popup'); f.src = url; f.style.display = ''; }
 App.topWindow = { close: function () { var f = document.getElementById('popup'); f.style.display = 'none'; f.src = 'about:blank'; if (window.onPopupClosed) onPopupClosed(); } };
 function subPage(url, menuId) { return url + (url.indexOf('?') < 0 ? '?' : '&') + 'ID=' + encodeURIComponent(menuId || ''); }
-// 流程图：查看流程实例的步骤
-function ViewProcess(id) { if (id && typeof id == 'object') id = id.PROCESSINSTANCEID; if (!id) return; popup('../../MKM/OrderReceive/ProcessView.aspx?ProcessInstanceID=' + id); }
+// 流程图：流程实例的各步骤与办理记录
+function ViewProcess(id) { if (id && typeof id == 'object') id = id.PROCESSINSTANCEID; if (!id) return; popup('../ProcessView.ashx?ProcessInstanceID=' + id); }
 // 表单值写成对象（name 为控件ID）
 function formValues(ids) { var o = {}; ids.forEach(function (id) { var e = document.forms[0].elements[id]; o[id] = e ? e.value : ''; }); return o; }

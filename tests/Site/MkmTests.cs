@@ -118,6 +118,7 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(1, new bllMarketOrder().GetOne(id).START_FLAG);
             JObject view = admin.DirectEvent("MKM/OrderReceive/OrderList.aspx", "gpnlRecentOrder.DesignCommand", null, new { commandName = "DesignCommand", orderId = id });
             Assert.Contains("ViewProcess('" + Instance(bllOrderDesignProcess.OrderDesignProcessId, id) + "')", (string)view["script"]);
+            Assert.Contains("x-current\" style=\"border:2px solid #d33;padding:2px 6px\">方案设计", admin.Get("MKM/ProcessView.ashx?ProcessInstanceID=" + Instance(bllOrderDesignProcess.OrderDesignProcessId, id)).Content.ReadAsStringAsync().Result);
         }
 
         [Fact]

@@ -200,11 +200,11 @@ namespace ALSAREL.Core.Bussiness.MKM
         }
 
         /// <summary>
-        /// 产品选择：库存中的物料
+        /// 产品选择：自制物料（MATERIAL_RESOURCE 3）
         /// </summary>
         public DataTable GetProductsForSelect()
         {
-            return DbHelper.Query("select MATERIAL_ID, max(MATERIAL_NAME) as MATERIAL_NAME, max(SPEC_DSCR) as MATERIAL_DSCR from WMS_INVENTORY group by MATERIAL_ID order by MATERIAL_ID");
+            return DbHelper.Query("select MATERIAL_ID, MATERIAL_NAME, MATERIAL_DSCR from BOM_MATERIAL where MATERIAL_RESOURCE='3' order by MATERIAL_ID");
         }
 
         #endregion
@@ -242,11 +242,11 @@ namespace ALSAREL.Core.Bussiness.MKM
         }
 
         /// <summary>
-        /// 备件选择：库存中的物料
+        /// 备件选择：全部物料
         /// </summary>
-        public DataTable GetAccessoriesForSelect()
+        public List<BOM_MATERIAL> GetAccessoriesForSelect()
         {
-            return DbHelper.Query("select MATERIAL_ID, max(MATERIAL_NAME) as MATERIAL_NAME, max(SPEC_DSCR) as SPEC_DSCR, sum(AMOUNT) as AMOUNT from WMS_INVENTORY group by MATERIAL_ID order by MATERIAL_ID");
+            return new bllMaterial().GetMaterialList();
         }
 
         #endregion
