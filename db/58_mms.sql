@@ -139,12 +139,16 @@ INSERT IGNORE INTO BOM_SECTION (SECTION_ID, SECTION_NAME, SECTION_DSCR, CREATE_U
 -- 菜单
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
 ('MMS',              '100000', '生产管理', '生产管理', '', 0, '', 1, 40, 1, 'admin'),
+('MMS_DESIGN',       'MMS', '工艺设计', '工艺设计', '~/MMS/TechnologyDesign.aspx', 0, '', 2, 0, 1, 'admin'),
+('MMS_TASK',         'MMS', '任务拆分', '任务拆分', '~/MMS/TaskSplit.aspx',        0, '', 2, 1, 1, 'admin'),
 ('MMS_SCHEDULE',     'MMS', '任务排产', '任务排产', '~/MMS/TaskShowSchedule.aspx', 0, '', 2, 1, 1, 'admin'),
 ('MMS_GANTT',        'MMS', '排产下达', '排产下达', '~/MMS/TaskGantt.aspx',        0, '', 2, 2, 1, 'admin'),
 ('MMS_SHOWGANTT',    'MMS', '排产查看', '排产查看', '~/MMS/TaskShowGantt.aspx',    0, '', 2, 3, 1, 'admin'),
 ('MMS_ACCEPT',       'MMS', '任务接受', '任务接受', '~/MMS/ManufactureOrder.aspx', 0, '', 2, 4, 1, 'admin'),
 ('MMS_APPOINT',      'MMS', '物料预约', '物料预约', '~/MMS/MaterialAppoint.aspx',  0, '', 2, 5, 1, 'admin'),
-('MMS_REGISTER',     'MMS', '工序登记', '工序登记', '~/MMS/ProcessRegister.aspx',  0, '', 2, 6, 1, 'admin');
+('MMS_REGISTER',     'MMS', '工序登记', '工序登记', '~/MMS/ProcessRegister.aspx',  0, '', 2, 6, 1, 'admin'),
+('MMS_ORDERS',       'MMS', '近期订单', '近期订单', '~/MMS/OrderList.aspx',        0, '', 2, 8, 1, 'admin'),
+('MMS_VIEWPROCESS',  'MMS', '订单流程', '订单流程', '~/MMS/ViewProcess.aspx',      0, '', 2, 9, 1, 'admin');
 
 -- 示例任务：两个处于拆分排产（J2）的任务及其生产流程实例，第一个带两道工序
 -- （工序设计挂在订单行 L2026001 的清单行 BL2026001 上，任务复制一份）

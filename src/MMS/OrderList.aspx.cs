@@ -1,7 +1,6 @@
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.MKM;
-using ALSAREL.Core.Common;
 using ALSAREL.Core.Model;
 using Ext.Net;
 using System;

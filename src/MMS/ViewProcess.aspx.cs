@@ -1,6 +1,5 @@
 namespace ALSAREL.Site.MMS
 {
-    using ALSAREL.Component.Tools.JSON;
     using ALSAREL.Core.Bussiness;
     using ALSAREL.Core.Bussiness.MKM;
     using ALSAREL.Core.Bussiness.WFS;

@@ -41,10 +41,15 @@ namespace Ext.Net
         public string Name { get; set; }
     }
 
-    /// <summary>Holds records; DataBind reads DataSource (DataTable, list of objects or dictionaries).</summary>
-    public partial class Store : Component
+    /// <summary>The stores' base: holds the DataSource that DataBind reads.</summary>
+    public partial class StoreBase : Component
     {
         public object DataSource { get; set; }
+    }
+
+    /// <summary>Holds records; DataBind reads DataSource (DataTable, list of objects or dictionaries).</summary>
+    public partial class Store : StoreBase
+    {
         public List<Dictionary<string, object>> Records { get; } = new List<Dictionary<string, object>>();
         public List<ModelField> Fields { get; } = new List<ModelField>();
 

@@ -3,8 +3,10 @@ using System.Collections.Generic;
 using System.Linq;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Bussiness.MMS;
+using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Core.Model;
 using Newtonsoft.Json.Linq;
+using PeltaroWf.Engine.Service;
 using Xunit;
 
 namespace ALSAREL.Tests.Site
@@ -126,6 +128,27 @@ namespace ALSAREL.Tests.Site
             DbHelper.Execute("insert into PMS_DEMAND (DEMAND_ID, BATCH_CODE, MATERIAL_ID, MATERIAL_NAME, DEMAND_NUM) values (@batch, @batch, 'GB_6_Q235', '钢板', 4)", new { batch });
             JObject read = admin.DirectEvent("MMS/TaskPurchase.aspx?ORDERS=" + batch + ",X", "sreOrder.Read");
             Assert.Equal("钢板", (string)read["data"].Single()["MATERIAL_NAME"]);
+        }
+
+        [Fact]
+        public void DesignedOrderIsSentBackToDesign_OverviewsListIt()
+        {
+            string order = "SO" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, BATCH_CODE, PROJECT_NAME, STATUS, CREATE_DATE, START_FLAG) values (@order, @order, '换热器项目', '1', now(), 2)", new { order });
+            WorkflowService engine = new WorkflowService();
+            engine.StartProcess(Guid.Parse(bllMainProcess.ProcessId), order, "订单", "0", "系统管理员", null);
+            engine.StartProcess(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), order, "设计", "0", "系统管理员", null);
+            Assert.Equal("", new bllMainProcess().RunMainProcess(order, 0, "G").Message);
+            Func<string, string[]> orders = store => admin.DirectEvent("MMS/TechnologyDesign.aspx", store + ".Read")["data"].Select(r => (string)r["ORDER_ID"]).ToArray();
+            Assert.Contains(order, orders("sreDesignedOrder"));
+            admin.DirectMethod("MMS/TechnologyDesign.aspx", "UnDesign", new object[] { order });
+            Assert.Contains(order, orders("sreUnDesignedOrder"));
+            Assert.DoesNotContain(order, orders("sreDesignedOrder"));
+
+            var range = new { dfdStart = DateTime.Today.ToString("yyyy-MM-dd"), dfdEnd = DateTime.Today.ToString("yyyy-MM-dd") };
+            Assert.Contains(order, admin.DirectEvent("MMS/OrderList.aspx", "sreRecentOrder.Read", range)["data"].Select(r => (string)r["ORDER_ID"]));
+            string id = engine.GetProcessInstance(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), order).ID.ToString();
+            Assert.StartsWith("ViewProcess('" + id + "');", (string)admin.DirectEvent("MMS/ViewProcess.aspx", "gpnlRecentOrder.Design", range, new { commandName = "Design", orderId = order })["script"]);
         }
     }
 }

@@ -250,5 +250,15 @@ namespace ALSAREL.Core.Bussiness.MKM
         }
 
         #endregion
+
+        /// <summary>
+        /// 生产侧的近期订单：[start, end) 内录入、工号 userNum 在其订单主流程中办理过的订单
+        /// </summary>
+        public DataTable GetMmsRecentOrder(DateTime start, DateTime end, string userNum)
+        {
+            return DbHelper.Query("select o.* from MKM_ORDER o where o.CREATE_DATE>=@START and o.CREATE_DATE<@END and exists (select 1 from WfProcessInstance p"
+                + " join WfActivityInstance a on a.ProcessInstanceID=p.ID where p.ProcessGUID=@GUID and p.RecordGUID=o.ORDER_ID and a.EndedByUserID=@USER) order by o.CREATE_DATE desc",
+                new { START = start, END = end, GUID = ALSAREL.Core.Bussiness.WFS.bllMainProcess.ProcessId, USER = userNum });
+        }
     }
 }

@@ -48,5 +48,13 @@ namespace ALSAREL.Core.Bussiness.WFS
         {
             return _service.SendBackProcess(Guid.Parse(ProcessId), orderID, userNum.ToString(), bllManufactureProcess.UserName(userNum), fromStatus);
         }
+
+        /// <summary>
+        /// 订单从状态 status 走到下一步
+        /// </summary>
+        public WfExecutedResult RunMainProcess(string orderID, int userNum, string status)
+        {
+            return _service.RunProcess(Guid.Parse(ProcessId), orderID, userNum.ToString(), bllManufactureProcess.UserName(userNum), status, null, null);
+        }
     }
 }
