@@ -55,7 +55,7 @@ namespace ALSAREL.Site.WMS
                    
                     _bllwms_ckstorage.Delete(ck_id);
                     //此出库单出库物料
-                    List<ALSAREL.Core.Model.WMS_OUTBOUND> blloutbound = new List<WMS_OUTBOUND>();
+                    List<ALSAREL.Core.Model.WMS_OUTBOUND> blloutbound = _blloutbound.FindAllFromCk_id(ck_id);
                     if (blloutbound != null)
                         foreach (WMS_OUTBOUND _model in blloutbound)
                         {

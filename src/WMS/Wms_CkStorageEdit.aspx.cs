@@ -106,7 +106,7 @@ namespace ALSAREL.Site.WMS
             int result = _cs.Save(model);
 
 
-            if (result >= 0)
+            if (result > 0)
             {
              
                 string datas = value;
@@ -142,7 +142,7 @@ namespace ALSAREL.Site.WMS
                         outmodel.ck_id = model.ck_id;
         
                         int flag = _bllOutbound.Save(outmodel);
-                        if (flag != -1)
+                        if (flag == -1)
                         {
                             return false;
                         }

@@ -6,19 +6,16 @@ using System.Web.UI.WebControls;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
-using ALSAREL.Component.Common;
 using System.Data;
-using PELTARO.Component.Log;
-using ALSAREL.Site.PageBase;
+using PELTARO.Component.Logging;
 using ALSAREL.Component.Tools;
 using System.Text;
-using ALSAREL.Core.Model.SPT.Entity;
 using FastReport;
 using FastReport.Web;
 using CrystalDecisions.CrystalReports.Engine;
 namespace ALSAREL.Site.WMS
 {
-    public partial class Wms_LldckSinglePrint : PageBase.PageBase
+    public partial class Wms_LldckSinglePrint : PageBase
     {
         DataSet ds = new DataSet();
         protected void Page_Load(object sender, EventArgs e)

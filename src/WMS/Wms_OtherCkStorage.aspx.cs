@@ -7,16 +7,14 @@ using System.Web.UI.WebControls;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
-using ALSAREL.Component.Common;
 using System.Data;
-using PELTARO.Component.Log;
-using ALSAREL.Site.PageBase;
+using PELTARO.Component.Logging;
 using System.Security.Cryptography;
 using Ext.Net;
 using Newtonsoft.Json;
 namespace ALSAREL.Site.WMS
 {
-    public partial class Wms_OtherCkStorage :  PageBase.PageBase
+    public partial class Wms_OtherCkStorage :  PageBase
     {
         bllwms_ckstorage _bllwms_ckstorage = new bllwms_ckstorage();
         bllOutbound _blloutbound = new bllOutbound();
@@ -64,7 +62,7 @@ namespace ALSAREL.Site.WMS
             {
                 int ck_id = Convert.ToInt32(dic["ck_id"]);
                 _bllwms_ckstorage.Delete(ck_id);
-                List<WMS_OUTBOUND> model = new List<WMS_OUTBOUND>();
+                List<WMS_OUTBOUND> model = _blloutbound.FindAllFromCk_id(ck_id);
                 if (model != null)
                 {
                     foreach (WMS_OUTBOUND details in model)

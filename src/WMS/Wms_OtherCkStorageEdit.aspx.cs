@@ -2,11 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Linq;
-using ALSAREL.Component.Common;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
-using ALSAREL.Site.PageBase;
 using Ext.Net;
 using Newtonsoft.Json;
 using System.Web.UI;
@@ -14,7 +12,7 @@ using System.Web.UI.WebControls;
 
 namespace ALSAREL.Site.WMS
 {
-    public partial class Wms_OtherCkStorageEdit : PageBase.PageBase
+    public partial class Wms_OtherCkStorageEdit : PageBase
     {
         bllMaterial _bllMaterial = new bllMaterial();
         bllUserManage _bllUserManage = new bllUserManage();
@@ -98,7 +96,7 @@ namespace ALSAREL.Site.WMS
                 _modeldedetail.ck_id = Convert.ToInt32(Request.QueryString["ck_id"]);
             }
             int ckid = _blldedetail.Save(_modeldedetail);
-            if (ckid >= 0)
+            if (ckid > 0)
             {
                 string content = value;
                 Dictionary<string, string>[] dicJson = JSON.Deserialize<Dictionary<string, string>[]>(content);
@@ -124,7 +122,7 @@ namespace ALSAREL.Site.WMS
                         model.ROWID = Guid.NewGuid();
                         model.ck_id = _modeldedetail.ck_id;
                         int lllresult = _bllOutbound.Save(model);
-                        if (lllresult != -1)
+                        if (lllresult == -1)
                             return false;
                     }
                 }

@@ -33,7 +33,7 @@ namespace ALSAREL.Site.WMS
             string daterangeStart = DateTime.Parse(this.dfStart.Text).ToString("yyyy-MM-dd");
             string daterangeEnd = DateTime.Parse(this.dfEnd.Text).ToString("yyyy-MM-dd 23:59:59");
             string UserID= new LoginUserInfo().UserID;
-            DataTable dtRkstorageData = bllwms_rkstorage.FindAll(daterangeStart, daterangeEnd,UserID,3);
+            DataTable dtRkstorageData = bllwms_rkstorage.FindAll(daterangeStart, daterangeEnd,UserID,4);
 
             this.gpnrkStorageList.DataSource = dtRkstorageData;
             this.gpnrkStorageList.DataBind();

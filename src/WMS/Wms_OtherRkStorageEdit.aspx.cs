@@ -116,7 +116,7 @@ namespace ALSAREL.Site.WMS
             rk.cg_userid = this.personid.Text;
 
             rk.note = this.rkremark1.Text.Trim();
-            rk.rktype = 3;
+            rk.rktype = 4;
 
             int result = _bllwms_rkstorage.Save(rk);
             if (result >= 0)

@@ -73,6 +73,7 @@ namespace ALSAREL.Site.WMS
 
 
                 model.orderNo = rkmodel.rkcode;
+                m_flag = hdtype.Text;
                 if (m_flag == "3")
                 {
                     model.orderRuleTypeCode = "半成品外协入库";

@@ -52,7 +52,7 @@ namespace ALSAREL.Site.WMS
             else
             {
                 //判断是否存在相同 WMS_kgy
-                DataTable dt = _bllWms_Warehouse.getWarehouse(Warehousecode, userid);
+                DataTable dt = _bllWms_Warehouse.getWarehouse(Warehouse_code.Text, personid.Text);
                 if (dt.Rows.Count > 0)
                 {
                     X.Msg.Alert("提示", "已存在！").Show();
@@ -62,7 +62,7 @@ namespace ALSAREL.Site.WMS
                     string date = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
                     //保存WMS_kgy
                     ALSAREL.Core.Model.WMS_kgy model_kgy = new ALSAREL.Core.Model.WMS_kgy();
-                    model_kgy.create_userid = userid;
+                    model_kgy.create_userid = hduserid.Text;
                     if (!string.IsNullOrEmpty(Request.QueryString["kgy_id"]))
                         model_kgy.kgy_id = Request.QueryString["kgy_id"];
                     else

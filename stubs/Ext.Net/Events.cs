@@ -12,6 +12,9 @@ namespace Ext.Net
     public partial class DirectMethodAttribute : Attribute
     {
         public string Namespace { get; set; }
+        /// <summary>The client masks the page with Msg while the call runs.</summary>
+        public bool ShowMask { get; set; }
+        public string Msg { get; set; }
     }
 
     public partial class Parameter : System.Web.UI.Control

@@ -1,9 +1,15 @@
-// Stand-in for the external WMS web service (the WebServiceUrlWms setting, e.g. http://127.0.0.1:8076/wms/api/),
+// Stand-in for the external WMS web service (the WebServiceUrlWms setting, e.g. http://127.0.0.1:8077/wms/api/),
 // which can't be had here. It listens on the address the setting names (read from the settings file given
 // as the first argument) and keeps the SKUs it is sent in a JSON file (second argument):
 //   POST <base><methodcreate> {"skuList":[{"skuCode":..,"skuName":..,...}]}  records (or replaces) each SKU;
 //        answers {"code":"0","msg":..,"data":[codes]}, or code "1" when the list is empty or a SKU has no skuCode.
 //   GET  <base>sku/list                 the recorded SKUs;  GET <base>sku/get?skuCode=X  one SKU (code "1" when unknown).
+// Inbound and outbound orders are kept in wms-orders.json beside the SKU file:
+//   POST <base><methodin> / <methodout> {"orderNo":..,"orderRuleTypeCode":..,"detailList":[{"skuCode":..,"qty":..}]}
+//        records the order (status "created"); code "1" when orderNo is empty or already open, the list is empty,
+//        a quantity is not positive or a SKU was never created.
+//   POST <base><methodincancel> / <methodoutcancel> {"orderNo":..}  cancels an open order of that kind; code "1" when there is none.
+//   GET  <base>order/get?orderNo=X      the order (kind "inbound"/"outbound", status, lines); code "1" when unknown.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -20,14 +26,19 @@ namespace WmsServer
     {
         private static string store;
         private static string createPath;
+        private static string orders;
+        private static readonly Dictionary<string, string> orderPaths = new Dictionary<string, string>();
 
         public static void Main(string[] args)
         {
             XmlDocument config = new XmlDocument();
             config.Load(args.Length > 0 ? args[0] : "src/App_Code/Config.xml");
             store = args.Length > 1 ? args[1] : "wms-sku.json";
-            string baseUrl = Setting(config, "WebServiceUrlWms", "http://127.0.0.1:8076/wms/api/");
+            string baseUrl = Setting(config, "WebServiceUrlWms", "http://127.0.0.1:8077/wms/api/");
             createPath = new Uri(new Uri(baseUrl), Setting(config, "methodcreate", "sku/create")).AbsolutePath;
+            orders = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(store)), "wms-orders.json");
+            foreach (string key in new[] { "methodin", "methodout", "methodincancel", "methodoutcancel" })
+                orderPaths[new Uri(new Uri(baseUrl), Setting(config, key, "order/" + key)).AbsolutePath] = key;
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(baseUrl.EndsWith("/") ? baseUrl : baseUrl + "/");
             listener.Start();
@@ -78,6 +89,18 @@ namespace WmsServer
                 File.WriteAllText(store, JsonConvert.SerializeObject(skus.Values, Newtonsoft.Json.Formatting.Indented));
                 Write(ctx, new { code = "0", msg = "已接收 " + list.Count + " 个 SKU", data = list.Select(s => (string)s["skuCode"]) });
             }
+            else if (ctx.Request.HttpMethod == "POST" && orderPaths.ContainsKey(path))
+            {
+                string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                Order(ctx, orderPaths[path], JObject.Parse(body), skus);
+            }
+            else if (path.EndsWith("/order/get"))
+            {
+                JObject order;
+                string no = ctx.Request.QueryString["orderNo"] ?? "";
+                if (LoadOrders().TryGetValue(no, out order)) Write(ctx, new { code = "0", data = order });
+                else Write(ctx, new { code = "1", msg = "单据 " + no + " 不存在" });
+            }
             else if (path.EndsWith("/sku/list"))
             {
                 Write(ctx, new { code = "0", data = skus.Values });
@@ -94,6 +117,53 @@ namespace WmsServer
                 ctx.Response.StatusCode = 404;
                 Write(ctx, new { code = "404", msg = "unknown method " + path });
             }
+        }
+
+        /// <summary>Creates (methodin, methodout) or cancels (methodincancel, methodoutcancel) an order.</summary>
+        private static void Order(HttpListenerContext ctx, string method, JObject request, Dictionary<string, JObject> skus)
+        {
+            Dictionary<string, JObject> all = LoadOrders();
+            string no = (string)request["orderNo"] ?? "";
+            string kind = method.StartsWith("methodin") ? "inbound" : "outbound";
+            JObject order;
+            bool open = all.TryGetValue(no, out order) && (string)order["status"] == "created" && (string)order["kind"] == kind;
+            if (method.EndsWith("cancel"))
+            {
+                if (!open)
+                {
+                    Write(ctx, new { code = "1", msg = "没有可取消的单据 " + no });
+                    return;
+                }
+                order["status"] = "cancelled";
+                order["cancelledAt"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            else
+            {
+                JArray lines = request["detailList"] as JArray;
+                string error = no == "" ? "orderNo 为空" : open ? "单据 " + no + " 已存在" : lines == null || lines.Count == 0 ? "detailList 为空"
+                    : lines.Any(l => (int?)l["qty"] == null || (int)l["qty"] <= 0) ? "数量须大于零"
+                    : lines.Select(l => (string)l["skuCode"] ?? "").Where(c => !skus.ContainsKey(c)).Select(c => "SKU " + c + " 不存在").FirstOrDefault();
+                if (error != null)
+                {
+                    Write(ctx, new { code = "1", msg = error });
+                    return;
+                }
+                order = (JObject)request.DeepClone();
+                order["kind"] = kind;
+                order["status"] = "created";
+                order["receivedAt"] = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
+                all[no] = order;
+            }
+            File.WriteAllText(orders, JsonConvert.SerializeObject(all.Values, Newtonsoft.Json.Formatting.Indented));
+            Write(ctx, new { code = "0", msg = "ok", data = no });
+        }
+
+        private static Dictionary<string, JObject> LoadOrders()
+        {
+            Dictionary<string, JObject> all = new Dictionary<string, JObject>();
+            if (File.Exists(orders))
+                foreach (JObject o in JArray.Parse(File.ReadAllText(orders)).OfType<JObject>()) all[(string)o["orderNo"]] = o;
+            return all;
         }
 
         private static Dictionary<string, JObject> Load()

@@ -43,7 +43,7 @@ namespace ALSAREL.Tests.Site
                 Assert.Equal(id, (string)answer["result"]);
                 Assert.Contains("保存成功", SiteClient.Messages(answer));
                 Assert.Equal("2", (string)DbHelper.Scalar("select SYNC_STATUS from BOM_MATERIAL where MATERIAL_ID=@id", new { id }));
-                JObject sku = JObject.Parse(new WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString("http://127.0.0.1:8076/wms/api/sku/get?skuCode=" + id));
+                JObject sku = JObject.Parse(new WebClient { Encoding = System.Text.Encoding.UTF8 }.DownloadString(SiteClient.WmsUrl + "sku/get?skuCode=" + id));
                 Assert.Equal("测试钢板", (string)sku["data"]["skuName"]);
 
                 JObject again = admin.DirectMethod(Bom + "MaterialEdit.aspx", "Save", MaterialForm(id, "改名"));

@@ -89,6 +89,12 @@ namespace ALSAREL.Tests.Site
             get { return Path.Combine(Root, "App_Code", "Config.xml"); }
         }
 
+        /// <summary>The external WMS address the site is set to (WebServiceUrlWms).</summary>
+        public static string WmsUrl
+        {
+            get { return System.Xml.Linq.XDocument.Load(ConfigFile).Root.Elements("add").First(e => (string)e.Attribute("key") == "WebServiceUrlWms").Attribute("value").Value; }
+        }
+
         /// <summary>Registers the server the way a user does, if it is not yet registered.</summary>
         public static void EnsureRegistered()
         {

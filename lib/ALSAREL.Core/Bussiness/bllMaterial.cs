@@ -35,6 +35,14 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
+        /// 取物料及其默认仓库（列表，调用方取第一项）
+        /// </summary>
+        public List<BomMaterialWithWarehouse> GetMaterialByID(string materialId)
+        {
+            return DbHelper.ToList<BomMaterialWithWarehouse>(DbHelper.Query("select " + ListColumns + " where a.MATERIAL_ID=@ID", new { ID = materialId }));
+        }
+
+        /// <summary>
         /// 按物料编号、物料ID、物料名称查询（空的条件不筛选）
         /// </summary>
         public object GetMaterial(string no, string id, string name)

@@ -56,7 +56,7 @@ namespace ALSAREL.Site.WMS.Unit
                             sort = gRequest["order"].ToString().Trim();
                         }
                         string filter = "";
-                        GetUnitList(out result, filter, orderby, (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
+                        GetUnitList(out result, filter, (sortField + " " + sort).Trim(), (pageIndex - 1) * pageSize + 1, pageIndex * pageSize);
                         break;
 
                     case "add":

@@ -25,4 +25,68 @@ namespace ALSAREL.Component.Tools.ToolsModel.ApiModel
 
         public string unit { get; set; }
     }
+
+    /// <summary>
+    /// 向 WMS 下发入库单的请求体
+    /// </summary>
+    public class ORDER_INBOUND_CREATE_MODEL
+    {
+        public string orderNo { get; set; }
+
+        public string orderRuleTypeCode { get; set; }
+
+        public List<Order_Inbound_Detaillistitem> detailList { get; set; }
+    }
+
+    /// <summary>
+    /// 入库单明细：SKU 及数量
+    /// </summary>
+    public class Order_Inbound_Detaillistitem
+    {
+        public string skuCode { get; set; }
+
+        public int qty { get; set; }
+    }
+
+    /// <summary>
+    /// 向 WMS 下发出库单的请求体
+    /// </summary>
+    public class ORDER_OUTBOUND_CREATE_MODEL
+    {
+        public string orderNo { get; set; }
+
+        public string orderRuleTypeCode { get; set; }
+
+        public string outboundMode { get; set; }
+
+        public int priority { get; set; }
+
+        public List<Order_Outbound_Detaillistitem> detailList { get; set; }
+    }
+
+    /// <summary>
+    /// 出库单明细：SKU 及数量
+    /// </summary>
+    public class Order_Outbound_Detaillistitem
+    {
+        public string skuCode { get; set; }
+
+        public int qty { get; set; }
+    }
+
+    /// <summary>
+    /// 取消入库单
+    /// </summary>
+    public class ORDER_INBOUND_CANCEL_MODEL
+    {
+        public string orderNo { get; set; }
+    }
+
+    /// <summary>
+    /// 取消出库单
+    /// </summary>
+    public class ORDER_OUTBOUND_CANCEL_MODEL
+    {
+        public string orderNo { get; set; }
+    }
 }

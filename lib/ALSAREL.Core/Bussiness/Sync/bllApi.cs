@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data;
 using System.Linq;
 using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools.ToolsModel.ApiModel;
@@ -38,6 +39,48 @@ namespace ALSAREL.Core.Bussiness.Sync
             {
                 DbHelper.Execute("update BOM_MATERIAL set SYNC_STATUS=@STATUS where MATERIAL_ID=@ID", new { STATUS = status, ID = code });
             }
+        }
+    
+        /// <summary>
+        /// 物料已同步到 WMS 时有一行
+        /// </summary>
+        public DataTable Checkmertaril(string materialId)
+        {
+            return DbHelper.Query("select MATERIAL_ID from BOM_MATERIAL where MATERIAL_ID=@ID and SYNC_STATUS='2'", new { ID = materialId });
+        }
+
+        /// <summary>
+        /// 物料在 WMS 中的 SKU 编码（MATERIAL_CODE，即物料ID）
+        /// </summary>
+        public DataTable getmertarilcodeNN(string materialId)
+        {
+            return DbHelper.Query("select MATERIAL_ID as MATERIAL_CODE from BOM_MATERIAL where MATERIAL_ID=@ID", new { ID = materialId });
+        }
+
+        /// <summary>
+        /// 入库单中已同步物料的明细（SKU、数量）
+        /// </summary>
+        public List<Order_Inbound_Detaillistitem> Getorder_inboundDetailListMATERIALRK(string rkcode)
+        {
+            return DbHelper.ToList<Order_Inbound_Detaillistitem>(DbHelper.Query("select s.MATERIAL_ID as skuCode, cast(round(s.STORAGE_NUM) as signed) as qty from WMS_STORAGE s "
+                + "join BOM_MATERIAL m on m.MATERIAL_ID=s.MATERIAL_ID and m.SYNC_STATUS='2' where s.ORDER_ID=@CODE", new { CODE = rkcode }));
+        }
+
+        /// <summary>
+        /// 入库单下发状态：2 成功、-1 失败、9 无需下发（单头与明细）
+        /// </summary>
+        public void updateinbound(string orderNo, string status)
+        {
+            DbHelper.Execute("update wms_rkstorage set SYNC_STATUS=@STATUS where rkcode=@NO", new { STATUS = status, NO = orderNo });
+            DbHelper.Execute("update WMS_STORAGE set SYNC_STATUS=@STATUS where ORDER_ID=@NO", new { STATUS = status, NO = orderNo });
+        }
+
+        /// <summary>
+        /// 物料入库单、退料入库单的下发状态
+        /// </summary>
+        public void updateinboundLLRK(string orderNo, string status)
+        {
+            updateinbound(orderNo, status);
         }
     }
 }

@@ -45,3 +45,18 @@ namespace ALSAREL.Core.Bussiness.WMS
         }
     }
 }
+
+namespace ALSAREL.Core.Bussiness.WMS
+{
+    public partial class bllInventory
+    {
+        /// <summary>
+        /// 物料的库存（各库存行合计），没有时为 null
+        /// </summary>
+        public ALSAREL.Core.Model.WMS_INVENTORY FindByMaterial_id(string materialId)
+        {
+            return DbHelper.First<ALSAREL.Core.Model.WMS_INVENTORY>(DbHelper.Query("select MATERIAL_ID, max(MATERIAL_NAME) as MATERIAL_NAME, max(SPEC_DSCR) as SPEC_DSCR, "
+                + "sum(AMOUNT) as INVENTORY_NUM, sum(DISTRIBUTE_NUM) as DISTRIBUTE_NUM from WMS_INVENTORY where MATERIAL_ID=@ID group by MATERIAL_ID", new { ID = materialId }));
+        }
+    }
+}

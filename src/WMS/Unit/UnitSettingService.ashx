@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="UnitSettingService.ashx.cs" Class="ALSAREL.Site.WMS.Unit.UnitSettingService" %>
