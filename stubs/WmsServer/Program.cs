@@ -6,7 +6,7 @@
 //   GET  <base>sku/list                 the recorded SKUs;  GET <base>sku/get?skuCode=X  one SKU (code "1" when unknown).
 // Inbound and outbound orders are kept in wms-orders.json beside the SKU file:
 //   POST <base><methodin> / <methodout> {"orderNo":..,"orderRuleTypeCode":..,"detailList":[{"skuCode":..,"qty":..}]}
-//        records the order (status "created"); code "1" when orderNo is empty or already open, the list is empty,
+//        records (or replaces) the order (status "created"); code "1" when orderNo is empty, the list is empty,
 //        a quantity is not positive or a SKU was never created.
 //   POST <base><methodincancel> / <methodoutcancel> {"orderNo":..}  cancels an open order of that kind; code "1" when there is none.
 //   GET  <base>order/get?orderNo=X      the order (kind "inbound"/"outbound", status, lines); code "1" when unknown.
@@ -140,7 +140,7 @@ namespace WmsServer
             else
             {
                 JArray lines = request["detailList"] as JArray;
-                string error = no == "" ? "orderNo 为空" : open ? "单据 " + no + " 已存在" : lines == null || lines.Count == 0 ? "detailList 为空"
+                string error = no == "" ? "orderNo 为空" : lines == null || lines.Count == 0 ? "detailList 为空"
                     : lines.Any(l => (int?)l["qty"] == null || (int)l["qty"] <= 0) ? "数量须大于零"
                     : lines.Select(l => (string)l["skuCode"] ?? "").Where(c => !skus.ContainsKey(c)).Select(c => "SKU " + c + " 不存在").FirstOrDefault();
                 if (error != null)
