@@ -135,6 +135,12 @@ namespace Ext.Net
         }
 
         /// <summary>Empties every field of the form.</summary>
+        public void Reset()
+        {
+            Reset(true);
+        }
+
+        /// <summary>Empties every field of the form.</summary>
         public void Reset(bool all)
         {
             foreach (Field f in Fields(this))

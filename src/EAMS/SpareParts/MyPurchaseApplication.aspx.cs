@@ -6,10 +6,8 @@ using Ext.Net;
 using System.Web.UI.WebControls;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetJson;
-using ALSAREL.Component.Tools.DotNetXml;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.WELVALIA;
-using ALSAREL.Core.Bussiness.EAP;
 using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 namespace ALSAREL.Site.EAMS.SpareParts

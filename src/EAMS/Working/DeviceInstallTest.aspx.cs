@@ -96,12 +96,12 @@ namespace ALSAREL.Site.EAMS.Working
                 bool testi = bll.DeleteInstallTest(pId);
                 if (testi)
                 {
-                    ShowMsgHelper.ShowMessageBoxAlertNoResult("提示", "<font color='green'>保存成功！</font>");
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("提示", "<font color='green'>删除成功！</font>");
                     this.gpnlEquipDetail.GetStore().Reload();
                 }
                 else
                 {
-                    ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>删除失败！</font>");
                 }
             }
             catch (Exception ex)

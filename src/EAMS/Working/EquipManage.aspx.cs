@@ -52,13 +52,11 @@ namespace ALSAREL.Site.EAMS.Working
         {
             try
             {
-                bool result = false;
                 RowSelectionModel sm = this.gpnlEquip.SelectionModel.Primary as RowSelectionModel;
-                // Each row is deleted in its own call, and only the last result is kept. The
-                // message shows the last row's outcome, and with no selection it reports failure.
+                bool result = sm.SelectedRows.Count > 0;
                 foreach (SelectedRow row in sm.SelectedRows)
                 {
-                    result = bll.DeleteEquip(row.RecordID);
+                    result = bll.DeleteEquip(row.RecordID) && result;
                 }
                 if (result)
                 {

@@ -9,10 +9,8 @@ using System.Xml.Linq;
 using System.Web.Services;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetJson;
-using ALSAREL.Component.Tools.DotNetXml;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.WELVALIA;
-using ALSAREL.Core.Bussiness.EAP;
 using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 
@@ -32,6 +30,7 @@ namespace ALSAREL.Site.EAMS.Working
                     this.dfActualDate.Text = DateTime.Now.ToString("yyyy-MM-dd");
                     this.dfPlanDate.Text = DateTime.Now.ToString("yyyy-MM-dd");
                     InitDeviceClassification();
+                    InitDepartment();
                 }
             }
         }       
