@@ -140,6 +140,7 @@ INSERT IGNORE INTO BOM_SECTION (SECTION_ID, SECTION_NAME, SECTION_DSCR, CREATE_U
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
 ('MMS',              '100000', '生产管理', '生产管理', '', 0, '', 1, 40, 1, 'admin'),
 ('MMS_DESIGN',       'MMS', '工艺设计', '工艺设计', '~/MMS/TechnologyDesign.aspx', 0, '', 2, 0, 1, 'admin'),
+('MMS_BILLCONFIRM',  'MMS', '料单确认', '料单确认', '~/MMS/BillConfirm.aspx',      0, '', 2, 0, 1, 'admin'),
 ('MMS_TASK',         'MMS', '任务拆分', '任务拆分', '~/MMS/TaskSplit.aspx',        0, '', 2, 1, 1, 'admin'),
 ('MMS_SCHEDULE',     'MMS', '任务排产', '任务排产', '~/MMS/TaskShowSchedule.aspx', 0, '', 2, 1, 1, 'admin'),
 ('MMS_GANTT',        'MMS', '排产下达', '排产下达', '~/MMS/TaskGantt.aspx',        0, '', 2, 2, 1, 'admin'),

@@ -11,12 +11,9 @@ using ALSAREL.Core.Bussiness.MMS;
 using System.Collections.Generic;
 using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Component.Tools.DotNetUI;
-using ALSAREL.Core.Model.WFS;
 using ALSAREL.Core.Model;
 using System.Transactions;
-using ALSAREL.Core.Model.MKM;
 using PeltaroWf.Engine.Core.Result;
-using ALSAREL.Core.Model.ENUM;
 
 namespace ALSAREL.Site.MMS
 {

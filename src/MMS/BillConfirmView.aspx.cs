@@ -2,7 +2,6 @@ using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.WFS;
-using ALSAREL.Core.Common;
 using ALSAREL.Core.Model;
 using Ext.Net;
 using System;

@@ -32,6 +32,6 @@
         <iframe id="popup" style="width:100%;height:600px;border:0;display:none"></iframe>
     </form>
     <script src="../MKM/mkm.js"></script>
-    <script>function ViewProcess(id) { popup('../MKM/OrderReceive/OrderView.aspx?ProcessInstanceID=' + id); }</script>
+    <script>function ViewProcess(id) { popup('../MKM/ProcessView.ashx?ProcessInstanceID=' + id); }</script>
 </body>
 </html>

@@ -5,6 +5,7 @@ using ALSAREL.Component.Data;
 using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Core.Model;
+using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using PeltaroWf.Engine.Service;
 using Xunit;
@@ -149,6 +150,35 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(order, admin.DirectEvent("MMS/OrderList.aspx", "sreRecentOrder.Read", range)["data"].Select(r => (string)r["ORDER_ID"]));
             string id = engine.GetProcessInstance(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), order).ID.ToString();
             Assert.StartsWith("ViewProcess('" + id + "');", (string)admin.DirectEvent("MMS/ViewProcess.aspx", "gpnlRecentOrder.Design", range, new { commandName = "Design", orderId = order })["script"]);
+        }
+
+        [Fact]
+        public void BillConfirm_PurchaseIsDemandLessFreeStock_SubmitConfirms_RevokeReturnsIt()
+        {
+            string g = Guid.NewGuid().ToString("N").Substring(0, 10), order = "SO" + g, line = "L" + g, root = "R" + g, part = "MX" + g;
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, BATCH_CODE, STATUS, CREATE_DATE) values (@order, @order, '1', now())", new { order });
+            DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM) values (@line, @order, 'CP-001', '换热器', 2)", new { line, order });
+            DbHelper.Execute("insert into MMS_ORDER_BILL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NUM, ACTIVE_FLAG, INSTOCK_FLAG, SEQ_NO) values (@root, @line, 'CP-001', 1, 1, 0, 1)", new { root, line });
+            DbHelper.Execute("insert into MMS_ORDER_BILL (P_ID, ORDER_ID, PARENT_ID, PARENT_MATERIAL_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM, ACTIVE_FLAG, INSTOCK_FLAG, SEQ_NO) values (@part, @line, @root, 'CP-001', @part, '钢板', 3, 1, 1, 2)", new { part, line, root });
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, AMOUNT, DISTRIBUTE_NUM) values (@part, @part, 5, 1)", new { part });
+            Assert.Equal("", manufacture.StartBillConfirmProcess(order, line, "CP-001", order, "换热器", null).Message);
+            Func<string, JToken> row = store => admin.DirectEvent("MMS/BillConfirm.aspx", store + ".Read")["data"].FirstOrDefault(r => (string)r["ORDER_ID"] == order);
+
+            JToken pending = row("sreUnHandledOrder");
+            string detail = "MMS/BillConfirmDetail.aspx?ProcessInstanceID=" + pending["PROCESSINSTANCEID"] + "&ActivityGUID=" + pending["ACTIVITY_GUID"];
+            JToken need = admin.DirectEvent(detail, "sreOrder.Read", new { hdOrderId = line })["data"].Single();
+            Assert.Equal(new object[] { 6.0, "0", 2.0 }, new object[] { (double)need["MATERIAL_NUM"], (string)need["INVENTORY_STATUS"], (double)need["PURCHASE_NUM"] });
+            string values = JsonConvert.SerializeObject(new[] { new { P_ID = part, ORDER_ID = line, MATERIAL_ID = part, INVENTORY_STATUS = "0", FIGURE_NUMBER = "T-1", PURCHASE_NUM = "3", REMARK = "" } });
+            Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(detail, "SubmitBill", new object[] { values }, new { hdOrderId = line })));
+            Assert.Equal(3.0, DbHelper.Scalar("select PURCHASE_NUM from MMS_ORDER_BILL where P_ID=@part", new { part }));
+            Assert.Null(row("sreUnHandledOrder"));
+            JToken done = row("sreHandledOrder");
+            Assert.Contains("<td>" + part + "</td>", admin.Get("MMS/BillConfirmView.aspx?IsRedirect=1&ProcessInstanceID=" + done["PROCESSINSTANCEID"]).Content.ReadAsStringAsync().Result);
+            Assert.Contains("<td>6</td>", admin.Get("MMS/ViewBill.aspx?OrderID=" + line + "&MaterialID=CP-001").Content.ReadAsStringAsync().Result);
+
+            admin.DirectEvent("MMS/BillConfirm.aspx", "gpnlHandledOrder.Cancel", null, new { Values = JsonConvert.SerializeObject(new[] { new { DESIGN_BATCH_ID = (string)done["DESIGN_BATCH_ID"] } }) });
+            Assert.NotNull(row("sreUnHandledOrder"));
+            DbHelper.Execute("delete from WMS_INVENTORY where P_ID=@part", new { part });
         }
     }
 }

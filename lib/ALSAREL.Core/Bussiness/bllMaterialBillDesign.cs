@@ -35,5 +35,17 @@ namespace ALSAREL.Core.Bussiness
         {
             DbHelper.Execute("update MMS_ORDER_BILL set PARENT_MATERIAL_ID=@MATERIAL where PARENT_ID=@P_ID", new { MATERIAL = materialId, P_ID = billPId });
         }
+
+        /// <summary>
+        /// 清单行换成另一物料（名称、规格、材质取自物料主数据），其下级行的上级物料随之改
+        /// </summary>
+        /// <returns>更新的行数，物料不存在时为 0</returns>
+        public int ReplaceOneBill(string billID, string materialID)
+        {
+            int count = DbHelper.Execute("update MMS_ORDER_BILL b join BOM_MATERIAL m on m.MATERIAL_ID=@MATERIAL set b.MATERIAL_ID=m.MATERIAL_ID, b.MATERIAL_NAME=m.MATERIAL_NAME,"
+                + " b.SPEC_DSCR=m.SPEC_DSCR, b.TEXTURE_DSCR=m.TEXTURE_DSCR where b.P_ID=@P_ID", new { MATERIAL = materialID, P_ID = billID });
+            if (count > 0) UpdateBillAfterReplace(materialID, null, billID, null);
+            return count;
+        }
     }
 }

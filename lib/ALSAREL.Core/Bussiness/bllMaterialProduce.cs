@@ -22,13 +22,54 @@ namespace ALSAREL.Core.Bussiness
         /// <param name="mode">"不计算"：Amount 取单位用量，不逐级相乘</param>
         public bllMaterialProduce(string materialId, bool showFlag, string orderLinePID, string mode)
         {
-            string sql = "select * from MMS_ORDER_BILL where ORDER_ID=@ORDER_ID order by SEQ_NO";
-            MaterialBillList = DbHelper.ToList<BomMaterialBill>(DbHelper.Query(sql, new { ORDER_ID = orderLinePID }));
+            MaterialBillList = Load(orderLinePID);
             Dictionary<string, BomMaterialBill> byId = MaterialBillList.Where(x => x.P_ID != null).ToDictionary(x => x.P_ID);
             foreach (BomMaterialBill line in MaterialBillList)
             {
                 line.Amount = mode == "不计算" ? line.MATERIAL_NUM : Amount(line, byId, 0);
             }
+        }
+
+        /// <param name="billID">清单行ID：取该行及其各级下级，Amount 为每件该行物料的用量</param>
+        public bllMaterialProduce(string billID, bool showFlag, bool calculate)
+        {
+            string orderLinePID = Convert.ToString(DbHelper.Scalar("select ORDER_ID from MMS_ORDER_BILL where P_ID=@P_ID", new { P_ID = billID }));
+            ILookup<string, BomMaterialBill> children = Load(orderLinePID).ToLookup(x => x.PARENT_ID ?? "");
+            MaterialBillList = new List<BomMaterialBill>();
+            BomMaterialBill root = children.SelectMany(g => g).FirstOrDefault(x => x.P_ID == billID);
+            if (root != null)
+            {
+                root.Amount = 1;
+                AddWithChildren(root, children);
+            }
+        }
+
+        private void AddWithChildren(BomMaterialBill line, ILookup<string, BomMaterialBill> children)
+        {
+            MaterialBillList.Add(line);
+            foreach (BomMaterialBill child in children[line.P_ID])
+            {
+                child.Amount = child.MATERIAL_NUM * line.Amount;
+                AddWithChildren(child, children);
+            }
+        }
+
+        /// <summary>
+        /// 料单确认用的清单（即 MaterialBillList）
+        /// </summary>
+        public IEnumerable<BomMaterialBill> GetProduceBillConfirm(object x = null)
+        {
+            return MaterialBillList;
+        }
+
+        /// <summary>
+        /// 订单行的清单行，带物料的库存量与已分配量
+        /// </summary>
+        private static List<BomMaterialBill> Load(string orderLinePID)
+        {
+            return DbHelper.ToList<BomMaterialBill>(DbHelper.Query("select b.*, (select sum(AMOUNT) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) INVENTORY_NUM,"
+                + " (select sum(DISTRIBUTE_NUM) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) DISTRIBUTE_NUM from MMS_ORDER_BILL b where b.ORDER_ID=@ORDER_ID order by b.SEQ_NO",
+                new { ORDER_ID = orderLinePID }));
         }
 
         /// <summary>

@@ -4,6 +4,8 @@ using System.Data;
 using System.Linq;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Model;
+using PeltaroWf.Engine.Core.Result;
+using PeltaroWf.Engine.Service;
 
 namespace ALSAREL.Core.Bussiness.MMS
 {
@@ -333,6 +335,75 @@ namespace ALSAREL.Core.Bussiness.MMS
         public int DeleteOutBoundOrder(string orderID)
         {
             return DbHelper.Execute("delete from WMS_OUTBOUND_ORDER where ORDER_ID=@ORDER_ID and ORDER_TYPE=0 and STATUS=0", new { ORDER_ID = orderID });
+        }
+
+        #endregion
+
+        #region 工艺设计与料单确认
+
+        /// <summary>
+        /// 订单的各订单行及订单信息
+        /// </summary>
+        public DataTable GetOrderInfoById(string orderID)
+        {
+            return DbHelper.Query("select d.P_ID, o.BATCH_CODE, o.ORDER_ID, o.PROJECT_NAME, o.PLAN_DELIVERY_DATE, o.CUSTOMER, d.MATERIAL_ID, d.MATERIAL_NAME, d.MATERIAL_NUM"
+                + " from MKM_ORDER_DETAIL d join MKM_ORDER o on o.ORDER_ID=d.ORDER_ID where o.ORDER_ID=@ORDER_ID order by d.CREATE_DATE, d.P_ID", new { ORDER_ID = orderID });
+        }
+
+        /// <summary>
+        /// 设计批次（“订单行ID#提交时间”）的订单行：清单根行 BILL_ID、产品、数量、批次号、订单号
+        /// </summary>
+        public DataTable GetOrderInfoByDesignBatch(string designBatchID)
+        {
+            return DbHelper.Query("select (select b.P_ID from MMS_ORDER_BILL b where b.ORDER_ID=d.P_ID and ifnull(b.PARENT_ID,'')='' limit 1) BILL_ID,"
+                + " d.MATERIAL_ID, d.MATERIAL_NUM, o.BATCH_CODE, o.ORDER_ID from MKM_ORDER_DETAIL d join MKM_ORDER o on o.ORDER_ID=d.ORDER_ID where d.P_ID=@LINE",
+                new { LINE = designBatchID.Split('#')[0] });
+        }
+
+        public MKM_ORDER GetMkmOrder(string orderID)
+        {
+            return DbHelper.First<MKM_ORDER>(DbHelper.Query("select * from MKM_ORDER where ORDER_ID=@ORDER_ID", new { ORDER_ID = orderID }));
+        }
+
+        /// <summary>
+        /// 料单确认流程停在 status 的设计批次及其订单行
+        /// </summary>
+        public List<MKM_ORDER_DETAIL_CUSTOM> GetMKMOrderConfirmByStatus(string status)
+        {
+            return DbHelper.ToList<MKM_ORDER_DETAIL_CUSTOM>(DbHelper.Query("select p.RecordGUID DESIGN_BATCH_ID, p.ID PROCESSINSTANCEID, p.ActivityGUID ACTIVITY_GUID, p.CreatedDateTime CREATE_DATE,"
+                + " d.P_ID, d.ORDER_ID, o.BATCH_CODE, o.PROJECT_NAME, d.MATERIAL_ID, d.MATERIAL_NAME, d.MATERIAL_NUM from WfProcessInstance p"
+                + " join MKM_ORDER_DETAIL d on d.P_ID=substring_index(p.RecordGUID, '#', 1) left join MKM_ORDER o on o.ORDER_ID=d.ORDER_ID"
+                + " where p.ProcessGUID=@GUID and p.ActivityCode=@STATUS order by p.ID desc", new { GUID = new WFS.bllBillConfirmProcess().BillConfirmProcessId, STATUS = status }));
+        }
+
+        /// <summary>
+        /// 保存料单确认结果（库存状态、采购量、图号、确认标志、备注）
+        /// </summary>
+        /// <returns>更新的行数</returns>
+        public int UpdateOrderBill(List<MMS_ORDER_BILL> bills)
+        {
+            int count = 0;
+            foreach (MMS_ORDER_BILL b in bills)
+            {
+                count += DbHelper.Execute("update MMS_ORDER_BILL set INVENTORY_STATUS=@INVENTORY_STATUS, PURCHASE_NUM=@PURCHASE_NUM, FIGURE_NUMBER=@FIGURE_NUMBER, BILL_CONFIRM_FLAG=@BILL_CONFIRM_FLAG, REMARK=@REMARK where P_ID=@P_ID",
+                    new { b.INVENTORY_STATUS, b.PURCHASE_NUM, b.FIGURE_NUMBER, b.BILL_CONFIRM_FLAG, b.REMARK, b.P_ID });
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// 提交订单行的设计：启动料单确认流程（设计批次“订单行ID#提交时间”），订单主流程离开工艺设计
+        /// </summary>
+        public WfExecutedResult StartBillConfirmProcess(string orderID, string linePID, string materialID, string batchCode, string materialName, string allUsers)
+        {
+            WfExecutedResult result = new WFS.bllBillConfirmProcess().StartBillConfirmProcess(linePID + "#" + DateTime.Now.ToString("yyyyMMddHHmmss"), null, null, "料单确认 " + batchCode + " " + materialName, allUsers);
+            if (result.Status == WfExecutedStatus.Success && new WorkflowService().GetProcessInstance(Guid.Parse(WFS.bllMainProcess.ProcessId), orderID)?.ActivityCode == "G")
+            {
+                int userNum;
+                int.TryParse(Component.Tools.DotNetUser.GetUser().UserNum, out userNum);
+                new WFS.bllMainProcess().RunMainProcess(orderID, userNum, "G");
+            }
+            return result;
         }
 
         #endregion
