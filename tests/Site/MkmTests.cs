@@ -27,7 +27,7 @@ namespace ALSAREL.Tests.Site
             var form = new { tfdOrderID = id, tfdCustomer = "甲公司", cbxDesignType = "1", cbxPackingType = "木箱", cbxTransportType = "汽运", nfdOrderAmount = "1000" };
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(Edit, "SaveOrder", null, form)));
             if (product)
-                admin.DirectEvent(Edit, "btnSaveDetail.Click", new { tfdOrderID = id, tfdMaterialID = "P001", tfdMaterialName = "泵", nfdMaterialNum = "2" });
+                admin.DirectEvent(Edit, "btnSaveDetail.Click", new { tfdOrderID = id, tfdMaterialID = "P001", tfdMaterialName = "泵", nfdMaterialNum = "2", MKM_VOLTAGE = "380V" });
             if (accessory)
                 admin.DirectEvent(Edit, "sreAccessory.Sync", new { tfdOrderID = id, action = "create", data = "[{\"MATERIAL_ID\":\"A01\",\"MATERIAL_NAME\":\"螺栓\",\"SPEC_DSCR\":\"M8\",\"MATERIAL_NUM\":5}]" });
             return id;
@@ -110,6 +110,8 @@ namespace ALSAREL.Tests.Site
             string id = Order(true, true);
             JArray lines = (JArray)admin.DirectEvent(Edit, "sreOrderDetail.Read", new { tfdOrderID = id })["data"];
             Assert.Equal("P001", (string)lines.Single()["MATERIAL_ID"]);
+            Assert.Equal("380V", (string)lines.Single()["电压"]);
+            Assert.Contains("value=\"380V\"", (string)admin.DirectEvent(Edit, "gpnlOrderDetail.Command", new { tfdOrderID = id }, new { P_ID = (string)lines.Single()["P_ID"] })["updates"]["winDetail"]);
             Assert.Contains((JArray)admin.DirectEvent("MKM/OrderReceive/OrderList.aspx", "sreNewOrder.Read")["data"], o => (string)o["ORDER_ID"] == id);
             Assert.Equal("-1", (string)admin.DirectMethod(Edit, "Delivery", null, new { tfdOrderID = id })["result"]);
 
