@@ -144,4 +144,5 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WMS_RK_RETURN',    'WMS', '物料退库',     '物料退库',     '~/WMS/Wms_RkStorage.aspx?rktype=3',     0, '', 2, 6, 1, 'admin'),
 ('WMS_RK_OTHER',     'WMS', '其他入库',     '其他入库',     '~/WMS/Wms_OtherRkStorage.aspx',         0, '', 2, 7, 1, 'admin'),
 ('WMS_CK_PRODUCT',   'WMS', '产品出库',     '产品出库',     '~/WMS/Wms_CkStorage.aspx',              0, '', 2, 8, 1, 'admin'),
-('WMS_CK_OTHER',     'WMS', '其他出库',     '其他出库',     '~/WMS/Wms_OtherCkStorage.aspx',         0, '', 2, 9, 1, 'admin');
+('WMS_CK_OTHER',     'WMS', '其他出库',     '其他出库',     '~/WMS/Wms_OtherCkStorage.aspx',         0, '', 2, 9, 1, 'admin'),
+('WMS_RK_PRODUCTION', 'WMS', '生产入库',    '生产入库',     '~/WMS/ProductionRK.aspx',               0, '', 2, 10, 1, 'admin');

@@ -17,7 +17,6 @@ using ALSAREL.Core.Bussiness.WMS;
 
 using ALSAREL.Core.Bussiness.Sync;
 
-using ALSAREL.Core.System;
 using System.Data;
 using ALSAREL.Component.Tools.ToolsModel.ApiModel;
 using Newtonsoft.Json;
@@ -50,12 +49,12 @@ namespace ALSAREL.Site.WMS
                 }
                 else
                 {
-                    rkid.Text = this.LoginUserInfo.UserID;
-                    txtrkuser.Text = this.LoginUserInfo.UserName;
+                    rkid.Text = new LoginUserInfo().UserID;
+                    txtrkuser.Text = new LoginUserInfo().UserName;
                   
                 }
-                txtkg.Text = this.LoginUserInfo.UserName;
-                kgid.Text = this.LoginUserInfo.UserID;
+                txtkg.Text = new LoginUserInfo().UserName;
+                kgid.Text = new LoginUserInfo().UserID;
                 
                 txtrktime.Text = System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 
@@ -112,7 +111,7 @@ namespace ALSAREL.Site.WMS
         {
             bllproductionrk bll = new bllproductionrk();
             var StoreB = this.gpnl.GetStore();
-            StoreB.DataSource = bll.Getwispg(this.LoginUserInfo.UserID);
+            StoreB.DataSource = bll.Getwispg(new LoginUserInfo().UserID);
             StoreB.DataBind();
         }
         private void BindData()
@@ -135,7 +134,7 @@ namespace ALSAREL.Site.WMS
             string endDate = endtime.ToString("yyyy-MM-dd ");
 
 
-            DataTable dt = _bllwms_rkstorage.FindAllN(startDate,endDate,this.LoginUserInfo.UserID);
+            DataTable dt = _bllwms_rkstorage.FindAllN(startDate,endDate,new LoginUserInfo().UserID);
            
              return dt;
         }

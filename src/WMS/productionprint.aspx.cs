@@ -16,7 +16,6 @@ using ALSAREL.Core.Bussiness.WMS;
 
 using ALSAREL.Core.Bussiness.Sync;
 
-using ALSAREL.Core.System;
 using ALSAREL.Component.Tools.ToolsModel.ApiModel;
 using Newtonsoft.Json;
 

@@ -226,5 +226,39 @@ namespace ALSAREL.Tests.Site
             admin.DirectMethod(Wms + "Wms_OtherCkStorage.aspx", "Delete", new object[] { "[{\"ck_id\":\"" + ck + "\"}]" }, new { dfStart = DateTime.Today.ToString("yyyy-MM-01"), dfEnd = today });
             Assert.Equal(0, Count("select count(*) from WMS_OUTBOUND where ORDER_ID=@code", new { code }));
         }
+    
+        [Fact]
+        public void ProductionReceipt_OnlyOfTheLastProcessPushedToTheWmsAndCancelledThereToo()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string material = SyncedMaterial(admin);
+            string plan = NewCode("PP");
+            DbHelper.Execute("insert into WIS_pg (pg_code, pplan_code, process_code, process_name, pg_material_id, pg_material_name, pg_num, pg_time) values "
+                + "(concat(@plan,'-1'), @plan, '1', '下料', @material, '入库钢板', 3, now()), (concat(@plan,'-2'), @plan, '2', '焊接', @material, '入库钢板', 3, now())", new { plan, material });
+            try
+            {
+                const string page = Wms + "ProductionRK.aspx";
+                Assert.Contains("不是最后工序", SiteClient.Messages(admin.DirectMethod(page, "LoadData", new object[] { plan + "-1" })));
+                Assert.Contains(plan + "-2", admin.DirectMethod(page, "LoadData", new object[] { plan + "-2" })["updates"]["pgcode"].ToString());
+                int pg = Convert.ToInt32(DbHelper.Scalar("select pg_id from WIS_pg where pg_code=concat(@plan,'-2')", new { plan }));
+                string row = "{\"pg_id\":\"" + pg + "\",\"pg_material_id\":\"" + material + "\",\"pg_material_name\":\"入库钢板\",\"can_store_num\":\"3\"}";
+                object form = new { kgid = "admin", rkid = "admin", txtrktime = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"), dfStart = DateTime.Today.ToString("yyyy-MM-01"), dfEnd = DateTime.Today.ToString("yyyy-MM-dd") };
+                Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page, "save", new object[] { row }, form)));
+                string code = (string)DbHelper.Scalar("select rkcode from wms_rkstorage where rktype=2 and pg_id=@pg", new { pg });
+                Assert.StartsWith("SCRK", code);
+                Assert.Equal("2", (string)DbHelper.Scalar("select SYNC_STATUS from wms_rkstorage where rkcode=@code", new { code }));
+                Assert.Equal("半成品生产报工", (string)WmsOrder(code)["data"]["orderRuleTypeCode"]);
+                Assert.DoesNotContain(plan + "-2", admin.DirectEvent(page, "Store1.Read").ToString());
+
+                Assert.Equal(1, (int)admin.DirectMethod(page, "setComplete", new object[] { code }, form)["result"]);
+                Assert.Equal("cancelled", (string)WmsOrder(code)["data"]["status"]);
+                Assert.Equal(0, Count("select count(*) from WMS_STORAGE where ORDER_ID=@code", new { code }));
+                Assert.Equal(-1, (int)admin.DirectMethod(page, "setComplete", new object[] { code }, form)["result"]);
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WIS_pg where pplan_code=@plan", new { plan });
+            }
+        }
     }
 }
