@@ -14,9 +14,13 @@ function postSelected(gridId, key) {
 function readStore(storeId) { return Ext.net.directEvent(storeId, 'Read'); }
 // 保存表格记录：action 为 create / update / destroy
 function syncStore(storeId, action, records) { return Ext.net.post({ __DirectEvent: storeId + '.Sync', action: action, data: JSON.stringify(records) }); }
-// 子页面在本页的框中打开；子页面保存后调用 window.parent.App.topWindow.close()
-function popup(url) { var f = document.getElementById('popup'); f.src = url; f.style.display = ''; }
-App.topWindow = { close: function () { var f = document.getElementById('popup'); f.style.display = 'none'; f.src = 'about:blank'; if (window.onPopupClosed) onPopupClosed(); } };
+// 子页面在本页的框中打开，“关闭”后刷新本页表格（onPopupClosed）
+function popup(url) {
+    var f = document.getElementById('popup'), b = document.getElementById('popupClose');
+    if (!b) { b = document.createElement('button'); b.type = 'button'; b.id = 'popupClose'; b.textContent = '关闭'; b.onclick = function () { App.topWindow.close(); }; f.parentNode.insertBefore(b, f); }
+    f.src = url; f.style.display = b.style.display = '';
+}
+App.topWindow = { close: function () { var f = document.getElementById('popup'); f.style.display = document.getElementById('popupClose').style.display = 'none'; f.src = 'about:blank'; if (window.onPopupClosed) onPopupClosed(); } };
 function subPage(url, menuId) { return url + (url.indexOf('?') < 0 ? '?' : '&') + 'ID=' + encodeURIComponent(menuId || ''); }
 // 流程图：流程实例的各步骤与办理记录
 function ViewProcess(id) { if (id && typeof id == 'object') id = id.PROCESSINSTANCEID; if (!id) return; popup('../ProcessView.ashx?ProcessInstanceID=' + id); }
