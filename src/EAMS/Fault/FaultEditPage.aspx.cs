@@ -8,7 +8,6 @@ using Ext.Net;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.EAMS;
-using ALSAREL.Component.Tools.FileUpload;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Component.Tools.DotNetExcel;

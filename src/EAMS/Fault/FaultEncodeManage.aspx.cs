@@ -85,13 +85,13 @@ namespace ALSAREL.Site.EAMS.Fault
 
                 fid.Add(PID);
             }
-            // A result above 0 is success and -1 means linked data blocks the delete. The delete
-            // call runs a second time when the first result is not above 0.
-            if (_bllFault.delEAM_FaultyByPID(fid) > 0)
+            // A result above 0 is success and -1 means linked data blocks the delete.
+            int result = _bllFault.delEAM_FaultyByPID(fid);
+            if (result > 0)
             {
                 X.Msg.Alert("提示", "删除成功！").Show();
             }
-            else if (_bllFault.delEAM_FaultyByPID(fid) == -1)
+            else if (result == -1)
             {
                 X.Msg.Alert("提示", "该数据有关联项无法删除！").Show();
             }

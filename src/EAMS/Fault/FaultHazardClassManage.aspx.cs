@@ -43,13 +43,13 @@ namespace ALSAREL.Site.EAMS.Fault
 
                 fid.Add(SORT_ID);
             }
-            // A result above 0 is success and -1 means dependent data exists. The delete call runs
-            // again when the first result is not above 0.
-            if (_bllFault.delEAM_FaultSortBySortID(fid) > 0)
+            // A result above 0 is success and -1 means dependent data exists.
+            int result = _bllFault.delEAM_FaultSortBySortID(fid);
+            if (result > 0)
             {
                 X.Msg.Alert("提示", "删除成功！").Show();
             }
-            else if (_bllFault.delEAM_FaultSortBySortID(fid) == -1)
+            else if (result == -1)
             {
                 X.Msg.Alert("提示", "该分类有关联项无法删除！").Show();
             }

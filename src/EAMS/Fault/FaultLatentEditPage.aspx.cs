@@ -20,7 +20,10 @@ namespace ALSAREL.Site.EAMS.Fault
         {
             hdnDeviceID.Text = Request.QueryString["DeviceID"].ToString();   //设备主键
             P_ID.Text = Request.QueryString["P_ID"].ToString();  //隐患记录P_ID
-            loadFaultyDangerByID(P_ID.Text);
+            if (!X.IsAjaxRequest)
+            {
+                loadFaultyDangerByID(P_ID.Text);
+            }
             if (cbxState.SelectedItem.Value == "0")
             {
                 dateEND_DATE.Hidden = true;
@@ -124,7 +127,7 @@ namespace ALSAREL.Site.EAMS.Fault
         protected void btnEditDangerSave_Click(object sender, EventArgs e)
         {
             FaultyRecord.P_ID = P_ID.Text;
-            FaultyRecord.SORT_ID = cbxSORT_ID.Text;
+            FaultyRecord.SORT_ID = cbxSORT_ID.SelectedItem.Value;
             FaultyRecord.DEVICE_ID = cbxDEVICE.SelectedItem.Value;
             FaultyRecord.DEVICE_NAME = cbxDEVICE.SelectedItem.Text;
             FaultyRecord.FAULTY_ID = cbxFAULTY_ID.Text;
@@ -134,7 +137,7 @@ namespace ALSAREL.Site.EAMS.Fault
             FaultyRecord.HANDLE_USER = txtHANDLE_USER.Text;
             FaultyRecord.HANDLE_DATE = Convert.ToDateTime(dateHANDLE_DATE.Text);
             FaultyRecord.REMARK = txtREMARK.Text;
-            FaultyRecord.STATUS = 0;
+            FaultyRecord.STATUS = decimal.Parse(cbxState.SelectedItem.Value);
             if (_bllFault.updateEAM_FaultyRecord(FaultyRecord) > 0)
             {
                 X.Msg.Alert("提示", "保存成功！").Show();

@@ -10,8 +10,6 @@ using Ext.Net;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.FendeVelEAMS;
-using ALSAREL.Core.Bussiness.FendeVelEIPS;
-using ALSAREL.Component.Tools.FileUpload;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Component.Tools.DotNetExcel;

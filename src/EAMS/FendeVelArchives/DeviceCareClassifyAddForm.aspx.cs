@@ -12,7 +12,6 @@ using ALSAREL.Core.Bussiness.FendeVelEAMS;
 using ALSAREL.Core.Model;
 using System.Data.SqlClient;
 using System.Data.Common;
-using ALSAREL.Component.Data.HelpDB;
 using ALSAREL.Site.UserControls;
 using System.Xml.Linq;
 

@@ -76,11 +76,11 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
             // An empty cycle is stored as "0", so the next due date becomes today.
             if (dt.Rows[0]["DEVICE_CARE_CYCLE"].ToString() == "")
             {
-                record.DEICE_CARE_CYCLE = "0";
+                record.DEVICE_CARE_CYCLE = "0";
             }
             else
             {
-                record.DEICE_CARE_CYCLE = dt.Rows[0]["DEVICE_CARE_CYCLE"].ToString();
+                record.DEVICE_CARE_CYCLE = dt.Rows[0]["DEVICE_CARE_CYCLE"].ToString();
             }
             // LAST_DATE and NEXT_DATE must parse as dates; an empty or bad value throws before
             // anything is written.
@@ -99,7 +99,7 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
                 // Next due date counts from now, not from the old due date: with a cycle of "7"
                 // done today, it is due seven days from now. The cycle must parse as a number or
                 // this throws after the record is saved.
-                DateTime NEXT_DATE = Convert.ToDateTime(DateTime.Now.AddDays(Convert.ToDouble(record.DEICE_CARE_CYCLE)));
+                DateTime NEXT_DATE = Convert.ToDateTime(DateTime.Now.AddDays(Convert.ToDouble(record.DEVICE_CARE_CYCLE)));
                 blldevice.UpdateDeviceCareTaskInfo(PID, LAST_DATE, NEXT_DATE);
                 ShowMsgHelper.ShowMessageBoxAlertNoResult("成功", "<font color='green'>完成成功！</font>");
                 this.gpnlDeviceCareTask.GetStore().Reload();

@@ -12,7 +12,6 @@ using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.FendeVelEAMS;
-using ALSAREL.Core.Bussiness.FendeVelEIPS;
 
 namespace ALSAREL.Site.EAMS.FendeVelArchives
 {

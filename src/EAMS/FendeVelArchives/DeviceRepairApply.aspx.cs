@@ -46,7 +46,7 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
             foreach (Dictionary<string, string> item in list)
             {
                 // Each selected row must carry GUID_ID; rows are deleted one at a time.
-                blldevice.DeleteDeviceRepairApplyss(item["GUID_ID"]);
+                blldevice.DeleteDeviceRepairApplys(item["GUID_ID"]);
             }
             //提示信息
             ShowMsgHelper.ShowMessageBoxAlertNoResult("恭喜你", "删除成功");

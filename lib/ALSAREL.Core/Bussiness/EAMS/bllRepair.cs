@@ -6,7 +6,7 @@ using ALSAREL.Core.Model;
 namespace ALSAREL.Core.Bussiness.EAMS
 {
     /// <summary>
-    /// 设备维修业务类：维修记录（EAM_REPAIR_RECORD，DEVICE_ID 为设备编号）与维修费用（EAM_REPAIR_COST）
+    /// 设备维修业务类：维修记录（EAM_REPAIR_RECORD，DEVICE_ID 为设备编号）与维修费用（EAM_REPAIR_COST），故障记录申请的维修单（EAM_REPAIR_ORDER）
     /// </summary>
     public class bllRepair
     {
@@ -72,6 +72,22 @@ namespace ALSAREL.Core.Bussiness.EAMS
         {
             DbHelper.Execute("delete from EAM_REPAIR_COST where REPAIR_ID=@repairId", new { repairId });
             return DbHelper.Execute("delete from EAM_REPAIR_RECORD where REPAIR_ID=@repairId", new { repairId });
+        }
+
+        /// <summary>
+        /// 新建维修单
+        /// </summary>
+        /// <returns>-1 失败</returns>
+        public int InsertDeviceRepairOrder(EAM_REPAIR_ORDER order)
+        {
+            try
+            {
+                return DbHelper.Insert("EAM_REPAIR_ORDER", order);
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
         }
     }
 }

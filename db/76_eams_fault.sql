@@ -1,0 +1,195 @@
+-- ALSAREL 设备管理：设备维修与保养（EAMS/FendeVelArchives），故障与隐患（EAMS/Fault）；菜单
+-- MariaDB，utf8mb4；可重复执行（CREATE TABLE IF NOT EXISTS，种子数据 INSERT IGNORE）
+-- 设备分类与台账用 74_eams_archives.sql 的 EAM_DEVICE_SORT、EAM_DEVICE_INFO
+SET NAMES utf8mb4;
+
+-- 维修类型
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_REPAIR_TYE (
+    REPAIR_ID    VARCHAR(50) NOT NULL COMMENT '维修类型编号',
+    REPAIR_NAME  VARCHAR(100) NULL COMMENT '维修类型名称',
+    CREATE_USER  VARCHAR(50) NULL,
+    CREATE_DATE  DATETIME NULL,
+    MODIFY_USER  VARCHAR(50) NULL,
+    MODIFY_DATE  DATETIME NULL,
+    PRIMARY KEY (REPAIR_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备维修类型';
+
+-- 维修申请（列的顺序即页面按位置读取的顺序）与维修记录（完成的申请）
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_REPAIR_APPLY (
+    GUID_ID       VARCHAR(50) NOT NULL,
+    DEVICE_NO     VARCHAR(50) NULL COMMENT '设备编码',
+    DEVICE_NAME   VARCHAR(200) NULL,
+    REPAIR_TYPE   VARCHAR(100) NULL COMMENT '维修类型名称',
+    REPAIR_LEVEL  VARCHAR(50) NULL COMMENT '维修等级',
+    REMARK        VARCHAR(500) NULL,
+    CREATE_USER   VARCHAR(50) NULL,
+    CREATE_DATE   DATETIME NULL,
+    MODIFY_USER   VARCHAR(50) NULL,
+    MODIFY_DATE   DATETIME NULL,
+    ENABLE        VARCHAR(10) NOT NULL DEFAULT '1',
+    PRIMARY KEY (GUID_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备维修申请';
+
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_REPAIR_RECORD LIKE EAMS_DEVICE_REPAIR_APPLY;
+
+-- 保养类型、保养计划（两次保养日期之差为周期）、保养任务与保养记录
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_CARE_TYPE (
+    CARE_ID      VARCHAR(50) NOT NULL COMMENT '保养类型编号',
+    CARE_NAME    VARCHAR(100) NULL COMMENT '保养类型名称',
+    CREATE_USER  VARCHAR(50) NULL,
+    CREATE_DATE  DATETIME NULL,
+    MODIFY_USER  VARCHAR(50) NULL,
+    MODIFY_DATE  DATETIME NULL,
+    PRIMARY KEY (CARE_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备保养类型';
+
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_CARE_PLAN (
+    GUID_ID      VARCHAR(50) NOT NULL,
+    DEVICE_NO    VARCHAR(50) NULL,
+    DEVICE_NAME  VARCHAR(200) NULL,
+    CARE_TYPE    VARCHAR(100) NULL COMMENT '保养类型名称',
+    LAST_DATE    DATE NULL COMMENT '上次保养日期',
+    NEXT_DATE    DATE NULL COMMENT '下次保养日期',
+    PRIMARY KEY (GUID_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备保养计划';
+
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_CARE_TASK (
+    GUID_ID            VARCHAR(50) NOT NULL,
+    DEVICE_NO          VARCHAR(50) NULL,
+    DEVICE_NAME        VARCHAR(200) NULL,
+    DEVICE_TYPE        VARCHAR(200) NULL COMMENT '设备类型',
+    DEVICE_CARE_TYPE   VARCHAR(100) NULL COMMENT '保养类型名称',
+    DEVICE_CARE_CYCLE  VARCHAR(20) NULL COMMENT '保养周期（天）',
+    LAST_DATE          DATE NULL,
+    NEXT_DATE          DATE NULL,
+    WARN_DATE          VARCHAR(20) NULL COMMENT '提前提醒（天）',
+    ENABLE             VARCHAR(10) NOT NULL DEFAULT '1',
+    PRIMARY KEY (GUID_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备保养任务';
+
+CREATE TABLE IF NOT EXISTS EAMS_DEVICE_CARE_RECORD (
+    GUID_ID            VARCHAR(50) NOT NULL,
+    DEVICE_NO          VARCHAR(50) NULL,
+    DEVICE_NAME        VARCHAR(200) NULL,
+    DEVICE_TYPE        VARCHAR(200) NULL,
+    DEVICE_CARE_TYPE   VARCHAR(100) NULL,
+    DEVICE_CARE_CYCLE  VARCHAR(20) NULL,
+    LAST_DATE          DATE NULL,
+    NEXT_DATE          DATE NULL,
+    WARN_DATE          VARCHAR(20) NULL,
+    CREATE_USER        VARCHAR(50) NULL COMMENT '完成人',
+    CREATE_DATE        DATETIME NULL COMMENT '完成时间',
+    ENABLE             VARCHAR(10) NULL,
+    PRIMARY KEY (GUID_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备保养记录';
+
+-- 故障、隐患分类（树；根 FAULT 故障、HAZARD 隐患，PARENT_ID 为 SYSTEM）
+CREATE TABLE IF NOT EXISTS EAM_FAULT_SORT (
+    SORT_ID      VARCHAR(50) NOT NULL,
+    PARENT_ID    VARCHAR(50) NOT NULL,
+    SORT_NAME    VARCHAR(100) NULL,
+    SORT_DSCR    VARCHAR(500) NULL,
+    SEQ          DECIMAL(10,0) NULL,
+    CREATE_USER  VARCHAR(50) NULL,
+    CREATE_DATE  DATETIME NULL,
+    PRIMARY KEY (SORT_ID),
+    KEY IX_EAM_FAULT_SORT_PARENT (PARENT_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='故障、隐患分类';
+
+-- 故障代码（按设备分类）
+CREATE TABLE IF NOT EXISTS EAM_FAULT (
+    P_ID           VARCHAR(50) NOT NULL,
+    SORT_ID        VARCHAR(50) NULL COMMENT '设备分类',
+    FAULTY_NAME    VARCHAR(100) NULL COMMENT '故障代码',
+    FAULTY_LEVEL   VARCHAR(50) NULL COMMENT '字典 EAM_FAULT.FAULT_LEVEL',
+    FAULTY_DSCR    VARCHAR(500) NULL,
+    FAULTY_REASON  VARCHAR(500) NULL,
+    FAULTY_HANDLE  VARCHAR(500) NULL,
+    SEQ            DECIMAL(10,0) NULL,
+    CREATE_USER    VARCHAR(50) NULL,
+    CREATE_DATE    DATETIME NULL,
+    PRIMARY KEY (P_ID),
+    KEY IX_EAM_FAULT_SORT (SORT_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='故障代码';
+
+-- 故障、隐患记录（DEVICE_ID 为设备编码）
+CREATE TABLE IF NOT EXISTS EAM_FAULT_RECORD (
+    P_ID           VARCHAR(50) NOT NULL,
+    SORT_ID        VARCHAR(50) NULL COMMENT '故障、隐患分类',
+    DEVICE_ID      VARCHAR(50) NULL,
+    DEVICE_NAME    VARCHAR(200) NULL,
+    FAULTY_ID      VARCHAR(50) NULL COMMENT 'EAM_FAULT.P_ID',
+    FAULTY_NAME    VARCHAR(100) NULL,
+    FAULTY_DSCR    VARCHAR(500) NULL,
+    FAULTY_REASON  VARCHAR(500) NULL,
+    FAULTY_HANDLE  VARCHAR(500) NULL,
+    START_DATE     DATETIME NULL,
+    END_DATE       DATETIME NULL,
+    HANDLE_USER    VARCHAR(50) NULL,
+    HANDLE_DATE    DATETIME NULL,
+    STATUS         DECIMAL(1,0) NULL DEFAULT 0 COMMENT '0 未处理 1 已处理（故障：已申请维修）',
+    REMARK         VARCHAR(500) NULL,
+    CREATE_USER    VARCHAR(50) NULL,
+    CREATE_DATE    DATETIME NULL,
+    PRIMARY KEY (P_ID),
+    KEY IX_EAM_FAULT_RECORD_DEVICE (DEVICE_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='故障、隐患记录';
+
+-- 维修单（由故障记录申请）
+CREATE TABLE IF NOT EXISTS EAM_REPAIR_ORDER (
+    ORDER_ID       VARCHAR(50) NOT NULL,
+    DEVICE_ID      VARCHAR(50) NULL,
+    DEVICE_NAME    VARCHAR(200) NULL,
+    PROBLEM_DSCR   VARCHAR(500) NULL,
+    HANDLE_RESULT  VARCHAR(500) NULL,
+    REASON         VARCHAR(500) NULL,
+    APPLY_USER     VARCHAR(50) NULL,
+    APPLY_DATE     DATETIME NULL,
+    STATUS         DECIMAL(1,0) NULL DEFAULT 0 COMMENT '0 新建',
+    RECORD_ID      VARCHAR(50) NULL COMMENT 'EAM_FAULT_RECORD.P_ID',
+    CREATE_USER    VARCHAR(50) NULL,
+    CREATE_DATE    DATETIME NULL,
+    PRIMARY KEY (ORDER_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='维修单';
+
+-- 种子：维修类型、保养类型、故障与隐患分类、故障级别
+INSERT IGNORE INTO EAMS_DEVICE_REPAIR_TYE (REPAIR_ID, REPAIR_NAME, CREATE_USER, CREATE_DATE) VALUES
+('R01', '机械维修', 'admin', NOW()), ('R02', '电气维修', 'admin', NOW());
+INSERT IGNORE INTO EAMS_DEVICE_CARE_TYPE (CARE_ID, CARE_NAME, CREATE_USER, CREATE_DATE) VALUES
+('C01', '日常保养', 'admin', NOW()), ('C02', '一级保养', 'admin', NOW());
+INSERT IGNORE INTO EAM_FAULT_SORT (SORT_ID, PARENT_ID, SORT_NAME, SORT_DSCR, SEQ, CREATE_USER, CREATE_DATE) VALUES
+('FAULT', 'SYSTEM', '故障', '设备故障', 1, 'admin', NOW()),
+('HAZARD', 'SYSTEM', '隐患', '设备隐患', 2, 'admin', NOW()),
+('FAULT_MECH', 'FAULT', '机械故障', '', 3, 'admin', NOW()),
+('FAULT_ELEC', 'FAULT', '电气故障', '', 4, 'admin', NOW()),
+('HAZARD_LEAK', 'HAZARD', '泄漏隐患', '', 5, 'admin', NOW());
+INSERT IGNORE INTO EAM_FAULT (P_ID, SORT_ID, FAULTY_NAME, FAULTY_LEVEL, FAULTY_DSCR, FAULTY_REASON, FAULTY_HANDLE, SEQ, CREATE_USER, CREATE_DATE) VALUES
+('FE20260100001', 'PUMP', '泵体振动', '1', '泵体振动超标', '轴承磨损', '更换轴承', 1, 'admin', NOW());
+INSERT IGNORE INTO WELVALIA_DICTIONARY (P_ID, TABLE_ID, TABLE_NAME, COL_ID, COL_NAME, CODE, NAME, SEQ_NO) VALUES
+('EAM_FAULT_LEVEL_1', 'EAM_FAULT', '故障代码', 'FAULT_LEVEL', '故障级别', '1', '一般', 1),
+('EAM_FAULT_LEVEL_2', 'EAM_FAULT', '故障代码', 'FAULT_LEVEL', '故障级别', '2', '严重', 2);
+
+-- 种子：菜单（设备维修保养、故障管理）及页面按钮
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('EAMS_CARE', '100000', '设备维修保养', '设备维修保养', '', 0, '', 1, 60, 1, 'admin'),
+('EAMS_CARE_SORT',        'EAMS_CARE', '设备分类',     '设备分类',     '~/EAMS/FendeVelArchives/357DeviceClassification.aspx', 0, '', 2, 1, 1, 'admin'),
+('EAMS_CARE_LEDGER',      'EAMS_CARE', '设备台账',     '设备台账',     '~/EAMS/FendeVelArchives/DeviceLedger.aspx',            0, '', 2, 2, 1, 'admin'),
+('EAMS_CARE_REPAIR_TYPE', 'EAMS_CARE', '维修类型',     '维修类型',     '~/EAMS/FendeVelArchives/DeviceRepairType.aspx',        0, '', 2, 3, 1, 'admin'),
+('EAMS_CARE_REPAIR_APPLY','EAMS_CARE', '维修申请',     '维修申请',     '~/EAMS/FendeVelArchives/DeviceRepairApply.aspx',       0, '', 2, 4, 1, 'admin'),
+('EAMS_CARE_REPAIR_DONE', 'EAMS_CARE', '维修完成',     '维修完成',     '~/EAMS/FendeVelArchives/DeviceRepairPerson.aspx',      0, '', 2, 5, 1, 'admin'),
+('EAMS_CARE_REPAIR_REC',  'EAMS_CARE', '维修记录',     '维修记录',     '~/EAMS/FendeVelArchives/DeviceRepairRecord.aspx',      0, '', 2, 6, 1, 'admin'),
+('EAMS_CARE_TYPE',        'EAMS_CARE', '保养类型',     '保养类型',     '~/EAMS/FendeVelArchives/DeviceCareClassify.aspx',      0, '', 2, 7, 1, 'admin'),
+('EAMS_CARE_PLAN',        'EAMS_CARE', '保养计划',     '保养计划',     '~/EAMS/FendeVelArchives/DeviceCarePlan.aspx',          0, '', 2, 8, 1, 'admin'),
+('EAMS_CARE_TASK',        'EAMS_CARE', '保养任务',     '保养任务',     '~/EAMS/FendeVelArchives/DeviceCareTask.aspx',          0, '', 2, 9, 1, 'admin'),
+('EAMS_CARE_RECORD',      'EAMS_CARE', '保养记录',     '保养记录',     '~/EAMS/FendeVelArchives/DeviceCareRecord.aspx',        0, '', 2, 10, 1, 'admin'),
+('EAMS_FAULT', '100000', '故障管理', '故障管理', '', 0, '', 1, 63, 1, 'admin'),
+('EAMS_FAULT_SORT',       'EAMS_FAULT', '故障隐患分类', '故障隐患分类', '~/EAMS/Fault/FaultHazardClassManage.aspx',   0, '', 2, 1, 1, 'admin'),
+('EAMS_FAULT_CODE',       'EAMS_FAULT', '故障代码',     '故障代码',     '~/EAMS/Fault/FaultEncodeManage.aspx',        0, '', 2, 2, 1, 'admin'),
+('EAMS_FAULT_RECORD',     'EAMS_FAULT', '故障记录',     '故障记录',     '~/EAMS/Fault/FaultManagement.aspx',          0, '', 2, 3, 1, 'admin'),
+('EAMS_FAULT_LATENT',     'EAMS_FAULT', '隐患记录',     '隐患记录',     '~/EAMS/Fault/FaultyManage_Latent.aspx',      0, '', 2, 4, 1, 'admin');
+
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, SOURCE_CONTROL_ID, CREATE_USERID)
+SELECT CONCAT(m.MENU_ID, '_', c.CONTROL_CODE), m.MENU_ID, c.CONTROL_NAME, c.CONTROL_NAME, c.CONTROL_ACTION, 0, c.CONTROL_IMG, 3, c.SEQ, 1, c.CONTROL_ID, 'admin'
+FROM WELVALIA_MENU m JOIN WELVALIA_PAGECONTROL c ON c.CONTROL_ID IN ('BTN_ADD', 'BTN_EDIT', 'BTN_DELETE')
+WHERE m.MENU_ID IN ('EAMS_CARE_SORT', 'EAMS_CARE_LEDGER', 'EAMS_CARE_REPAIR_TYPE', 'EAMS_CARE_REPAIR_APPLY', 'EAMS_CARE_TYPE', 'EAMS_CARE_PLAN', 'EAMS_CARE_TASK',
+                    'EAMS_FAULT_SORT', 'EAMS_FAULT_CODE', 'EAMS_FAULT_RECORD', 'EAMS_FAULT_LATENT');

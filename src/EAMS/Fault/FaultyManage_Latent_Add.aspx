@@ -1,0 +1,31 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FaultyManage_Latent_Add.aspx.cs" Inherits="ALSAREL.Site.EAMS.Fault.FaultLatentAddPage" %>
+<%@ Register TagPrefix="uc" Src="~/UserControls/Device/wucChooseDevice.ascx" TagName="wucChooseDevice" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>隐患记录</title></head>
+<body>
+    <form id="form1" runat="server">
+        <ext:ResourceManager ID="rscmagFaultLatentAdd" runat="server" />
+        <ext:Hidden ID="hdnSortID" runat="server" />
+        <ext:Panel ID="Panel" runat="server" Title="隐患记录">
+            <uc:wucChooseDevice ID="wucChooseDevice" runat="server" />
+            <ext:DateField ID="dateSTART_DATE" runat="server" FieldLabel="开始时间" />
+            <ext:DateField ID="dateEND_DATE" runat="server" FieldLabel="结束时间" />
+            <ext:ComboBox ID="cbxFAULTY_ID" runat="server" FieldLabel="故障代码" DisplayField="FAULTY_NAME" ValueField="P_ID">
+                <ext:Store ID="storeFaulty" runat="server" OnReadData="storeFaulty_ReadData" />
+            </ext:ComboBox>
+            <ext:TextArea ID="txtFAULTY_DSCR" runat="server" FieldLabel="故障描述" />
+            <ext:TextArea ID="txtFAULTY_REASON" runat="server" FieldLabel="故障原因" />
+            <ext:TextArea ID="txtFAULTY_HANDLE" runat="server" FieldLabel="故障处理" />
+            <ext:ComboBox ID="cbxState" runat="server" FieldLabel="状态">
+                <ext:ListItem runat="server" Text="未处理" Value="0" />
+                <ext:ListItem runat="server" Text="已处理" Value="1" />
+            </ext:ComboBox>
+            <ext:TextField ID="txtHANDLE_USER" runat="server" FieldLabel="处理人" />
+            <ext:DateField ID="dateHANDLE_DATE" runat="server" FieldLabel="处理时间" />
+            <ext:Button ID="btnDangerSave" runat="server" Text="保存" OnDirectClick="btnDangerSave_Click" />
+            <ext:Button ID="Button2" runat="server" Text="关闭" Handler="window.parent.window.App.topWindow.close();" />
+        </ext:Panel>
+    </form>
+</body>
+</html>
