@@ -149,6 +149,7 @@ namespace ALSAREL.Tests.Site
             var range = new { dfdStart = DateTime.Today.ToString("yyyy-MM-dd"), dfdEnd = DateTime.Today.ToString("yyyy-MM-dd") };
             Assert.Contains(order, admin.DirectEvent("MMS/OrderList.aspx", "sreRecentOrder.Read", range)["data"].Select(r => (string)r["ORDER_ID"]));
             string id = engine.GetProcessInstance(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), order).ID.ToString();
+            Assert.Contains("value=\"" + order + "\"", admin.Get("MMS/TechnologyDesignFile.aspx?ORDERID=" + order).Content.ReadAsStringAsync().Result);
             Assert.StartsWith("ViewProcess('" + id + "');", (string)admin.DirectEvent("MMS/ViewProcess.aspx", "gpnlRecentOrder.Design", range, new { commandName = "Design", orderId = order })["script"]);
         }
 
