@@ -94,7 +94,7 @@ namespace ALSAREL.Site.QMS
             List<string> deleteList = new List<string>();
             foreach (var item in lis)
             {
-                string sort_id = item["SORT_ID"];
+                string sort_id = item["MATERIAL_SORT"];
                 deleteList.Add(sort_id);
             }
             flag = this._bllQuality.DeletePositionMaterialSort(deleteList, this.hdnChosePostion.Text);

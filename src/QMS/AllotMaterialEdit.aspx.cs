@@ -59,7 +59,7 @@ namespace ALSAREL.Site.QMS
             foreach (var item in lis)
             {
                 model.P_ID = CommonHelper.GetGuid;
-                string material_sort = item["MATERIAL_NAME"];
+                string material_sort = item["MATERIAL_SORT"];
                 model.MATERIAL_SORT = material_sort;
                 flag = this._bllQuality.AddPostionMaterialSort(model) > 0;
             }

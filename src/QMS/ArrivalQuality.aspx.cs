@@ -2,7 +2,6 @@ using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.QMS;
 using ALSAREL.Core.Model;
-using ALSAREL.Core.Model.ViewModel;
 using Ext.Net;
 using System;
 using System.Collections.Generic;
@@ -102,7 +101,7 @@ namespace ALSAREL.Site.QMS
                     //增加入库数量
                     if (qualified_num > 0)
                     {
-                        _bllQuality.AddStorageOrder(p_id, item_id, order_id, 1, material_id, material_name, order_num, qualified_num, reason_user, remark, seq_no);
+                        _bllQuality.AddStorageOrder(p_id, order_id, item_id, 1, material_id, material_name, order_num, qualified_num, reason_user, remark, seq_no);
                     }
 
                     if (unqualified_num > 0)

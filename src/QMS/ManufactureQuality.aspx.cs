@@ -1,10 +1,8 @@
 namespace ALSAREL.Site.QMS
 {
-    using ALSAREL.Component.Tools.DotNetCommon;
     using ALSAREL.Component.Tools.DotNetCode;
     using ALSAREL.Component.Tools.DotNetUI;
     using ALSAREL.Core.Bussiness;
-    using ALSAREL.Core.Bussiness.DLE;
     using ALSAREL.Core.Bussiness.MMS;
     using ALSAREL.Core.Bussiness.QMS;
     using ALSAREL.Core.Bussiness.WFS;

@@ -1,6 +1,5 @@
 namespace ALSAREL.Site.QMS
 {
-    using ALSAREL.Core.Bussiness.DLE;
     using ALSAREL.Core.Bussiness.QMS;
     using Ext.Net;
     using System;

@@ -14,7 +14,6 @@ using Newtonsoft.Json.Linq;
 using System.Runtime.Serialization.Json;
 using Newtonsoft.Json;
 using ALSAREL.Core.Bussiness.QMS;
-using ALSAREL.Component.Tools.JChart;
 using ALSAREL.Component.Tools.DotNetUI;
 
 namespace ALSAREL.Site.QMS

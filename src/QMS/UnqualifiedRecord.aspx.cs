@@ -9,7 +9,6 @@ using Ext.Net;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness.QMS;
 using ALSAREL.Core.Model;
-using ALSAREL.Component.Tools.JChart;
 using Newtonsoft.Json;
 
 namespace ALSAREL.Site.QMS

@@ -9,9 +9,6 @@ using System.Web.UI.WebControls.WebParts;
 using Newtonsoft.Json;
 using Ext.Net;
 using ALSAREL.Component.Tools.DotNetUI;
-using ALSAREL.Core.Bussiness.Production;
-using ALSAREL.Component.Tools.AspNetFileDownMgr;
-using ALSAREL.Component.Tools.JChart;
 using ALSAREL.Core.Bussiness.QMS;
 
 namespace ALSAREL.Site.QMS

@@ -161,7 +161,13 @@ namespace Ext.Net
             }
         }
     }
-    public partial class Window : Panel { }
+    public partial class Window : Panel
+    {
+        public void Close()
+        {
+            Hide();
+        }
+    }
     public partial class Viewport : Container { }
     public partial class FieldSet : Panel { }
 

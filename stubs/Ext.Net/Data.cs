@@ -336,6 +336,8 @@ namespace Ext.Net
         public bool HideGroupedHeader { get; set; }
     }
 
+    public partial class GroupingSummary : Grouping { }
+
     public partial class DataSorter : Control
     {
         public string Property { get; set; }

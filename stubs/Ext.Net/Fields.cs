@@ -89,6 +89,11 @@ namespace Ext.Net
         public double MaxValue { get; set; }
         public int DecimalPrecision { get; set; }
 
+        public void Clear()
+        {
+            Text = "";
+        }
+
         public double Number
         {
             get { double d; return double.TryParse(Text, NumberStyles.Any, CultureInfo.InvariantCulture, out d) ? d : 0; }

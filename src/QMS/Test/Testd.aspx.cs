@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using Ext.Net;
 using ALSAREL.Core.Bussiness.QMS;
 using ALSAREL.Core.Model;
-using ALSAREL.Component.Tools.JChart;
 
 namespace ALSAREL.Site.QMS.Test
 {

@@ -65,6 +65,16 @@ namespace ALSAREL.Core.Bussiness.MMS
         }
 
         /// <summary>
+        /// 任务从当前状态退回上一步（撤销检验判定时）
+        /// </summary>
+        public void ReverseMainProcess(string orderID)
+        {
+            int userNum;
+            int.TryParse(Component.Tools.DotNetUser.GetUser().UserNum, out userNum);
+            SendBackManufactrueProcess(orderID, userNum, GetManufactrueProcess(orderID).STATUS);
+        }
+
+        /// <summary>
         /// 任务（STATUS 为当前状态）
         /// </summary>
         public MMS_ORDER GetManufactrueProcess(string orderID)
