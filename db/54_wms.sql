@@ -146,3 +146,37 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WMS_CK_PRODUCT',   'WMS', '产品出库',     '产品出库',     '~/WMS/Wms_CkStorage.aspx',              0, '', 2, 8, 1, 'admin'),
 ('WMS_CK_OTHER',     'WMS', '其他出库',     '其他出库',     '~/WMS/Wms_OtherCkStorage.aspx',         0, '', 2, 9, 1, 'admin'),
 ('WMS_RK_PRODUCTION', 'WMS', '生产入库',    '生产入库',     '~/WMS/ProductionRK.aspx',               0, '', 2, 10, 1, 'admin');
+
+-- 领料申请（按工单的物料清单，current_num 为尚可领数量，applied_num 为已领数量）
+CREATE TABLE IF NOT EXISTS WMS_ApplyMaterial (
+    GUID              VARCHAR(50) NOT NULL,
+    status            INT NOT NULL DEFAULT 0 COMMENT '0 领料中 1 已完成',
+    pplan_code        VARCHAR(50) NULL,
+    batch_code        VARCHAR(50) NULL,
+    pg_material_id    VARCHAR(100) NULL,
+    pg_material_name  VARCHAR(200) NULL,
+    pg_num            INT NOT NULL DEFAULT 0,
+    bom_version       VARCHAR(50) NULL,
+    create_time       DATETIME NULL,
+    PRIMARY KEY (GUID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='领料申请';
+
+CREATE TABLE IF NOT EXISTS WMS_ApplyMaterialList (
+    Guid           VARCHAR(50) NOT NULL,
+    Parent_Guid    VARCHAR(50) NOT NULL,
+    material_id    VARCHAR(100) NULL,
+    material_name  VARCHAR(200) NULL,
+    total_num      DOUBLE NOT NULL DEFAULT 0,
+    current_num    DOUBLE NOT NULL DEFAULT 0,
+    applied_num    DOUBLE NOT NULL DEFAULT 0,
+    PRIMARY KEY (Guid),
+    KEY IX_WMS_APPLY_PARENT (Parent_Guid)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='领料申请明细';
+
+-- 种子：一份换热器工单的领料申请（2 套，每套钢板 3 张）
+INSERT IGNORE INTO WMS_ApplyMaterial (GUID, status, pplan_code, batch_code, pg_material_id, pg_material_name, pg_num, create_time) VALUES
+('APPLY-SEED-1', 0, 'PP-SEED-1', 'GDPC-SEED-1', 'CP-001', '换热器', 2, now());
+INSERT IGNORE INTO WMS_ApplyMaterialList (Guid, Parent_Guid, material_id, material_name, total_num, current_num, applied_num) VALUES
+('APPLY-SEED-1-1', 'APPLY-SEED-1', 'GB_6_Q235', '钢板', 6, 6, 0);
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('WMS_APPLY', 'WMS', '生产领料', '生产领料', '~/WMS/GettingMaterial.aspx', 0, '', 2, 11, 1, 'admin');

@@ -1,7 +1,6 @@
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
 using Newtonsoft.Json;
-using NewLife.Remoting;
 using System;
 using System.Collections.Generic;
 using System.Configuration;

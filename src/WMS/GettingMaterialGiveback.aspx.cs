@@ -8,7 +8,6 @@ using ALSAREL.Core.Bussiness.Sync;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
 using ALSAREL.Component.Tools.ToolsModel.ApiModel;
-using ALSAREL.Core.Model.WMS;
 namespace ALSAREL.Site.WMS
 {
     public class GettingMaterialGiveback : PageBase
@@ -131,7 +130,7 @@ namespace ALSAREL.Site.WMS
                 
                 
                 //1把退料数据记入存储表
-                if (_bllStorage.save(wms)<=0)
+                if (_bllStorage.Save(wms)<=0)
                 {
                     X.Msg.Alert("提示", "保存失败，请联系管理员！").Show();
                     return;

@@ -89,6 +89,12 @@ namespace Ext.Net
             return new MessageBoxConfig("alert", title, msg);
         }
 
+        /// <summary>The message, then the client function fn is called once it is shown.</summary>
+        public MessageBoxConfig Alert(string title, string msg, JFunction fn)
+        {
+            return new MessageBoxConfig("alert", title, msg, fn.Fn);
+        }
+
         public MessageBoxConfig Notify(string title, string msg)
         {
             return new MessageBoxConfig("notify", title, msg);
@@ -98,18 +104,26 @@ namespace Ext.Net
     /// <summary>A message that is shown only when Show() is called.</summary>
     public partial class MessageBoxConfig
     {
-        private readonly string type, title, text;
+        private readonly string type, title, text, fn;
 
-        public MessageBoxConfig(string type, string title, string text)
+        public MessageBoxConfig(string type, string title, string text, string fn = null)
         {
             this.type = type;
             this.title = title;
             this.text = text;
+            this.fn = fn;
         }
 
         public void Show()
         {
             DirectResponse.Current.AddMessage(type, title, text);
+            if (fn != null) X.AddScript(fn + "()");
         }
+    }
+
+    /// <summary>A client function named by Fn.</summary>
+    public partial class JFunction
+    {
+        public string Fn { get; set; }
     }
 }

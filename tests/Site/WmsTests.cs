@@ -260,5 +260,44 @@ namespace ALSAREL.Tests.Site
                 DbHelper.Execute("delete from WIS_pg where pplan_code=@plan", new { plan });
             }
         }
+    
+        [Fact]
+        public void Requisition_IssueAndReturnKeepTheCountsArePushedListedAndWithdrawn()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string material = SyncedMaterial(admin);
+            string apply = NewCode("AP");
+            DbHelper.Execute("insert into WMS_ApplyMaterial (GUID, status, pplan_code, pg_material_id, pg_material_name, pg_num, create_time) values (@apply, 0, 'PP', 'CP-001', '换热器', 2, now()); "
+                + "insert into WMS_ApplyMaterialList (Guid, Parent_Guid, material_id, material_name, total_num, current_num, applied_num) values (concat(@apply,'-1'), @apply, @material, '入库钢板', 4, 4, 0)", new { apply, material });
+            string query = "?parent_guid=" + apply + "&pg_num=2";
+            Assert.Contains(apply, admin.DirectEvent(Wms + "GettingMaterial.aspx", "store.Read", new { startDt1 = DateTime.Today.ToString("yyyy-MM-dd"), endDt1 = DateTime.Today.ToString("yyyy-MM-dd"), cbxMaterialType = "" }).ToString());
+            Assert.Equal(2.0, (double)admin.DirectEvent(Wms + "GettingMaterialApply.aspx" + query, "store.Read", new { ApplySetNum = "1" })["data"][0]["apply_num"]);
+
+            Func<int, int, int, string> line = (current, applied, num) => "[{\"Guid\":\"" + apply + "-1\",\"material_id\":\"" + material + "\",\"material_name\":\"入库钢板\",\"INVENTORY_NUM\":\"100\",\"current_num\":\""
+                + current + "\",\"applied_num\":\"" + applied + "\",\"apply_num\":\"" + num + "\"}]";
+            Assert.Contains("不能大于可领料数", SiteClient.Messages(admin.DirectMethod(Wms + "GettingMaterialApply.aspx" + query, "save", new object[] { line(4, 0, 5) }, new { apply_person = "张三", parent_guid = apply })));
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(Wms + "GettingMaterialApply.aspx" + query, "save", new object[] { line(4, 0, 3) }, new { apply_person = "张三", personid = "张三", parent_guid = apply })));
+            Assert.Equal(1.0, Convert.ToDouble(DbHelper.Scalar("select current_num from WMS_ApplyMaterialList where Parent_Guid=@apply", new { apply })));
+            string issue = (string)DbHelper.Scalar("select WMS_ORDER_NO from WMS_OUTBOUND where parent_GUID=@apply", new { apply });
+            Assert.StartsWith("LLCK", issue);
+            Assert.Equal("outbound", (string)WmsOrder(issue)["data"]["kind"]);
+
+            Assert.Contains("不能大于领料数", SiteClient.Messages(admin.DirectMethod(Wms + "GettingMaterialGiveback.aspx" + query, "save", new object[] { line(1, 3, 4) }, new { apply_person = "张三", parent_guid = apply })));
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(Wms + "GettingMaterialGiveback.aspx" + query, "save", new object[] { line(1, 3, 1) }, new { apply_person = "张三", personid = "张三", parent_guid = apply })));
+            Assert.Equal(2.0, Convert.ToDouble(DbHelper.Scalar("select applied_num from WMS_ApplyMaterialList where Parent_Guid=@apply", new { apply })));
+            string giveback = (string)DbHelper.Scalar("select WMS_ORDER_NO from WMS_STORAGE where parent_GUID=@apply", new { apply });
+            Assert.Equal("2", (string)DbHelper.Scalar("select SYNC_STATUS from WMS_STORAGE where parent_GUID=@apply", new { apply }));
+
+            string records = admin.DirectEvent(Wms + "GettingMaterialRecord.aspx" + query, "store.Read").ToString();
+            Assert.Contains(issue, records);
+            Assert.Contains(giveback, records);
+            Assert.Equal(1, (int)admin.DirectMethod(Wms + "GettingMaterialRecord.aspx" + query, "setComplete", new object[] { issue })["result"]);
+            Assert.Equal("cancelled", (string)WmsOrder(issue)["data"]["status"]);
+            Assert.Equal(1, (int)admin.DirectMethod(Wms + "GettingMaterialRecord.aspx" + query, "setComplete", new object[] { giveback })["result"]);
+            Assert.Equal(-1, (int)admin.DirectMethod(Wms + "GettingMaterialRecord.aspx" + query, "setComplete", new object[] { giveback })["result"]);
+
+            admin.DirectMethod(Wms + "GettingMaterial.aspx", "setComplete", new object[] { apply });
+            Assert.Equal(1, Count("select status from WMS_ApplyMaterial where GUID=@apply", new { apply }));
+        }
     }
 }

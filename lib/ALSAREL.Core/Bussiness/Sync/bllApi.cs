@@ -82,5 +82,37 @@ namespace ALSAREL.Core.Bussiness.Sync
         {
             updateinbound(orderNo, status);
         }
+    
+        /// <summary>
+        /// 领料出库单（WMS 单号）的明细（SKU、数量）
+        /// </summary>
+        public List<Order_Outbound_Detaillistitem> Getorder_outboundDetailList(string orderNo)
+        {
+            return DbHelper.ToList<Order_Outbound_Detaillistitem>(DbHelper.Query("select MATERIAL_ID as skuCode, cast(round(OUTBOUND_NUM) as signed) as qty from WMS_OUTBOUND where WMS_ORDER_NO=@NO", new { NO = orderNo }));
+        }
+
+        /// <summary>
+        /// 退料入库单（WMS 单号）的明细（SKU、数量）
+        /// </summary>
+        public List<Order_Inbound_Detaillistitem> Getorder_inboundDetailListLLRK(string orderNo)
+        {
+            return DbHelper.ToList<Order_Inbound_Detaillistitem>(DbHelper.Query("select MATERIAL_ID as skuCode, cast(round(STORAGE_NUM) as signed) as qty from WMS_STORAGE where WMS_ORDER_NO=@NO", new { NO = orderNo }));
+        }
+
+        /// <summary>
+        /// 领料出库单的下发状态
+        /// </summary>
+        public void updateoutbound(string orderNo, string status)
+        {
+            DbHelper.Execute("update WMS_OUTBOUND set SYNC_STATUS=@STATUS where WMS_ORDER_NO=@NO", new { STATUS = status, NO = orderNo });
+        }
+
+        /// <summary>
+        /// 退料入库单的下发状态
+        /// </summary>
+        public void updateinboundLLRKT(string orderNo, string status)
+        {
+            DbHelper.Execute("update WMS_STORAGE set SYNC_STATUS=@STATUS where WMS_ORDER_NO=@NO", new { STATUS = status, NO = orderNo });
+        }
     }
 }

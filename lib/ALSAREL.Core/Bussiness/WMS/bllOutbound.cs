@@ -67,6 +67,14 @@ namespace ALSAREL.Core.Bussiness.WMS
         }
 
         /// <summary>
+        /// 新增领料出库明细，返回影响行数
+        /// </summary>
+        public int Save_2(WMS_OUTBOUND m)
+        {
+            return Save(m);
+        }
+
+        /// <summary>
         /// 记下明细在 WMS 中的单号
         /// </summary>
         public void UpdateSeqNT(string P_ID, string orderNo)
