@@ -60,14 +60,12 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
             model.MODIFY_USER = new LoginUserInfo().UserID;
 
 
-            // On success the new id goes into hdnPID, and a startup script is registered to close
-            // the window.
+            // On success the new id goes into hdnPID, and the window is closed.
             if (objbllDevice.AddDeviceRepairType(model) != -1)
             {
                 ShowMsgHelper.ShowMessageBoxAlertNoResult("成功", "<font color='green'>保存成功！</font>");
                 hdnPID.Text = model.REPAIR_ID;
-                ClientScript.RegisterStartupScript(this.Page.GetType(), "",
-                                                   "<script language=javascript>window.opener=null;window.open('','_self');window.close();</script>");
+                X.Js.AddScript("window.parent.window.App.topWindow.close();");
             }
             else
             {
