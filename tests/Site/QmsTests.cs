@@ -127,5 +127,44 @@ namespace ALSAREL.Tests.Site
             inspector.DirectMethod("QMS/AnalysisItem.aspx", "DeleteAnalysisItem", new object[] { selection });
             Assert.Equal(0L, DbHelper.Scalar("select count(*) from QMS_ANALYSIS_ITEM where ANALYSIS_P_ID=@analysis", new { analysis }));
         }
+
+        [Fact]
+        public void Station_CategoriesAndProcessesAreAssignedAndRemoved()
+        {
+            string station = Guid.NewGuid().ToString("N");
+            DbHelper.Execute("insert into WELVALIA_POSITION (P_ID, POSITION_NAME) values (@station, '试验站')", new { station });
+            var selected = new { tpnlPosition_selected = "{\"id\":\"" + station + "\",\"P_ID\":\"" + station + "\"}", hdnChosePostion = station };
+            string edit = "QMS/AllotMaterialEdit.aspx?ChosePostion=" + station;
+            Assert.Equal("<font color='green'>保存成功！</font>", SiteClient.Messages(inspector.DirectMethod(edit, "SavePostionMaterialSort", new object[] { "[{\"MATERIAL_SORT\":\"100102\"}]" }, new { hidChosePostion = station })));
+            Assert.DoesNotContain(inspector.DirectEvent(edit, "Store.Read", new { hidChosePostion = station })["data"], r => (string)r["MATERIAL_SORT"] == "100102");
+            inspector.DirectMethod("QMS/AllotProcessEdit.aspx", "SavePostionProcess", new object[] { "[{\"PROCESS_ID\":\"P02\"}]" }, new { hidChosePostion = station });
+            JToken sorts = inspector.DirectEvent("QMS/AllotMaterial.aspx", "sreMaterial.Read", selected)["data"];
+            Assert.Equal("法兰", (string)sorts.Single()["MATERIAL_SORT_DSCR"]);
+            Assert.Equal("P02", (string)inspector.DirectEvent("QMS/AllotMaterial.aspx", "sreProcess.Read", selected)["data"].Single()["PROCESS_ID"]);
+            inspector.DirectMethod("QMS/AllotMaterial.aspx", "DeleteMaterialClick", new object[] { new JArray(sorts.Single()).ToString() }, selected);
+            Assert.Equal("<font color='green'>删除成功！</font>", SiteClient.Messages(inspector.DirectMethod("QMS/AllotMaterial.aspx", "DeleteProcessClick", new object[] { "[{\"PROCESS_ID\":\"P02\"}]" }, selected)));
+            Assert.Equal(0L, DbHelper.Scalar("select (select count(*) from WELVALIA_POSITION_MATERIAL_SORT where POSITION_ID=@station) + (select count(*) from WELVALIA_POSITION_PROCESS where POSITION_ID=@station)", new { station }));
+        }
+
+        [Fact]
+        public void Rules_AnalysesAttachToAProcessOnce_LimitTextIsComposedAndSaved()
+        {
+            string process = Guid.NewGuid().ToString("N").Substring(0, 10), empty = Guid.NewGuid().ToString("N");
+            DbHelper.Execute("insert into QMS_ANALYSIS (P_ID, ANALYSIS_ID, ANALYSIS_NAME) values (@empty, 'EMPTY', '无分析项')", new { empty });
+            string add = "QMS/RuleManageAdd.aspx?ProcessId=" + process + "&ProcessName=P";
+            Assert.Equal("添加成功！", SiteClient.Messages(inspector.DirectMethod(add, "AddRuleWithAnalysis", new object[] { "[{\"P_ID\":\"QA01\"}]" }, new { hdnProcessId = process, hdnProcessName = "P" })));
+            Assert.StartsWith("已配置对应分析项的分析保存成功", SiteClient.Messages(inspector.DirectMethod(add, "AddRuleWithAnalysis", new object[] { "[{\"P_ID\":\"QA01\"},{\"P_ID\":\"" + empty + "\"}]" }, new { hdnProcessId = process, hdnProcessName = "P" })));
+            string rule = (string)DbHelper.Scalar("select P_ID from QMS_RULE where PROCESS_ID=@process and ITEM_ID='QA01_QI01'", new { process });
+            Assert.Equal(2L, DbHelper.Scalar("select count(*) from QMS_RULE where PROCESS_ID=@process", new { process }));
+            JObject composed = inspector.DirectEvent("QMS/RuleManage.aspx", "Button1.Click", new { cbxLowLimit = ">", nfdLowLimit = "1", cbxUpperLimit = "<", nfdUpperLimit = "5" });
+            Assert.Contains(">1且&lt;5", composed["updates"]["txtRule"].ToString());
+            Assert.Equal("<font color='green'>保存成功！</font>", SiteClient.Messages(inspector.DirectEvent("QMS/RuleManage.aspx", "btnSave.Click", new { textRulePId = rule, txtRule = ">1且<5", txtRuleRemark = "厚度" })));
+            JObject detail = inspector.DirectMethod("QMS/RuleManage.aspx", "RowSelectByRulePId", new object[0], new { hdnPLevel = "4", hdnRulePId = rule });
+            string shown = detail["updates"]["pnlMenuDetail"].ToString();
+            Assert.Contains("value=\"厚度\"", shown);
+            Assert.Contains(">1且&lt;5", shown);
+            Assert.Equal("<font color='green'>删除成功！</font>", SiteClient.Messages(inspector.DirectMethod("QMS/RuleManage.aspx", "DelRuleByAnalysis", new object[] { "QA01", process })));
+            Assert.Equal(0L, DbHelper.Scalar("select count(*) from QMS_RULE where PROCESS_ID=@process", new { process }));
+        }
     }
 }
