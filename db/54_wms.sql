@@ -179,4 +179,5 @@ INSERT IGNORE INTO WMS_ApplyMaterial (GUID, status, pplan_code, batch_code, pg_m
 INSERT IGNORE INTO WMS_ApplyMaterialList (Guid, Parent_Guid, material_id, material_name, total_num, current_num, applied_num) VALUES
 ('APPLY-SEED-1-1', 'APPLY-SEED-1', 'GB_6_Q235', '钢板', 6, 6, 0);
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
-('WMS_APPLY', 'WMS', '生产领料', '生产领料', '~/WMS/GettingMaterial.aspx', 0, '', 2, 11, 1, 'admin');
+('WMS_APPLY', 'WMS', '生产领料', '生产领料', '~/WMS/GettingMaterial.aspx', 0, '', 2, 11, 1, 'admin'),
+('WMS_PICK',  'WMS', '领料出库', '领料出库', '~/WMS/Wms_Lldck.aspx',      0, '', 2, 12, 1, 'admin');

@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Ext.Net;
+using ALSAREL.Core.Bussiness.WMS;
 
 namespace ALSAREL.Site.WMS
 {

@@ -12,7 +12,6 @@ using PELTARO.Component.Logging;
 using ALSAREL.Component.Tools;
 using CrystalDecisions.CrystalReports.Engine;
 using Ext.Net;
-using NewLife.Log;
 using Newtonsoft.Json;
 namespace ALSAREL.Site.WMS
 {
@@ -39,7 +38,7 @@ namespace ALSAREL.Site.WMS
             txtpg_code.Text = pg_code;
             txtll_date.Text = ll_date;
             txtll_code.Text = ll_code;
-            LoginUserInfo user = new LoginUserInfo();
+            PageBase.LoginUserInfo user = new PageBase.LoginUserInfo();
             userid = user.UserID;
             if (flag == 1)
             {

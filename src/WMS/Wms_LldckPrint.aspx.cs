@@ -25,7 +25,7 @@ namespace ALSAREL.Site.WMS
                 string ckcode = Request.QueryString["_txtckcode"];
                 pg_code = pg_code.Substring(1, pg_code.Length - 1);//两个pgloglist的单号
                 string allckcode = Request.QueryString["_txtckcode"];//所有要出来领料单的
-                if (allckcode != "" && allckcode.Length > 2 || allckcode != null)
+                if (allckcode != null && allckcode != "" && allckcode.Length > 2)
                 {
                     allckcode = allckcode.Substring(1, allckcode.Length - 1);//所有要出来领料单的
                 }

@@ -299,5 +299,37 @@ namespace ALSAREL.Tests.Site
             admin.DirectMethod(Wms + "GettingMaterial.aspx", "setComplete", new object[] { apply });
             Assert.Equal(1, Count("select status from WMS_ApplyMaterial where GUID=@apply", new { apply }));
         }
+    
+        [Fact]
+        public void PickList_IssuesAgainstAWorkOrdersRequisitionListsAndPrints()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string plan = NewCode("PP");
+            DbHelper.Execute("insert into WIS_pg (pg_code, pplan_code, process_code, process_name, pg_material_id, pg_material_name, pg_num, pg_time, pg_username) values (@plan, @plan, '1', '下料', 'CP-001', '换热器', 2, now(), '张三'); "
+                + "insert into WMS_ApplyMaterial (GUID, status, pplan_code, pg_material_id, pg_material_name, pg_num, create_time) values (@plan, 0, @plan, 'CP-001', '换热器', 2, now()); "
+                + "insert into WMS_ApplyMaterialList (Guid, Parent_Guid, material_id, material_name, total_num, current_num, applied_num) values (concat(@plan,'-1'), @plan, 'GB_6_Q235', '钢板', 6, 6, 0)", new { plan });
+            try
+            {
+                JObject orders = admin.DirectMethod(Wms + "Wms_Lldck.aspx", "GetPgData", new object[0], new { txtCode1 = plan });
+                Assert.Contains(plan, orders["updates"]["gpnl"].ToString());
+                int pg = Convert.ToInt32(DbHelper.Scalar("select pg_id from WIS_pg where pg_code=@plan", new { plan }));
+                string page = Wms + "Wms_LldckChuku.aspx?flag=1&pg_code=" + plan + "&ll_id=" + plan + "&ll_userid=&ll_code=" + plan + "&pg_id=" + pg + "&ll_date=" + DateTime.Today.ToString("yyyy-MM-dd") + "&userinfo_username=";
+                string code = NewNoteCode(admin, page, "txtckcode");
+                Assert.StartsWith("LLCK", code);
+                admin.DirectMethod(page, "save_click", new object[] { "[{\"llm_id\":\"" + plan + "-1\",\"MATERIAL_ID\":\"GB_6_Q235\",\"MATERIAL_NAME\":\"钢板\",\"bcck\":\"2\"},{\"llm_id\":\"x\",\"MATERIAL_ID\":\"BCP-001\",\"MATERIAL_NAME\":\"筒体\",\"bcck\":\"0\"}]" }, new { txtckcode = code });
+                Assert.Equal(1, Count("select count(*) from WMS_OUTBOUND where ORDER_ID=@code", new { code }));
+                Assert.Equal(2.0, Convert.ToDouble(DbHelper.Scalar("select applied_num from WMS_ApplyMaterialList where Parent_Guid=@plan", new { plan })));
+
+                string today = DateTime.Today.ToString("yyyy-MM-dd");
+                Assert.Contains(code, admin.DirectMethod(Wms + "Wms_Lldck.aspx", "GetloadData", new object[0], new { dfStart1 = today, dfStart2 = today })["updates"]["gpnl1"].ToString());
+                string print = admin.Get(Wms + "Wms_LldckPrint.aspx?_txtpg_code=%7C" + plan + "&_txtckcode=%7C" + code).Content.ReadAsStringAsync().Result;
+                Assert.Contains("data-table=\"Pgddy1\"><tr><th>ckcode</th><th>MATERIAL_ID</th><th>MATERIAL_NAME</th><th>OUTBOUND_NUM</th><th>OUTBOUND_DATE</th></tr><tr><td>" + code, print);
+                Assert.Contains("data-table=\"pgdata\"", admin.Get(Wms + "Wms_LldckPrint.aspx?_txtpg_code=%7C" + plan + "&_txtckcode=").Content.ReadAsStringAsync().Result);
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WIS_pg where pg_code=@plan; delete from WMS_ApplyMaterial where GUID=@plan", new { plan });
+            }
+        }
     }
 }
