@@ -29,6 +29,7 @@
                         <ext:ModelField runat="server" Name="SORT_NAME" />
                     </ext:Store>
                 </ext:ComboBox>
+                <ext:Button runat="server" Text="选择分类" Handler="popup('MaterialSelectSort.aspx')" />
             </ext:Panel>
             <ext:Panel ID="pnl2" runat="server">
                 <ext:ComboBox ID="cbxMaterialStatus" runat="server" FieldLabel="物料状态">
@@ -66,6 +67,7 @@
     </form>
     <script src="Bom.js"></script>
     <script>
+        function onSortSelected(id) { document.getElementById('cbxMaterialSort_input').value = id; }
         function save() {
             var sel = function (id) { return val(id) === '' ? '' : txt(id); };
             App.direct.Save('', val('tfdMaterialID'), val('tfdMaterialName'), val('tfdMaterialDscr'), val('tfdMaterialTexture'), val('tfdMaterialSpec'),

@@ -23,6 +23,7 @@
                 <ext:Button runat="server" Text="快速查询" Handler="App.direct.Query_mater(val('tfp0'), val('tfp1'), val('tfp2'))" />
                 <ext:Button runat="server" Text="导出Excel" Handler="exportExcel()" />
                 <ext:Button runat="server" Text="规格" Handler="spec()" />
+                <ext:Button runat="server" Text="选项" Handler="var r = selectedRecords('List0fMaterial'); if (r.length == 1) location.href = 'Material.aspx?MaterialID=' + encodeURIComponent(r[0].MATERIAL_ID); else alert('请选择一个物料')" />
                 <ext:Button runat="server" Text="上一页" Handler="page(-1)" />
                 <ext:Button runat="server" Text="下一页" Handler="page(1)" />
                 <ext:ToolbarTextItem ID="pageInfo" runat="server" />

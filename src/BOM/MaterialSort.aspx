@@ -19,6 +19,8 @@
             <ext:Column ID="Column3" runat="server" Text="排序号" DataIndex="SEQ_NO" />
             <ext:Column ID="Column4" runat="server" Text="备注" DataIndex="REMARK" />
         </ext:TreePanel>
+        <ext:Button runat="server" Text="按属性编码物料" Handler="if (sel) popup('MaterialSortAttriList.aspx?SortID=' + encodeURIComponent(sel.id)); else alert('请先选择分类')" />
+        <ext:Button runat="server" Text="属性值树" Handler="if (sel) popup('MaterialSortAttriTree.aspx?SortID=' + encodeURIComponent(sel.id)); else alert('请先选择分类')" />
         <div id="sortInfo"></div>
         <div id="attris"></div>
         <div id="attriValues"></div>
