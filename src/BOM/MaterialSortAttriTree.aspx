@@ -19,7 +19,7 @@
         function onNode(d, li) {
             document.getElementById('picked').textContent = d.VALUE_NAME + '  ' + d.VALUE_DSCR;
             if (d.leaf) {
-                if (pid && confirm('以 ' + d.VALUE_NAME + ' 替换设计BOM行的物料？')) App.direct.ReplaceMaterial(d.VALUE_NAME, d.VALUE_DSCR);
+                if (pid && confirm('以 ' + d.VALUE_NAME + ' 替换设计BOM行的物料？')) App.direct.ReplaceMaterial(d.VALUE_NAME, d.VALUE_DSCR).then(function () { ReplaceMaterial(pid); });
                 return;
             }
             if (li.querySelector('ul')) return;

@@ -316,6 +316,33 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void DesignLine_MaterialIsReplacedFromTheAttributeTreeOrTheComposedCode()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string line = NewId("L"), order = NewId("O"), code = NewId("GB_");
+            try
+            {
+                DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID) values (@order, @order)", new { order });
+                DbHelper.Execute("insert into MMS_ORDER_BILL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM) values (@line, @order, 'GB_6_Q235', '钢板', 2)", new { line, order });
+                admin.DirectMethod(Bom + "MaterialSortAttriTree.aspx?PID=" + line, "ReplaceMaterial", new object[] { code, "钢板+GB/T+8mm+不锈钢304" });
+                Assert.Equal(code, (string)DbHelper.Scalar("select MATERIAL_ID from MMS_ORDER_BILL where P_ID=@line", new { line }));
+                Assert.Equal("不锈钢304", (string)DbHelper.Scalar("select TEXTURE_DSCR from BOM_MATERIAL where MATERIAL_ID=@code", new { code }));
+
+                JObject replaced = admin.Post(Bom + "MaterialSortAttriList.aspx?PID=" + line, Form("__DirectEvent", "btnQuery.Click",
+                    "hdnJson", "{\"$STANDARD\":\"GB叒GB/T 9119\",\"SPEC1\":\"6叒6mm\",\"TEXTURE1\":\"Q235叒Q235B\",\"RemarkTextArea\":\"改为6mm\"}"));
+                Assert.Equal("ReplaceMaterial('" + line + "');\n", (string)replaced["script"]);
+                System.Data.DataRow bill = DbHelper.Query("select * from MMS_ORDER_BILL where P_ID=@line", new { line }).Rows[0];
+                Assert.Equal(new object[] { "GB_6_Q235", "改为6mm" }, new[] { bill["MATERIAL_ID"], bill["REMARK"] });
+            }
+            finally
+            {
+                DbHelper.Execute("delete from MMS_ORDER_BILL where P_ID=@line", new { line });
+                DbHelper.Execute("delete from MKM_ORDER_DETAIL where P_ID=@order", new { order });
+                DbHelper.Execute("delete from BOM_MATERIAL where MATERIAL_ID=@code", new { code });
+            }
+        }
+
+        [Fact]
         public void MaterialOptions_CreateVariantsAndChooseThemForADesignLine()
         {
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
