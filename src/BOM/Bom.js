@@ -41,9 +41,9 @@ function treeList(treeId, nodes, check) {
     });
     return ul;
 }
-// 读取表格的数据（Store 的 OnReadData），可带分页
-function readStore(storeId, start, limit) {
-    var p = { __DirectEvent: storeId + '.Read' };
+// 读取表格的数据（Store 的 OnReadData），可带分页和附加参数（如表头筛选 filterheader）
+function readStore(storeId, start, limit, extra) {
+    var p = { __DirectEvent: storeId + '.Read', __ExtraParams: JSON.stringify(extra || {}) };
     if (limit) { p.start = start || 0; p.limit = limit; p.page = Math.floor((start || 0) / limit) + 1; }
     return Ext.net.post(p);
 }

@@ -14,6 +14,8 @@
             </ext:Toolbar>
         </ext:TreePanel>
         <uc:wucButtonTools ID="buttonTools" runat="server" />
+        <div>表头筛选：名称 <input id="fhName" data-index="MATERIAL_NAME" class="fh" /> 规格 <input id="fhSpec" data-index="SPEC_DSCR" class="fh" />
+            材质 <input id="fhTexture" data-index="TEXTURE_DSCR" class="fh" /> 仓库 <input id="fhWarehouse" data-index="Warehouse_name" class="fh" /></div>
         <ext:GridPanel ID="List0fMaterial" runat="server" Title="物料" Region="Center">
             <ext:Toolbar ID="Toolbar3" runat="server">
                 <ext:TextField ID="tfp0" runat="server" FieldLabel="物料编号" />
@@ -27,6 +29,7 @@
                 <ext:Button runat="server" Text="上一页" Handler="page(-1)" />
                 <ext:Button runat="server" Text="下一页" Handler="page(1)" />
                 <ext:ToolbarTextItem ID="pageInfo" runat="server" />
+
             </ext:Toolbar>
             <ext:Store ID="Store" runat="server" OnReadData="InitStore" OnSubmitData="Device_SubmitData" PageSize="20">
                 <ext:Model runat="server" IDProperty="MATERIAL_ID" />
@@ -59,7 +62,9 @@
         function onNode(d) { document.getElementById('currentSort').value = d.id; page(0); }
         function page(step) {
             start = step == 0 ? 0 : Math.max(0, start + step * limit);
-            readStore('Store', start, limit).then(function () { document.getElementById('pageInfo').textContent = '第 ' + (start / limit + 1) + ' 页'; });
+            var fh = {};
+            document.querySelectorAll('input.fh').forEach(function (i) { if (i.value) fh[i.dataset.index] = i.value; });
+            readStore('Store', start, limit, { filterheader: JSON.stringify(fh) }).then(function () { document.getElementById('pageInfo').textContent = '第 ' + (start / limit + 1) + ' 页'; });
         }
         function exportExcel() {
             var f = document.forms[0], e = document.createElement('input');

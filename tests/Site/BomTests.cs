@@ -68,6 +68,8 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(new[] { id }, read["data"].Select(r => (string)r["MATERIAL_ID"]));
             JObject root = admin.DirectEvent(Bom + "MaterialList.aspx", "Store.Read", new { currentSort = "100000", tfp1 = id });
             Assert.Empty(root["data"]);
+            Assert.Equal(1, admin.DirectEvent(Bom + "MaterialList.aspx", "Store.Read", new { currentSort = "100100", tfp1 = id }, new { filterheader = "{\"SPEC_DSCR\":\"8mm\"}" })["data"].Count());
+            Assert.Empty(admin.DirectEvent(Bom + "MaterialList.aspx", "Store.Read", new { currentSort = "100100", tfp1 = id }, new { filterheader = "{\"SPEC_DSCR\":\"9mm\"}" })["data"]);
 
             HttpResponseMessage xls = admin.Raw(Bom + "MaterialList.aspx", new { __DirectEvent = "Store.Submit", currentSort = "100100" });
             Assert.Equal("application/vnd.ms-excel", xls.Content.Headers.ContentType.MediaType);
