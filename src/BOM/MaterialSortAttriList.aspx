@@ -22,6 +22,17 @@
             var o = {};
             document.querySelectorAll('#fpnl select, #fpnl textarea').forEach(function (e) { if (!/_text$/.test(e.name)) o[e.name] = e.value; });
             document.getElementById('hdnJson').value = JSON.stringify(o);
+            // 编码框是禁用的（Disabled），不随表单提交
+            var code = document.getElementById('tfdMaterialID_input'); if (code) code.disabled = true;
+            keep();
+        }
+        // 查询的应答重绘表单时，属性下拉框（只在首次打开时生成）放回新表单，可再次选择查询
+        function keep() {
+            var kept = [].filter.call(document.getElementById('fpnl').children, function (c) { return c.querySelector('select, textarea'); });
+            new MutationObserver(function (m, o) {
+                var f = document.getElementById('fpnl');
+                if (f && !f.contains(kept[0])) { kept.forEach(function (c) { f.appendChild(c); }); o.disconnect(); }
+            }).observe(document.body, { childList: true, subtree: true });
         }
         function add() {
             var rows = [].map.call(document.querySelectorAll('#gp tr[data-record]'), function (t) { return JSON.parse(t.dataset.record); });
