@@ -181,5 +181,15 @@ namespace ALSAREL.Tests.Site
             Assert.NotNull(row("sreUnHandledOrder"));
             DbHelper.Execute("delete from WMS_INVENTORY where P_ID=@part", new { part });
         }
+
+        [Fact]
+        public void BillConfirmSentBackReturnsToDesign()
+        {
+            string line = "L" + Guid.NewGuid().ToString("N").Substring(0, 10);
+            Assert.Equal("", manufacture.StartBillConfirmProcess("SO-none", line, "CP-001", "B1", "换热器", null).Message);
+            bllBillConfirmProcess confirm = new bllBillConfirmProcess();
+            Assert.Equal("", confirm.RunBillConfirmProcess(line, 0, "F1", null).Message);
+            Assert.Equal("工艺设计提交", (string)confirm.GetAllBillConfimStatusByRecordGuid(line).Rows[0]["ACTIVITY_NAME"]);
+        }
     }
 }
