@@ -202,6 +202,8 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('QMS_MANUFACTURE',   'QMS', '生产检验',   '生产检验',   '~/QMS/ManufactureQuality.aspx',  0, '', 2, 6, 1, 'admin'),
 ('QMS_DEAL',          'QMS', '不合格品处理', '不合格品处理', '~/QMS/UnQualityDealRecord.aspx', 0, '', 2, 7, 1, 'admin'),
 ('QMS_RESULT',        'QMS', '分析项一览', '分析项一览', '~/QMS/Result.aspx',              0, '', 2, 8, 1, 'admin'),
+('QMS_UNQUALIFIED',   'QMS', '不合格记录', '不合格记录', '~/QMS/UnqualifiedRecord.aspx',    0, '', 2, 9, 1, 'admin'),
+('QMS_UNQUALIFIED_DETAIL', 'QMS', '不合格品明细', '不合格品明细', '~/QMS/UnqualifiedRecordDetail.aspx', 0, '', 2, 10, 1, 'admin'),
 ('QMS_ALLOT_FORM',    'QMS_ALLOT',    '分配物料分类', '分配物料分类', '~/QMS/AllotMaterialEdit.aspx', 0, '', 2, 1, 0, 'admin'),
 ('QMS_ANALYSIS_FORM', 'QMS_ANALYSIS', '检验方案编辑', '检验方案编辑', '~/QMS/AnalysisEdit.aspx',      0, '', 2, 1, 0, 'admin'),
 ('QMS_RULE_FORM',     'QMS_RULE',     '添加分析',     '添加分析',     '~/QMS/RuleManageAdd.aspx',     0, '', 2, 1, 0, 'admin');

@@ -166,5 +166,13 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("<font color='green'>删除成功！</font>", SiteClient.Messages(inspector.DirectMethod("QMS/RuleManage.aspx", "DelRuleByAnalysis", new object[] { "QA01", process })));
             Assert.Equal(0L, DbHelper.Scalar("select count(*) from QMS_RULE where PROCESS_ID=@process", new { process }));
         }
+
+        [Fact]
+        public void PagesWithoutServerBehaviourOpenAndAnswer()
+        {
+            Assert.Contains("不合格记录", inspector.Get("QMS/UnqualifiedRecord.aspx").Content.ReadAsStringAsync().Result);
+            Assert.True((bool)inspector.DirectEvent("QMS/UnqualifiedRecord.aspx", "btnCompleteAllTest.Click")["success"]);
+            Assert.Contains("ElementGrid", inspector.Get("QMS/UnqualifiedRecordDetail.aspx").Content.ReadAsStringAsync().Result);
+        }
     }
 }
