@@ -91,7 +91,7 @@ namespace ALSAREL.Site.BOM
                 string pathFileName = "物料信息" + DateTime.Now.ToString("yyyy-MM-dd");
                 DataTable dataTable = new DataTable();
 
-                if (string.IsNullOrEmpty(currentSort.Text))                
+                if (string.IsNullOrEmpty(currentSort.Text) || currentSort.Text == "100000")
                 dataTable = _bllMaterial.GetMaterialBySort_1();
                 
                 else
