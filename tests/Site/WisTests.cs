@@ -151,6 +151,8 @@ namespace ALSAREL.Tests.Site
             admin.DirectMethod(page, "reStart", new object[] { code });
             admin.DirectMethod(page, "setPgState_1", new object[] { code, 1 });
             Assert.Equal("2:1:0,0", Convert.ToString(DbHelper.Scalar("select concat(p.typeid, ':', p.pgtypeid, ':', group_concat(g.pgtype)) from WIS_pplan p join WIS_pg g on g.pplan_code=p.pplan_code where p.pplan_code=@code", new { code })));
+            Assert.Contains("refreshTree", (string)admin.DirectMethod(page, "DeletePplan", new object[] { code })["script"]);
+            Assert.Null(DbHelper.Scalar("select pplan_code from WIS_pplan where pplan_code=@code", new { code }));
         }
 
         private static string Material(string name, string type = "半成品", string resource = "自制")
