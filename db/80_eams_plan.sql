@@ -62,3 +62,73 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('EAMS_WORKING_EQUIP',     'EAMS_WORKING', '装置管理',     '装置管理',     '~/EAMS/Working/EquipManage.aspx',          0, '', 2, 3, 1, 'admin'),
 ('EAMS_WORKING_EQUIP_RUN', 'EAMS_WORKING', '装置开停记录', '装置开停记录', '~/EAMS/Working/EquipManageStartStop.aspx', 0, '', 2, 4, 1, 'admin'),
 ('EAMS_WORKING_DEVICE_RUN','EAMS_WORKING', '设备开停记录', '设备开停记录', '~/EAMS/Working/EquipStartStop.aspx',       0, '', 2, 5, 1, 'admin');
+
+-- 检修计划项类型、计划（PLAN_TYPE：1 年度 2 季度 3 月度；PLAN_DATE 为期间的第一天）、
+-- 计划项（PLAN_RESOURCE：0 手工 1 历史计划 3 故障；STATUS：0 未处理；DEVICE_ID 为设备编号）、月度计划转入的计划项
+CREATE TABLE IF NOT EXISTS EAM_PLAN_SORT (
+    SORT_ID    VARCHAR(50) NOT NULL,
+    SORT_NAME  VARCHAR(100) NULL,
+    SORT_DSCR  VARCHAR(500) NULL,
+    SEQ_NO     DECIMAL(10,0) NULL,
+    PRIMARY KEY (SORT_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='检修计划项类型';
+
+CREATE TABLE IF NOT EXISTS EAM_PLAN (
+    PLAN_ID      VARCHAR(50) NOT NULL,
+    PLAN_DATE    DATETIME NULL,
+    PLAN_TYPE    VARCHAR(10) NULL,
+    PLAN_NAME    VARCHAR(200) NULL,
+    DEPT_ID      VARCHAR(50) NULL,
+    REMARK       VARCHAR(500) NULL,
+    CREATE_DATE  DATETIME NULL,
+    CREATE_USER  VARCHAR(50) NULL,
+    MODIFY_DATE  DATETIME NULL,
+    MODIFY_USER  VARCHAR(50) NULL,
+    PRIMARY KEY (PLAN_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='设备检修计划';
+
+CREATE TABLE IF NOT EXISTS EAM_PLAN_DETAIL (
+    P_ID            VARCHAR(50) NOT NULL,
+    PLAN_ID         VARCHAR(50) NULL,
+    PLAN_DATE       DATETIME NULL,
+    DEVICE_ID       VARCHAR(50) NULL,
+    DEVICE_NAME     VARCHAR(200) NULL,
+    DEPT_ID         VARCHAR(50) NULL,
+    COST            DECIMAL(18,2) NULL,
+    CHECK_PERSON    VARCHAR(50) NULL,
+    INSPECT_PERSON  VARCHAR(50) NULL,
+    PLAN_CONTENT    VARCHAR(1000) NULL,
+    PLAN_RESOURCE   VARCHAR(10) NULL,
+    REQUIRED_TIME   DECIMAL(18,2) NULL,
+    SORT_ID         VARCHAR(50) NULL,
+    FAULT_ID        VARCHAR(50) NULL,
+    STATUS          DECIMAL(2,0) NULL DEFAULT 0,
+    CREATE_DATE     DATETIME NULL,
+    CREATE_USER     VARCHAR(50) NULL,
+    MODIFY_DATE     DATETIME NULL,
+    MODIFY_USER     VARCHAR(50) NULL,
+    PRIMARY KEY (P_ID),
+    KEY IX_EAM_PLAN_DETAIL_PLAN (PLAN_ID),
+    KEY IX_EAM_PLAN_DETAIL_DATE (PLAN_DATE)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='检修计划项';
+
+CREATE TABLE IF NOT EXISTS EAM_PLAN_RELATION (
+    P_ID            VARCHAR(50) NOT NULL,
+    PLAN_ID         VARCHAR(50) NOT NULL,
+    PLAN_DETAIL_ID  VARCHAR(50) NOT NULL,
+    PRIMARY KEY (P_ID),
+    KEY IX_EAM_PLAN_RELATION_PLAN (PLAN_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='月度计划转入的计划项';
+
+INSERT IGNORE INTO EAM_PLAN_SORT (SORT_ID, SORT_NAME, SORT_DSCR, SEQ_NO) VALUES
+('OVERHAUL', '大修', '设备大修', 1),
+('MIDDLE', '中修', '设备中修', 2),
+('MINOR', '小修', '设备小修', 3);
+
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('EAMS_PLAN', '100000', '检修计划', '检修计划', '', 0, '', 1, 64, 1, 'admin'),
+('EAMS_PLAN_TYPE',      'EAMS_PLAN', '计划项类型', '计划项类型', '~/EAMS/Plan/PlanType.aspx',      0, '', 2, 1, 1, 'admin'),
+('EAMS_PLAN_YEAR',      'EAMS_PLAN', '年度计划',   '年度计划',   '~/EAMS/Plan/PlanYear.aspx',      0, '', 2, 2, 1, 'admin'),
+('EAMS_PLAN_QUARTER',   'EAMS_PLAN', '季度计划',   '季度计划',   '~/EAMS/Plan/PlanQuarter.aspx',   0, '', 2, 3, 1, 'admin'),
+('EAMS_PLAN_MONTH',     'EAMS_PLAN', '月度计划',   '月度计划',   '~/EAMS/Plan/PlanMonth.aspx',     0, '', 2, 4, 1, 'admin'),
+('EAMS_PLAN_UNTREATED', 'EAMS_PLAN', '未处理计划项', '未处理计划项', '~/EAMS/Plan/PlanUntreated.aspx', 0, '', 2, 5, 1, 'admin');

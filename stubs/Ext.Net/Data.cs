@@ -338,6 +338,8 @@ namespace Ext.Net
 
     public partial class GroupingSummary : Grouping { }
 
+    public partial class Summary : GridView { }
+
     public partial class DataSorter : Control
     {
         public string Property { get; set; }

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using Newtonsoft.Json;
 using ALSAREL.Component.Data;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -10,6 +12,7 @@ namespace ALSAREL.Tests.Site
     public class EamsPlanTests
     {
         private const string Working = "EAMS/Working/";
+        private const string Plan = "EAMS/Plan/";
 
         private static string New()
         {
@@ -101,6 +104,130 @@ namespace ALSAREL.Tests.Site
                 Assert.Equal("单机调试", Value("select REASON from EAM_DEVICE_INSTALL_TEST where P_ID=@pid", new { pid }));
                 Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(page, "Delete", new object[] { pid }, new { hdnEquipId = device })));
                 Assert.Null(Value("select P_ID from EAM_DEVICE_INSTALL_TEST where P_ID=@pid", new { pid }));
+            }
+            finally
+            {
+                clear();
+            }
+        }
+
+        /// <summary>A department of its own with a device, and a yearly plan of this year with one item dated on the given day.</summary>
+        private static Action YearPlanWithItem(SiteClient admin, string dept, DateTime day, out string planId, out string itemId)
+        {
+            DbHelper.Execute("insert into WELVALIA_ORGANIZATION (ORGANIZATION_ID, PARENT_ID, ORGANIZATION_NAME, SEQ, ENABLE) values (@dept, '100000', concat('部门', @dept), 99, 1)", new { dept });
+            Action clear = Device(dept);
+            admin.DirectEvent(Plan + "PlanYear.aspx", "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = (string)null, DEPT_ID = dept }), cbxYear = DateTime.Today.Year.ToString() });
+            planId = (string)Value("select PLAN_ID from EAM_PLAN where DEPT_ID=@dept and PLAN_TYPE='1'", new { dept });
+            var item = new { P_ID = (string)null, PLAN_DATE = day.ToString("yyyy-MM-dd"), DEPT_ID = dept, PLAN_CONTENT = "更换轴承", COST = 1200, REQUIRED_TIME = 8 };
+            admin.Post(Plan + "PlanYear.aspx", new Dictionary<string, string> { { "__DirectEvent", "Button1.Click" }, { "hdnJsonDetail", JsonConvert.SerializeObject(item) }, { "hdnPlanId", planId },
+                { "wucChooseDevice$cbxDeviceId", "测试泵" }, { "wucChooseDevice$cbxDeviceId_text", dept }, { "cbxPlanDetailType", "MIDDLE" } });
+            itemId = (string)Value("select P_ID from EAM_PLAN_DETAIL where PLAN_ID=@planId", new { planId });
+            return () =>
+            {
+                DbHelper.Execute("delete from EAM_PLAN_RELATION where PLAN_ID in (select PLAN_ID from EAM_PLAN where DEPT_ID=@dept); delete from EAM_PLAN_DETAIL where DEPT_ID=@dept; "
+                    + "delete from EAM_PLAN where DEPT_ID=@dept; delete from WELVALIA_ORGANIZATION where ORGANIZATION_ID=@dept", new { dept });
+                clear();
+            };
+        }
+
+        private static JToken Items(SiteClient admin, string page, string planId)
+        {
+            return admin.DirectEvent(Plan + page, "srePlanDetail.Read", new { hdnPlanId = planId })["data"];
+        }
+
+        [Fact]
+        public void PlanTypes_AreAddedAndDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string name = "巡检" + New();
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(Plan + "PlanType.aspx", "Button1.Click", new { hdnJson = JsonConvert.SerializeObject(new { SORT_ID = (string)null, SORT_NAME = name, SEQ_NO = 9 }) })));
+            JToken sort = admin.DirectEvent(Plan + "PlanType.aspx", "srePlanDetail.Read")["data"].Single(r => (string)r["SORT_NAME"] == name);
+            Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(Plan + "PlanType.aspx", "DeletePlanDetail", new object[] { JsonConvert.SerializeObject(new[] { sort }) })));
+            Assert.Null(Value("select SORT_ID from EAM_PLAN_SORT where SORT_NAME=@name", new { name }));
+        }
+
+        [Fact]
+        public void YearPlan_ItemsTakeTheDeviceAndTypeChosenAndAreDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string dept = "D" + New(), planId, itemId;
+            Action clear = YearPlanWithItem(admin, dept, new DateTime(DateTime.Today.Year, 3, 15), out planId, out itemId);
+            try
+            {
+                JToken item = Items(admin, "PlanYear.aspx", planId).Single();
+                Assert.Equal(dept, (string)item["DEVICE_ID"]);
+                Assert.Equal("中修", (string)item["SORT_NAME"]);
+                Assert.Equal("0", (string)item["PLAN_RESOURCE"]);
+                Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(Plan + "PlanYear.aspx", "DeletePlanDetail", new object[] { JsonConvert.SerializeObject(new[] { item }) }, new { hdnPlanId = planId })));
+                Assert.Empty(Items(admin, "PlanYear.aspx", planId));
+            }
+            finally
+            {
+                clear();
+            }
+        }
+
+        [Fact]
+        public void QuarterPlan_IsStoredOnTheFirstMonthOfItsQuarterAndShownAsThatQuarter()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string dept = "D" + New(), year = DateTime.Today.Year.ToString();
+            Action clear = YearPlanWithItem(admin, dept, DateTime.Today, out _, out _);
+            try
+            {
+                admin.DirectEvent(Plan + "PlanQuarter.aspx", "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = (string)null, DEPT_ID = dept }), cbxYear = year, cbxQuarter = "3" });
+                Assert.Equal(new DateTime(DateTime.Today.Year, 7, 1), Value("select PLAN_DATE from EAM_PLAN where DEPT_ID=@dept and PLAN_TYPE='2'", new { dept }));
+                JToken plan = admin.DirectEvent(Plan + "PlanQuarter.aspx", "srePlan.Read", new { hdnYear = year, tpnlInstitution_selected = JsonConvert.SerializeObject(new { id = dept, ORGANIZATION_ID = dept }) })["data"].Single();
+                Assert.Equal("3", (string)plan["PLAN_DATE_QUARTER"]);
+            }
+            finally
+            {
+                clear();
+            }
+        }
+
+        [Fact]
+        public void MonthPlan_TakesInTheItemsOfItsMonthAndHistoryItemsMoveIntoIt()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string dept = "D" + New(), yearPlan, itemId;
+            Action clear = YearPlanWithItem(admin, dept, new DateTime(2030, 5, 20), out yearPlan, out itemId);
+            try
+            {
+                admin.DirectEvent(Plan + "PlanMonth.aspx", "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = (string)null, DEPT_ID = dept }), PLAN_DATE = "2030-05" });
+                string monthPlan = (string)Value("select PLAN_ID from EAM_PLAN where DEPT_ID=@dept and PLAN_TYPE='3'", new { dept });
+                Assert.Equal(itemId, (string)Items(admin, "PlanMonth.aspx", monthPlan).Single()["P_ID"]);
+
+                // the June plan copies the May item from history: the day stays, the month becomes June
+                admin.DirectEvent(Plan + "PlanMonth.aspx", "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = (string)null, DEPT_ID = dept }), PLAN_DATE = "2030-06" });
+                string june = (string)Value("select PLAN_ID from EAM_PLAN where DEPT_ID=@dept and PLAN_TYPE='3' and month(PLAN_DATE)=6", new { dept });
+                string history = Plan + "AddFromHistory.aspx?PLANID=" + june + "&PLANTYPE=3&PLANDATE=2030-06-01T00:00:00";
+                JToken carried = admin.DirectEvent(history, "srePlanDetail.Read", new { cbxPlan = monthPlan })["data"];
+                Assert.Equal(new DateTime(2030, 6, 20), (DateTime)carried.Single()["PLAN_DATE"]);
+                Assert.Equal(1, (int)admin.DirectMethod(history, "SavePlan", new object[] { carried.ToString() })["result"]);
+                JToken copy = Items(admin, "PlanMonth.aspx", june).Single();
+                Assert.Equal("1", (string)copy["PLAN_RESOURCE"]);
+                Assert.Equal(new DateTime(2030, 6, 20), (DateTime)copy["PLAN_DATE"]);
+            }
+            finally
+            {
+                clear();
+            }
+        }
+
+        [Fact]
+        public void Untreated_ListsOnlyOpenItemsOfThePeriodEndDayIncluded()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string dept = "D" + New(), planId, itemId;
+            Action clear = YearPlanWithItem(admin, dept, new DateTime(2030, 8, 31), out planId, out itemId);
+            try
+            {
+                var august = new { START_DATE = "2030-08-01", END_DATE = "2030-08-31", tpnlDept_selected = JsonConvert.SerializeObject(new { id = dept, ORGANIZATION_ID = dept }) };
+                Assert.Equal(itemId, (string)admin.DirectEvent(Plan + "PlanUntreated.aspx", "srePlanDetail.Read", august)["data"].Single()["P_ID"]);
+                Assert.Empty(admin.DirectEvent(Plan + "PlanUntreated.aspx", "srePlanDetail.Read", new { START_DATE = "2030-07-01", END_DATE = "2030-07-31", august.tpnlDept_selected })["data"]);
+                DbHelper.Execute("update EAM_PLAN_DETAIL set STATUS=1 where P_ID=@itemId", new { itemId });
+                Assert.Empty(admin.DirectEvent(Plan + "PlanUntreated.aspx", "srePlanDetail.Read", august)["data"]);
             }
             finally
             {

@@ -388,12 +388,7 @@ namespace ALSAREL.Site.EAMS.Plan
         /// </summary>
         public void BindComboBoxPlanType()
         {
-            bllDictionary bllDictionary = new bllDictionary();
-
-            //数据字典
-            DataTable planList = bllDictionary.GetDictionary("EAM_PLAN", "PLAN_TYPE");
-
-            srePlanDetailType.DataSource = planList;
+            srePlanDetailType.DataSource = _bllPlan.GetAllPlanType();
             srePlanDetailType.DataBind();
 
             //默认选中第一个

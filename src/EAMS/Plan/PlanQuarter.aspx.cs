@@ -5,7 +5,6 @@ using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Model.EAMS;
 using Ext.Net;
-using PageBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -189,6 +188,8 @@ namespace ALSAREL.Site.EAMS.Plan
                         if (resource == "3")
                             _bllPlan.UpdatOverhaulFlag(faultid, (decimal)0);
                     }
+                    this.gpnlPlan.GetStore().Reload();
+                    this.gpnlPlanDetail.GetStore().Reload();
 
                     ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", "<font color='green'>删除成功！</font>");
                 }
@@ -222,13 +223,13 @@ namespace ALSAREL.Site.EAMS.Plan
             {
                 model.PLAN_ID = CommonHelper.GetGuid;
                 model.CREATE_DATE = DateTime.Now;
-                model.CREATE_USER = new LoginUserInfo().UserName;
+                model.CREATE_USER = new PageBase.LoginUserInfo().UserName;
                 retVal = _bllPlan.AddPlan(model);
             }
             else
             {
                 model.MODIFY_DATE = DateTime.Now;
-                model.MODIFY_USER = new LoginUserInfo().UserName;
+                model.MODIFY_USER = new PageBase.LoginUserInfo().UserName;
                 retVal = _bllPlan.UpdatePlan(model);
             }
             // Only -1 counts as failure here; any other return value, including 0, is reported as
@@ -269,7 +270,7 @@ namespace ALSAREL.Site.EAMS.Plan
             {
                 model.P_ID = CommonHelper.GetGuid;
                 model.CREATE_DATE = DateTime.Now;
-                model.CREATE_USER = new LoginUserInfo().UserName;
+                model.CREATE_USER = new PageBase.LoginUserInfo().UserName;
                 model.STATUS = 0;
                 // The new detail is attached to the plan currently held in hdnPlanId; if no plan
                 // is selected that value is empty.
@@ -278,7 +279,7 @@ namespace ALSAREL.Site.EAMS.Plan
             else
             {
                 model.MODIFY_DATE = DateTime.Now;
-                model.MODIFY_USER = new LoginUserInfo().UserName;
+                model.MODIFY_USER = new PageBase.LoginUserInfo().UserName;
                 retVal = _bllPlan.UpdatePlanDetail(model);
             }
             if (retVal != -1)

@@ -5,7 +5,6 @@ using ALSAREL.Core.Bussiness.EAMS;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Model.EAMS;
 using Ext.Net;
-using PageBase;
 using System;
 using System.Collections.Generic;
 using System.Linq;

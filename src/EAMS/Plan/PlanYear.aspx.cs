@@ -118,6 +118,8 @@ namespace ALSAREL.Site.EAMS.Plan
                         if (planResource == "3")
                             _bllPlan.UpdatOverhaulFlag(faultId, 0);
                     }
+                    this.gpnlPlan.GetStore().Reload();
+                    this.gpnlPlanDetail.GetStore().Reload();
                     ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", "<font color='green'>删除成功！</font>");
                 }
                 else
