@@ -234,5 +234,31 @@ namespace ALSAREL.Tests.Site
                 clear();
             }
         }
+
+        [Fact]
+        public void FaultItems_MarkTheFaultPlannedUntilTheItemIsDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string dept = "D" + New(), fault = "F" + New(), planId, itemId;
+            Action clear = YearPlanWithItem(admin, dept, new DateTime(2030, 9, 1), out planId, out itemId);
+            DbHelper.Execute("insert into EAM_FAULT_RECORD (P_ID, SORT_ID, DEVICE_ID, DEVICE_NAME, FAULTY_DSCR, START_DATE) values (@fault, 'FAULT_MECH', @dept, '测试泵', '轴承异响', '2030-08-20')", new { fault, dept });
+            try
+            {
+                string page = Plan + "AddFromFault.aspx?PLANID=" + planId;
+                JToken row = admin.DirectEvent(page, "sreFault.Read")["data"].Single(r => (string)r["P_ID"] == fault);
+                Assert.Equal(1, (int)admin.DirectMethod(page, "SavePlan", new object[] { new JArray(row).ToString() })["result"]);
+                Assert.DoesNotContain(fault, admin.DirectEvent(page, "sreFault.Read").ToString());
+                JToken item = Items(admin, "PlanYear.aspx", planId).Single(r => (string)r["FAULT_ID"] == fault);
+                Assert.Equal("3", (string)item["PLAN_RESOURCE"]);
+                Assert.Equal("轴承异响", (string)item["PLAN_CONTENT"]);
+                admin.DirectMethod(Plan + "PlanYear.aspx", "DeletePlanDetail", new object[] { new JArray(item).ToString() }, new { hdnPlanId = planId });
+                Assert.Equal(0m, Value("select OVERHAUL_FLAG from EAM_FAULT_RECORD where P_ID=@fault", new { fault }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from EAM_FAULT_RECORD where P_ID=@fault", new { fault });
+                clear();
+            }
+        }
     }
 }

@@ -194,6 +194,16 @@ namespace ALSAREL.Core.Bussiness.EAMS
         }
 
         /// <summary>
+        /// 尚未转入检修计划的故障（故障分类 FAULT 及其下级；隐患不在其中），PLAN_DATE 为故障发生日期
+        /// </summary>
+        public List<EAM_FAULT_RECORD_CUSTOM> GetAllFault()
+        {
+            return DbHelper.ToList<EAM_FAULT_RECORD_CUSTOM>(DbHelper.Query("select P_ID, coalesce(START_DATE, CREATE_DATE) PLAN_DATE, DEVICE_ID, DEVICE_NAME, FAULTY_DSCR from EAM_FAULT_RECORD "
+                + "where ifnull(OVERHAUL_FLAG, 0)=0 and SORT_ID in (with recursive s as (select SORT_ID from EAM_FAULT_SORT where SORT_ID='FAULT' "
+                + "union all select c.SORT_ID from EAM_FAULT_SORT c join s on c.PARENT_ID=s.SORT_ID) select SORT_ID from s) order by PLAN_DATE desc"));
+        }
+
+        /// <summary>
         /// 季度（1-4）的第一个月
         /// </summary>
         public int ConvertQuarterToMonth(int quarter)
