@@ -1,0 +1,48 @@
+using System;
+using System.Linq;
+using ALSAREL.Component.Data;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Statistics (CS) and finance (FMS).</summary>
+    public class CsFmsTests
+    {
+        private static string NewCode(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
+        }
+
+        private static JArray Rows(JObject answer)
+        {
+            return (JArray)answer["data"];
+        }
+
+        [Fact]
+        public void InboundAndOutboundQuantities_ListTheDetailLinesOfTheDateRange()
+        {
+            string material = NewCode("CSM");
+            DbHelper.Execute("insert into WMS_STORAGE (P_ID, MATERIAL_ID, MATERIAL_NAME, STORAGE_NUM, STORAGE_DATE) values (@material, @material, '螺母', 7, '2026-02-03 16:00:00')", new { material });
+            DbHelper.Execute("insert into WMS_OUTBOUND (P_ID, MATERIAL_ID, MATERIAL_NAME, OUTBOUND_NUM, OUTBOUND_DATE) values (@material, @material, '螺母', 3, '2026-02-03 17:00:00')", new { material });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            var range = new { materid = material, RKDate1 = "2026-02-01", RKDate2 = "2026-02-03" };
+            Assert.Equal(7m, (decimal)Rows(admin.DirectEvent("CS/INVENTORY_innum.aspx", "dqkcStore.Read", range)).Single()["入库数量"]);
+            Assert.Equal(3m, (decimal)Rows(admin.DirectEvent("CS/INVENTORY_outnum.aspx", "dqkcStore.Read", range)).Single()["出库数量"]);
+            Assert.Empty(Rows(admin.DirectEvent("CS/INVENTORY_innum.aspx", "dqkcStore.Read", new { materid = material, RKDate1 = "2026-02-04", RKDate2 = "2026-02-05" })));
+        }
+
+        [Fact]
+        public void StockQuantity_SumsTheMaterialOverTheChosenWarehouse()
+        {
+            string code = NewCode("CSI"), store = NewCode("W");
+            DbHelper.Execute("insert into WMS_WAREHOUSE (WAREHOUSE_ID, WAREHOUSE_NAME) values (@store, @store)", new { store });
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, MATERIAL_CODE, MATERIAL_NAME, WAREHOUSE_ID, AMOUNT) values (@p1, @code, @code, '垫片', @store, 4), (@p2, @code, @code, '垫片', '1', 6)",
+                new { p1 = code + "1", p2 = code + "2", code, store });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "CS/INVENTORY_num.aspx";
+            Assert.Equal(10m, (decimal)Rows(admin.DirectEvent(page, "dqkcStore.Read", new { materid = code, cbxorganization = "全部" })).Single()["库存量"]);
+            Assert.Equal(4m, (decimal)Rows(admin.DirectEvent(page, "dqkcStore.Read", new { materid = code, cbxorganization = store })).Single()["库存量"]);
+        }
+    }
+}
