@@ -132,7 +132,7 @@ namespace Ext.Net
 
         public string Text
         {
-            get { return date.HasValue ? date.Value.ToString(string.IsNullOrEmpty(Format) ? "yyyy-MM-dd" : Format.Replace("Y", "yyyy").Replace("m", "MM").Replace("d", "dd")) : ""; }
+            get { return date.HasValue ? date.Value.ToString(string.IsNullOrEmpty(Format) ? "yyyy-MM-dd" : Format.Contains("yy") ? Format : Format.Replace("Y", "yyyy").Replace("m", "MM").Replace("d", "dd")) : ""; }
             set { SetValue(value); }
         }
 

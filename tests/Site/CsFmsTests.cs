@@ -44,5 +44,36 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(10m, (decimal)Rows(admin.DirectEvent(page, "dqkcStore.Read", new { materid = code, cbxorganization = "全部" })).Single()["库存量"]);
             Assert.Equal(4m, (decimal)Rows(admin.DirectEvent(page, "dqkcStore.Read", new { materid = code, cbxorganization = store })).Single()["库存量"]);
         }
+
+        [Fact]
+        public void ConfiguredQuery_FieldsFromItsParametersWhoseValuesReachItsProcedure_ExportedAsCsv()
+        {
+            string code = NewCode("CSQ");
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, MATERIAL_CODE, MATERIAL_NAME, WAREHOUSE_ID, AMOUNT) values (@code, @code, @code, @code, '2', 9)", new { code });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "CS/ComprehensiveStatistics.aspx?FLAG=KCCX";
+            string form = admin.Get(page).Content.ReadAsStringAsync().Result;
+            Assert.Contains("name=\"KCCX_NAME\"", form);
+            Assert.Contains("成品库", form);
+            string grid = (string)admin.DirectMethod(page, "GetResultByFilter", new object[0], new { hdnJson = "{\"KCCX_NAME\":\"" + code + "\",\"KCCX_WH\":\"2\"}" })["updates"]["gplResult"];
+            Assert.Contains(code, grid);
+            Assert.DoesNotContain(code, (string)admin.DirectMethod(page, "GetResultByFilter", new object[0], new { hdnJson = "{\"KCCX_NAME\":\"" + code + "\",\"KCCX_WH\":\"1\"}" })["updates"]["gplResult"]);
+            var csv = admin.Raw(page, new { __EVENTTARGET = "", __DirectMethod = "ToExcel", __DirectArgs = "[]", hdnJson = "{\"KCCX_NAME\":\"" + code + "\",\"KCCX_WH\":\"\"}" });
+            Assert.Contains("\"" + code + "\"", csv.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void QueryConfiguration_SavesAQueryWithItsUrlAndDeletesItWithItsParameters()
+        {
+            string flag = NewCode("Q");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "CS/QueryConfiguration.aspx";
+            admin.DirectEvent(page, "btnSave.Click", new { hdnJson = "{\"P_ID\":\"\",\"QUERY_ID\":\"" + flag + "\",\"QUERY_NAME\":\"测试查询\"}" });
+            string pid = (string)DbHelper.Scalar("select P_ID from CS_QUERY where QUERY_ID=@flag and QUERY_URL=@url", new { flag, url = "~/CS/ComprehensiveStatistics.aspx?FLAG=" + flag });
+            Assert.Contains(flag, Rows(admin.DirectEvent(page, "sreQueryList.Read")).ToString());
+            DbHelper.Execute("insert into CS_QUERY_DETAIL (P_ID, QUERY_P_ID, PARA_NAME, PARA_TYPE, IO_TYPE) values (@p, @pid, '名称', 1, 0)", new { p = flag, pid });
+            Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(page, "DeleteQuery", new object[] { pid })));
+            Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select count(*) from CS_QUERY_DETAIL where QUERY_P_ID=@pid", new { pid })));
+        }
     }
 }

@@ -1,0 +1,77 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using ALSAREL.Component.Data;
+using ALSAREL.Core.Model;
+
+namespace ALSAREL.Core.Bussiness.CS
+{
+    /// <summary>
+    /// 综合查询（CS_QUERY、CS_QUERY_DETAIL）
+    /// </summary>
+    public partial class bllComprehensiveStatistics
+    {
+        /// <summary>
+        /// 查询标识为 flag 的查询的参数行（P_ID、PARA_TYPE、IO_TYPE、PARA_NAME、DATASOURCE）
+        /// </summary>
+        public DataTable GetParaByFlag(string flag)
+        {
+            return DbHelper.Query("select d.P_ID, d.PARA_TYPE, d.IO_TYPE, d.PARA_NAME, d.DATASOURCE, d.MARGIN, d.COLUMN_WIDTH, d.WIDTH from CS_QUERY_DETAIL d "
+                + "join CS_QUERY q on q.P_ID=d.QUERY_P_ID where q.QUERY_ID=@flag order by d.SEQ, d.CREATE_DATE", new { flag });
+        }
+
+        /// <summary>
+        /// 执行配置的存储过程，参数按名称顺序传入，返回其结果集（outParam 为原库的游标输出参数，MariaDB 的过程直接返回结果集）
+        /// </summary>
+        public DataTable ExecuteProcedure(string procName, string outParam, ArrayList paramNames, ArrayList paramValues)
+        {
+            Dictionary<string, object> values = new Dictionary<string, object>();
+            List<string> names = new List<string>();
+            for (int i = 0; i < paramNames.Count; i++)
+            {
+                names.Add("@p" + i);
+                values["p" + i] = paramValues[i];
+            }
+            return DbHelper.Query("call " + procName.Trim() + "(" + string.Join(",", names) + ")", values);
+        }
+
+        public List<CS_QUERY> GetQueryList()
+        {
+            return DbHelper.ToList<CS_QUERY>(DbHelper.Query("select * from CS_QUERY order by CREATE_DATE"));
+        }
+
+        /// <summary>
+        /// 新增（P_ID 为空）或修改查询，失败返回 -1
+        /// </summary>
+        public int SaveQuery(CS_QUERY query, string userId)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(query.P_ID))
+                {
+                    query.P_ID = Guid.NewGuid().ToString();
+                    query.CREATE_USER = userId;
+                    query.CREATE_DATE = DateTime.Now;
+                    return DbHelper.Insert("CS_QUERY", query);
+                }
+                query.MODIFY_USER = userId;
+                query.MODIFY_DATE = DateTime.Now;
+                return DbHelper.Update("CS_QUERY", query, "P_ID");
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// 删除查询及其参数
+        /// </summary>
+        public int DeleteQuery(string pid)
+        {
+            DbHelper.Execute("delete from CS_QUERY_DETAIL where QUERY_P_ID=@pid", new { pid });
+            return DbHelper.Execute("delete from CS_QUERY where P_ID=@pid", new { pid });
+        }
+    }
+}
