@@ -52,6 +52,21 @@ INSERT IGNORE INTO CS_QUERY_DETAIL (P_ID, QUERY_P_ID, PARA_NAME, PARA_TYPE, IO_T
 ('KCCX_WH', 'CS-KCCX', '库房', 2, 0, 'SELECT WAREHOUSE_NAME TEXT, WAREHOUSE_ID VALUE FROM WMS_WAREHOUSE', 5, 0.3, 200, 2, 'admin', now()),
 ('KCCX_PROC', 'CS-KCCX', '库存', 4, 1, 'CS_KCCX(:KCCX_NAME,:KCCX_WH)', 0, 1, 0, 3, 'admin', now());
 
+-- 收付款记录（PAY_TYPE 1 收款：销售单 MKM_ORDER；2 付款：采购单 PMS_ORDER）
+CREATE TABLE IF NOT EXISTS FMS_RECEIPT (
+    P_ID         VARCHAR(50) NOT NULL,
+    ORDER_ID     VARCHAR(50) NULL,
+    PAY_DATE     DATETIME NULL,
+    AMOUNT       DECIMAL(18,2) NULL,
+    SUM_AMOUNT   DECIMAL(18,2) NULL COMMENT '单据总金额',
+    PAY_TYPE     INT NULL,
+    REMARK       VARCHAR(500) NULL,
+    CREATE_USER  VARCHAR(50) NULL,
+    CREATE_DATE  DATETIME NULL,
+    PRIMARY KEY (P_ID),
+    KEY IX_FMS_RECEIPT_ORDER (ORDER_ID)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='收付款记录';
+
 -- 种子：一条入库明细、一条出库明细
 INSERT IGNORE INTO wms_rkstorage (rk_id, rkcode, rktype, status, createuser_id, createtime) VALUES (9001, 'RK-CS-SEED', 1, 1, 'admin', '2026-01-05 09:00:00');
 INSERT IGNORE INTO WMS_STORAGE (P_ID, ORDER_ID, rk_id, MATERIAL_ID, MATERIAL_NAME, STORAGE_NUM, STORAGE_DATE, create_user_name) VALUES
@@ -69,3 +84,7 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('CS_OUTNUM',        'CS', '出库数量', '出库数量', '~/CS/INVENTORY_outnum.aspx', 0, '', 2, 4, 1, 'admin'),
 ('CS_QUERY',         'CS', '查询配置', '查询配置', '~/CS/QueryConfiguration.aspx', 0, '', 2, 5, 1, 'admin'),
 ('CS_KCCX',          'CS', '库存查询', '库存查询', '~/CS/ComprehensiveStatistics.aspx?FLAG=KCCX', 0, '', 2, 6, 1, 'admin');
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('FMS',              '100000', '财务管理', '财务管理', '', 0, '', 1, 95, 1, 'admin'),
+('FMS_RECEIPT',      'FMS', '收款管理', '收款管理', '~/FMS/ReceiptManagement.aspx', 0, '', 2, 1, 1, 'admin'),
+('FMS_PAYMENT',      'FMS', '付款管理', '付款管理', '~/FMS/Payment.aspx',           0, '', 2, 2, 1, 'admin');

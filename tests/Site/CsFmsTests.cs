@@ -75,5 +75,40 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(page, "DeleteQuery", new object[] { pid })));
             Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select count(*) from CS_QUERY_DETAIL where QUERY_P_ID=@pid", new { pid })));
         }
+
+        private static JToken OpenOrder(SiteClient user, string page, string store, string order)
+        {
+            return Rows(user.DirectEvent(page, store + ".Read", new { dfStart = "2026-01-01", dfEnd = DateTime.Now.ToString("yyyy-MM-dd") })).SingleOrDefault(r => (string)r["ORDER_ID"] == order);
+        }
+
+        [Fact]
+        public void Receipt_ReducesTheOpenAmountAndAPaidOrderLeavesTheList_RemovingRestoresIt()
+        {
+            string order = NewCode("SO");
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, CUSTOMER, ORDER_AMOUNT, CREATE_DATE) values (@order, '客户甲', 1000, now())", new { order });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/ReceiptManagement.aspx";
+            var fields = new { hdnOrder = order, hdnMoney = "1000" };
+            Assert.True((bool)admin.DirectMethod(page, "SaveMoney", new object[] { "", new { PAY_DATE = "2026-03-01", AMOUNT = "400", REMARK = "首款" } }, fields)["result"]);
+            Assert.Equal(600m, (decimal)OpenOrder(admin, page, "sreReceiptList", order)["OPEN_AMOUNT"]);
+            Assert.True((bool)admin.DirectMethod(page, "SaveMoney", new object[] { "", new { PAY_DATE = "2026-03-02", AMOUNT = "600", REMARK = "尾款" } }, fields)["result"]);
+            Assert.Null(OpenOrder(admin, page, "sreReceiptList", order));
+            JArray money = Rows(admin.DirectEvent(page, "sreMoney.Read", fields));
+            Assert.Equal(2, money.Count);
+            Assert.Contains("移除成功", SiteClient.Messages(admin.DirectMethod(page, "RemoveMoney", new object[] { (string)money[1]["P_ID"] }, fields)));
+            Assert.Equal(600m, (decimal)OpenOrder(admin, page, "sreReceiptList", order)["OPEN_AMOUNT"]);
+        }
+
+        [Fact]
+        public void Payment_RecordedAgainstAPurchaseOrderReducesWhatIsStillToPay()
+        {
+            string order = NewCode("PO");
+            DbHelper.Execute("insert into PMS_ORDER (ORDER_ID, SUPPLIER_NAME, CONTRACT_PRICE, CREATE_DATE) values (@order, '供应商乙', 500, now())", new { order });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/Payment.aspx";
+            Assert.True((bool)admin.DirectMethod(page, "SaveMoney", new object[] { "", new { PAY_DATE = "2026-03-01", AMOUNT = "200", REMARK = "" } }, new { hdnOrder = order, hdnMoney = "500" })["result"]);
+            Assert.Equal(300m, (decimal)OpenOrder(admin, page, "srePaymentList", order)["OPEN_AMOUNT"]);
+            Assert.Equal(2, Convert.ToInt32(DbHelper.Scalar("select PAY_TYPE from FMS_RECEIPT where ORDER_ID=@order", new { order })));
+        }
     }
 }

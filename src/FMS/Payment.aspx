@@ -1,0 +1,74 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Payment.aspx.cs" Inherits="ALSAREL.Site.FMS.Payment" %>
+<%@ Register Src="~/UserControls/wucButtonTools.ascx" TagName="wucButtonTools" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>付款管理</title></head>
+<body>
+    <form id="form1" runat="server">
+        <ext:ResourceManager ID="MainResourceMgr" runat="server" />
+        <ext:Hidden ID="hdnJson" runat="server" />
+        <ext:Hidden ID="hdnOrder" runat="server" />
+        <ext:Hidden ID="hdnMoney" runat="server" />
+        <uc:wucButtonTools ID="buttonTools" runat="server" />
+        <ext:DateField ID="dfStart" runat="server" FieldLabel="下单日期" Format="Y-m-d" />
+        <ext:DateField ID="dfEnd" runat="server" FieldLabel="至" Format="Y-m-d" />
+        <ext:Button ID="btnSearch" runat="server" Text="查询" Handler="Ext.net.directEvent('srePaymentList','Read')" />
+        <ext:Button ID="btnOpen" runat="server" Text="付款" Handler="openMoney()" />
+        <ext:GridPanel ID="gpnlPaymentList" runat="server" Title="待付款单据">
+            <ext:Store ID="srePaymentList" runat="server" OnReadData="LoadPaymentList">
+                <ext:Model ID="mdlPaymentList" runat="server" IDProperty="ORDER_ID">
+                    <ext:ModelField runat="server" Name="ORDER_ID" />
+                    <ext:ModelField runat="server" Name="SUPPLIER_NAME" />
+                    <ext:ModelField runat="server" Name="ORDER_AMOUNT" />
+                    <ext:ModelField runat="server" Name="RECEIVED_AMOUNT" />
+                    <ext:ModelField runat="server" Name="OPEN_AMOUNT" />
+                    <ext:ModelField runat="server" Name="CREATE_DATE" />
+                </ext:Model>
+            </ext:Store>
+            <ext:Column runat="server" DataIndex="ORDER_ID" Text="单号" />
+            <ext:Column runat="server" DataIndex="SUPPLIER_NAME" Text="供应商" />
+            <ext:Column runat="server" DataIndex="ORDER_AMOUNT" Text="金额" />
+            <ext:Column runat="server" DataIndex="RECEIVED_AMOUNT" Text="已付款" />
+            <ext:Column runat="server" DataIndex="OPEN_AMOUNT" Text="未付款" />
+            <ext:Column runat="server" DataIndex="CREATE_DATE" Text="下单日期" />
+        </ext:GridPanel>
+        <ext:Window ID="winReceiveMoney" runat="server" Title="付款记录">
+            <ext:GridPanel ID="gpnlMoney" runat="server">
+                <ext:Store ID="sreMoney" runat="server" OnReadData="LoadMoney">
+                    <ext:Model ID="mdlMoney" runat="server" IDProperty="P_ID">
+                        <ext:ModelField runat="server" Name="P_ID" />
+                        <ext:ModelField runat="server" Name="PAY_DATE" />
+                        <ext:ModelField runat="server" Name="AMOUNT" />
+                        <ext:ModelField runat="server" Name="REMARK" />
+                    </ext:Model>
+                </ext:Store>
+                <ext:Column runat="server" DataIndex="PAY_DATE" Text="日期" />
+                <ext:Column runat="server" DataIndex="AMOUNT" Text="金额" />
+                <ext:Column runat="server" DataIndex="REMARK" Text="备注" />
+            </ext:GridPanel>
+            <label>日期 <input id="PAY_DATE" type="date" /></label>
+            <label>金额 <input id="AMOUNT" type="number" step="0.01" /></label>
+            <label>备注 <input id="REMARK" type="text" /></label>
+            <ext:Button ID="btnAdd" runat="server" Text="添加" Handler="addMoney()" />
+            <ext:Button ID="btnRemove" runat="server" Text="移除" Handler="var s=document.querySelector('#gpnlMoney tr[data-record].x-selected'); if (s) App.direct.RemoveMoney(JSON.parse(s.dataset.record).P_ID).then(function () { Ext.net.directEvent('srePaymentList','Read'); });" />
+            <ext:Button ID="btnClose" runat="server" Text="关闭" Handler="document.getElementById('winReceiveMoney').style.display='none';" />
+        </ext:Window>
+    </form>
+    <script>
+        function openMoney() {
+            var s = document.querySelector('#gpnlPaymentList tr[data-record].x-selected');
+            if (!s) return;
+            var r = JSON.parse(s.dataset.record);
+            document.getElementById('hdnOrder').value = r.ORDER_ID;
+            document.getElementById('hdnMoney').value = r.ORDER_AMOUNT;
+            document.getElementById('winReceiveMoney').style.display = '';
+            Ext.net.directEvent('sreMoney', 'Read');
+        }
+        function addMoney() {
+            var v = { PAY_DATE: document.getElementById('PAY_DATE').value, AMOUNT: document.getElementById('AMOUNT').value, REMARK: document.getElementById('REMARK').value };
+            App.direct.SaveMoney('', v).then(function () { Ext.net.directEvent('sreMoney', 'Read'); Ext.net.directEvent('srePaymentList', 'Read'); });
+        }
+        window.addEventListener('load', function () { Ext.net.directEvent('srePaymentList', 'Read'); });
+    </script>
+</body>
+</html>
