@@ -30,7 +30,7 @@ namespace ALSAREL.Site.WIS_WPC
             {
                 FormsAuthentication.SignOut();
                 Session.Clear();
-                PageBase.WriteLog("WELVALIA", "../WIS_WPC/login.aspx", 202, "用户注销");
+                PageBase.WriteLog("WELVALIA", "../WIS_WPC/login.aspx", 202, "用户注销", userid);
                 Response.Redirect("login.aspx");
 
 

@@ -8,7 +8,6 @@ using System.Web.Security;
 using System.Linq;
 using Newtonsoft.Json.Linq;
 using ALSAREL.Core.Model;
-using ALSAREL.Component.Data.Dapper;
 
 using System.Collections.Generic;
 using Microsoft.SqlServer.Server;

@@ -6,7 +6,6 @@ using ALSAREL.Core.Model;
 using ALSAREL.Component.Tools.DotNetCode;
 using System.Web;
 using System.Web.Security;
-using ALSAREL.Component.Data.Dapper;
 
 namespace ALSAREL.Site.WIS_WPC
 {
@@ -34,10 +33,7 @@ namespace ALSAREL.Site.WIS_WPC
                 string pg_code = Request.QueryString["CAREID"];
                 if (pg_code != null && pg_code != "undefined")
                 {
-                    initpg1(pg_code);
-                    initpg2(pg_code);
-                    initprocess(pg_code);
-                    pnl.SetTitle("当前状态：待加工");
+                    initPage(pg_code);
                 }
 
 
@@ -124,7 +120,7 @@ namespace ALSAREL.Site.WIS_WPC
             try
             {
                 string userid = _userid.Text;
-                HttpCookie cook = System.Web.HttpContext.Current.Response.Cookies[userid];
+                HttpCookie cook = System.Web.HttpContext.Current.Response.Cookies["userinfo"];
                 cook.Value = null;
                 cook.Expires = System.DateTime.Now.AddDays(-1);//设置cookikes过期时间
                 System.Web.HttpContext.Current.Response.Cookies.Add(cook);

@@ -8,7 +8,6 @@ using ALSAREL.Core.Bussiness;
 using System.Data.SqlClient;
 using ALSAREL.Core.Model;
 using System.Data;
-using ALSAREL.Component.Data.Dapper;
 using ALSAREL.Component.Tools.DotNetCode;
 using System.Web.UI.WebControls;
 using Ext.Net;

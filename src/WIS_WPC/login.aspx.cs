@@ -3,7 +3,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
-using ALSAREL.Component.Tools.DotNetXml;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
 using ALSAREL.Component.Tools.DotNetEncrypt;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Web;
 using ALSAREL.Component.Data;
@@ -27,6 +28,23 @@ namespace ALSAREL.Core.Bussiness
         {
             string sql = "select * from WELVALIA_USERINFO where USER_ACCOUNT=@USER_ACCOUNT and ENABLE=1";
             return DbHelper.Query(sql, new { USER_ACCOUNT = account });
+        }
+
+        /// <summary>
+        /// 按卡号查找启用的用户（USER_ID、USER_NUM、USER_NAME、DEPT_ID 所在车间）
+        /// </summary>
+        public DataTable FindUserByUsercard(string cardNo)
+        {
+            return DbHelper.Query("select * from WELVALIA_USERINFO where USERCARD=@USERCARD and ENABLE=1", new { USERCARD = cardNo });
+        }
+
+        /// <summary>
+        /// 按用户ID取用户；没有时为 null
+        /// </summary>
+        public WELVALIA_USERINFO GetUser(string userId)
+        {
+            List<WELVALIA_USERINFO> list = DbHelper.ToList<WELVALIA_USERINFO>(DbHelper.Query("select * from WELVALIA_USERINFO where USER_ID=@USER_ID", new { USER_ID = userId }));
+            return list.Count == 0 ? null : list[0];
         }
 
         /// <summary>

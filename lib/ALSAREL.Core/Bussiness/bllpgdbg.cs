@@ -1,5 +1,7 @@
+using System;
 using System.Data;
 using ALSAREL.Component.Data;
+using ALSAREL.Core.Model;
 
 namespace ALSAREL.Core.Bussiness
 {
@@ -9,11 +11,11 @@ namespace ALSAREL.Core.Bussiness
     public partial class bllpgdbg
     {
         /// <summary>
-        /// 按工单号取工单：pg_id、pg_time、pplan_code、process_code
+        /// 按工单号取工单：pg_id、pg_time、pplan_id、pplan_code、batch_code、process_code、process_name、物料、pg_typeid
         /// </summary>
         public DataTable GetpgidByPgCode(string pgCode)
         {
-            return DbHelper.Query("select pg_id, pg_time, pplan_code, process_code, pg_material_id, pg_material_name, pg_num from WIS_pg where pg_code=@CODE", new { CODE = pgCode });
+            return DbHelper.Query("select pg_id, pg_time, pplan_id, pplan_code, batch_code, process_code, process_name, pg_material_id, pg_material_name, pg_num, pg_typeid from WIS_pg where pg_code=@CODE", new { CODE = pgCode });
         }
 
         /// <summary>
@@ -22,6 +24,136 @@ namespace ALSAREL.Core.Bussiness
         public DataTable GetpgidByPplanCode(string pplanCode)
         {
             return DbHelper.Query("select ifnull(max(cast(process_code as signed)),0) as maxprocess_code from WIS_pg where pplan_code=@CODE", new { CODE = pplanCode });
+        }
+    
+        /// <summary>
+        /// 按工单号取工单ID（pg_id）
+        /// </summary>
+        public DataTable getPgByCode(string pgCode)
+        {
+            return DbHelper.Query("select pg_id from WIS_pg where pg_code=@CODE", new { CODE = pgCode });
+        }
+
+        /// <summary>
+        /// 工单派给该用户时返回工单行
+        /// </summary>
+        public DataTable ifAllowBg(string pgCode, string userId)
+        {
+            return DbHelper.Query("select pg_id from WIS_pg where pg_code=@CODE and bg_userid=@USERID", new { CODE = pgCode, USERID = userId });
+        }
+
+        /// <summary>
+        /// 工单所属的生产计划
+        /// </summary>
+        public DataTable Getwispg_1(string pgId)
+        {
+            return DbHelper.Query("select p.pplan_id, p.pplan_code, p.xs_code, p.jh_material_id, p.jh_material_name, p.pplan_num, g.batch_code from WIS_pg g join WIS_pplan p on p.pplan_id=g.pplan_id where g.pg_id=@ID", new { ID = pgId });
+        }
+
+        /// <summary>
+        /// 工单（含已报工数量）
+        /// </summary>
+        public DataTable Getwispg(string pgId)
+        {
+            return DbHelper.Query("select g.*, (select ifnull(sum(b.bg_num),0) from WIS_bg b where b.pg_id=g.pg_id) as bg_num from WIS_pg g where g.pg_id=@ID", new { ID = pgId });
+        }
+
+        /// <summary>
+        /// 工单的报工记录
+        /// </summary>
+        public DataTable Getwispgdbg_1(string pgId)
+        {
+            return DbHelper.Query("select bg_code, process_code, process_name, bg_username, bg_num, good_num, ischecked, bg_end from WIS_bg where pg_id=@ID order by bg_id", new { ID = pgId });
+        }
+
+        /// <summary>
+        /// 按姓名取用户（user_id、user_num）
+        /// </summary>
+        public DataTable Getuserinfo(string userName)
+        {
+            return DbHelper.Query("select USER_ID as user_id, USER_NUM as user_num from WELVALIA_USERINFO where USER_NAME=@NAME", new { NAME = userName });
+        }
+
+        /// <summary>
+        /// 工单还可报工的数量（could_bg_num）与工序是否需检验（ischeck）
+        /// </summary>
+        public DataTable Getwispgdbg(string pgId, string pplanId, string pgMaterialId)
+        {
+            return DbHelper.Query("select g.pg_num - (select ifnull(sum(b.bg_num),0) from WIS_bg b where b.pg_id=g.pg_id) as could_bg_num, g.ischeck from WIS_pg g where g.pg_id=@ID and g.pplan_id=@PPLAN and g.pg_material_id=@MATERIAL",
+                new { ID = pgId, PPLAN = pplanId, MATERIAL = pgMaterialId });
+        }
+
+        /// <summary>
+        /// 报工时更新工单状态（pgtype）与最后报工时间
+        /// </summary>
+        public void updatepg(string pgId, string ischecked, string time)
+        {
+            DbHelper.Execute("update WIS_pg set pgtype=@TYPE, bg_time=@TIME where pg_id=@ID", new { TYPE = ischecked, TIME = time, ID = pgId });
+        }
+
+        /// <summary>
+        /// 保存报工单
+        /// </summary>
+        public void Savebg(WIS_bg entity)
+        {
+            DbHelper.Insert("WIS_bg", entity);
+        }
+
+        /// <summary>
+        /// 工序是否为该批次的最后工序
+        /// </summary>
+        public bool isLastProcess(string batchCode, string processCode)
+        {
+            object max = DbHelper.Scalar("select max(cast(process_code as signed)) from WIS_pg where batch_code=@BATCH", new { BATCH = batchCode });
+            return max != null && max != DBNull.Value && Convert.ToInt64(max).ToString() == processCode;
+        }
+
+        /// <summary>
+        /// 批次的工单是否都已报完
+        /// </summary>
+        public bool ifCompleteBatch(string batchCode)
+        {
+            return Convert.ToInt32(DbHelper.Scalar("select count(*) from WIS_pg g where g.batch_code=@BATCH and g.pgtype<>3 and g.pg_num > (select ifnull(sum(b.bg_num),0) from WIS_bg b where b.pg_id=g.pg_id)", new { BATCH = batchCode })) == 0;
+        }
+
+        /// <summary>
+        /// 批次完工：工单状态置为已完工
+        /// </summary>
+        public int setBatchComplete(string batchCode)
+        {
+            return DbHelper.Execute("update WIS_pg set pgtype=3 where batch_code=@BATCH", new { BATCH = batchCode });
+        }
+
+        /// <summary>
+        /// 生产计划的工单是否都已完工
+        /// </summary>
+        public bool ifCompletePplan(string pplanId)
+        {
+            return Convert.ToInt32(DbHelper.Scalar("select count(*) from WIS_pg where pplan_id=@ID and pgtype<>3", new { ID = pplanId })) == 0;
+        }
+
+        /// <summary>
+        /// 返工工单是否都已完工
+        /// </summary>
+        public bool ifFixComplete(string pplanId)
+        {
+            return Convert.ToInt32(DbHelper.Scalar("select count(*) from WIS_pg where pplan_id=@ID and pg_typeid=2 and pgtype<>3", new { ID = pplanId })) == 0;
+        }
+
+        /// <summary>
+        /// 需返修的报工是否都已派返工单
+        /// </summary>
+        public bool ifFixAllPg(string pplanId)
+        {
+            return Convert.ToInt32(DbHelper.Scalar("select count(*) from WIS_bg b where b.pplan_id=@ID and b.fix_num>0 and not exists (select 1 from WIS_pg g where g.fix_source_bg_code=b.bg_code)", new { ID = pplanId })) == 0;
+        }
+
+        /// <summary>
+        /// 生产计划完工
+        /// </summary>
+        public int setPplanComplete(string pplanId)
+        {
+            return DbHelper.Execute("update WIS_pplan set typeid=3, pp_complete=now() where pplan_id=@ID", new { ID = pplanId });
         }
     }
 }

@@ -1,0 +1,87 @@
+using System;
+using System.Data;
+using System.Net.Http;
+using ALSAREL.Component.Data;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Workshop terminal (WIS_WPC): login, start page, work reports.</summary>
+    public class WisWpcTests
+    {
+        private const string Wpc = "WIS_WPC/";
+        private const string ZhangsanId = "6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01";
+
+        /// <summary>A terminal user signed in by account and password, as the login page does it.</summary>
+        private static SiteClient Terminal()
+        {
+            SiteClient.EnsureRegistered();
+            SiteClient c = new SiteClient();
+            HttpResponseMessage r = c.Raw(Wpc + "login.aspx", new { username = "zhangsan", password = "123456", Btnlogin = "登录" });
+            Assert.Equal("/WIS_WPC/Bglogin.aspx", r.Headers.Location.ToString());
+            return c;
+        }
+
+        /// <summary>A batch of dispatch orders for 张三, one per process code, none needing inspection; returns the order codes.</summary>
+        private static string[] Batch(params string[] processes)
+        {
+            string key = Guid.NewGuid().ToString("N").Substring(0, 8);
+            int plan = Convert.ToInt32(DbHelper.Scalar("insert into WIS_pplan (pplan_code, typeid, pplan_num, jh_material_id) values (@code, 2, 5, 'CP-001'); select last_insert_id();", new { code = "JH" + key }));
+            string[] codes = new string[processes.Length];
+            for (int i = 0; i < processes.Length; i++)
+            {
+                codes[i] = "PG" + key + processes[i];
+                DbHelper.Execute("insert into WIS_pg (pg_code, batch_code, pplan_id, pplan_code, pg_material_id, pg_material_name, process_code, process_name, pg_num, ischeck, bg_userid, bg_username, pg_typeid) "
+                    + "values (@code, @batch, @plan, @pcode, 'CP-001', '加热器', @process, '工序', 5, 0, @user, '张三', 1)", new { code = codes[i], batch = "PC" + key, plan, pcode = "JH" + key, process = processes[i], user = ZhangsanId });
+            }
+            return codes;
+        }
+
+        private static int Report(SiteClient c, string code, string num)
+        {
+            return (int)c.DirectMethod(Wpc + "Wispgdbg.aspx", "finish_click", null, new { txtCode1 = code, _userid = ZhangsanId, bguser = "张三", bgnum_1 = num })["result"];
+        }
+
+        [Fact]
+        public void Terminal_LoginByAccountOrCardAndLogoutFromTheStartPage()
+        {
+            SiteClient c = Terminal();
+            Assert.Contains("张三（1001）", c.Get(Wpc + "Bglogin.aspx").Content.ReadAsStringAsync().Result);
+            Assert.Contains("alert('密码错误!')", new SiteClient().Raw(Wpc + "login.aspx", new { username = "zhangsan", password = "x", Btnlogin = "登录" }).Content.ReadAsStringAsync().Result);
+            Assert.Equal("/WIS_WPC/Bglogin.aspx", new SiteClient().Raw(Wpc + "login.aspx", new { cardnumber = "0001001", cardlogin = "刷卡登录" }).Headers.Location.ToString());
+
+            string logouts = "select count(*) from WELVALIA_LOG where LOG_TYPE=202 and LOG_USERID=@id";
+            long before = Convert.ToInt64(DbHelper.Scalar(logouts, new { id = ZhangsanId }));
+            Assert.Equal("/WIS_WPC/login.aspx", (string)c.DirectMethod(Wpc + "Bglogin.aspx", "btnLogout_Click", null)["redirect"]);
+            Assert.Equal(before + 1, Convert.ToInt64(DbHelper.Scalar(logouts, new { id = ZhangsanId })));
+        }
+
+        [Fact]
+        public void WorkReport_OnlyTheAssignedWorkerReportsAndNoMoreThanIsOpen()
+        {
+            string code = Batch("10", "20")[0];
+            SiteClient c = Terminal();
+            Assert.Contains(code, c.Get(Wpc + "Wispgdbg.aspx?CAREID=" + code).Content.ReadAsStringAsync().Result);
+            Assert.Equal(0, (int)c.DirectMethod(Wpc + "Wispgdbg.aspx", "ifAllowBg", null, new { txtCode1 = code, _userid = "admin" })["result"]);
+            Assert.Equal(1, (int)c.DirectMethod(Wpc + "Wispgdbg.aspx", "ifAllowBg", null, new { txtCode1 = code, _userid = ZhangsanId })["result"]);
+
+            Assert.Equal(1, Report(c, code, "3"));
+            Assert.Equal(-6, Report(c, code, "3"));
+            Assert.Equal(-3, Report(c, code, "0"));
+            DataRow bg = DbHelper.Query("select * from WIS_bg where pg_code=@code", new { code }).Rows[0];
+            Assert.Equal(new object[] { 3, 3, 1, ZhangsanId }, new[] { bg["bg_num"], bg["good_num"], bg["ischecked"], bg["bg_userid"] });
+        }
+
+        [Fact]
+        public void WorkReport_BatchAndPlanCompleteWhenTheLastOrderIsReported()
+        {
+            string[] codes = Batch("10", "20");
+            SiteClient c = Terminal();
+            Assert.Equal(1, Report(c, codes[0], "5"));
+            Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WIS_pg where pg_code=@code and pgtype=3", new { code = codes[0] })));
+            Assert.Equal(1, Report(c, codes[1], "5"));
+            Assert.Equal(2L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WIS_pg where pg_code in (@a, @b) and pgtype=3", new { a = codes[0], b = codes[1] })));
+            Assert.Equal(3, Convert.ToInt32(DbHelper.Scalar("select p.typeid from WIS_pplan p join WIS_pg g on g.pplan_id=p.pplan_id where g.pg_code=@code", new { code = codes[0] })));
+        }
+    }
+}
