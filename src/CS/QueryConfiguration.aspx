@@ -43,4 +43,5 @@
         }
         window.addEventListener('load', function () { Ext.net.directEvent('sreQueryList', 'Read'); });</script>
 </body>
-</html>
+</html>        document.addEventListener('click', function (e) { var t = e.target.closest('tr[data-record]'); if (t) t.classList.toggle('x-selected'); });
+

@@ -69,6 +69,7 @@
             App.direct.SaveMoney('', v).then(function () { Ext.net.directEvent('sreMoney', 'Read'); Ext.net.directEvent('srePaymentList', 'Read'); });
         }
         window.addEventListener('load', function () { Ext.net.directEvent('srePaymentList', 'Read'); });
+        document.addEventListener('click', function (e) { var t = e.target.closest('tr[data-record]'); if (t) t.classList.toggle('x-selected'); });
     </script>
 </body>
 </html>

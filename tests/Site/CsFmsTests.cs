@@ -110,5 +110,33 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(300m, (decimal)OpenOrder(admin, page, "srePaymentList", order)["OPEN_AMOUNT"]);
             Assert.Equal(2, Convert.ToInt32(DbHelper.Scalar("select PAY_TYPE from FMS_RECEIPT where ORDER_ID=@order", new { order })));
         }
+
+        [Fact]
+        public void InvoiceRegister_ListsEachTypeOnItsOwnPageSavesAndDeletes()
+        {
+            string no = NewCode("FP");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent("FMS/Invoice.aspx?Type=2", "btnSave.Click",
+                new { hdnPID = "", hdnJson = "{\"INVOICE_ID\":\"" + no + "\",\"INVOICE_TYPE\":\"2\",\"INVOICE_DATE\":\"2026-12-01\",\"INVOICE_AMOUNT\":\"80\"}" })));
+            JToken row = Rows(admin.DirectEvent("FMS/Invoice.aspx?Type=2", "sreInvoiceList.Read")).Single(r => (string)r["INVOICE_ID"] == no);
+            Assert.DoesNotContain(no, Rows(admin.DirectEvent("FMS/Invoice.aspx?Type=1", "sreInvoiceList.Read")).ToString());
+            Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod("FMS/Invoice.aspx?Type=2", "DeleteInvoiceList", new object[] { (string)row["P_ID"] })));
+            Assert.Null(DbHelper.Scalar("select 1 from FMS_INVOICE where INVOICE_ID=@no", new { no }));
+        }
+
+        [Fact]
+        public void InvoiceLinkedToAnOrder_LeavesTheNeedingInvoiceListAndShowsChecked()
+        {
+            string order = NewCode("SO"), pid = NewCode("FPP");
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, CUSTOMER, ORDER_AMOUNT, CREATE_DATE) values (@order, '客户丙', 300, now())", new { order });
+            DbHelper.Execute("insert into FMS_INVOICE (INVOICE_ID, P_ID, INVOICE_TYPE, INVOICE_AMOUNT) values (@pid, @pid, 1, 300)", new { pid });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/InvoiceManagement.aspx";
+            var range = new { dfStart = "2026-01-01", dfEnd = DateTime.Now.ToString("yyyy-MM-dd") };
+            Assert.Contains(order, Rows(admin.DirectEvent(page, "sreNeedInvoiceList.Read", range)).ToString());
+            admin.DirectEvent(page, "btnSave.Click", new { hdnOrder = "[{\"ORDER_ID\":\"" + order + "\"}]", hdnInvoice = "[{\"P_ID\":\"" + pid + "\"}]" });
+            Assert.DoesNotContain(order, Rows(admin.DirectEvent(page, "sreNeedInvoiceList.Read", range)).ToString());
+            Assert.Equal("1", (string)Rows(admin.DirectEvent(page, "sreInvoiceList.Read", new { hdnOrderId = order })).Single(r => (string)r["P_ID"] == pid)["FLAG"]);
+        }
     }
 }

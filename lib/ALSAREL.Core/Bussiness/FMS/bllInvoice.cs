@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Model;
@@ -74,6 +75,88 @@ namespace ALSAREL.Core.Bussiness.FMS
         public int RemoveMoney(FMS_RECEIPT receipt)
         {
             return DbHelper.Execute("delete from FMS_RECEIPT where P_ID=@P_ID", new { receipt.P_ID });
+        }
+
+        /// <summary>
+        /// 全部发票
+        /// </summary>
+        public DataTable GetInvoiceList()
+        {
+            return DbHelper.Query("select * from FMS_INVOICE order by INVOICE_DATE desc, CREATE_DATE desc");
+        }
+
+        /// <summary>
+        /// 新增（pid 为空）或修改发票，失败返回 -1
+        /// </summary>
+        public int SaveInvoice(FMS_INVOICE invoice, string userId, string pid)
+        {
+            try
+            {
+                if (!string.IsNullOrEmpty(pid))
+                {
+                    invoice.P_ID = pid;
+                    return DbHelper.Update("FMS_INVOICE", invoice, "P_ID");
+                }
+                invoice.P_ID = Guid.NewGuid().ToString();
+                invoice.CREATE_USER = userId;
+                invoice.CREATE_DATE = DateTime.Now;
+                return DbHelper.Insert("FMS_INVOICE", invoice);
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
+        }
+
+        /// <summary>
+        /// 删除发票及其与单据的关联
+        /// </summary>
+        public int DeleteInvoice(string pid)
+        {
+            DbHelper.Execute("delete from FMS_ORDER_INVOICE where INVOICE_P_ID=@pid", new { pid });
+            return DbHelper.Execute("delete from FMS_INVOICE where P_ID=@pid", new { pid });
+        }
+
+        /// <summary>
+        /// 尚未开票的销售单（type "1"），时间段按单据创建日期
+        /// </summary>
+        public DataTable GetNeedInvoiceList(string type, string start, string end)
+        {
+            return DbHelper.Query("select ORDER_ID, CUSTOMER, ORDER_AMOUNT, CREATE_DATE from MKM_ORDER where @type='1' and ifnull(INVOICE_FLAG, 0)=0 "
+                + "and date(CREATE_DATE) between @start and @end order by CREATE_DATE desc", new { type, start, end });
+        }
+
+        /// <summary>
+        /// 某类发票，已关联到该单据的 FLAG 为 "1"
+        /// </summary>
+        public DataTable GetInvoiceListByOrder(int type, string orderId)
+        {
+            return DbHelper.Query("select i.*, case when l.ORDER_ID is null then '0' else '1' end FLAG from FMS_INVOICE i "
+                + "left join FMS_ORDER_INVOICE l on l.INVOICE_P_ID=i.P_ID and l.ORDER_ID=@orderId where i.INVOICE_TYPE=@type order by i.INVOICE_DATE desc",
+                new { type, orderId });
+        }
+
+        /// <summary>
+        /// 单据的发票改为所选发票，单据有发票即为已开票
+        /// </summary>
+        public bool SaveOrderInvoiceInfo(List<FMS_INVOICE> invoices, List<MKM_ORDER> orders, string userId)
+        {
+            try
+            {
+                foreach (MKM_ORDER order in orders)
+                {
+                    DbHelper.Execute("delete from FMS_ORDER_INVOICE where ORDER_ID=@ORDER_ID", new { order.ORDER_ID });
+                    foreach (FMS_INVOICE invoice in invoices)
+                        DbHelper.Execute("insert into FMS_ORDER_INVOICE (ORDER_ID, INVOICE_P_ID, CREATE_USER, CREATE_DATE) values (@ORDER_ID, @P_ID, @userId, now())",
+                            new { order.ORDER_ID, invoice.P_ID, userId });
+                    DbHelper.Execute("update MKM_ORDER set INVOICE_FLAG=@flag where ORDER_ID=@ORDER_ID", new { flag = invoices.Count > 0 ? 1 : 0, order.ORDER_ID });
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }
