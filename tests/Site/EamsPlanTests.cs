@@ -260,5 +260,32 @@ namespace ALSAREL.Tests.Site
                 clear();
             }
         }
+
+        [Fact]
+        public void StatusChange_DevicesPickedIntoARequestAreEditedAndRemoved()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string device = "DV" + New(), apply = "AP" + New(), picker = Working + "DeviceSelect.aspx?APPLY_ID=" + apply + "&APPLY_NAME=" + apply;
+            Action clear = Device(device);
+            try
+            {
+                JToken row = admin.DirectEvent(picker, "sreDevice.Read")["data"].Single(r => (string)r["P_ID"] == device);
+                var picked = new[] { new { DEPT_ID = "", EQ_ID = "", DEVICE_NO = device, DEVICE_NAME = (string)row["DEVICE_NAME"], RUNNING_STATUS = "1" } };
+                Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(picker, "AddDeviceSelect", new object[] { JsonConvert.SerializeObject(picked) }, new { hidApplyId = apply, hidApplyName = apply })));
+                string detail = Working + "DeviceStatusChangeApplyDetail.aspx?APPLY_ID=" + apply + "&APPLY_NAME=" + apply;
+                JToken line = admin.DirectEvent(detail, "sreDetail.Read", new { hidApplyId = apply })["data"].Single();
+                var edited = new[] { new { P_ID = (string)line["P_ID"], DEVICE_ID = device, DEVICE_NAME = "测试泵", RESOURCE_DEPT = "", RESOURCE_EQ = "", STATUS_BEFORE = "1", DESTINATION_DEPT = "WS01", DESTINATION_EQ = "", COST = "300", PRICE = "", REMARK = "停用" } };
+                admin.DirectMethod(detail, "SaveApplyDevice", new object[] { JsonConvert.SerializeObject(edited) }, new { hidApplyId = apply, txtApplyName = apply, cbxOperateType = "0", nfCost = "300", nfSettlementCycle = "1" });
+                Assert.Equal("WS01", Value("select DESTINATION_DEPT from EAM_DEVICE_STATUS_RECORD where APPLY_ID=@apply", new { apply }));
+                Assert.Equal(0m, Value("select STATUS_AFTER from EAM_DEVICE_STATUS_RECORD where APPLY_ID=@apply", new { apply }));
+                Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(detail, "DeleteApplyDevice", new object[0], new { hidApplyId = apply, gpnlStatusChangeApplyDetail_selected = (string)line["P_ID"] })));
+                Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(Working + "DeviceStatusChangeApply.aspx", "Delete", new object[0], new { gpnlApply_selected = apply })));
+                Assert.Null(Value("select APPLY_ID from EAM_DEVICE_STATUS_APPLY where APPLY_ID=@apply", new { apply }));
+            }
+            finally
+            {
+                clear();
+            }
+        }
     }
 }

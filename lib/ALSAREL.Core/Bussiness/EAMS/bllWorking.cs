@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Model;
 
@@ -85,6 +87,87 @@ namespace ALSAREL.Core.Bussiness.EAMS
         {
             DbHelper.Execute("update EAM_DEVICE_INFO set RUNNING_STATUS=(select cast(TYPE as char) from EAM_DEVICE_RUNNING_RECORD where DEVICE_ID=@NO "
                 + "order by ACTUAL_DATE desc, CREATE_DATE desc limit 1) where DEVICE_NO=@NO", new { NO = deviceNo });
+        }
+
+        #endregion
+
+        #region 状态变更申请
+
+        /// <summary>
+        /// 新增或修改申请及其明细（明细按 P_ID）
+        /// </summary>
+        public bool AddDeviceSelect(string applyId, EAM_DEVICE_STATUS_APPLY apply, List<EAM_DEVICE_STATUS_RECORD> records)
+        {
+            apply.APPLY_ID = applyId;
+            if (DbHelper.Scalar("select APPLY_ID from EAM_DEVICE_STATUS_APPLY where APPLY_ID=@APPLY_ID", new { APPLY_ID = applyId }) == null)
+            {
+                apply.CREATE_DATE = DateTime.Now;
+                apply.OPERATE_DATE = apply.OPERATE_DATE ?? DateTime.Today;
+                DbHelper.Insert("EAM_DEVICE_STATUS_APPLY", apply);
+            }
+            else
+            {
+                DbHelper.Update("EAM_DEVICE_STATUS_APPLY", apply, "APPLY_ID");
+            }
+            foreach (EAM_DEVICE_STATUS_RECORD record in records)
+            {
+                record.APPLY_ID = applyId;
+                if (DbHelper.Scalar("select P_ID from EAM_DEVICE_STATUS_RECORD where P_ID=@P_ID", new { record.P_ID }) == null)
+                {
+                    DbHelper.Insert("EAM_DEVICE_STATUS_RECORD", record);
+                }
+                else
+                {
+                    DbHelper.Update("EAM_DEVICE_STATUS_RECORD", record, "P_ID");
+                }
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 未提交的申请
+        /// </summary>
+        public DataSet InitgpnlStatusChangeApply()
+        {
+            return Set(DbHelper.Query("select * from EAM_DEVICE_STATUS_APPLY where ifnull(STATUS, 0)=0 order by CREATE_DATE desc"));
+        }
+
+        /// <summary>
+        /// 经办日期在期间内（含首尾两日）的已提交申请
+        /// </summary>
+        public DataSet InitgpnlStatusChangeApplySubmit(string startYmd, string endYmd)
+        {
+            return Set(DbHelper.Query("select * from EAM_DEVICE_STATUS_APPLY where STATUS=1 and OPERATE_DATE>=@START and OPERATE_DATE<@END order by OPERATE_DATE desc",
+                new { START = DateTime.Parse(startYmd), END = DateTime.Parse(endYmd).AddDays(1) }));
+        }
+
+        public DataSet GetApplyData(string applyId)
+        {
+            return Set(DbHelper.Query("select * from EAM_DEVICE_STATUS_APPLY where APPLY_ID=@APPLY_ID", new { APPLY_ID = applyId }));
+        }
+
+        /// <summary>
+        /// 删除申请及其明细
+        /// </summary>
+        public bool DeleteStatusChangeApply(List<EAM_DEVICE_STATUS_APPLY> applys)
+        {
+            int n = 0;
+            foreach (EAM_DEVICE_STATUS_APPLY apply in applys)
+            {
+                DbHelper.Execute("delete from EAM_DEVICE_STATUS_RECORD where APPLY_ID=@APPLY_ID", new { apply.APPLY_ID });
+                n += DbHelper.Execute("delete from EAM_DEVICE_STATUS_APPLY where APPLY_ID=@APPLY_ID", new { apply.APPLY_ID });
+            }
+            return n > 0;
+        }
+
+        public DataSet InitgpnlStatusChangeApplyDetail(string applyId)
+        {
+            return Set(DbHelper.Query("select * from EAM_DEVICE_STATUS_RECORD where APPLY_ID=@APPLY_ID order by DEVICE_ID", new { APPLY_ID = applyId }));
+        }
+
+        public bool DeleteApplyDevice(List<EAM_DEVICE_STATUS_RECORD> records)
+        {
+            return records.Sum(r => DbHelper.Execute("delete from EAM_DEVICE_STATUS_RECORD where P_ID=@P_ID", new { r.P_ID })) > 0;
         }
 
         #endregion
