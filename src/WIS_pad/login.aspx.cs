@@ -2,13 +2,11 @@ using ALSAREL.Component.Tools.DotNetEncrypt;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
 using Ext.Net;
-using Owin;
 using System;
 using System.Data;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using IAuthenticationManager = Microsoft.Owin.Security.IAuthenticationManager;
 
 namespace ALSAREL.Site.WIS_pad
 {

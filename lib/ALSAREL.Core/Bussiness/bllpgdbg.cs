@@ -155,5 +155,60 @@ namespace ALSAREL.Core.Bussiness
         {
             return DbHelper.Execute("update WIS_pplan set typeid=3, pp_complete=now() where pplan_id=@ID", new { ID = pplanId });
         }
+
+        /// <summary>
+        /// 看板：计划开始日期在 start 至 end 之间的生产计划（可按计划号 pplanCode、物料名称 materialName 过滤）
+        /// </summary>
+        public DataTable Getwisplanquery(string start, string end, string pplanCode, string materialName)
+        {
+            return DbHelper.Query("select pplan_code, jh_material_id, jh_material_name, pplan_num, date_format(pp_begin,'%Y-%m-%d') as pp_begin, date_format(pp_complete,'%Y-%m-%d') as pp_complete, "
+                + "ifnull((select sum(b.good_num) from WIS_bg b where b.pplan_code=p.pplan_code and cast(b.process_code as signed)=(select max(cast(l.process_code as signed)) from WIS_pg l where l.pplan_code=p.pplan_code)),0) as complete_num "
+                + "from WIS_pplan p where p.typeid in (2,3) and p.pp_begin>=@START and p.pp_begin<date_add(@END, interval 1 day) "
+                + "and (@CODE='' or p.pplan_code like concat('%',@CODE,'%')) and (@NAME='' or p.jh_material_name like concat('%',@NAME,'%')) order by p.pp_begin desc",
+                new { START = start, END = end, CODE = pplanCode, NAME = materialName });
+        }
+
+        /// <summary>
+        /// 看板：报工合计一行 good_num、process_dust（工废）、material_dust（料废）
+        /// </summary>
+        public DataTable getPie()
+        {
+            return DbHelper.Query("select ifnull(sum(good_num),0) as good_num, ifnull(sum(process_dust),0) as process_dust, ifnull(sum(material_dust),0) as material_dust from WIS_bg");
+        }
+
+        /// <summary>
+        /// 看板：近 dayRange 天各工序完工数（process_name、complete_num），取前 num 个
+        /// </summary>
+        public DataTable getBar(int num, int dayRange)
+        {
+            return DbHelper.Query("select process_name, sum(good_num) as complete_num from WIS_bg where bg_end>=date_sub(curdate(), interval @DAYS day) "
+                + "group by process_name order by complete_num desc limit @NUM", new { DAYS = dayRange, NUM = num });
+        }
+
+        /// <summary>
+        /// 看板：工序 proName 近 num 天每日完工数（date、complete_num）
+        /// </summary>
+        public DataTable getLine(int num, string proName)
+        {
+            return DbHelper.Query("select date_format(bg_end,'%Y-%m-%d') as date, sum(good_num) as complete_num from WIS_bg where process_name=@NAME "
+                + "and bg_end>=date_sub(curdate(), interval @NUM day) group by date_format(bg_end,'%Y-%m-%d') order by date", new { NAME = proName, NUM = num });
+        }
+
+        /// <summary>
+        /// 看板 2：完工数最多的 num 种物料（num、MATERIAL_NAME）
+        /// </summary>
+        public DataTable getPie2(int num)
+        {
+            return DbHelper.Query("select sum(good_num) as num, pg_material_name as MATERIAL_NAME from WIS_bg group by pg_material_name order by num desc limit @NUM", new { NUM = num });
+        }
+
+        /// <summary>
+        /// 看板 2：近 num 天每日完工数（date、num）
+        /// </summary>
+        public DataTable getBar2(int num)
+        {
+            return DbHelper.Query("select date_format(bg_end,'%Y-%m-%d') as date, sum(good_num) as num from WIS_bg where bg_end>=date_sub(curdate(), interval @NUM day) "
+                + "group by date_format(bg_end,'%Y-%m-%d') order by date", new { NUM = num });
+        }
     }
 }

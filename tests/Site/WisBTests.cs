@@ -1,0 +1,69 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using ALSAREL.Component.Data;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Work reporting B: dashboards, pad login, dispatching and pad checks (WIS-11 to WIS-23).</summary>
+    public class WisBTests
+    {
+        private static string Unique()
+        {
+            return Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>A page's [WebMethod] posted as JSON; the answer's "d".</summary>
+        private static JToken PageMethod(string path, string method, object args)
+        {
+            HttpClient http = new HttpClient { BaseAddress = new Uri(SiteClient.Url) };
+            string body = http.PostAsync(path + "/" + method, new StringContent(JsonConvert.SerializeObject(args), Encoding.UTF8, "application/json")).Result.Content.ReadAsStringAsync().Result;
+            return JObject.Parse(body)["d"];
+        }
+
+        [Fact]
+        public void Dashboards_ShowPlansReportedCountsAndTheRollingNotice()
+        {
+            SiteClient.EnsureRegistered();
+            string step = "工序" + Unique(), material = "物料" + Unique(), plan = "P" + Unique(), notice = "看板" + Unique();
+            DbHelper.Execute("insert into WIS_pplan (pplan_code, typeid, pplan_num, jh_material_name, pp_begin) values (@plan, 2, 5, @material, now()); "
+                + "insert into WIS_bg (pplan_code, process_code, process_name, pg_material_name, bg_num, good_num, process_dust, material_dust, bg_end, bg_code, pg_id) values (@plan, '10', @step, @material, 1000000, 999997, 2, 1, now(), @plan, 0); "
+                + "insert into WELVALIA_NOTICE (NOTICE_ID, NOTICE_TYPE, NOTICE_CONTENT, CREATE_DATE) values (@notice, '3', @notice, now())", new { plan, step, material, notice });
+            try
+            {
+                const string One = "WIS/Report/dashboard.aspx", Two = "WIS/Report/dashboard2.aspx";
+                Assert.Contains(plan, (string)PageMethod(One, "getTable", new { num = 100 }));
+                Assert.Equal(step, (string)PageMethod(One, "getBar", new { num = 1, dayRange = 1 })[0][0]);
+                Assert.Equal("[[\"" + DateTime.Today.ToString("yyyy-MM-dd") + "\"],[\"999997\"]]", PageMethod(One, "getLine", new { num = 1, proName = step }).ToString(Formatting.None));
+                Assert.True(Convert.ToInt64(JArray.Parse((string)PageMethod(One, "getPie", new { }))[0]["良品"]) >= 999997);
+                Assert.Equal(material, (string)JArray.Parse((string)PageMethod(Two, "getPie", new { num = 1 }))[0]["name"]);
+                Assert.Equal(notice, (string)new SiteClient().DirectMethod(One, "getRollText", new object[0])["result"]);
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WIS_bg where pplan_code=@plan; delete from WIS_pplan where pplan_code=@plan; delete from WELVALIA_NOTICE where NOTICE_ID=@notice", new { plan, notice });
+            }
+        }
+
+        [Fact]
+        public void PadLogin_WritesTheUserCookieReadByThePadPages()
+        {
+            SiteClient.EnsureRegistered();
+            SiteClient pad = new SiteClient();
+            Assert.Contains("用户密码错误", SiteClient.Messages(pad.DirectEvent("WIS_pad/login.aspx", "btnLogin.Click", new { username = "zhangsan", password = "bad" })));
+            Assert.Equal("/WIS_pad/Checklogin.aspx", (string)pad.DirectEvent("WIS_pad/login.aspx", "btnLogin.Click", new { username = "zhangsan", password = "123456" })["redirect"]);
+            Assert.Contains("当前用户：张三", pad.Get("WIS_pad/Checklogin.aspx").Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void EmptyPages_OpenForASignedInUser()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            Assert.All(new[] { "WIS/TestHtml.aspx", "WIS/pdffile.aspx" }, p => Assert.Equal(200, (int)admin.Get(p).StatusCode));
+        }
+    }
+}
