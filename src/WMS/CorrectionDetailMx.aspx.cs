@@ -28,6 +28,7 @@ namespace ALSAREL.Site.WMS
 
         protected void Page_Load(object sender, EventArgs e)
         {
+            strMaterialSort = Request["MaterialSort"];
             if(!Page.IsPostBack)
             {
                 this.hdnPID.Text = Request["PID"];

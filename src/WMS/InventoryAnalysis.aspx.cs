@@ -1,7 +1,6 @@
 using System;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
-using ALSAREL.Core.Model.WMS;
 using Ext.Net;
 
 namespace ALSAREL.Site.WMS

@@ -88,7 +88,7 @@ namespace ALSAREL.Site.WMS
 
             Store store = gpnlInventory.GetStore();
             store.DataSource = items;
-
+            store.DataBind();
 
         }
 

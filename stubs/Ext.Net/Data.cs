@@ -700,6 +700,11 @@ namespace Ext.Net
     /// <summary>A chart is shown as the table of its store's records.</summary>
     public partial class CartesianChart : Component
     {
+        public Store GetStore()
+        {
+            return Controls.OfType<Store>().FirstOrDefault();
+        }
+
         protected override void RenderContents(HtmlTextWriter writer)
         {
             Store s = Controls.OfType<Store>().FirstOrDefault();

@@ -1,0 +1,55 @@
+using System;
+using ALSAREL.Component.Data;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Warehouse B: inventory statistics and analysis, stock-take corrections (WMS-19..21).</summary>
+    public class WmsBTests
+    {
+        private static double Stock(string materialId, string warehouseId)
+        {
+            return Convert.ToDouble(DbHelper.Scalar("select ifnull(sum(AMOUNT),0) from WMS_INVENTORY where MATERIAL_ID=@materialId and WAREHOUSE_ID=@warehouseId", new { materialId, warehouseId }));
+        }
+
+        [Fact]
+        public void Statistics_ListsStockOfTheChosenClassificationAndAnalysisShowsOneMaterial()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string all = admin.DirectEvent("WMS/InventoryStatistics.aspx", "sreInventory.Read", new { hdnClassification = "100100" })["data"].ToString();
+            Assert.Contains("GB_6_Q235", all);
+            Assert.DoesNotContain("CP-001", all);
+            string page = admin.Get("WMS/InventoryAnalysis.aspx?ID=GB_6_Q235").Content.ReadAsStringAsync().Result;
+            Assert.Contains("钢板", page);
+            Assert.Contains("x-chart", page);
+        }
+
+        [Fact]
+        public void Correction_OnlyStorekeepersCreateAndStockChangesWhenSubmitted()
+        {
+            const string page = "WMS/InventoryCorrection.aspx";
+            string json = JsonConvert.SerializeObject(new { Warehouse_id = 1, MATERIAL_ID = "LS-M16", C_INVENTORY_NUM = 7, REMARK = "盘盈" });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            admin.Get(page);
+            Assert.Contains("不是库管员", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", new { hdnJson = json, hdnUserId = "admin" })));
+
+            SiteClient keeper = SiteClient.SignedIn("ZHANGSAN", "123456");
+            string user = "6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01";
+            double before = Stock("LS-M16", "1");
+            Assert.Contains("保存成功", SiteClient.Messages(keeper.DirectEvent(page, "btnSave.Click", new { hdnJson = json, hdnUserId = user, hdnPID = "" })));
+            JToken row = ((JArray)keeper.DirectEvent(page, "sreCorrection.Read", new { hdnUserId = user })["data"]).Last;
+            string id = (string)row["P_ID"];
+            Assert.Equal(before, (double)row["INVENTORY_NUM"]);
+            Assert.Equal(before, Stock("LS-M16", "1"));
+            Assert.Contains("LS-M16", keeper.DirectMethod("WMS/CorrectionDetailMx.aspx?PID=" + id, "GetMMlist", null, new { hdnPID = id, CombWarehouse = "1", CombWarehouse_value = "1" }).ToString());
+            Assert.EndsWith(".xls", keeper.Raw("WMS/CorrectionDetailMx.aspx?PID=" + id, new { __DirectEvent = "btnExport.Click", CombWarehouse = "1", hdnPID = id }).Content.Headers.ContentDisposition.FileName);
+
+            Assert.Contains("提交成功", SiteClient.Messages(keeper.DirectMethod(page, "Submit", new object[] { id })));
+            Assert.Equal(7, Stock("LS-M16", "1"));
+            Assert.Contains("提交失败", SiteClient.Messages(keeper.DirectMethod(page, "Submit", new object[] { id })));
+            Assert.Contains("删除失败", SiteClient.Messages(keeper.DirectMethod(page, "Delete", new object[] { id })));
+        }
+    }
+}
