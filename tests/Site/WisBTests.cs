@@ -65,5 +65,23 @@ namespace ALSAREL.Tests.Site
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
             Assert.All(new[] { "WIS/TestHtml.aspx", "WIS/pdffile.aspx" }, p => Assert.Equal(200, (int)admin.Get(p).StatusCode));
         }
+
+        [Fact]
+        public void DevicePicker_ListsTheDevicesOfTheChosenClassAndItsSubclasses()
+        {
+            SiteClient.EnsureRegistered();
+            string sort = "S" + Unique(), device = "D" + Unique();
+            DbHelper.Execute("insert into EAM_DEVICE_SORT (SORT_ID, PARENT_ID, SORT_NAME) values (@sort, '100000', @sort); insert into EAM_DEVICE_INFO (P_ID, DEVICE_NO, DEVICE_NAME, SORT_ID) values (@device, @device, '派工设备', @sort)", new { sort, device });
+            try
+            {
+                SiteClient user = new SiteClient();
+                Assert.Contains(device, user.DirectEvent("WIS/DeviceList.aspx", "DeviceStore.Read", new { hdnSort_Id = "100000" })["updates"]["Device"].ToString());
+                Assert.DoesNotContain(device, user.DirectEvent("WIS/DeviceList.aspx", "DeviceStore.Read", new { hdnSort_Id = "PUMP" })["updates"]["Device"].ToString());
+            }
+            finally
+            {
+                DbHelper.Execute("delete from EAM_DEVICE_INFO where P_ID=@device; delete from EAM_DEVICE_SORT where SORT_ID=@sort", new { sort, device });
+            }
+        }
     }
 }

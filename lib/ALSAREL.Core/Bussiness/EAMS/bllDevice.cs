@@ -34,6 +34,14 @@ namespace ALSAREL.Core.Bussiness.EAMS
         }
 
         /// <summary>
+        /// 某分类（含其下级）的设备（设备选择）
+        /// </summary>
+        public DataTable GetDeviceBySort_Id(string sortId)
+        {
+            return DbHelper.Query("select P_ID, DEVICE_NO, DEVICE_NAME, SORT_ID, DEPT_ID from EAM_DEVICE_INFO where " + bllDeviceClassification.Sort.Descendants("SORT_ID") + " order by SEQ_NO, DEVICE_NO", new { SORT_ID = sortId });
+        }
+
+        /// <summary>
         /// 全部设备
         /// </summary>
         public List<EAM_DEVICE_INFO> GetDeviceLedger()
