@@ -518,7 +518,7 @@ namespace ALSAREL.Site.PTM
                     ALSAREL.Core.Bussiness.PTM.bllDataHandle htl = new ALSAREL.Core.Bussiness.PTM.bllDataHandle();
                     ALSAREL.Core.Model.PTM_TASK htlml = new ALSAREL.Core.Model.PTM_TASK();
                     DataTable ord = htl.GetMKM_ORDERBYBATCH_CODE(this.cbxBATCH_CODE.SelectedItem.Text);
-                    htlml.TASK_ID = this.hidTask_ID.Text = "HYPTM" + DateTime.Now.ToString("yyyyMMdd") + htl.getAllCount().ToString("00000");
+                    htlml.TASK_ID = this.hidTask_ID.Text = "HYPTM" + DateTime.Now.ToString("yyyyMMdd") + (htl.getAllCount() + 1).ToString("00000");
                     htlml.BODY_CODE = this.txtTaskValue.Text;
                     htlml.CUSTOM_ID = this.txtCUSTOMER.Text;
                     htlml.CUSTOM_TELPHONE = this.txtTelPhone.Text;

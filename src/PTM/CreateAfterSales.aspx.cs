@@ -1,12 +1,7 @@
-using ALSAREL.Component.DBUtility;
-using ALSAREL.Core.Bussiness.FAS;
-using ALSAREL.Core.Bussiness.FPS;
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.PTM;
-using ALSAREL.Core.Bussiness.SCP;
 using ALSAREL.Core.Model;
-using ALSAREL.Core.Model.ModelPage;
 using ALSAREL.Site.UserControls;
 using Ext.Net;
 using NPOI.HSSF.Util;

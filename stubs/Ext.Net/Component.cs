@@ -115,7 +115,13 @@ namespace Ext.Net
 
     /// <summary>Panels, forms, windows and other boxes: their markup children are their items.</summary>
     public partial class Container : Component { }
-    public partial class Panel : Container { }
+    public partial class Panel : Container
+    {
+        public void Close()
+        {
+            Hide();
+        }
+    }
     public partial class FormPanel : Panel
     {
         /// <summary>Sets each field whose ID (or Name) is a property of the object.</summary>
@@ -161,13 +167,7 @@ namespace Ext.Net
             }
         }
     }
-    public partial class Window : Panel
-    {
-        public void Close()
-        {
-            Hide();
-        }
-    }
+    public partial class Window : Panel { }
     public partial class Viewport : Container { }
     public partial class FieldSet : Panel { }
 

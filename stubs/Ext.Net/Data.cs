@@ -185,13 +185,20 @@ namespace Ext.Net
     public delegate void BeforeStoreChangedEventHandler(object sender, BeforeStoreChangedEventArgs e);
 
     /// <summary>A record of a store on the client.</summary>
-    public partial class ModelProxy
+    public partial class ModelProxy : Record
     {
         public string RecordID { get; set; }
+    }
 
+    /// <summary>A record of a store, as a page names it.</summary>
+    public partial class Record
+    {
         /// <summary>Marks the record saved; the plain HTML grid keeps no unsaved state, so nothing is left to do.</summary>
         public void Commit() { }
     }
+
+    /// <summary>Holds data for the client script in Ext.NET; renders nothing here.</summary>
+    public partial class ObjectHolder : System.Web.UI.Control { }
 
     public partial class Store
     {
