@@ -85,6 +85,13 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('PTM', '100000', '售后管理', '售后管理', '', 0, '', 1, 35, 1, 'admin'),
 ('PTM_TASK',           'PTM',           '售后任务单',   '售后任务单',   '~/PTM/AfterSalesManage.aspx',          0, '', 2, 1, 1, 'admin'),
 ('PTM_TASK_NEW',       'PTM_TASK',      '新建任务单',   '新建任务单',   '~/PTM/CreateAfterSales.aspx',          0, '', 2, 1, 0, 'admin'),
+('PTM_TASK_EDIT',      'PTM_TASK',      '修改任务单',   '修改任务单',   '~/PTM/Manage/EditAfterSales.aspx',     0, '', 2, 2, 0, 'admin'),
+('PTM_TASK_VIEW',      'PTM_TASK',      '查看任务单',   '查看任务单',   '~/PTM/Manage/AfterSalesFilter.aspx',   0, '', 2, 3, 0, 'admin'),
+('PTM_TASK_FILE',      'PTM_TASK',      '任务单附件',   '任务单附件',   '~/PTM/Manage/AfterSalesFile.aspx',     0, '', 2, 4, 0, 'admin'),
+('PTM_MATERIAL',       'PTM',           '售后备件',     '售后备件',     '~/PTM/CostMaterial/CostMaterialPage.aspx', 0, '', 2, 2, 1, 'admin'),
+('PTM_MATERIAL_ADD',   'PTM_MATERIAL',  '添加备件',     '添加备件',     '~/PTM/CostMaterial/AddCostMaterial.aspx',  0, '', 2, 1, 0, 'admin'),
+('PTM_MATERIAL_EDIT',  'PTM_MATERIAL',  '修改备件',     '修改备件',     '~/PTM/CostMaterial/EditCostMaterial.aspx', 0, '', 2, 2, 0, 'admin'),
+('PTM_MATERIAL_FLOW',  'PTM_MATERIAL',  '备件库存确认', '备件库存确认', '~/PTM/CostMaterial/PTMMATERIAL.aspx',     0, '', 2, 3, 0, 'admin'),
 ('PTM_COST_ITEM',      'PTM',           '费用项目',     '费用项目',     '~/PTM/CostItems/CostItemsManage.aspx', 0, '', 2, 5, 1, 'admin'),
 ('PTM_COST_ITEM_FORM', 'PTM_COST_ITEM', '费用项目编辑', '费用项目编辑', '~/PTM/CostItems/EditCostItems.aspx',  0, '', 2, 1, 0, 'admin');
 
@@ -99,3 +106,6 @@ INSERT IGNORE INTO MKM_ORDER (ORDER_ID, BATCH_CODE, PROJECT_NAME, CUSTOMER, CONT
 ('XS2026PTM01', 'B2026001', '换热器项目', '乙公司', '李四', '0571-88886666', 'admin', NOW(), 2);
 INSERT IGNORE INTO MKM_ORDER_DETAIL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM, CREATE_USER, CREATE_DATE) VALUES
 ('L2026001', 'XS2026PTM01', 'CP-001', '换热器', 10, 'admin', NOW());
+-- 订单行 L2026001 清单中的在库备件（售后可从订单物料清单选择）
+INSERT IGNORE INTO MMS_ORDER_BILL (P_ID, ORDER_ID, PARENT_ID, PARENT_MATERIAL_ID, MATERIAL_ID, MATERIAL_NAME, SPEC_DSCR, MATERIAL_NUM, ACTIVE_FLAG, INSTOCK_FLAG, SEQ_NO) VALUES
+('BL2026001-PTM', 'L2026001', 'BL2026001', 'CP-001', 'PTM-SEAL', '密封圈', 'DN800', 4, 1, 1, 9);

@@ -19,6 +19,8 @@
             <ext:Panel ID="Panel1" runat="server">
                 <ext:Button runat="server" Text="申请维修" Handler="doRepair()" />
                 <ext:Button runat="server" Text="查看" Handler="doView()" />
+                <ext:Button runat="server" Text="修改(表单)" Handler="doOpen('Manage/EditAfterSales.aspx')" />
+                <ext:Button runat="server" Text="附件" Handler="doOpen('Manage/AfterSalesFile.aspx')" />
                 <ext:GridPanel ID="MainAfterSaled" runat="server" Title="售后任务单">
                     <ext:Store ID="AfterSaledStore" runat="server" OnReadData="AfterSaledStore_ReadData">
                         <ext:ModelField runat="server" Name="TASK_ID" />
@@ -161,7 +163,8 @@
         function doEdit() { var r = selectedOne('MainAfterSaled', '请选择一个任务单'); if (r) App.direct.show(JSON.stringify([r])); }
         function doDelete() { var r = selectedOne('MainAfterSaled', '请选择一个任务单'); if (r && confirm('确定删除？')) App.direct.DeleteLine(JSON.stringify([r])); }
         function doRepair() { var r = selectedOne('MainAfterSaled', '请选择一个任务单'); if (r) App.direct.RepairRequest(r.TASK_ID, ''); }
-        function doView() { var r = selectedOne('MainAfterSaled', '请选择一个任务单'); if (r) popup('Manage/AfterSalesFilter.aspx?TaskId=' + encodeURIComponent(r.TASK_ID)); }
+        function doOpen(page) { var r = selectedOne('MainAfterSaled', '请选择一个任务单'); if (r) popup(page + '?TaskId=' + encodeURIComponent(r.TASK_ID)); }
+        function doView() { doOpen('Manage/AfterSalesFilter.aspx'); }
     </script>
 </body>
 </html>

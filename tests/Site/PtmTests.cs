@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ALSAREL.Component.Data;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -79,6 +80,33 @@ namespace ALSAREL.Tests.Site
             Assert.Contains((JArray)admin.DirectEvent(list, "storeLoadCostItme.Read")["data"], c => (string)c["P_ID"] == id && (string)c["ITEM_NAME"] == "邮费");
             Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(list, "DelCostItem", new object[] { "\"" + id + "\"" })));
             Assert.Null(DbHelper.Scalar("select P_ID from PTM_COST_ITEM where P_ID=@id", new { id }));
+        }
+
+        [Fact]
+        public void SpareParts_AddedFromStockAndBomConfirmedAndSubmitted()
+        {
+            string id = Ticket(Guid.NewGuid().ToString());
+            admin.DirectMethod(Manage, "RepairRequest", new object[] { id, "" });
+            string add = "PTM/CostMaterial/AddCostMaterial.aspx?TASK_ID=" + id, list = "PTM/CostMaterial/CostMaterialPage.aspx";
+            Assert.Contains((JArray)admin.DirectEvent(add, "Store.Read", new { hidTask_ID = id })["data"], m => (string)m["MATERIAL_ID"] == "PTM-SEAL");
+            string stock = "[{\"MATERIAL_ID\":\"GB_6_Q235\",\"MATERIAL_NAME\":\"钢板\",\"SPEC_DSCR\":\"6mm\",\"TEXTURE_DSCR\":\"Q235B\",\"MATERIAL_NUMS\":\"3\",\"MATERIAL_PRICE\":\"5\"}]";
+            string bom = "[{\"MATERIAL_ID\":\"PTM-SEAL\",\"MATERIAL_NAME\":\"密封圈\",\"SPEC_DSCR\":\"DN800\",\"TEXTURE_DSCR\":null,\"MATERIAL_NUMS\":\"2\",\"MATERIAL_PRICE\":\"1\"}]";
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(add, "AddPcureNeedMaterialSelect", new object[] { stock, bom }, new { hidTask_ID = id })));
+            Assert.Contains((JArray)admin.DirectEvent(list, "stateStore.Read")["data"], t => (string)t["TASK_ID"] == id);
+            string seal = (string)DbHelper.Scalar("select P_ID from PTM_MATERIAL_BILL where TASK_ID=@id and MATERIAL_ID='PTM-SEAL'", new { id });
+            string edit = "PTM/CostMaterial/EditCostMaterial.aspx?TaskId=" + id + "&P_ID=" + seal;
+            admin.DirectEvent(edit, "btnSave.Click", new { hidTask_ID = id, hidP_ID = seal, txtMATERIAL_ID = "PTM-SEAL", txtMATERIAL_NAME = "密封圈", txtMATERIAL_NUM = "6", txtMATERIAL_PRICE = "1",
+                hidCREATE_USER = "admin", hidCREATE_DATE = "2026-12-14 08:00:00" });
+            int instance = Convert.ToInt32(DbHelper.Scalar("select max(ID) from WfProcessInstance where RecordGUID=@id", new { id }));
+            string form = "PTM/CostMaterial/PTMMATERIAL.aspx?ProcessInstanceID=" + instance + "&ActivityGUID=fb490b68-01be-465a-b9fb-f8f46fd884f1";
+            JArray rows = (JArray)admin.DirectEvent(form, "storeMaterial.Read", new { hidtaskid = id })["data"];
+            Assert.Equal(6, (double)rows.Single(r => (string)r["MATERIAL_ID"] == "PTM-SEAL")["PURCHASE_NUM"]);
+            string posted = new JArray(rows.Select(r => new JObject { ["P_ID"] = r["P_ID"], ["INVENTORY_STATUS"] = r["INVENTORY_STATUS"], ["PURCHASE_NUM"] = r["PURCHASE_NUM"].ToString(), ["REMARK2"] = "2026-12-31" })).ToString();
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(form, "SaveOrderBill", new object[] { posted }, new { hidtaskid = id })));
+            Assert.Equal(6.0, DbHelper.Scalar("select PURCHASE_NUM from PTM_MATERIAL_BILL where P_ID=@seal and INVENTORY_STATUS='0' and BILL_CONFIRM_FLAG=1", new { seal }));
+            Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(list, "RepairRequest", new object[] { id })));
+            Assert.Equal(2, Convert.ToInt32(Status(id)));
+            Assert.DoesNotContain((JArray)admin.DirectEvent(list, "stateStore.Read")["data"], t => (string)t["TASK_ID"] == id);
         }
     }
 }

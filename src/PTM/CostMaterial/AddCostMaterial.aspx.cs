@@ -3,7 +3,6 @@ using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Bussiness.PTM;
 using ALSAREL.Core.Model;
-using ALSAREL.Site.Code;
 using Ext.Net;
 using System;
 using System.Collections.Generic;
@@ -54,7 +53,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
                 List<BomMaterialBill> listmaterialBome = new List<BomMaterialBill>();
                 for (int i = 0; i < dtOrderMa.Rows.Count; i++)
                 {
-                    bllMaterialProduce _bllbom = new bllMaterialProduce(dtOrderMa.Rows[i]["MATERIAL_ID"].ToString(), true, dtPID.Rows[i]["P_ID"].ToString(), null);
+                    bllMaterialProduce _bllbom = new bllMaterialProduce(dtOrderMa.Rows[i]["MATERIAL_ID"].ToString(), true, dtPID.Rows[0]["P_ID"].ToString(), null);
                     var BillList = (from x in _bllbom.MaterialBillList
                                     where x.ACTIVE_FLAG == 1 && x.INSTOCK_FLAG == 1
                                     select x).ToList();

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Data;
 
-using PageBase;
 
 namespace ALSAREL.Site.PTM.CostMaterial
 {
@@ -158,7 +157,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
                 ptmMaterialBill.REMARK = txtREMARK.Text;
                 ptmMaterialBill.CREATE_USER = hidCREATE_USER.Text;
                 ptmMaterialBill.CREATE_DATE = Convert.ToDateTime(hidCREATE_DATE.Text);
-                ptmMaterialBill.MODIFY_USER = new LoginUserInfo().UserID;
+                ptmMaterialBill.MODIFY_USER = new PageBase.LoginUserInfo().UserID;
                 ptmMaterialBill.MODIFY_DATE = System.DateTime.Now;
 
                 if (_bllHandleMaterial.updateMaterialByID(ptmMaterialBill) > 0)
@@ -208,7 +207,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
 
                     ptmMaterialBill.CREATE_USER = hidCREATE_USER.Text;
                     ptmMaterialBill.CREATE_DATE = Convert.ToDateTime(hidCREATE_DATE.Text);
-                    ptmMaterialBill.MODIFY_USER = new LoginUserInfo().UserID;
+                    ptmMaterialBill.MODIFY_USER = new PageBase.LoginUserInfo().UserID;
                     ptmMaterialBill.MODIFY_DATE = System.DateTime.Now;
                 }
                 if (_bllHandleMaterial.updateMaterialByID(ptmMaterialBill) > 0)

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Data;
 
 using Ext.Net;
-using PageBase;
 
 using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Core.Bussiness.PTM;

@@ -181,7 +181,7 @@ namespace ALSAREL.Site.PTM.Manage
         //订单
         protected void LoadOrderBill_ReadData(object sender, StoreReadDataEventArgs e)
         {
-            this.LoadOrderBill.DataSource = _bllDataHandle.GetMMS_ORDER(this.cbxBATCH_CODE.SelectedItem.Value);
+            this.LoadOrderBill.DataSource = _bllDataHandle.GetMMS_ORDERbyBATCHCODE(this.cbxBATCH_CODE.SelectedItem.Value);
             this.LoadOrderBill.DataBind();
         }
         #endregion

@@ -1,4 +1,3 @@
-using ALSAREL.Component.DotNetCode;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Core.Bussiness.PTM;
 using ALSAREL.Core.Bussiness.WFS;
@@ -35,7 +34,7 @@ namespace ALSAREL.Site.PTM.SearchMaterial
                 }
             }
 
-            if (hidTask_id.Text == ""||hidTask_id.Text==null)
+            if (hidTask_id.Text != ""&&hidTask_id.Text!=null)
             {
                 loadAfterSalesMaterialData(hidTask_id.Text);
 

@@ -1,4 +1,3 @@
-using ALSAREL.Component.DotNetCode;
 using ALSAREL.Component.Tools.DotNetCode;
 using ALSAREL.Core.Bussiness.PTM;
 using ALSAREL.Core.Bussiness.WFS;

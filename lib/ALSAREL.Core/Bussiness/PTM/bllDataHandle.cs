@@ -29,11 +29,11 @@ namespace ALSAREL.Core.Bussiness.PTM
         }
 
         /// <summary>
-        /// 某阶段的任务单：状态大于 b 且小于 a
+        /// 某阶段的任务单：状态大于 b 且小于 a 的一半（(4,0) 已申请维修，待添加备件；(6,0) 至备件已提交，待放行；已放行的不在其中）
         /// </summary>
         public DataTable getAfterSalesLess(int a, int b)
         {
-            return DbHelper.Query("select * from PTM_TASK where TASK_STATUS<@a and TASK_STATUS>@b order by CREATE_DATE desc", new { a, b });
+            return DbHelper.Query("select * from PTM_TASK where TASK_STATUS*2<@a and TASK_STATUS>@b order by CREATE_DATE desc", new { a, b });
         }
 
         /// <summary>
