@@ -47,8 +47,17 @@ namespace Ext.Net
         public object DataSource { get; set; }
     }
 
+    /// <summary>The store as pages name it when they cast to the base type.</summary>
+    public partial class AbstractStore : StoreBase
+    {
+        public void Reload()
+        {
+            ((Store)this).Reload();
+        }
+    }
+
     /// <summary>Holds records; DataBind reads DataSource (DataTable, list of objects or dictionaries).</summary>
-    public partial class Store : StoreBase
+    public partial class Store : AbstractStore
     {
         public List<Dictionary<string, object>> Records { get; } = new List<Dictionary<string, object>>();
         public List<ModelField> Fields { get; } = new List<ModelField>();

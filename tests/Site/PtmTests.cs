@@ -12,10 +12,10 @@ namespace ALSAREL.Tests.Site
         private const string Manage = "PTM/AfterSalesManage.aspx";
         private readonly SiteClient admin = SiteClient.SignedIn("admin", "admin123");
 
-        /// <summary>A ticket saved on the list page's form for the seeded order of batch B2026001; its id.</summary>
+        /// <summary>A ticket saved on the list page's form for the seeded order of batch B2026PTM; its id.</summary>
         private string Ticket(string problem)
         {
-            var form = new { hidSaveType = "1", txtCUSTOMER = "乙公司", txtCONTACTOR = "李四", cbxBATCH_CODE = "B2026001", cbxBATCH_CODE_text = "B2026001",
+            var form = new { hidSaveType = "1", txtCUSTOMER = "乙公司", txtCONTACTOR = "李四", cbxBATCH_CODE = "B2026PTM", cbxBATCH_CODE_text = "B2026PTM",
                 txtTaskValue = "0", cbxGuaranteeFlag = "1", cbxSatisfactionType = "4", DateHandleDate = "2026-12-14", txtProblemDscr = problem };
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(Manage, "btnSave.Click", form)));
             return (string)DbHelper.Scalar("select max(TASK_ID) from PTM_TASK where PROBLEM_DSCR=@problem", new { problem });
@@ -31,10 +31,10 @@ namespace ALSAREL.Tests.Site
         {
             const string page = "PTM/CreateAfterSales.aspx";
             Assert.Contains((JArray)admin.DirectEvent(page, "Store1.Read", new { cbxMKM_ORDER = "乙公司" })["data"], o => (string)o["ORDER_ID"] == "XS2026PTM01");
-            Assert.Contains((JArray)admin.DirectEvent(page, "LoadOrderBill.Read", new { cbxBATCH_CODE = "B2026001", cbxBATCH_CODE_text = "B2026001" })["data"], p => (string)p["MATERIAL_ID"] == "CP-001");
+            Assert.Contains((JArray)admin.DirectEvent(page, "LoadOrderBill.Read", new { cbxBATCH_CODE = "B2026PTM", cbxBATCH_CODE_text = "B2026PTM" })["data"], p => (string)p["MATERIAL_ID"] == "CP-001");
             string problem = Guid.NewGuid().ToString();
             var form = new { cbxMKM_ORDER = "乙公司", cbxMKM_ORDER_text = "乙公司", ComboBox1 = "XS2026PTM01", ComboBox1_text = "XS2026PTM01", cbxCONTACTOR_text = "李四",
-                cbxBATCH_CODE = "B2026001", cbxBATCH_CODE_text = "B2026001", cbxProductOrder = "CP-001", cbxProductOrder_text = "换热器", cbxGuaranteeFlag = "0",
+                cbxBATCH_CODE = "B2026PTM", cbxBATCH_CODE_text = "B2026PTM", cbxProductOrder = "CP-001", cbxProductOrder_text = "换热器", cbxGuaranteeFlag = "0",
                 cbxSatisfactionType = "4", DateHandleDate = "2026-12-14", txtProblemDscr = problem };
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", form)));
             Assert.Equal("CP-001", DbHelper.Scalar("select MATERIAL_ID from PTM_TASK where PROBLEM_DSCR=@problem and ORDER_ID='XS2026PTM01'", new { problem }));
@@ -45,8 +45,8 @@ namespace ALSAREL.Tests.Site
         {
             string id = Ticket(Guid.NewGuid().ToString());
             Assert.Contains((JArray)admin.DirectEvent(Manage, "AfterSaledStore.Read")["data"], t => (string)t["TASK_ID"] == id);
-            admin.DirectEvent(Manage, "btnSave.Click", new { hidSaveType = "2", txtTaskId = id, txtCUSTOMER = "乙公司", txtCONTACTOR = "王五", cbxBATCH_CODE_text = "B2026001",
-                cbxBATCH_CODE = "B2026001", txtTaskValue = "3", cbxGuaranteeFlag = "1", cbxSatisfactionType = "2", DateHandleDate = "2026-12-14" });
+            admin.DirectEvent(Manage, "btnSave.Click", new { hidSaveType = "2", txtTaskId = id, txtCUSTOMER = "乙公司", txtCONTACTOR = "王五", cbxBATCH_CODE_text = "B2026PTM",
+                cbxBATCH_CODE = "B2026PTM", txtTaskValue = "3", cbxGuaranteeFlag = "1", cbxSatisfactionType = "2", DateHandleDate = "2026-12-14" });
             Assert.Equal("王五", DbHelper.Scalar("select CUSTOM_CONTACTOR from PTM_TASK where TASK_ID=@id", new { id }));
             admin.DirectEvent(Manage, "btnSaveCost.Click", new { hidTask_ID = id, item_id = "PTM_COST_TRAVEL", cost_num = "300", cost_person = "王五", start_date = "2026-12-01", end_date = "2026-12-03" });
             Assert.Contains((JArray)admin.DirectEvent(Manage, "StoreSaleCost.Read", new { hidTask_ID = id })["data"], c => (string)c["ITEM_NAME"] == "差旅费" && (int)c["COST_NUM"] == 300);
@@ -107,6 +107,24 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(list, "RepairRequest", new object[] { id })));
             Assert.Equal(2, Convert.ToInt32(Status(id)));
             Assert.DoesNotContain((JArray)admin.DirectEvent(list, "stateStore.Read")["data"], t => (string)t["TASK_ID"] == id);
+        }
+
+        [Fact]
+        public void ReleasedTicket_LeavesTheAuditListAndStartsTheAfterSaleWorkflow()
+        {
+            const string list = "PTM/SearchMaterial/SearchMaterialPage.aspx";
+            string id = Ticket(Guid.NewGuid().ToString());
+            admin.DirectMethod(Manage, "RepairRequest", new object[] { id, "" });
+            admin.DirectMethod("PTM/CostMaterial/CostMaterialPage.aspx", "RepairRequest", new object[] { id });
+            Assert.Contains((JArray)admin.DirectEvent(list, "stateStore.Read")["data"], t => (string)t["TASK_ID"] == id);
+            Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(list, "RepairRequest", new object[] { id })));
+            Assert.Equal(3, Convert.ToInt32(Status(id)));
+            Assert.DoesNotContain((JArray)admin.DirectEvent(list, "stateStore.Read")["data"], t => (string)t["TASK_ID"] == id);
+            int instance = Convert.ToInt32(DbHelper.Scalar("select ID from WfProcessInstance where RecordGUID=@id and ProcessGUID='7d2a9c4e-1f3b-4a5d-8e6f-0b1c2d3e4f51'", new { id }));
+            string audit = "PTM/SearchMaterial/AuditPostPage.aspx?ProcessInstanceID=" + instance;
+            Assert.Contains(id, admin.Get(audit).Content.ReadAsStringAsync().Result);
+            Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(audit, "RepairRequest", new object[] { id }, new { hidTask_id = id })));
+            Assert.Equal(2, Convert.ToInt32(Status(id)));
         }
     }
 }
