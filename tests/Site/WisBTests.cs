@@ -83,5 +83,24 @@ namespace ALSAREL.Tests.Site
                 DbHelper.Execute("delete from EAM_DEVICE_INFO where P_ID=@device; delete from EAM_DEVICE_SORT where SORT_ID=@sort", new { sort, device });
             }
         }
+
+        [Fact]
+        public void PersonPicker_ListsTheUsersOfTheChosenDepartment()
+        {
+            SiteClient.EnsureRegistered();
+            string position = "P" + Unique();
+            DbHelper.Execute("insert into WELVALIA_POSITION (P_ID, POSITION_NAME, DEPT_ID) values (@position, '装配工', 'WIS_ASSEMBLY'); insert into WELVALIA_USER_POSITION (P_ID, POSITION_ID, USER_ID) values (@position, @position, '6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01')", new { position });
+            try
+            {
+                SiteClient user = new SiteClient();
+                Assert.Contains("装配车间", user.Get("WIS/personList.aspx").Content.ReadAsStringAsync().Result);
+                Assert.Contains("张三", user.DirectEvent("WIS/personList.aspx", "personStore.Read", new { hdnDepartment = "WIS_ASSEMBLY" })["updates"]["person"].ToString());
+                Assert.DoesNotContain("张三", user.DirectEvent("WIS/personList.aspx", "personStore.Read", new { hdnDepartment = "WIS_MACHINING" })["updates"]["person"].ToString());
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WELVALIA_USER_POSITION where P_ID=@position; delete from WELVALIA_POSITION where P_ID=@position", new { position });
+            }
+        }
     }
 }
