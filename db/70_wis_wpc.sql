@@ -36,12 +36,15 @@ ALTER TABLE WIS_pg ADD COLUMN IF NOT EXISTS bg_time DATETIME NULL COMMENT '最�
 -- 种子：终端卡号、已下达的计划与派给张三的工单（10 工序无检验，20 工序需检验）
 ALTER TABLE WELVALIA_USERINFO ADD COLUMN IF NOT EXISTS DEPT_ID VARCHAR(50) NULL COMMENT '所在车间（终端刷卡登录）';
 UPDATE WELVALIA_USERINFO SET USERCARD='0001001', DEPT_ID='WIS_MACHINING' WHERE USER_ID='6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01' AND USERCARD IS NULL;
-INSERT IGNORE INTO WIS_pplan (pplan_id, pplan_code, typeid, pgtypeid, pplan_num, jh_material_id, jh_material_name, xs_code, org_id, releasedate, pp_create_time)
-VALUES (7001, 'JH-WPC-001', 2, 1, 10, 'CP-001', '加热器', 'XS-001', 'WIS_MACHINING', NOW(), NOW());
+INSERT IGNORE INTO WIS_pplan (pplan_id, pplan_code, typeid, pgtypeid, pplan_num, jh_material_id, jh_material_name, xs_code, org_id, releasedate, pp_begin, pp_create_time)
+VALUES (7001, 'JH-WPC-001', 2, 1, 10, 'CP-001', '加热器', 'XS-001', 'WIS_MACHINING', NOW(), CURDATE(), NOW());
 INSERT IGNORE INTO WIS_pg (pg_id, pg_code, batch_code, pplan_id, pplan_code, jh_material_id, jh_material_name, pg_material_id, pg_material_name, process_code, process_name, pg_num, hour, hourunit, ischeck, dept_id, dept_name, bg_userid, bg_user_num, bg_username, pg_user_id, pg_username, pg_time, pg_typeid, pgtype)
 VALUES (7001, 'PG-WPC-001', 'PC-WPC-001', 7001, 'JH-WPC-001', 'CP-001', '加热器', 'CP-001', '加热器', '10', '下料', 10, 5, '分钟', 0, 'WIS_MACHINING', '机加车间', '6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01', '1001', '张三', 'admin', '系统管理员', NOW(), 1, 0),
        (7002, 'PG-WPC-002', 'PC-WPC-001', 7001, 'JH-WPC-001', 'CP-001', '加热器', 'CP-001', '加热器', '20', '装配', 10, 10, '分钟', 1, 'WIS_MACHINING', '机加车间', '6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01', '1001', '张三', 'admin', '系统管理员', NOW(), 1, 0);
 
 -- 种子：菜单
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
-('WIS_WPC',       'WIS',     '车间终端', '车间终端', '~/WIS_WPC/login.aspx', 0, '', 2, 20, 1, 'admin');
+('WIS_WPC',           'WIS', '车间终端', '车间终端', '~/WIS_WPC/login.aspx',         0, '', 2, 20, 1, 'admin'),
+('WIS_REPORT',        '100000', '报工报表', '报工报表', '',                          0, '', 1, 61, 1, 'admin'),
+('WIS_REPORT_BG',     'WIS_REPORT', '报工明细', '报工明细', '~/WIS_report/WISbgdetail.aspx',   0, '', 2, 1, 1, 'admin'),
+('WIS_REPORT_PG',     'WIS_REPORT', '派工明细', '派工明细', '~/WIS_report/Wispgdetail.aspx',   0, '', 2, 2, 1, 'admin');

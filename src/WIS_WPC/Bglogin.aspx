@@ -8,6 +8,7 @@
         <h3 id="label1" runat="server">当前用户：<%= username %>（<%= usernum %>）</h3>
         <ul>
             <li><a href="Wispgdbg.aspx">生产报工</a></li>
+            <li><a href="Wisuserbg.aspx">我的报工</a></li>
         </ul>
         <ext:Button ID="btnLogout" runat="server" Text="注销" Handler="App.direct.btnLogout_Click()" />
     </form>

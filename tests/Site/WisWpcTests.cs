@@ -31,8 +31,8 @@ namespace ALSAREL.Tests.Site
             for (int i = 0; i < processes.Length; i++)
             {
                 codes[i] = "PG" + key + processes[i];
-                DbHelper.Execute("insert into WIS_pg (pg_code, batch_code, pplan_id, pplan_code, pg_material_id, pg_material_name, process_code, process_name, pg_num, ischeck, bg_userid, bg_username, pg_typeid) "
-                    + "values (@code, @batch, @plan, @pcode, 'CP-001', '加热器', @process, '工序', 5, 0, @user, '张三', 1)", new { code = codes[i], batch = "PC" + key, plan, pcode = "JH" + key, process = processes[i], user = ZhangsanId });
+                DbHelper.Execute("insert into WIS_pg (pg_code, batch_code, pplan_id, pplan_code, pg_material_id, pg_material_name, process_code, process_name, pg_num, ischeck, bg_userid, bg_username, pg_typeid, pg_time) "
+                    + "values (@code, @batch, @plan, @pcode, 'CP-001', '加热器', @process, '工序', 5, 0, @user, '张三', 1, now())", new { code = codes[i], batch = "PC" + key, plan, pcode = "JH" + key, process = processes[i], user = ZhangsanId });
             }
             return codes;
         }
@@ -82,6 +82,34 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(1, Report(c, codes[1], "5"));
             Assert.Equal(2L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WIS_pg where pg_code in (@a, @b) and pgtype=3", new { a = codes[0], b = codes[1] })));
             Assert.Equal(3, Convert.ToInt32(DbHelper.Scalar("select p.typeid from WIS_pplan p join WIS_pg g on g.pplan_id=p.pplan_id where g.pg_code=@code", new { code = codes[0] })));
+        }
+        [Fact]
+        public void MyWorkReports_ListsTheTerminalUsersReports()
+        {
+            string code = Batch("10")[0];
+            SiteClient c = Terminal();
+            Assert.Equal(1, Report(c, code, "2"));
+            Assert.Contains(code, c.DirectEvent(Wpc + "Wisuserbg.aspx", "Store2.Read")["updates"]["pgdinfo"].ToString());
+        }
+
+        [Fact]
+        public void Reports_WorkReportAndDispatchDetailListTheReportAndExport()
+        {
+            string code = Batch("10")[0];
+            Assert.Equal(1, Report(Terminal(), code, "2"));
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            Assert.Equal("/WIS/wis.js", admin.Location(Wpc + "Viewfile.aspx?path=/WIS/wis.js"));
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+
+            Assert.Contains(code, admin.DirectEvent("WIS_report/WISbgdetail.aspx", "Store2.Read", new { dfStart1 = today, dfStart2 = today })["updates"]["pgdinfo"].ToString());
+            HttpResponseMessage xls = admin.Raw("WIS_report/WISbgdetail.aspx", new { __DirectEvent = "btnExcel.Click", dfStart1 = today, dfStart2 = today });
+            Assert.Contains(Uri.EscapeDataString("报工明细表_").ToLower(), xls.Content.Headers.ContentDisposition.ToString().ToLower());
+            NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(xls.Content.ReadAsStreamAsync().Result).GetSheetAt(0);
+            Assert.Equal(code, sheet.GetRow(sheet.LastRowNum).GetCell(1).StringCellValue);
+
+            string dispatched = admin.DirectEvent("WIS_report/Wispgdetail.aspx", "Store2.Read", new { dfStart = today, dfEnd = today })["updates"]["pgdinfo"].ToString();
+            Assert.Contains(code + "&quot;,&quot;pg_time", dispatched);
+            Assert.Contains("&quot;complete_rate&quot;:40.00", dispatched);
         }
     }
 }

@@ -210,5 +210,35 @@ namespace ALSAREL.Core.Bussiness
             return DbHelper.Query("select date_format(bg_end,'%Y-%m-%d') as date, sum(good_num) as num from WIS_bg where bg_end>=date_sub(curdate(), interval @NUM day) "
                 + "group by date_format(bg_end,'%Y-%m-%d') order by date", new { NUM = num });
         }
+
+        /// <summary>
+        /// 日期区间条件：空串表示不限
+        /// </summary>
+        private static string Between(string column, string from, string to)
+        {
+            return "(" + from + "='' or date(" + column + ")>=" + from + ") and (" + to + "='' or date(" + column + ")<=" + to + ")";
+        }
+
+        /// <summary>
+        /// 报工明细（按报工时间）
+        /// </summary>
+        public DataTable Getwisbgquery(string start, string end)
+        {
+            string sql = "select b.bg_code, b.pg_code, b.batch_code, b.pplan_code, b.pg_material_id, b.pg_material_name, b.process_code, b.process_name, b.bg_username, g.hour, g.hourunit, g.pg_num, b.bg_num, b.bg_begin, b.bg_end, "
+                + "g.hour*b.bg_num as need_time, timestampdiff(minute, b.bg_begin, b.bg_end) as use_time from WIS_bg b join WIS_pg g on g.pg_id=b.pg_id where " + Between("b.bg_end", "@S", "@E") + " order by b.bg_id";
+            return DbHelper.Query(sql, new { S = start, E = end });
+        }
+
+        /// <summary>
+        /// 派工明细（按派工时间），含报工数量、完成率与合格率
+        /// </summary>
+        public DataSet Getwispgquery(string fzr, string shr, string day1, string day2, string begin, string end)
+        {
+            string sql = "select g.pg_code, g.pg_time, case g.pg_typeid when 2 then '返工' else '正常' end as pg_type_name, g.batch_code, g.pplan_code, g.pg_material_id, g.pg_material_name, g.process_code, g.process_name, g.pg_num, "
+                + "min(b.bg_begin) as bg_begin, max(b.bg_end) as bg_end, ifnull(sum(b.bg_num),0) as bg_num, round(ifnull(sum(b.bg_num),0)*100/nullif(g.pg_num,0),2) as complete_rate, "
+                + "ifnull(sum(b.good_num),0) as good_num, round(sum(b.good_num)*100/nullif(sum(b.bg_num),0),2) as good_rate "
+                + "from WIS_pg g left join WIS_bg b on b.pg_id=g.pg_id where " + Between("g.pg_time", "@S", "@E") + " group by g.pg_id order by g.pg_id";
+            return DbHelper.QuerySet(sql, new { S = begin == "0001-01-01" ? "" : begin, E = end });
+        }
     }
 }
