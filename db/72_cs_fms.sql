@@ -101,7 +101,8 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('CS_NUMN',          'CS', '当前库存', '当前库存', '~/CS/INVENTORY_numN.aspx',   0, '', 2, 3, 1, 'admin'),
 ('CS_OUTNUM',        'CS', '出库数量', '出库数量', '~/CS/INVENTORY_outnum.aspx', 0, '', 2, 4, 1, 'admin'),
 ('CS_QUERY',         'CS', '查询配置', '查询配置', '~/CS/QueryConfiguration.aspx', 0, '', 2, 5, 1, 'admin'),
-('CS_KCCX',          'CS', '库存查询', '库存查询', '~/CS/ComprehensiveStatistics.aspx?FLAG=KCCX', 0, '', 2, 6, 1, 'admin');
+('CS_KCCX',          'CS', '库存查询', '库存查询', '~/CS/ComprehensiveStatistics.aspx?FLAG=KCCX', 0, '', 2, 6, 1, 'admin'),
+('CS_KCCX_STAT',     'CS', '库存统计', '库存统计', '~/CS/Statistics.aspx?FLAG=KCCX&PID=CS-KCCX', 0, '', 2, 7, 1, 'admin');
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
 ('FMS',              '100000', '财务管理', '财务管理', '', 0, '', 1, 95, 1, 'admin'),
 ('FMS_RECEIPT',      'FMS', '收款管理', '收款管理', '~/FMS/ReceiptManagement.aspx', 0, '', 2, 1, 1, 'admin'),

@@ -145,7 +145,7 @@ namespace ALSAREL.Site.CS
         {
             bllComprehensiveStatistics bll = new bllComprehensiveStatistics();
             bllInvoice bllInvoice = new bllInvoice();
-            List<CS_QUERY_DETAIL> lsQueryPara = bll.GetQueryParaList(Request["FLAG"].ToString(), 0);
+            List<CS_QUERY_DETAIL> lsQueryPara = bll.GetQueryParaList(Request["PID"].ToString(), 0);
             if (lsQueryPara != null)
             {
                 foreach (CS_QUERY_DETAIL qp in lsQueryPara)

@@ -138,5 +138,18 @@ namespace ALSAREL.Tests.Site
             Assert.DoesNotContain(order, Rows(admin.DirectEvent(page, "sreNeedInvoiceList.Read", range)).ToString());
             Assert.Equal("1", (string)Rows(admin.DirectEvent(page, "sreInvoiceList.Read", new { hdnOrderId = order })).Single(r => (string)r["P_ID"] == pid)["FLAG"]);
         }
+
+        [Fact]
+        public void Statistics_FieldsFromTheInputParametersOfTheQueryRunItsProcedure()
+        {
+            string code = NewCode("CSS");
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, MATERIAL_CODE, MATERIAL_NAME, WAREHOUSE_ID, AMOUNT) values (@code, @code, @code, @code, '1', 2)", new { code });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "CS/Statistics.aspx?FLAG=KCCX&PID=CS-KCCX";
+            Assert.Contains("id=\"sbxKCCX_WH_input\"", admin.Get(page).Content.ReadAsStringAsync().Result);
+            string grid = (string)admin.DirectMethod(page, "GetResultByFilter", new object[0], new { hdnJson = "{\"KCCX_NAME\":\"" + code + "\",\"KCCX_WH\":\"\"}" })["updates"]["gplResult"];
+            Assert.Contains(code, grid);
+            Assert.DoesNotContain("GB_6_Q235", grid);
+        }
     }
 }

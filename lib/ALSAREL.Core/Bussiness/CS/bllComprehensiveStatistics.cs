@@ -36,6 +36,15 @@ namespace ALSAREL.Core.Bussiness.CS
             return DbHelper.Query("call " + procName.Trim() + "(" + string.Join(",", names) + ")", values);
         }
 
+        /// <summary>
+        /// 查询（P_ID）的输入（0）或输出（1）参数
+        /// </summary>
+        public List<CS_QUERY_DETAIL> GetQueryParaList(string queryPid, int ioType)
+        {
+            return DbHelper.ToList<CS_QUERY_DETAIL>(DbHelper.Query("select * from CS_QUERY_DETAIL where QUERY_P_ID=@queryPid and IO_TYPE=@ioType order by SEQ, CREATE_DATE",
+                new { queryPid, ioType }));
+        }
+
         public List<CS_QUERY> GetQueryList()
         {
             return DbHelper.ToList<CS_QUERY>(DbHelper.Query("select * from CS_QUERY order by CREATE_DATE"));
