@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using ALSAREL.Component.Data;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -12,6 +13,31 @@ namespace ALSAREL.Tests.Site
         private static double Stock(string materialId, string warehouseId)
         {
             return Convert.ToDouble(DbHelper.Scalar("select ifnull(sum(AMOUNT),0) from WMS_INVENTORY where MATERIAL_ID=@materialId and WAREHOUSE_ID=@warehouseId", new { materialId, warehouseId }));
+        }
+
+        [Fact]
+        public void PurchaseReceipt_MovesTheOrderToDoneAddsStockAndUndoMovesItBack()
+        {
+            const string page = "WMS/Storage.aspx";
+            SiteClient keeper = SiteClient.SignedIn("ZHANGSAN", "123456");
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            var dates = new { dfStart = today, dfEnd = today };
+            string id = Guid.NewGuid().ToString();
+            DbHelper.Execute("insert into WMS_STORAGE_ORDER (P_ID, ORDER_ID, ITEM_ID, ORDER_TYPE, MATERIAL_ID, MATERIAL_NAME, ORDER_NUM, STORAGE_NUM, SEQ_NO, CREATE_DATE, STATUS) values (@id, 'PO-LS', 'POI-LS', 1, 'LS-M16', '螺栓', 20, 20, 1, now(), 0)", new { id });
+            JToken order = ((JArray)keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"]).Single(r => (string)r["P_ID"] == id);
+            order["STORAGE_NUM"] = 12;
+            keeper.DirectMethod(page, "Edit", new object[] { id, "STORAGE_NUM", "20", "12", order.ToString() });
+            double before = Stock("LS-M16", "1");
+            string rows = new JArray(order).ToString();
+            Assert.Contains("入库成功", SiteClient.Messages(keeper.DirectMethod(page, "SaveStorageInfo", null, new { hidJson = rows, dfStart = today, dfEnd = today })));
+            Assert.DoesNotContain(id, keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"].ToString());
+            Assert.Contains(id, keeper.DirectEvent(page, "sreCompleteStorageList.Read", dates)["data"].ToString());
+            Assert.Equal(before + 12, Stock("LS-M16", "1"));
+            Assert.Contains("入库失败", SiteClient.Messages(keeper.DirectMethod(page, "SaveStorageInfo", null, new { hidJson = rows, dfStart = today, dfEnd = today })));
+
+            Assert.Contains("撤销入库成功", SiteClient.Messages(keeper.DirectMethod(page, "CancelStorageInfo", null, new { hidJson = new JArray(new JObject { ["P_ID"] = id }).ToString(), dfStart = today, dfEnd = today })));
+            Assert.Contains(id, keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"].ToString());
+            Assert.Equal(before, Stock("LS-M16", "1"));
         }
 
         [Fact]
@@ -39,7 +65,7 @@ namespace ALSAREL.Tests.Site
             string user = "6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01";
             double before = Stock("LS-M16", "1");
             Assert.Contains("保存成功", SiteClient.Messages(keeper.DirectEvent(page, "btnSave.Click", new { hdnJson = json, hdnUserId = user, hdnPID = "" })));
-            JToken row = ((JArray)keeper.DirectEvent(page, "sreCorrection.Read", new { hdnUserId = user })["data"]).Last;
+            JToken row = ((JArray)keeper.DirectEvent(page, "sreCorrection.Read", new { hdnUserId = user })["data"]).First;
             string id = (string)row["P_ID"];
             Assert.Equal(before, (double)row["INVENTORY_NUM"]);
             Assert.Equal(before, Stock("LS-M16", "1"));
