@@ -58,6 +58,13 @@ namespace Ext.Net
             set { underlying = value ?? ""; Changed(); }
         }
 
+        /// <summary>Sets the value behind the field and the text shown for it.</summary>
+        public void SetValue(string value, string text)
+        {
+            UnderlyingValue = value;
+            Text = text;
+        }
+
         protected override void LoadPosted(string value)
         {
             base.LoadPosted(value);

@@ -287,5 +287,28 @@ namespace ALSAREL.Tests.Site
                 clear();
             }
         }
+
+        [Fact]
+        public void SpareParts_AreSavedForTheirDevicesListedByDeviceAndDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string device = "D" + New(), no = "BJ" + New(), page = "EAMS/SpareParts/";
+            Action clear = Device(device);
+            try
+            {
+                string part = JsonConvert.SerializeObject(new { ATTACHMENT_NO = no, ATTACHMENT_NAME = "轴承", SPEC = "6205", QUOTA = 4 });
+                Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartEdit.aspx", "Save", new object[] { part }, new { hdnAttachmentID = "", ddfDevice_value = device })));
+                JToken row = admin.DirectEvent(page + "SparePartsLedger.aspx", "sreSparePart.Read", new { hdnDeviceID = device })["data"].Single();
+                Assert.Equal(no, (string)row["ATTACHMENT_NO"]);
+                Assert.Contains(no, admin.DirectEvent(page + "SparePartsLedger.aspx", "sreSparePart.Read", new { hdnDeviceID = "100000" })["data"].ToString());
+                admin.DirectMethod(page + "SparePartsLedger.aspx", "Delete", new object[0], new { gpnlSparePart_selected = (string)row["ATTACHMENT_ID"] });
+                Assert.Null(Value("select ATTACHMENT_ID from EAM_ATTACHMENT_INFO where ATTACHMENT_NO=@no", new { no }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete d from EAM_ATTACHMENT_DEVICE d join EAM_ATTACHMENT_INFO a on a.ATTACHMENT_ID=d.ATTACHMENT_ID where a.ATTACHMENT_NO=@no; delete from EAM_ATTACHMENT_INFO where ATTACHMENT_NO=@no", new { no });
+                clear();
+            }
+        }
     }
 }

@@ -30,5 +30,12 @@ namespace ALSAREL.Core.Model
 
         /// <summary>最小库存</summary>
         public decimal? MIN_INVENTORY { get; set; }
+
+        /// <summary>顺序</summary>
+        public int? SEQ_NO { get; set; }
+
+        public DateTime? CREATE_DATE { get; set; }
+
+        public string CREATE_USER { get; set; }
     }
 }

@@ -5,7 +5,6 @@ using ALSAREL.Site.UserControls;
 using Ext.Net;
 using System;
 using System.Web.UI.WebControls;
-using Unit = Ext.Net.Unit;
 
 namespace ALSAREL.Site.EAMS.SpareParts
 {
