@@ -22,7 +22,7 @@ namespace ALSAREL.Core.Bussiness
         /// <param name="mode">"不计算"：Amount 取单位用量，不逐级相乘</param>
         public bllMaterialProduce(string materialId, bool showFlag, string orderLinePID, string mode)
         {
-            MaterialBillList = Load(orderLinePID);
+            MaterialBillList = orderLinePID == null ? LoadStandard(materialId) : Load(orderLinePID);
             Dictionary<string, BomMaterialBill> byId = MaterialBillList.Where(x => x.P_ID != null).ToDictionary(x => x.P_ID);
             foreach (BomMaterialBill line in MaterialBillList)
             {
@@ -70,6 +70,29 @@ namespace ALSAREL.Core.Bussiness
             return DbHelper.ToList<BomMaterialBill>(DbHelper.Query("select b.*, (select sum(AMOUNT) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) INVENTORY_NUM,"
                 + " (select sum(DISTRIBUTE_NUM) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) DISTRIBUTE_NUM from MMS_ORDER_BILL b where b.ORDER_ID=@ORDER_ID order by b.SEQ_NO",
                 new { ORDER_ID = orderLinePID }));
+        }
+
+        /// <summary>
+        /// 物料的标准物料结构（BOM_MATERIAL_BILL，PARENT_ID 为上级物料ID），根行为该物料本身
+        /// </summary>
+        private static List<BomMaterialBill> LoadStandard(string materialId)
+        {
+            string columns = "m.MATERIAL_NAME, m.SPEC_DSCR, m.TEXTURE_DSCR, m.UNIT, m.INSTOCK_FLAG, s.SECTION_ID SectionID, s.SECTION_NAME SectionName";
+            string section = " left join BOM_SECTION s on s.SECTION_ID=(select ms.SECTION_ID from BOM_MATERIAL_SECTION ms where ms.MATERIAL_ID=m.MATERIAL_ID order by ms.DEFAULT_FLAG desc, ms.SEQ_NO limit 1)";
+            List<BomMaterialBill> list = DbHelper.ToList<BomMaterialBill>(DbHelper.Query("select m.MATERIAL_ID P_ID, m.MATERIAL_ID, 1 MATERIAL_NUM, 1 ACTIVE_FLAG, " + columns
+                + " from BOM_MATERIAL m" + section + " where m.MATERIAL_ID=@ID", new { ID = materialId }));
+            HashSet<string> expanded = new HashSet<string>();
+            for (int i = 0; i < list.Count; i++)
+            {
+                if (!expanded.Add(list[i].MATERIAL_ID)) continue;
+                foreach (BomMaterialBill child in DbHelper.ToList<BomMaterialBill>(DbHelper.Query("select b.P_ID, b.PARENT_ID, b.PARENT_ID PARENT_MATERIAL_ID, b.MATERIAL_ID, b.FIGURE_NUMBER, b.MATERIAL_NUM,"
+                    + " b.ATTACHMENT_NUM, b.ACTIVE_FLAG, b.SEQ_NO, b.REMARK, " + columns + " from BOM_MATERIAL_BILL b join BOM_MATERIAL m on m.MATERIAL_ID=b.MATERIAL_ID" + section
+                    + " where b.PARENT_ID=@ID and b.ACTIVE_FLAG=1 order by b.SEQ_NO", new { ID = list[i].MATERIAL_ID })))
+                {
+                    list.Add(child);
+                }
+            }
+            return list;
         }
 
         /// <summary>

@@ -57,5 +57,12 @@ namespace ALSAREL.Core.Model
         public decimal? INSTOCK_FLAG { get; set; }
 
         public decimal? SEQ_NO { get; set; }
+
+        /// <summary>
+        /// 物料的默认工段（标准物料结构）
+        /// </summary>
+        public string SectionID { get; set; }
+
+        public string SectionName { get; set; }
     }
 }

@@ -18,5 +18,9 @@ namespace ALSAREL.Core.Model
         /// 1 已确认
         /// </summary>
         public decimal? BILL_CONFIRM_FLAG { get; set; }
+
+        public double? ATTACHMENT_NUM { get; set; }
+
+        public decimal? HEIRARCHY_TYPE { get; set; }
     }
 }

@@ -342,6 +342,15 @@ namespace ALSAREL.Core.Bussiness.MMS
         #region 工艺设计与料单确认
 
         /// <summary>
+        /// 记录（如订单行）的某一附加属性值；没有时为 null
+        /// </summary>
+        public WELVALIA_APPENDPROPERTY_INSTANCE GetProperty(string key, string propertyID)
+        {
+            return DbHelper.First<WELVALIA_APPENDPROPERTY_INSTANCE>(DbHelper.Query("select * from WELVALIA_APPENDPROPERTY_INSTANCE where PROPERTYINSTANCE_KEY=@KEY and PROPERTY_ID=@PROPERTY_ID",
+                new { KEY = key, PROPERTY_ID = propertyID }));
+        }
+
+        /// <summary>
         /// 订单的各订单行及订单信息
         /// </summary>
         public DataTable GetOrderInfoById(string orderID)
