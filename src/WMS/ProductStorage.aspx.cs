@@ -1,5 +1,7 @@
 using ALSAREL.Component.Tools.DotNetUI;
+using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.WFS;
+using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
 using Ext.Net;
 using System;

@@ -1,13 +1,16 @@
 using System;
 using System.Linq;
+using System.Collections.Generic;
 using ALSAREL.Component.Data;
+using ALSAREL.Core.Bussiness.MMS;
+using ALSAREL.Core.Model;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Warehouse B: inventory statistics and analysis, stock-take corrections (WMS-19..21).</summary>
+    /// <summary>Warehouse B: goods receipt of purchase and production orders, inventory statistics and analysis, stock-take corrections (WMS-19..21).</summary>
     public class WmsBTests
     {
         private static double Stock(string materialId, string warehouseId)
@@ -38,6 +41,32 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("撤销入库成功", SiteClient.Messages(keeper.DirectMethod(page, "CancelStorageInfo", null, new { hidJson = new JArray(new JObject { ["P_ID"] = id }).ToString(), dfStart = today, dfEnd = today })));
             Assert.Contains(id, keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"].ToString());
             Assert.Equal(before, Stock("LS-M16", "1"));
+        }
+
+        [Fact]
+        public void ProductionReceipt_AddsStockAndRunsTheTaskOnUndoSendsItBack()
+        {
+            const string page = "WMS/ProductStorage.aspx";
+            bllManufacture manufacture = new bllManufacture();
+            bllManufactureProcess process = new bllManufactureProcess();
+            string task = "A" + manufacture.GetTaskNo(), id = Guid.NewGuid().ToString();
+            manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = task, PARENT_ID = "100000", MATERIAL_ID = "CP-001", MATERIAL_NAME = "换热器", MATERIAL_NUM = 5, BILL_ID = "BL2026001", STATUS = "G0" });
+            while (process.GetManufactrueProcess(task).STATUS != "J7") process.RunManufactureProcess(task, 0, process.GetManufactrueProcess(task).STATUS);
+            process.RunManufactureProcess(task, 0, "J7", new Dictionary<string, string> { { "TaskType", "1" } });
+            DbHelper.Execute("insert into WMS_STORAGE_ORDER (P_ID, ORDER_ID, ITEM_ID, ORDER_TYPE, MATERIAL_ID, MATERIAL_NAME, ORDER_NUM, STORAGE_NUM, SEQ_NO, CREATE_DATE, STATUS) values (@id, @task, 'B1', 2, 'CP-001', '换热器', 5, 5, 1, now(), 0)", new { id, task });
+            SiteClient keeper = SiteClient.SignedIn("ZHANGSAN", "123456");
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            JToken row = ((JArray)keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"]).Single(r => (string)r["P_ID"] == id);
+            double before = Stock("CP-001", "2");
+            Assert.Contains("入库成功", SiteClient.Messages(keeper.DirectMethod(page, "SaveStorageInfo", null, new { hidJson = new JArray(row).ToString(), dfStart = today, dfEnd = today })));
+            Assert.Equal("J9", process.GetManufactrueProcess(task).STATUS);
+            Assert.Equal(before + 5, Stock("CP-001", "2"));
+            Assert.Contains(id, keeper.DirectEvent(page, "sreCompleteStorageList.Read", new { dfStart = today, dfEnd = today })["data"].ToString());
+
+            Assert.Contains("撤销入库成功", SiteClient.Messages(keeper.DirectMethod(page, "CancelStorageInfo", null, new { hidJson = new JArray(new JObject { ["P_ID"] = id, ["ORDER_ID"] = task }).ToString(), dfStart = today, dfEnd = today })));
+            Assert.Equal("J8", process.GetManufactrueProcess(task).STATUS);
+            Assert.Equal(before, Stock("CP-001", "2"));
+            Assert.Contains(id, keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"].ToString());
         }
 
         [Fact]

@@ -15,8 +15,16 @@ namespace ALSAREL.Core.Bussiness.WMS
         /// </summary>
         public DataTable GetNeedStorageList()
         {
+            return NeedStorageList(1);
+        }
+
+        /// <summary>
+        /// 某类（1 采购 2 生产）待入库单
+        /// </summary>
+        private static DataTable NeedStorageList(int type)
+        {
             return DbHelper.Query("select o.P_ID, o.ORDER_ID, o.ITEM_ID, o.MATERIAL_ID, o.MATERIAL_NAME, m.SPEC_DSCR, m.TEXTURE_DSCR, o.ORDER_NUM, o.STORAGE_NUM, o.REMARK, o.SEQ_NO, o.CREATE_DATE "
-                + "from WMS_STORAGE_ORDER o left join BOM_MATERIAL m on m.MATERIAL_ID=o.MATERIAL_ID where o.ORDER_TYPE=1 and o.STATUS=0 order by o.SEQ_NO, o.CREATE_DATE");
+                + "from WMS_STORAGE_ORDER o left join BOM_MATERIAL m on m.MATERIAL_ID=o.MATERIAL_ID where o.ORDER_TYPE=@TYPE and o.STATUS=0 order by o.SEQ_NO, o.CREATE_DATE", new { TYPE = type });
         }
 
         /// <summary>
@@ -24,9 +32,17 @@ namespace ALSAREL.Core.Bussiness.WMS
         /// </summary>
         public DataTable GetCompletePurchaseStorageList(string start, string end)
         {
+            return CompleteStorageList(1, start, end);
+        }
+
+        /// <summary>
+        /// 某类（1 采购 2 生产）入库日期在 start..end 的入库明细
+        /// </summary>
+        private static DataTable CompleteStorageList(int type, string start, string end)
+        {
             return DbHelper.Query("select s.P_ID, s.ORDER_ID, s.MATERIAL_ID, s.MATERIAL_NAME, m.SPEC_DSCR, m.TEXTURE_DSCR, s.STORAGE_NUM, s.STORAGE_DATE, s.create_user_name "
-                + "from WMS_STORAGE s join WMS_STORAGE_ORDER o on o.P_ID=s.P_ID and o.ORDER_TYPE=1 left join BOM_MATERIAL m on m.MATERIAL_ID=s.MATERIAL_ID "
-                + "where date(s.STORAGE_DATE) between @START and @END order by s.STORAGE_DATE desc", new { START = start, END = end });
+                + "from WMS_STORAGE s join WMS_STORAGE_ORDER o on o.P_ID=s.P_ID and o.ORDER_TYPE=@TYPE left join BOM_MATERIAL m on m.MATERIAL_ID=s.MATERIAL_ID "
+                + "where date(s.STORAGE_DATE) between @START and @END order by s.STORAGE_DATE desc", new { TYPE = type, START = start, END = end });
         }
 
         /// <summary>
@@ -36,12 +52,19 @@ namespace ALSAREL.Core.Bussiness.WMS
         {
             if (rows == null || rows.Count == 0) return false;
             foreach (WMS_STORAGE_ORDER r in rows)
-            {
-                if (DbHelper.Execute("update WMS_STORAGE_ORDER set STATUS=1, STORAGE_NUM=@NUM where P_ID=@ID and STATUS=0", new { ID = r.P_ID, NUM = r.STORAGE_NUM }) == 0) return false;
-                DbHelper.Execute("insert into WMS_STORAGE (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, APPOINT_NUM, STORAGE_NUM, STORAGE_DATE, STORAGE_USER, create_user_id, create_user_name) "
-                    + "select P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, ORDER_NUM, STORAGE_NUM, now(), @USER, @USER, (select USER_NAME from WELVALIA_USERINFO where USER_ID=@USER) from WMS_STORAGE_ORDER where P_ID=@ID",
-                    new { ID = r.P_ID, USER = userId });
-            }
+                if (!Receive(r.P_ID, r.STORAGE_NUM, userId)) return false;
+            return true;
+        }
+
+        /// <summary>
+        /// 待入库单 pId 以数量 num 入库：单改为已入库，写入库明细；单已入库时返回 false
+        /// </summary>
+        private static bool Receive(string pId, double num, string userId)
+        {
+            if (DbHelper.Execute("update WMS_STORAGE_ORDER set STATUS=1, STORAGE_NUM=@NUM where P_ID=@ID and STATUS=0", new { ID = pId, NUM = num }) == 0) return false;
+            DbHelper.Execute("insert into WMS_STORAGE (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, APPOINT_NUM, STORAGE_NUM, STORAGE_DATE, STORAGE_USER, create_user_id, create_user_name) "
+                + "select P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, ORDER_NUM, STORAGE_NUM, now(), @USER, @USER, (select USER_NAME from WELVALIA_USERINFO where USER_ID=@USER) from WMS_STORAGE_ORDER where P_ID=@ID",
+                new { ID = pId, USER = userId });
             return true;
         }
 
