@@ -67,7 +67,7 @@ CREATE TABLE IF NOT EXISTS FMS_RECEIPT (
     KEY IX_FMS_RECEIPT_ORDER (ORDER_ID)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='收付款记录';
 
--- 发票（表见 52_pms.sql；INVOICE_TYPE 1 内贸 2 外贸 3 售后）及其与单据的关联
+-- 发票（表见 52_pms.sql；INVOICE_TYPE 1 内贸 2 外贸 3 售后，空为采购发票，其 ORDER_ID 为采购单）及其与销售单的关联
 ALTER TABLE FMS_INVOICE ADD COLUMN IF NOT EXISTS P_ID VARCHAR(50) NULL;
 ALTER TABLE FMS_INVOICE ADD COLUMN IF NOT EXISTS INVOICE_TYPE INT NULL;
 ALTER TABLE FMS_INVOICE ADD COLUMN IF NOT EXISTS INVOICE_DATE DATETIME NULL;
@@ -110,4 +110,5 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('FMS_INVOICE_1',    'FMS', '内贸发票', '内贸发票', '~/FMS/Invoice.aspx?Type=1',   0, '', 2, 3, 1, 'admin'),
 ('FMS_INVOICE_2',    'FMS', '外贸发票', '外贸发票', '~/FMS/Invoice.aspx?Type=2',   0, '', 2, 4, 1, 'admin'),
 ('FMS_INVOICE_3',    'FMS', '售后发票', '售后发票', '~/FMS/Invoice.aspx?Type=3',   0, '', 2, 5, 1, 'admin'),
-('FMS_ORDER_INVOICE', 'FMS', '销售开票', '销售开票', '~/FMS/InvoiceManagement.aspx', 0, '', 2, 6, 1, 'admin');
+('FMS_ORDER_INVOICE', 'FMS', '销售开票', '销售开票', '~/FMS/InvoiceManagement.aspx', 0, '', 2, 6, 1, 'admin'),
+('FMS_PURCHASE_INVOICE', 'FMS', '采购发票', '采购发票', '~/FMS/PurchaseInvoice.aspx', 0, '', 2, 7, 1, 'admin');

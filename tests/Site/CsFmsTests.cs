@@ -140,6 +140,30 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void PurchaseInvoiceLinkedToAPurchaseOrder_LeavesTheListAndShowsChecked()
+        {
+            string order = NewCode("PO"), pid = NewCode("FPC");
+            DbHelper.Execute("insert into PMS_ORDER (ORDER_ID, SUPPLIER_NAME, CONTRACT_PRICE, CREATE_DATE) values (@order, '供应商丁', 120, now())", new { order });
+            DbHelper.Execute("insert into FMS_INVOICE (INVOICE_ID, P_ID, INVOICE_AMOUNT) values (@pid, @pid, 120), (@sales, @sales, 120)", new { pid, sales = pid + "S" });
+            DbHelper.Execute("update FMS_INVOICE set INVOICE_TYPE=2 where P_ID=@sales", new { sales = pid + "S" });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/PurchaseInvoice.aspx";
+            Assert.NotNull(OpenOrder(admin, page, "sreNeedInvoiceList", order));
+            Assert.DoesNotContain(pid + "S", Rows(admin.DirectEvent(page, "sreInvoiceList.Read", new { hdnOrderId = order })).ToString());
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", new { hdnOrder = "[{\"ORDER_ID\":\"" + order + "\"}]", hdnInvoice = "[{\"P_ID\":\"" + pid + "\"}]" })));
+            Assert.Null(OpenOrder(admin, page, "sreNeedInvoiceList", order));
+            Assert.Equal("1", (string)Rows(admin.DirectEvent(page, "sreInvoiceList.Read", new { hdnOrderId = order })).Single(r => (string)r["P_ID"] == pid)["FLAG"]);
+        }
+
+        [Fact]
+        public void FinanceShellPages_Open()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            foreach (string page in new[] { "FMS/CostAccount.aspx", "FMS/ParaEdit.aspx", "FMS/Welcome.aspx" })
+                Assert.Contains("id=\"form1\"", admin.Get(page).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
         public void Statistics_FieldsFromTheInputParametersOfTheQueryRunItsProcedure()
         {
             string code = NewCode("CSS");

@@ -127,10 +127,13 @@ namespace ALSAREL.Core.Bussiness.FMS
         }
 
         /// <summary>
-        /// 某类发票，已关联到该单据的 FLAG 为 "1"
+        /// 某类发票，已关联到该单据的 FLAG 为 "1"；type 2 为采购发票（无销售类型，未关联或关联到该采购单）
         /// </summary>
         public DataTable GetInvoiceListByOrder(int type, string orderId)
         {
+            if (type == 2)
+                return DbHelper.Query("select i.*, case when i.ORDER_ID=@orderId then '1' else '0' end FLAG from FMS_INVOICE i "
+                    + "where i.INVOICE_TYPE is null and (i.ORDER_ID is null or i.ORDER_ID='' or i.ORDER_ID=@orderId) order by i.INVOICE_DATE desc", new { orderId });
             return DbHelper.Query("select i.*, case when l.ORDER_ID is null then '0' else '1' end FLAG from FMS_INVOICE i "
                 + "left join FMS_ORDER_INVOICE l on l.INVOICE_P_ID=i.P_ID and l.ORDER_ID=@orderId where i.INVOICE_TYPE=@type order by i.INVOICE_DATE desc",
                 new { type, orderId });
@@ -150,6 +153,37 @@ namespace ALSAREL.Core.Bussiness.FMS
                         DbHelper.Execute("insert into FMS_ORDER_INVOICE (ORDER_ID, INVOICE_P_ID, CREATE_USER, CREATE_DATE) values (@ORDER_ID, @P_ID, @userId, now())",
                             new { order.ORDER_ID, invoice.P_ID, userId });
                     DbHelper.Execute("update MKM_ORDER set INVOICE_FLAG=@flag where ORDER_ID=@ORDER_ID", new { flag = invoices.Count > 0 ? 1 : 0, order.ORDER_ID });
+                }
+                return true;
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 尚无发票的采购单，时间段按单据创建日期
+        /// </summary>
+        public DataTable GetNotPurchaseInvoice(string start, string end)
+        {
+            return DbHelper.Query("select o.ORDER_ID, o.SUPPLIER_NAME, o.CONTRACT_CODE, o.CONTRACT_PRICE, o.CREATE_DATE from PMS_ORDER o "
+                + "where not exists (select 1 from FMS_INVOICE i where i.ORDER_ID=o.ORDER_ID) and date(o.CREATE_DATE) between @start and @end order by o.CREATE_DATE desc",
+                new { start, end });
+        }
+
+        /// <summary>
+        /// 采购单的发票改为所选发票（发票的 ORDER_ID 即采购单号）
+        /// </summary>
+        public bool SavePurchaseOrderInvoice(List<FMS_INVOICE> invoices, List<PMS_ORDER> orders, string userId)
+        {
+            try
+            {
+                foreach (PMS_ORDER order in orders)
+                {
+                    DbHelper.Execute("update FMS_INVOICE set ORDER_ID=null where ORDER_ID=@ORDER_ID", new { order.ORDER_ID });
+                    foreach (FMS_INVOICE invoice in invoices)
+                        DbHelper.Execute("update FMS_INVOICE set ORDER_ID=@ORDER_ID where P_ID=@P_ID", new { order.ORDER_ID, invoice.P_ID });
                 }
                 return true;
             }
