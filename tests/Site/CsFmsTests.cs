@@ -156,6 +156,18 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void CostItemParameter_SavedToTheItemOfThePageAndEdited()
+        {
+            string item = NewCode("IT");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = "FMS/ItemEdit.aspx?PID=" + item;
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", new { hdnItemId = item, hdnJson = "{\"P_ID\":\"\",\"PARA_NAME\":\"长度\",\"PARA_TYPE\":\"1\"}" })));
+            string pid = (string)Rows(admin.DirectEvent(page, "sreItemPara.Read", new { hdnItemId = item })).Single()["P_ID"];
+            admin.DirectEvent(page, "btnSave.Click", new { hdnItemId = item, hdnJson = "{\"P_ID\":\"" + pid + "\",\"PARA_NAME\":\"宽度\",\"PARA_TYPE\":\"1\"}" });
+            Assert.Equal("宽度", (string)Rows(admin.DirectEvent(page, "sreItemPara.Read", new { hdnItemId = item })).Single()["PARA_NAME"]);
+        }
+
+        [Fact]
         public void FinanceShellPages_Open()
         {
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
