@@ -6,3 +6,35 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_DASHBOARD',  'WIS', '车间看板',     '车间看板',     '~/WIS/Report/dashboard.aspx',  0, '', 2, 22, 1, 'admin'),
 ('WIS_DASHBOARD2', 'WIS', '车间看板 2',   '车间看板 2',   '~/WIS/Report/dashboard2.aspx', 0, '', 2, 23, 1, 'admin'),
 ('WIS_PAD',        'WIS', '平板报工登录', '平板报工登录', '~/WIS_pad/login.aspx',         0, '', 2, 30, 1, 'admin');
+
+-- 平板检验：报工检验记录、返修单
+CREATE TABLE IF NOT EXISTS WIS_processCheck (
+    guid             VARCHAR(50) NOT NULL,
+    bg_id            INT NOT NULL,
+    bg_code          VARCHAR(50) NULL,
+    ng_type          INT NOT NULL COMMENT '1 良品 2 报废 3 返修',
+    ng_reason        VARCHAR(200) NULL,
+    ng_num           INT NOT NULL DEFAULT 0,
+    check_user_id    VARCHAR(50) NULL,
+    check_user_name  VARCHAR(100) NULL,
+    check_time       DATETIME NULL,
+    PRIMARY KEY (guid),
+    KEY IX_WIS_processCheck_bg (bg_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='报工检验记录';
+
+CREATE TABLE IF NOT EXISTS WIS_repaireRecord (
+    guid               VARCHAR(50) NOT NULL,
+    repaire_code       VARCHAR(50) NULL,
+    source_bg_id       INT NOT NULL,
+    source_batch_code  VARCHAR(50) NULL,
+    source_pg_id       INT NULL,
+    repaire_num        INT NOT NULL DEFAULT 0,
+    status             INT NOT NULL DEFAULT 0 COMMENT '0 待派工 1 已派工',
+    check_time         DATETIME NULL,
+    check_user         VARCHAR(50) NULL,
+    record_time        DATETIME NULL,
+    PRIMARY KEY (guid)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='返修单';
+
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('WIS_PAD_CHECK', 'WIS', '平板报工检验', '平板报工检验', '~/WIS_pad/processCheck.aspx', 0, '', 2, 31, 1, 'admin');

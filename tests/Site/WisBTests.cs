@@ -102,5 +102,38 @@ namespace ALSAREL.Tests.Site
                 DbHelper.Execute("delete from WELVALIA_USER_POSITION where P_ID=@position; delete from WELVALIA_POSITION where P_ID=@position", new { position });
             }
         }
+
+        [Fact]
+        public void PadCheck_CountsGoodScrapAndRepairAndRecordsTheRepair()
+        {
+            SiteClient.EnsureRegistered();
+            string batch = "B" + Unique(), bg = "BG" + Unique();
+            DbHelper.Execute("insert into WIS_pplan (pplan_code, typeid, pplan_num) values (@batch, 2, 10); set @plan = last_insert_id(); "
+                + "insert into WIS_pg (pg_code, pplan_id, batch_code, process_code, process_name, pg_num) values (@batch, @plan, @batch, '10', '装配', 10); "
+                + "insert into WIS_bg (bg_code, pg_id, pplan_id, batch_code, process_code, process_name, bg_num) values (@bg, last_insert_id(), @plan, @batch, '10', '装配', 10)", new { batch, bg });
+            try
+            {
+                SiteClient pad = new SiteClient();
+                pad.DirectEvent("WIS_pad/login.aspx", "btnLogin.Click", new { username = "zhangsan", password = "123456" });
+                const string Page = "WIS_pad/processCheck.aspx";
+                Assert.Contains(bg, pad.Get(Page).Content.ReadAsStringAsync().Result);
+                string bgId = Convert.ToString(DbHelper.Scalar("select bg_id from WIS_bg where bg_code=@bg", new { bg }));
+                string pgId = Convert.ToString(DbHelper.Scalar("select pg_id from WIS_bg where bg_code=@bg", new { bg }));
+                string key = JsonConvert.SerializeObject(new { bg_id = bgId, bg_code = bg });
+                Assert.Equal(1, (int)pad.DirectMethod(Page, "save_click", new object[] { key }, new { check_result = "1", num = "7" })["result"]);
+                pad.DirectMethod(Page, "save_click", new object[] { key }, new { check_result = "2", num = "1" });
+                pad.DirectMethod(Page, "save_click", new object[] { key }, new { check_result = "3", num = "2" });
+                string checks = JsonConvert.SerializeObject(DbHelper.Query("select cast(ng_type as char) as ng_type, cast(ng_num as char) as ng_num from WIS_processCheck where bg_id=@bgId", new { bgId }));
+                string plan = Convert.ToString(DbHelper.Scalar("select pplan_id from WIS_bg where bg_code=@bg", new { bg }));
+                string one = JsonConvert.SerializeObject(new { bg_id = bgId, batch_code = batch, pg_id = pgId, process_code = "10", pplan_id = plan });
+                Assert.Contains("保存成功", SiteClient.Messages(pad.DirectMethod(Page, "completeCheck", new object[] { one, checks })));
+                Assert.Equal("7,1,2,1,3,2", string.Join(",", DbHelper.Query("select good_num, process_dust, fix_num, ischecked, pgtype, typeid from WIS_bg b join WIS_pg g on g.pg_id=b.pg_id join WIS_pplan p on p.pplan_id=b.pplan_id where bg_code=@bg", new { bg }).Rows[0].ItemArray));
+                Assert.Equal(2, Convert.ToInt32(DbHelper.Scalar("select repaire_num from WIS_repaireRecord where source_bg_id=@bgId and repaire_code like 'FXD%'", new { bgId })));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WIS_repaireRecord where source_batch_code=@batch; delete c from WIS_processCheck c join WIS_bg b on b.bg_id=c.bg_id where b.bg_code=@bg; delete from WIS_bg where bg_code=@bg; delete from WIS_pg where batch_code=@batch; delete from WIS_pplan where pplan_code=@batch", new { batch, bg });
+            }
+        }
     }
 }

@@ -100,6 +100,22 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
+        /// 平板检验：待检验的报工单
+        /// </summary>
+        public DataTable getBgList()
+        {
+            return DbHelper.Query("select bg_id, bg_code, pg_code, pplan_code, batch_code, pg_material_name, process_code, process_name, bg_username, bg_num, bg_end from WIS_bg where ischecked=0 order by bg_end");
+        }
+
+        /// <summary>
+        /// 平板检验：一张报工单（bg_id、bg_code、pg_id、pplan_id、batch_code、process_code …）
+        /// </summary>
+        public DataTable GetBgInfo(int bgid)
+        {
+            return DbHelper.Query("select bg_id, bg_code, pg_id, pg_code, pplan_id, pplan_code, batch_code, pg_material_name, process_code, process_name, bg_username, bg_num from WIS_bg where bg_id=@bgid", new { bgid });
+        }
+
+        /// <summary>
         /// 工序是否为该批次的最后工序
         /// </summary>
         public bool isLastProcess(string batchCode, string processCode)
