@@ -33,8 +33,11 @@ CREATE TABLE IF NOT EXISTS WIS_repaireRecord (
     check_time         DATETIME NULL,
     check_user         VARCHAR(50) NULL,
     record_time        DATETIME NULL,
+    new_batch_code     VARCHAR(50) NULL COMMENT '返工批次',
+    pg_user_id         VARCHAR(50) NULL COMMENT '派工人',
     PRIMARY KEY (guid)
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='返修单';
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
-('WIS_PAD_CHECK', 'WIS', '平板报工检验', '平板报工检验', '~/WIS_pad/processCheck.aspx', 0, '', 2, 31, 1, 'admin');
+('WIS_PAD_CHECK', 'WIS', '平板报工检验', '平板报工检验', '~/WIS_pad/processCheck.aspx', 0, '', 2, 31, 1, 'admin'),
+('WIS_PAD_FIX',   'WIS', '平板返修单',   '平板返修单',   '~/WIS_pad/FixList.aspx',      0, '', 2, 32, 1, 'admin');

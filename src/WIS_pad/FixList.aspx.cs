@@ -74,9 +74,9 @@ namespace ALSAREL.Site.WIS_pad
                     obj.pgtype = 0;
                     obj.pg_num = int.Parse(dic["repaire_num"].ToString());
 
-                    if (Request.Cookies["userinfo"] != null)
+                    if (Request.Cookies["userinfo2"] != null)
                     {
-                        HttpCookie cookie = Request.Cookies["userinfo"];
+                        HttpCookie cookie = Request.Cookies["userinfo2"];
                         obj.pg_user_id = HttpUtility.UrlDecode(cookie.Values["userid"].ToString());
                         obj.pg_user_num = HttpUtility.UrlDecode(cookie.Values["usernum"].ToString());
                         obj.pg_username = HttpUtility.UrlDecode(cookie.Values["username"].ToString());

@@ -135,5 +135,30 @@ namespace ALSAREL.Tests.Site
                 DbHelper.Execute("delete from WIS_repaireRecord where source_batch_code=@batch; delete c from WIS_processCheck c join WIS_bg b on b.bg_id=c.bg_id where b.bg_code=@bg; delete from WIS_bg where bg_code=@bg; delete from WIS_pg where batch_code=@batch; delete from WIS_pplan where pplan_code=@batch", new { batch, bg });
             }
         }
+
+        [Fact]
+        public void PadRepairList_ReleasesReworkOrdersFromTheFailedStepOn()
+        {
+            SiteClient.EnsureRegistered();
+            string batch = "B" + Unique(), bg = "BG" + Unique(), guid = Guid.NewGuid().ToString();
+            DbHelper.Execute("insert into WIS_pg (pg_code, batch_code, process_code, process_name, pg_num) values (concat(@batch,'a'), @batch, '10', '下料', 10), (concat(@batch,'b'), @batch, '20', '焊接', 10), (concat(@batch,'c'), @batch, '30', '装配', 10); "
+                + "insert into WIS_bg (bg_code, pg_id, pg_code, batch_code, process_code, process_name, bg_num, fix_num, ischecked) select @bg, pg_id, pg_code, @batch, '20', '焊接', 10, 3, 1 from WIS_pg where pg_code=concat(@batch,'b'); "
+                + "insert into WIS_repaireRecord (guid, source_bg_id, source_batch_code, repaire_num, status) select @guid, bg_id, @batch, 3, 0 from WIS_bg where bg_code=@bg", new { batch, bg, guid });
+            try
+            {
+                SiteClient pad = new SiteClient();
+                pad.DirectEvent("WIS_pad/login.aspx", "btnLogin.Click", new { username = "zhangsan", password = "123456" });
+                const string Page = "WIS_pad/FixList.aspx";
+                Assert.Contains(bg, pad.Get(Page).Content.ReadAsStringAsync().Result);
+                string data = JsonConvert.SerializeObject(new { guid, process_code = "20", source_batch_code = batch, bg_code = bg, pg_code = batch + "b", repaire_num = "3" });
+                pad.DirectMethod(Page, "releaseTask", new object[] { data });
+                string reworkBatch = Convert.ToString(DbHelper.Scalar("select new_batch_code from WIS_repaireRecord where guid=@guid and status=1", new { guid }));
+                Assert.Equal("20,3,2,1,张三;30,3,2,1,张三", string.Join(";", DbHelper.Query("select process_code, pg_num, pg_typeid, fix_level, pg_username from WIS_pg where batch_code=@reworkBatch and fix_source_bg_code=@bg order by process_code", new { reworkBatch, bg }).Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray))));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WIS_pg where fix_source_bg_code=@bg; delete from WIS_repaireRecord where guid=@guid; delete from WIS_bg where bg_code=@bg; delete from WIS_pg where batch_code=@batch", new { batch, bg, guid });
+            }
+        }
     }
 }
