@@ -47,4 +47,6 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_WPC',           'WIS', '车间终端', '车间终端', '~/WIS_WPC/login.aspx',         0, '', 2, 20, 1, 'admin'),
 ('WIS_REPORT',        '100000', '报工报表', '报工报表', '',                          0, '', 1, 61, 1, 'admin'),
 ('WIS_REPORT_BG',     'WIS_REPORT', '报工明细', '报工明细', '~/WIS_report/WISbgdetail.aspx',   0, '', 2, 1, 1, 'admin'),
-('WIS_REPORT_PG',     'WIS_REPORT', '派工明细', '派工明细', '~/WIS_report/Wispgdetail.aspx',   0, '', 2, 2, 1, 'admin');
+('WIS_REPORT_PG',     'WIS_REPORT', '派工明细', '派工明细', '~/WIS_report/Wispgdetail.aspx',   0, '', 2, 2, 1, 'admin'),
+('WIS_REPORT_BF',     'WIS_REPORT', '报废统计', '报废统计', '~/WIS_report/Wisbfquery.aspx',    0, '', 2, 3, 1, 'admin'),
+('WIS_REPORT_FG',     'WIS_REPORT', '返工统计', '返工统计', '~/WIS_report/Wisfgquery.aspx',    0, '', 2, 4, 1, 'admin');

@@ -111,5 +111,26 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(code + "&quot;,&quot;pg_time", dispatched);
             Assert.Contains("&quot;complete_rate&quot;:40.00", dispatched);
         }
+
+        [Fact]
+        public void Reports_ScrapAndReworkStatisticsSumTheReportsPerPlanAndPerOrderAndExport()
+        {
+            string code = Batch("10")[0];
+            Assert.Equal(1, Report(Terminal(), code, "4"));
+            DbHelper.Execute("update WIS_bg set good_num=1, process_dust=1, material_dust=2, fix_num=1 where pg_code=@code", new { code });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            var dates = new { dfStart1 = today, dfStart2 = today, dfEnd1 = today, dfEnd2 = today, status = "gpTaskSubmit" };
+
+            string plans = admin.DirectEvent("WIS_report/Wisbfquery.aspx", "Store1.Read", dates)["updates"]["gpTask"].ToString();
+            Assert.Contains("&quot;bfs&quot;:3.0,&quot;bfl&quot;:75.00,&quot;gfs&quot;:1.0,&quot;gfl&quot;:33.33", plans);
+            Assert.Contains(code + "&quot;", admin.DirectEvent("WIS_report/Wisbfquery.aspx", "Store2.Read", dates)["updates"]["gpTaskSubmit"].ToString());
+            Assert.Contains("&quot;fgs&quot;:1.0,&quot;fgl&quot;:25.00", admin.DirectEvent("WIS_report/Wisfgquery.aspx", "Store2.Read", dates)["updates"]["gpTaskSubmit"].ToString());
+
+            HttpResponseMessage xls = admin.Raw("WIS_report/Wisfgquery.aspx", new { __DirectEvent = "btnExcel2.Click", dates.dfStart1, dates.dfStart2, dates.dfEnd1, dates.dfEnd2, dates.status });
+            Assert.Contains(Uri.EscapeDataString("返工统计表-按派工单").ToLower(), xls.Content.Headers.ContentDisposition.ToString().ToLower());
+            NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(xls.Content.ReadAsStreamAsync().Result).GetSheetAt(0);
+            Assert.Equal(code, sheet.GetRow(sheet.LastRowNum).GetCell(0).StringCellValue);
+        }
     }
 }

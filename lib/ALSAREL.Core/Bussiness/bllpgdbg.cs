@@ -256,5 +256,56 @@ namespace ALSAREL.Core.Bussiness
                 + "from WIS_pg g left join WIS_bg b on b.pg_id=g.pg_id where " + Between("g.pg_time", "@S", "@E") + " group by g.pg_id order by g.pg_id";
             return DbHelper.QuerySet(sql, new { S = begin == "0001-01-01" ? "" : begin, E = end });
         }
+
+        /// <summary>
+        /// 报废/返工统计：派工时间在 start1..start2、报工时间在 end1..end2 的工单，按 group 汇总；byPg 时加工单列
+        /// </summary>
+        private static DataTable Getwisloss(string columns, bool byPg, string start1, string start2, string end1, string end2)
+        {
+            string sql = "select " + (byPg ? "g.pg_code, g.pg_typeid, g.pg_material_id, g.pg_material_name, g.process_code, g.process_name, " : "")
+                + "p.pplan_code, p.xs_code, p.jh_material_id, p.jh_material_name, p.pplan_num, sum(g.pg_num) as pg_num, sum(b.bg_num) as bg_num, " + columns
+                + " from WIS_pg g join WIS_pplan p on p.pplan_id=g.pplan_id join (select pg_id, sum(bg_num) as bg_num, sum(process_dust) as process_dust, sum(material_dust) as material_dust, sum(fix_num) as fix_num from WIS_bg where "
+                + Between("bg_end", "@E1", "@E2") + " group by pg_id) b on b.pg_id=g.pg_id where " + Between("g.pg_time", "@S1", "@S2")
+                + " group by " + (byPg ? "g.pg_id" : "p.pplan_id") + " order by " + (byPg ? "g.pg_id" : "p.pplan_id");
+            return DbHelper.Query(sql, new { S1 = start1, S2 = start2, E1 = end1, E2 = end2 });
+        }
+
+        private const string Bf = "sum(b.process_dust+b.material_dust) as bfs, round(sum(b.process_dust+b.material_dust)*100/nullif(sum(b.bg_num),0),2) as bfl, "
+            + "sum(b.process_dust) as gfs, round(sum(b.process_dust)*100/nullif(sum(b.process_dust+b.material_dust),0),2) as gfl, "
+            + "sum(b.material_dust) as lfs, round(sum(b.material_dust)*100/nullif(sum(b.process_dust+b.material_dust),0),2) as lfl";
+
+        private const string Fg = "sum(b.fix_num) as fgs, round(sum(b.fix_num)*100/nullif(sum(b.bg_num),0),2) as fgl";
+
+        /// <summary>
+        /// 报废统计（按生产计划单）：bfs 报废数、bfl 报废率、gfs/gfl 工废及占比、lfs/lfl 料废及占比
+        /// </summary>
+        public DataTable Getwisbf_1(string start1, string start2, string end1, string end2)
+        {
+            return Getwisloss(Bf, false, start1, start2, end1, end2);
+        }
+
+        /// <summary>
+        /// 报废统计（按派工单）
+        /// </summary>
+        public DataTable Getwisbf_2(string start1, string start2, string end1, string end2)
+        {
+            return Getwisloss(Bf, true, start1, start2, end1, end2);
+        }
+
+        /// <summary>
+        /// 返工统计（按生产计划单）：fgs 返工数、fgl 返工率
+        /// </summary>
+        public DataTable Getwispplan_1(string start1, string start2, string end1, string end2)
+        {
+            return Getwisloss(Fg, false, start1, start2, end1, end2);
+        }
+
+        /// <summary>
+        /// 返工统计（按派工单）
+        /// </summary>
+        public DataTable Getwispg_2(string start1, string start2, string end1, string end2)
+        {
+            return Getwisloss(Fg, true, start1, start2, end1, end2);
+        }
     }
 }
