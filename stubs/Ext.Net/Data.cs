@@ -132,7 +132,8 @@ namespace Ext.Net
 
     public enum StoreAction { Create, Update, Destroy }
 
-    public partial class StoreCollection : List<Store> { }
+    public partial class StoreCollection : StoreCollection<Store> { }
+    public class StoreCollection<T> : List<T> { }
 
     /// <summary>The header filters of a grid (store read parameter "filterheader": JSON object of data index -> value).</summary>
     public partial class FilterHeaderConditions

@@ -29,7 +29,7 @@ namespace Ext.Net
 
     public partial class ColumnCollection : List<ColumnBase> { }
 
-    public partial class StoreCollection : List<Store> { }
+    public partial class StoreCollection : StoreCollection<Store> { }
 
     public partial class ColumnModel
     {

@@ -310,5 +310,34 @@ namespace ALSAREL.Tests.Site
                 clear();
             }
         }
+
+        [Fact]
+        public void SparePartStock_FollowsReceiptsAndIssuesAndAShortIssueIsRefused()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string id = "BJ" + New(), page = "EAMS/SpareParts/", today = DateTime.Today.ToString("yyyy-MM-dd");
+            DbHelper.Execute("insert into EAM_ATTACHMENT_INFO (ATTACHMENT_ID, ATTACHMENT_NO, ATTACHMENT_NAME, INVENTORY) values (@id, @id, '轴承', 0); insert into EAM_PURCHASE_LIST (PURCHASE_NO, STATUS) values (@id, 0); insert into EAM_PURCHASE_LIST_DETAIL (PURCHASE_NO, ATTACHMENT_ID, PURCHASE_NUM) values (@id, @id, 4); insert into EAM_ATTACHMENT_OUTDEMAND (P_ID, SOURCE_ID, ATTACHMENT_ID, ATTACHMENT_NUM) values (@id, 'XQ', @id, 2)", new { id });
+            try
+            {
+                var dates = new { dfdStart = today, dfdEnd = today, dfdOutboundDate = today, tfdPickPerson = "张三", hdnSelecedList = id };
+                Assert.Contains("入库成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartsStorage.aspx", "ManuelStorage", new object[] { JsonConvert.SerializeObject(new[] { new { ATTACHMENT_ID = id, STORAGENUM = "5", PURCHASE_PRICE = "12.5" } }) }, dates)));
+                string list = JsonConvert.SerializeObject(new[] { new { PURCHASE_NO = id, ATTACHMENT_ID = id, PURCHASE_NUM = "4" } });
+                Assert.Contains("入库成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartsStorage.aspx", "PurchaseStorage", new object[] { list }, dates)));
+                Assert.Contains("已经被修改", SiteClient.Messages(admin.DirectMethod(page + "SparePartsStorage.aspx", "PurchaseStorage", new object[] { list }, dates)));
+                Assert.Equal(2, admin.DirectEvent(page + "SparePartsStorage.aspx", "sreStorageList.Read", dates)["data"].Count(r => (string)r["ATTACHMENT_ID"] == id));
+
+                string demand = JsonConvert.SerializeObject(new[] { new { P_ID = id, SOURCE_ID = "XQ", ATTACHMENT_ID = id, ATTACHMENT_NUM = "2" } });
+                Assert.Contains("出库成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartsOutbound.aspx", "Outbound", new object[] { demand }, dates)));
+                Assert.Contains("出库成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartsOutbound.aspx", "ManuelAddSave", new object[] { JsonConvert.SerializeObject(new[] { new { ATTACHMENT_ID = id, OUTBOUND_NUM = "6" } }) }, dates)));
+                Assert.Contains("库存不足", SiteClient.Messages(admin.DirectMethod(page + "SparePartsOutbound.aspx", "ManuelAddSave", new object[] { JsonConvert.SerializeObject(new[] { new { ATTACHMENT_ID = id, OUTBOUND_NUM = "2" } }) }, dates)));
+                Assert.Equal(1m, Convert.ToDecimal(Value("select INVENTORY from EAM_ATTACHMENT_INFO where ATTACHMENT_ID=@id", new { id })));
+                Assert.DoesNotContain(id, admin.DirectEvent(page + "SparePartsOutbound.aspx", "sreOutDemand.Read", dates)["data"].ToString());
+                Assert.Equal(2, admin.DirectEvent(page + "SparePartsOutbound.aspx", "sreOutboundList.Read", dates)["data"].Count(r => (string)r["ATTACHMENT_ID"] == id));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from EAM_ATTACHMENT_STORAGE where ATTACHMENT_ID=@id; delete from EAM_ATTACHMENT_OUTBOUND where ATTACHMENT_ID=@id; delete from EAM_ATTACHMENT_OUTDEMAND where P_ID=@id; delete from EAM_PURCHASE_LIST_DETAIL where PURCHASE_NO=@id; delete from EAM_PURCHASE_LIST where PURCHASE_NO=@id; delete from EAM_ATTACHMENT_INFO where ATTACHMENT_ID=@id", new { id });
+            }
+        }
     }
 }

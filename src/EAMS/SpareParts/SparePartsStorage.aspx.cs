@@ -8,7 +8,7 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Web.UI.WebControls;
-using Unit = Ext.Net.Unit;
+using Unit = System.Web.UI.WebControls.Unit;
 
 namespace ALSAREL.Site.EAMS.SpareParts
 {
