@@ -3,8 +3,8 @@ using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
-using ALSAREL.Core.Model.Query;
-using ALSAREL.Site.Function;
+
+
 using Ext.Net;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;

@@ -348,6 +348,9 @@ namespace Ext.Net
 
     public partial class Summary : GridView { }
 
+    /// <summary>Grid plug-in of column filters: the plain grid shows all rows.</summary>
+    public partial class FilterHeader : GridView { }
+
     public partial class DataSorter : Control
     {
         public string Property { get; set; }

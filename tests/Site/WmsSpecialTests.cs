@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Warehouse B: owed-material outbound, special parts requisitions (WMS-16, 17).</summary>
+    /// <summary>Warehouse B: owed-material outbound, special parts requisitions, special in/out operations (WMS-16..18).</summary>
     public class WmsSpecialTests
     {
         /// <summary>A material of its own in warehouse 1 with the given stock.</summary>
@@ -65,6 +65,24 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("李四", (string)row["RECIPIENT_USER"]);
             Assert.Contains("删除成功", SiteClient.Messages(keeper.DirectMethod(page, "Delete", null, new { hdnJson = new JArray(row).ToString(), dfStart = today, dfEnd = today })));
             Assert.Equal(10.0, Stock(material));
+        }
+
+        [Fact]
+        public void SpecialOperation_OutboundRefusedBeyondStockInboundCreatesTheStockRow()
+        {
+            const string page = "WMS/SpecialOperation.aspx";
+            string material = Material(5), today = DateTime.Today.ToString("yyyy-MM-dd");
+            SiteClient keeper = SiteClient.SignedIn("ZHANGSAN", "123456");
+            Assert.Contains("value=\"5\"", (string)keeper.DirectMethod(page, "btnSearch_Click", new object[] { material }, new { dfStart = today, dfEnd = today })["updates"]["txtStock"]);
+            Func<string, string, string, JObject> save = (id, type, num) => keeper.DirectEvent(page, "btnSave.Click",
+                new { txtEquip = id, txtStock = "5", cboReason = "报废", cbxType = type, txtNum = num, txtRemark = "", hidPID = "", dfStart = today, dfEnd = today });
+            Assert.Contains("出库数不能大于在库数", SiteClient.Messages(save(material, "出库", "6")));
+            Assert.Contains("保存信息成功", SiteClient.Messages(save(material, "出库", "2")));
+            Assert.Equal(3.0, Stock(material));
+            DbHelper.Execute("delete from WMS_INVENTORY where MATERIAL_ID=@material", new { material });
+            Assert.Contains("保存信息成功", SiteClient.Messages(save(material, "入库", "4")));
+            Assert.Equal(4.0, Stock(material));
+            Assert.Contains(material, keeper.DirectEvent(page, "sreSpecialOutofstorage.Read", new { dfStart = today, dfEnd = today })["data"].ToString());
         }
     }
 }

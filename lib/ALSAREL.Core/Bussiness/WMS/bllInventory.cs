@@ -112,5 +112,13 @@ namespace ALSAREL.Core.Bussiness.WMS
             return DbHelper.First<ALSAREL.Core.Model.WMS_INVENTORY>(DbHelper.Query("select MATERIAL_ID, max(MATERIAL_NAME) as MATERIAL_NAME, max(SPEC_DSCR) as SPEC_DSCR, "
                 + "sum(AMOUNT) as INVENTORY_NUM, sum(DISTRIBUTE_NUM) as DISTRIBUTE_NUM from WMS_INVENTORY where MATERIAL_ID=@ID group by MATERIAL_ID", new { ID = materialId }));
         }
+
+        /// <summary>
+        /// 物料的在库数量（列 0，整数）
+        /// </summary>
+        public DataTable GetMaterialInfoByMaterialID(string materialId)
+        {
+            return DbHelper.Query("select cast(ifnull(sum(AMOUNT),0) as signed) as INVENTORY_NUM from WMS_INVENTORY where MATERIAL_ID=@ID", new { ID = materialId });
+        }
     }
 }
