@@ -2,6 +2,7 @@ using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
+using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;
@@ -33,6 +34,9 @@ namespace ALSAREL.Site.WMS
 
         protected void LoadCompleteOutboundList(object sender, StoreReadDataEventArgs e)
         {
+            var bll = new bllOutbound();
+            sreCompleteOutboundList.DataSource = bll.GetCompleteDeliveryList(DateTime.Parse(dfStart.Text).ToString("yyyy-MM-dd"), DateTime.Parse(dfEnd.Text).ToString("yyyy-MM-dd"));
+            sreCompleteOutboundList.DataBind();
         }
 
         [DirectMethod]
@@ -149,14 +153,14 @@ namespace ALSAREL.Site.WMS
             string data = hidJson.Value.ToString();
 
             var list = JSON.Deserialize<List<WMS_OUTBOUND_ORDER>>(data);
-            if (bll.SaveOutboundInfo(list,  this.LoginUserInfo.UserID))
+            if (bll.SaveOutboundInfo(list,  new LoginUserInfo().UserID))
             {
                 ShowMsgHelper.ShowMessageBoxAlertNoResult("成功", "<font color='green'>出库成功！</font>");
 
                 //触发器-出库工序流转
                 wfsBll.RunManufactureProcess(
                     list[0].ORDER_ID,
-                    int.Parse(this.LoginUserInfo.UserNum),
+                    int.Parse(new LoginUserInfo().UserNum),
                     "J5",
                     null
                 );

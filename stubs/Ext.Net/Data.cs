@@ -325,6 +325,8 @@ namespace Ext.Net
         public bool EnableTextSelection { get; set; }
         public string LoadingText { get; set; }
         public string EmptyText { get; set; }
+        /// <summary>Row class script; the plain grid gives rows no extra class.</summary>
+        public JFunction GetRowClass { get; } = new JFunction();
 
         protected override void Render(HtmlTextWriter writer) { }
     }

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Warehouse B: goods receipt of purchase and production orders, inventory statistics and analysis, stock-take corrections (WMS-19..21).</summary>
+    /// <summary>Warehouse B: goods receipt of purchase and production orders, outbound, inventory statistics and analysis, stock-take corrections (WMS-19..21).</summary>
     public class WmsBTests
     {
         private static double Stock(string materialId, string warehouseId)
@@ -67,6 +67,35 @@ namespace ALSAREL.Tests.Site
             Assert.Equal("J8", process.GetManufactrueProcess(task).STATUS);
             Assert.Equal(before, Stock("CP-001", "2"));
             Assert.Contains(id, keeper.DirectEvent(page, "sreNeedStorageList.Read")["data"].ToString());
+        }
+
+        [Fact]
+        public void Outbound_RefusedBeyondStockTakesStockAndRunsTheTaskUndoPutsItBack()
+        {
+            const string page = "WMS/Outbound.aspx";
+            bllManufacture manufacture = new bllManufacture();
+            bllManufactureProcess process = new bllManufactureProcess();
+            string task = "A" + manufacture.GetTaskNo();
+            manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = task, PARENT_ID = "100000", MATERIAL_ID = "CP-001", MATERIAL_NAME = "换热器", MATERIAL_NUM = 5, BILL_ID = "BL2026001", STATUS = "G0" });
+            while (process.GetManufactrueProcess(task).STATUS != "J5") process.RunManufactureProcess(task, 0, process.GetManufactrueProcess(task).STATUS);
+            double before = Stock("LS-M16", "1");
+            DbHelper.Execute("insert into WMS_OUTBOUND_ORDER (P_ID, ORDER_ID, ORDER_TYPE, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM, OUTBOUND_NUM, STATUS, SEQ_NO, CREATE_DATE) values ('L1', @task, 0, 'LS-M16', '螺栓', @num, @num, 0, 1, now())", new { task, num = before + 1 });
+            SiteClient keeper = SiteClient.SignedIn("ZHANGSAN", "123456");
+            string today = DateTime.Today.ToString("yyyy-MM-dd");
+            string rows = new JArray(((JArray)keeper.DirectEvent(page, "sreNeedOutboundList.Read")["data"]).Single(r => (string)r["ORDER_ID"] == task)).ToString();
+            var form = new { hidJson = rows, dfStart = today, dfEnd = today };
+            Assert.Contains("出库失败", SiteClient.Messages(keeper.DirectMethod(page, "SaveOutboundInfo", null, form)));
+            Assert.Equal(before, Stock("LS-M16", "1"));
+            DbHelper.Execute("update WMS_OUTBOUND_ORDER set OUTBOUND_NUM=2 where ORDER_ID=@task", new { task });
+            Assert.Contains("出库成功", SiteClient.Messages(keeper.DirectMethod(page, "SaveOutboundInfo", null, form)));
+            Assert.Equal(before - 2, Stock("LS-M16", "1"));
+            Assert.Equal("J6", process.GetManufactrueProcess(task).STATUS);
+            Assert.Contains(task, keeper.DirectEvent(page, "sreCompleteOutboundList.Read", new { dfStart = today, dfEnd = today })["data"].ToString());
+            Assert.Contains("螺栓", keeper.DirectMethod(page, "GetGrid", new object[] { new { id = task } }).ToString());
+
+            Assert.Contains("撤销出库成功", SiteClient.Messages(keeper.DirectMethod(page, "CancelOutboundInfo", null, form)));
+            Assert.Equal(before, Stock("LS-M16", "1"));
+            Assert.Contains(task, keeper.DirectEvent(page, "sreNeedOutboundList.Read")["data"].ToString());
         }
 
         [Fact]
