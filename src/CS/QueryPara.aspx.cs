@@ -76,10 +76,10 @@ namespace ALSAREL.Site.CS
         /// <summary>
         /// 初始化预览界面
         /// </summary>
-        private void InitPreview()
+        private void InitPreview(string flag)
         {
             //设置URL
-            pnlPreview.Loader.Url = "ComprehensiveStatistics.aspx?FLAG=KCCX";
+            pnlPreview.Loader.Url = "ComprehensiveStatistics.aspx?FLAG=" + flag;
             pnlPreview.Update();
         }
 
@@ -188,7 +188,7 @@ namespace ALSAREL.Site.CS
                 this.nfdMargin.Text = dtQuery.Rows[0]["MARGIN"].ToString();
                 this.nfdPadding.Text = dtQuery.Rows[0]["PADDING"].ToString();
                 //初始化预览
-                this.InitPreview();
+                this.InitPreview(dtQuery.Rows[0]["QUERY_ID"].ToString());
             }
 
             //加载参数信息

@@ -104,11 +104,11 @@ namespace ALSAREL.Site.CS
                     switch ((int)entDetail.PARA_TYPE)
                     {
                         case 0: //数字型
-                            Ext.Net.NumberField nfdPara = new Ext.Net.NumberField() { ID = "nfd" + entDetail.P_ID, Name = entDetail.P_ID, FieldLabel = entDetail.PARA_NAME, Margin = entDetail.MARGIN.ToString().Equals("") ? 0 : (int)entDetail.MARGIN, ColumnWidth = entDetail.WIDTH.ToString().Equals("") ? 0 : (double)entDetail.WIDTH };
+                            Ext.Net.NumberField nfdPara = new Ext.Net.NumberField() { ID = "nfd" + entDetail.P_ID, Name = entDetail.P_ID, FieldLabel = entDetail.PARA_NAME, Margin = entDetail.MARGIN.ToString().Equals("") ? 0 : (int)entDetail.MARGIN, ColumnWidth = entDetail.COLUMN_WIDTH.ToString().Equals("") ? 0 : (double)entDetail.COLUMN_WIDTH };
                             this.fpnlPreview.Items.Add(nfdPara);
                             break;
                         case 1: //字符
-                            Ext.Net.TextField tfdPara = new Ext.Net.TextField() { ID = "tfd" + entDetail.P_ID, Name = entDetail.P_ID, FieldLabel = entDetail.PARA_NAME, Margin = entDetail.MARGIN.ToString().Equals("") ? 0 : (int)entDetail.MARGIN, ColumnWidth = entDetail.WIDTH.ToString().Equals("") ? 0 : (double)entDetail.WIDTH };
+                            Ext.Net.TextField tfdPara = new Ext.Net.TextField() { ID = "tfd" + entDetail.P_ID, Name = entDetail.P_ID, FieldLabel = entDetail.PARA_NAME, Margin = entDetail.MARGIN.ToString().Equals("") ? 0 : (int)entDetail.MARGIN, ColumnWidth = entDetail.COLUMN_WIDTH.ToString().Equals("") ? 0 : (double)entDetail.COLUMN_WIDTH };
                             this.fpnlPreview.Items.Add(tfdPara);
                             break;
                         case 2: //选项
@@ -119,7 +119,7 @@ namespace ALSAREL.Site.CS
                                 EmptyText = "请选择...",
                                 Margin = entDetail.MARGIN.ToString().Equals("") ? 0 : (int)entDetail.MARGIN,
                                 FieldLabel = entDetail.PARA_NAME,
-                                ColumnWidth = entDetail.WIDTH.ToString().Equals("") ? 0 : (double)entDetail.WIDTH,
+                                ColumnWidth = entDetail.COLUMN_WIDTH.ToString().Equals("") ? 0 : (double)entDetail.COLUMN_WIDTH,
                                 ValueField = "VALUE",
                                 DisplayField = "TEXT"
                             };
@@ -154,7 +154,7 @@ namespace ALSAREL.Site.CS
                                 FieldLabel = entDetail.PARA_NAME,
                                 Format = "yyyy-MM-dd",
                                 Text = DateTime.Now.ToString("yyyy-MM-dd"),
-                                ColumnWidth = entDetail.WIDTH.ToString().Equals("") ? 0 : (double)entDetail.WIDTH,
+                                ColumnWidth = entDetail.COLUMN_WIDTH.ToString().Equals("") ? 0 : (double)entDetail.COLUMN_WIDTH,
                                 Margin = entDetail.MARGIN.ToString().Equals("") ? 0 : (int)entDetail.MARGIN
                             };
                             this.fpnlPreview.Items.Add(dfdPara);

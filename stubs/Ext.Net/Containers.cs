@@ -101,7 +101,7 @@ namespace Ext.Net
         public bool Resizable { get; set; }
         public bool Disabled { get; set; }
         public string ToolTip { get; set; }
-        public ComponentLoader Loader { get; set; }
+        public ComponentLoader Loader { get; set; } = new ComponentLoader();
 
         public void MarkChanged()
         {

@@ -24,6 +24,8 @@ namespace Ext.Net
         public bool AutoScroll { get; set; }
         public bool Border { get; set; }
         public int? Margin { get; set; }
+        public int? Padding { get; set; }
+        public string Layout { get; set; }
         public double ColumnWidth { get; set; }
         public LabelAlign LabelAlign { get; set; }
         public string Anchor { get; set; }

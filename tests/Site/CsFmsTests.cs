@@ -76,6 +76,26 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(0L, Convert.ToInt64(DbHelper.Scalar("select count(*) from CS_QUERY_DETAIL where QUERY_P_ID=@pid", new { pid })));
         }
 
+        [Fact]
+        public void QueryParameters_SavedEditedShownWithThePreviewOfTheirOwnQueryAndRemoved()
+        {
+            string flag = NewCode("Q"), pid = NewCode("CSP");
+            DbHelper.Execute("insert into CS_QUERY (P_ID, QUERY_ID, LAYOUT) values (@pid, @flag, 'column')", new { pid, flag });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = "CS/QueryParaConfig.aspx?PID=" + pid;
+            var query = new { hdnQueryId = pid };
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page, "SaveInPara", new object[] { "", new { PARA_NAME = "名称", PARA_TYPE = "1" } }, query)));
+            string para = (string)Rows(admin.DirectEvent(page, "sreInPara.Read", query)).Single()["P_ID"];
+            Assert.Empty(Rows(admin.DirectEvent(page, "sreOutPara.Read", query)));
+            Assert.Contains("tfd" + para, (string)admin.DirectMethod(page, "SaveEdit", new object[] { para, "COLUMN_WIDTH", "", 0.5, null }, query)["updates"]["fpnlPreview"]);
+            Assert.Equal(0.5m, (decimal)DbHelper.Scalar("select COLUMN_WIDTH from CS_QUERY_DETAIL where P_ID=@para", new { para }));
+            JObject display = admin.DirectEvent("CS/QueryPara.aspx?PID=" + pid, "pnlDisplay.Activate", query);
+            Assert.Contains("FLAG=" + flag, (string)display["updates"]["pnlPreview"]);
+            Assert.Contains("名称", (string)display["updates"]["gpnlParaList"]);
+            Assert.Contains("移除成功", SiteClient.Messages(admin.DirectMethod(page, "DeleteInPara", new object[] { para }, query)));
+            Assert.Null(DbHelper.Scalar("select 1 from CS_QUERY_DETAIL where P_ID=@para", new { para }));
+        }
+
         private static JToken OpenOrder(SiteClient user, string page, string store, string order)
         {
             return Rows(user.DirectEvent(page, store + ".Read", new { dfStart = "2026-01-01", dfEnd = DateTime.Now.ToString("yyyy-MM-dd") })).SingleOrDefault(r => (string)r["ORDER_ID"] == order);

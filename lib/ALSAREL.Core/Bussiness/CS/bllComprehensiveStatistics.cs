@@ -82,5 +82,66 @@ namespace ALSAREL.Core.Bussiness.CS
             DbHelper.Execute("delete from CS_QUERY_DETAIL where QUERY_P_ID=@pid", new { pid });
             return DbHelper.Execute("delete from CS_QUERY where P_ID=@pid", new { pid });
         }
+
+        /// <summary>
+        /// 查询（P_ID）的全部参数
+        /// </summary>
+        public DataTable GetQueryParaList(string queryPid)
+        {
+            return DbHelper.Query("select * from CS_QUERY_DETAIL where QUERY_P_ID=@queryPid order by IO_TYPE, SEQ, CREATE_DATE", new { queryPid });
+        }
+
+        /// <summary>
+        /// 查询（P_ID）本身，没有时为 null
+        /// </summary>
+        public DataTable GetQueryByQueryId(string pid)
+        {
+            DataTable dt = DbHelper.Query("select * from CS_QUERY where P_ID=@pid", new { pid });
+            return dt.Rows.Count == 0 ? null : dt;
+        }
+
+        /// <summary>
+        /// 保存查询的布局、外边距、内边距，失败返回 -1
+        /// </summary>
+        public int UpdateQueryDisplay(CS_QUERY query, string userId)
+        {
+            return DbHelper.Execute("update CS_QUERY set LAYOUT=@LAYOUT, MARGIN=@MARGIN, PADDING=@PADDING, MODIFY_USER=@userId, MODIFY_DATE=now() where P_ID=@P_ID",
+                new { query.LAYOUT, query.MARGIN, query.PADDING, userId, query.P_ID }) == 1 ? 1 : -1;
+        }
+
+        /// <summary>
+        /// 新增（P_ID 为空或不存在）或修改查询的参数，失败返回 -1
+        /// </summary>
+        public int SaveQueryPara(CS_QUERY_DETAIL detail, string queryPid, string userId)
+        {
+            try
+            {
+                detail.QUERY_P_ID = queryPid;
+                if (!string.IsNullOrEmpty(detail.P_ID) && DbHelper.Scalar("select 1 from CS_QUERY_DETAIL where P_ID=@P_ID", new { detail.P_ID }) != null)
+                    return DbHelper.Update("CS_QUERY_DETAIL", detail, "P_ID");
+                if (string.IsNullOrEmpty(detail.P_ID)) detail.P_ID = Guid.NewGuid().ToString();
+                detail.CREATE_USER = userId;
+                detail.CREATE_DATE = DateTime.Now;
+                return DbHelper.Insert("CS_QUERY_DETAIL", detail);
+            }
+            catch (Exception)
+            {
+                return -1;
+            }
+        }
+
+        public int DeletePara(CS_QUERY_DETAIL detail)
+        {
+            return DbHelper.Execute("delete from CS_QUERY_DETAIL where P_ID=@P_ID", new { detail.P_ID }) == 1 ? 1 : -1;
+        }
+
+        /// <summary>
+        /// 修改参数的一个数值列（外边距、列宽、宽度、顺序），失败返回 -1
+        /// </summary>
+        public int SaveParaValue(string id, string field, float value)
+        {
+            if (Array.IndexOf(new[] { "MARGIN", "COLUMN_WIDTH", "WIDTH", "SEQ" }, field) < 0) return -1;
+            return DbHelper.Execute("update CS_QUERY_DETAIL set " + field + "=@value where P_ID=@id", new { value, id }) == 1 ? 1 : -1;
+        }
     }
 }
