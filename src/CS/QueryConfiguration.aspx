@@ -26,6 +26,8 @@
         <ext:Button ID="btnNew" runat="server" Text="新增" Handler="document.getElementById('fplDetail').style.display=''; document.getElementById('hdnPID').value=''; ['QUERY_ID','QUERY_NAME','REMARK'].forEach(function (n) { document.getElementById(n + '_input').value = ''; });" />
         <ext:Button ID="btnEdit" runat="server" Text="编辑" Handler="var s=document.querySelector('#gpnlQueryList tr[data-record].x-selected'); if (s) { document.getElementById('fplDetail').style.display=''; var r=JSON.parse(s.dataset.record); document.getElementById('hdnPID').value=r.P_ID; ['QUERY_ID','QUERY_NAME','REMARK'].forEach(function (n) { document.getElementById(n + '_input').value = r[n] || ''; }); }" />
         <ext:Button ID="btnDelete" runat="server" Text="删除" Handler="var s=document.querySelector('#gpnlQueryList tr[data-record].x-selected')||document.querySelector('#gpnlQueryList tr[data-record]'); if (s) App.direct.DeleteQuery(JSON.parse(s.dataset.record).P_ID);" />
+        <ext:Button ID="btnParaConfig" runat="server" Text="参数配置" Handler="var s=document.querySelector('#gpnlQueryList tr[data-record].x-selected'); if (s) window.open('QueryParaConfig.aspx?PID=' + encodeURIComponent(JSON.parse(s.dataset.record).P_ID));" />
+        <ext:Button ID="btnPara" runat="server" Text="参数与预览" Handler="var s=document.querySelector('#gpnlQueryList tr[data-record].x-selected'); if (s) window.open('QueryPara.aspx?PID=' + encodeURIComponent(JSON.parse(s.dataset.record).P_ID));" />
         <ext:FormPanel ID="fplDetail" runat="server" Title="查询">
             <ext:Hidden ID="hdnPID" runat="server" />
             <ext:TextField ID="QUERY_ID" runat="server" FieldLabel="查询标识" />
