@@ -1,6 +1,5 @@
 using System;
 using Ext.Net;
-using Ext.Net.Utilities;
 using System.Collections.Generic;
 using System.Linq;
 using System.Web;
@@ -8,18 +7,11 @@ using System.Web.UI.HtmlControls;
 using ALSAREL.Component.Configuration;
 using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools;
-using ALSAREL.Component.Tools.ConfigurationTools;
 using ALSAREL.Component.Tools.DotNetUI;
-using ALSAREL.Component.Tools.Export;
-using ALSAREL.Component.Tools.ExtensionMethods;
-using ALSAREL.Component.Tools.OCX;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
-using Ext.Net.Extensions;
 using ALSAREL.Core.Bussiness.MMS;
-using ALSAREL.Component.Tools.Info.System.Device;
 using System.Xml.XPath;
-using ALSAREL.Component.Tools.TreeBase;
 using ALSAREL.Core.Bussiness.WFS;
 using Newtonsoft.Json;
 using ALSAREL.Core.Bussiness.WMS;
@@ -56,6 +48,12 @@ namespace ALSAREL.Site.MMS
         }
         #endregion
 
+        //预约明细
+        protected void sreOrder_ReadData(object sender, StoreReadDataEventArgs e)
+        {
+            sreOrder.DataSource = new bllManufacture().GetAppointMaterial(Request.QueryString["ID"]);
+            sreOrder.DataBind();
+        }
 
         //更新预约状态
         [DirectMethod]

@@ -103,6 +103,38 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void ReserveDetail_SavesAndCancelsTheReservationOfStock_SubmitCreatesTheOutboundOrder()
+        {
+            string id = Task("J4"), page = "MMS/MaterialAppointDetail.aspx?MODE=1&ID=" + id + "%7C";
+            const string reserved = "select sum(DISTRIBUTE_NUM) from WMS_INVENTORY where MATERIAL_ID='GB_6_Q235'";
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, AMOUNT, DISTRIBUTE_NUM) values (@id, 'GB_6_Q235', 1000, 0)", new { id });
+            try
+            {
+                JObject row = (JObject)admin.DirectEvent(page, "sreOrder.Read", new { })["data"].Single();
+                Assert.Equal(new[] { 14.0, 14.0, 0.0 }, new[] { (double)row["MATERIAL_NUM"], (double)row["APPOINT_NUM"], (double)row["LACK_NUM"] });
+                string rows = "[" + row.ToString(Formatting.None) + "]";
+                double before = Convert.ToDouble(DbHelper.Scalar(reserved));
+                admin.DirectMethod(page, "AppointMaterial", new object[] { rows });
+                Assert.Equal(before + 14, Convert.ToDouble(DbHelper.Scalar(reserved)));
+                Assert.Equal("已暂存", (string)admin.DirectEvent(page, "sreOrder.Read", new { })["data"][0]["APPOINT_FLAG"]);
+                admin.DirectMethod(page, "AppointMaterialCancel", new object[] { rows });
+                Assert.Equal(before, Convert.ToDouble(DbHelper.Scalar(reserved)));
+                Assert.Contains("撤销预约失败", SiteClient.Messages(admin.DirectMethod(page, "AppointMaterialCancel", new object[] { rows })));
+
+                Assert.Contains("尚未保存预约", SiteClient.Messages(admin.DirectMethod(page, "SubmitAppoint", new object[] { rows })));
+                Assert.Equal("J4", Status(id));
+                admin.DirectMethod(page, "AppointMaterial", new object[] { rows });
+                admin.DirectMethod(page, "SubmitAppoint", new object[] { rows });
+                Assert.Equal("J5", Status(id));
+                Assert.Equal(14.0, DbHelper.Scalar("select OUTBOUND_NUM from WMS_OUTBOUND_ORDER where ORDER_ID=@id and ORDER_TYPE=0", new { id }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WMS_INVENTORY where P_ID=@id", new { id });
+            }
+        }
+
+        [Fact]
         public void Register_FinishingEveryProcessLetsTheTaskComplete()
         {
             string id = Task("J6");

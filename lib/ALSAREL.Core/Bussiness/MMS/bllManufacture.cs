@@ -330,6 +330,70 @@ namespace ALSAREL.Core.Bussiness.MMS
         }
 
         /// <summary>
+        /// 预约明细：各任务（"a|b|"）料单中的投入物料一行一条；已暂存的取预约记录，否则按料单计算
+        /// （需求 = 每件用量 × 任务数量，预约 = 需求与可用库存（库存 − 已分配）中的小者，其余为缺件）
+        /// </summary>
+        public DataTable GetAppointMaterial(string ids)
+        {
+            DataTable dt = new DataTable();
+            foreach (string c in new[] { "P_ID", "ORDER_ID", "MATERIAL_ID", "MATERIAL_NAME", "SPEC_DSCR", "TEXTURE_DSCR", "UNIT", "BATCH_CODE", "REMARK", "APPOINT_FLAG" }) dt.Columns.Add(c);
+            foreach (string c in new[] { "SUM_NUM", "MATERIAL_NUM", "APPOINT_NUM", "LACK_NUM" }) dt.Columns.Add(c, typeof(double));
+            foreach (string id in (ids ?? "").Split(new[] { '|' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                MMS_ORDER order = GetTaskById(id);
+                if (order == null) continue;
+                List<MMS_ORDER_APPOINT> saved = GetAppointDataById(id);
+                foreach (BomMaterialBill line in new bllMaterialProduce(order.BILL_ID, true, true).GetProduceBillConfirm(null).Where(x => x.ACTIVE_FLAG == 1 && x.MATERIAL_ID != order.MATERIAL_ID))
+                {
+                    MMS_ORDER_APPOINT a = saved.FirstOrDefault(x => x.P_ID == line.P_ID);
+                    double need = (line.Amount ?? 0) * (order.MATERIAL_NUM ?? 0);
+                    double appoint = a != null ? a.APPOINT_NUM : Math.Max(0, Math.Min(need, (line.INVENTORY_NUM ?? 0) - (line.DISTRIBUTE_NUM ?? 0)));
+                    dt.Rows.Add(line.P_ID, id, line.MATERIAL_ID, line.MATERIAL_NAME, line.SPEC_DSCR, line.TEXTURE_DSCR, line.UNIT, order.BATCH_CODE, line.REMARK,
+                        a != null ? "已暂存" : "未暂存", need, need, appoint, a != null ? a.LACK_NUM : need - appoint);
+                }
+            }
+            return dt;
+        }
+
+        /// <summary>
+        /// 暂存预约：写入（或改写）任务的预约记录，预约量计入库存的已分配量（改写时先返还原预约量）
+        /// </summary>
+        public int UpdateOrderAppointFlagAndSEQ(List<MMS_ORDER_APPOINT> list)
+        {
+            int count = 0;
+            foreach (MMS_ORDER_APPOINT a in list)
+            {
+                CancelAppoint(a);
+                count += DbHelper.Execute("insert into MMS_ORDER_APPOINT (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, SPEC_DSCR, TEXTURE_DSCR, UNIT, BATCH_CODE, REMARK, MATERIAL_NUM, APPOINT_NUM, LACK_NUM, APPOINT_USER, APPOINT_DATE) "
+                    + "values (@P_ID, @ORDER_ID, @MATERIAL_ID, @MATERIAL_NAME, @SPEC_DSCR, @TEXTURE_DSCR, @UNIT, @BATCH_CODE, @REMARK, @MATERIAL_NUM, @APPOINT_NUM, @LACK_NUM, @APPOINT_USER, @APPOINT_DATE)", a);
+                DbHelper.Execute("update WMS_INVENTORY set DISTRIBUTE_NUM=DISTRIBUTE_NUM+@NUM where MATERIAL_ID=@MATERIAL_ID order by AMOUNT-DISTRIBUTE_NUM desc limit 1", new { NUM = a.APPOINT_NUM, a.MATERIAL_ID });
+            }
+            return count;
+        }
+
+        /// <summary>
+        /// 撤销暂存：删除预约记录并返还其预约量
+        /// </summary>
+        /// <returns>全部撤销为空，否则为没有暂存记录的行（任务号:物料,）</returns>
+        public string UpdateOrderAppointFlagAndSEQCancel(List<MMS_ORDER_APPOINT> list)
+        {
+            string failed = "";
+            foreach (MMS_ORDER_APPOINT a in list)
+            {
+                if (!CancelAppoint(a)) failed += a.ORDER_ID + ":" + a.MATERIAL_ID + ",";
+            }
+            return failed;
+        }
+
+        private bool CancelAppoint(MMS_ORDER_APPOINT a)
+        {
+            MMS_ORDER_APPOINT old = GetAppointDataById(a.ORDER_ID).FirstOrDefault(x => x.P_ID == a.P_ID);
+            if (old == null) return false;
+            UpdateInventoryAppointData(new List<WMS_INVENTORY> { new WMS_INVENTORY { MATERIAL_ID = old.MATERIAL_ID, DISTRIBUTE_NUM = old.APPOINT_NUM } });
+            return DbHelper.Execute("delete from MMS_ORDER_APPOINT where P_ID=@P_ID and ORDER_ID=@ORDER_ID", new { old.P_ID, old.ORDER_ID }) > 0;
+        }
+
+        /// <summary>
         /// 删除任务未出库的生产出库单
         /// </summary>
         public int DeleteOutBoundOrder(string orderID)
