@@ -125,3 +125,16 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('FMS_INVOICE_3',    'FMS', '售后发票', '售后发票', '~/FMS/Invoice.aspx?Type=3',   0, '', 2, 5, 1, 'admin'),
 ('FMS_ORDER_INVOICE', 'FMS', '销售开票', '销售开票', '~/FMS/InvoiceManagement.aspx', 0, '', 2, 6, 1, 'admin'),
 ('FMS_PURCHASE_INVOICE', 'FMS', '采购发票', '采购发票', '~/FMS/PurchaseInvoice.aspx', 0, '', 2, 7, 1, 'admin');
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('FMS_AFTERSALE_INVOICE', 'FMS', '售后开票', '售后开票', '~/FMS/InvoiceAfterSale.aspx',  0, '', 2, 8, 1, 'admin'),
+('FMS_AFTERSALE_RECEIPT', 'FMS', '售后收款', '售后收款', '~/FMS/ReceiptAfterSales.aspx', 0, '', 2, 9, 1, 'admin');
+
+-- 销售订单查询：订单产品行的附加属性“介质”（页面的过滤字段 MKM_MEDIUM）；菜单
+INSERT IGNORE INTO WELVALIA_APPEND_PROPERTY (PROPERTY_ID, PROPERTY_FUNCTION_ID, PROPERTY_NAME, PROPERTY_CONTROL_TYPE, PROPERTY_CONTROL_VALITADOR, ENABLE, SEQ, CREATE_USERID, CREATE_DATE) VALUES
+('MKM_MEDIUM', 'MKM_ORDER_DETAIL', '介质', 1, 'None', 1, 2, 'admin', NOW());
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('CS_MARKET_ORDER',      'CS', '订单查询', '订单查询', '~/CS/MarketOrderQuery.aspx', 0, '', 2, 8, 1, 'admin'),
+('CS_MARKET_ORDER_DOCS', 'CS_MARKET_ORDER', '订单文档', '订单文档', '~/CS/MarketOrderDocs.aspx', 0, '', 2, 1, 0, 'admin');
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('CS_NUM_WMS', 'CS',  '当前库存（WMS）', '当前库存（WMS）', '~/CS/INVENTORY_num_wms.aspx', 0, '', 2, 9, 1, 'admin'),
+('FMS_COST',   'FMS', '订单成本', '订单成本', '~/FMS/Cost.aspx', 0, '', 2, 10, 1, 'admin');

@@ -140,7 +140,7 @@ namespace ALSAREL.Site.CS
                             break;
                         case "System.DateTime":
                             if (row[i].ToString() !="")
-                            context.Response.Write("\"" + ((DateTime)row[i]).ToString("yyyy-MM-dd hh:mm:ss") + "\",");
+                            context.Response.Write("\"" + ((DateTime)row[i]).ToString("yyyy-MM-dd HH:mm:ss") + "\",");
                             else
                             {
                                 context.Response.Write("\"" + row[i].ToString().Replace("\"", "\"\"") + "\",");

@@ -1,4 +1,3 @@
-using ALSAREL.Component.Tools.ExceptionHelper;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.MKM;
 using ALSAREL.Core.Bussiness.WFS;
@@ -15,12 +14,9 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Component.Tools.DotNetCode;
-using ALSAREL.Component.Tools.FILE;
-using ALSAREL.Component.Tools.JSON;
 using NPOI.SS.UserModel;
 using NPOI.HSSF.UserModel;
 using Newtonsoft.Json.Linq;
-using ALSAREL.Component.Tools.ApproveHelper;
 using PeltaroWf.Engine;
 
 namespace ALSAREL.Site.FMS

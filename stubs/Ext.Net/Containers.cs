@@ -174,6 +174,7 @@ namespace Ext.Net
         public ComponentListener ItemClick { get; } = new ComponentListener();
         public ComponentListener ItemDblClick { get; } = new ComponentListener();
         public ComponentListener Command { get; } = new ComponentListener();
+        public ComponentListener GroupCommand { get; } = new ComponentListener();
         public ComponentListener Select { get; } = new ComponentListener();
         public ComponentListener Change { get; } = new ComponentListener();
         public ComponentListener CheckChange { get; } = new ComponentListener();

@@ -255,7 +255,8 @@ namespace Ext.Net
         public int MinWidth { get; set; }
         public bool Sortable { get; set; }
         public int Flex { get; set; }
-        public string Align { get; set; }
+        public ColumnAlign Align { get; set; }
+        public bool Groupable { get; set; }
         public Renderer Renderer { get; set; } = new Renderer();
         public List<ColumnBase> Columns { get; } = new List<ColumnBase>();
         public ComponentListeners Listeners { get; } = new ComponentListeners();
@@ -263,6 +264,8 @@ namespace Ext.Net
         public void Show() { Hidden = false; }
         public void Hide() { Hidden = true; }
     }
+
+    public enum ColumnAlign { Left, Center, Right }
 
     public partial class Renderer
     {
@@ -302,11 +305,21 @@ namespace Ext.Net
         public string CommandName { get; set; }
         public Icon Icon { get; set; }
         public string Text { get; set; }
+        public CommandToolTip ToolTip { get; } = new CommandToolTip();
+    }
+
+    /// <summary>A command's tool tip: shown as the button's title.</summary>
+    public partial class CommandToolTip
+    {
+        public string Title { get; set; }
+        public string Text { get; set; }
     }
 
     public partial class CommandColumn : Column
     {
         public List<GridCommand> Commands { get; } = new List<GridCommand>();
+        /// <summary>Commands of a group of rows: the plain grid shows them on each row, handled by Listeners.GroupCommand.</summary>
+        public List<GridCommand> GroupCommands { get; } = new List<GridCommand>();
     }
 
     public partial class TreeColumn : Column { }

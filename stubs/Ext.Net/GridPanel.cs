@@ -203,10 +203,10 @@ namespace Ext.Net
                         writer.RenderBeginTag(HtmlTextWriterTag.Td);
                         if (c.DataIndex != null && rec.TryGetValue(c.DataIndex, out v) && v != null) writer.WriteEncodedText(Convert.ToString(v));
                         CommandColumn cc = c as CommandColumn;
-                        if (cc != null && cc.Listeners.Command.Fn != null)
-                            foreach (GridCommand g in cc.Commands)
-                                writer.Write("<button type=\"button\" onclick=\"" + HttpUtility.HtmlAttributeEncode(cc.Listeners.Command.Fn
-                                    + "(this,'" + g.CommandName + "',{data:JSON.parse(this.closest('tr').dataset.record)})") + "\">" + HttpUtility.HtmlEncode(g.Text) + "</button>");
+                        if (cc != null)
+                            foreach (var g in cc.Commands.Select(g => new { g, cc.Listeners.Command.Fn }).Concat(cc.GroupCommands.Select(g => new { g, cc.Listeners.GroupCommand.Fn })).Where(x => x.Fn != null))
+                                writer.Write("<button type=\"button\" title=\"" + HttpUtility.HtmlAttributeEncode(g.g.ToolTip.Text) + "\" onclick=\"" + HttpUtility.HtmlAttributeEncode(g.Fn
+                                    + "(this,'" + g.g.CommandName + "',{data:JSON.parse(this.closest('tr').dataset.record)})") + "\">" + HttpUtility.HtmlEncode(g.g.Text ?? g.g.ToolTip.Title) + "</button>");
                         writer.RenderEndTag();
                     }
                     writer.RenderEndTag();

@@ -10,6 +10,12 @@
 //        a quantity is not positive or a SKU was never created.
 //   POST <base><methodincancel> / <methodoutcancel> {"orderNo":..}  cancels an open order of that kind; code "1" when there is none.
 //   GET  <base>order/get?orderNo=X      the order (kind "inbound"/"outbound", status, lines); code "1" when unknown.
+// Current stock, answered from the SKUs and the orders kept:
+//   POST <base><methodquery> {"limit":..,"page":..,"skuCode":..,"containerCode":..,"queryMode":..}  one row per recorded SKU whose code
+//        contains skuCode: qty = inbound less outbound quantities of the orders not cancelled; the stand-in keeps no containers or
+//        positions (containerCode, positionCode "", so a containerCode filter finds none), locks nothing (lockedQty 0), and safetyQty is
+//        the SKU's own when it was sent; answers {"code":"0","data":[{"skuCode","skuName","containerCode","positionCode","qty","lockedQty","safetyQty"}]}
+//        with the rows of the page (limit rows a page, ordered by skuCode).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -27,6 +33,7 @@ namespace WmsServer
         private static string store;
         private static string createPath;
         private static string orders;
+        private static string queryPath;
         private static readonly Dictionary<string, string> orderPaths = new Dictionary<string, string>();
 
         public static void Main(string[] args)
@@ -36,6 +43,7 @@ namespace WmsServer
             store = args.Length > 1 ? args[1] : "wms-sku.json";
             string baseUrl = Setting(config, "WebServiceUrlWms", "http://127.0.0.1:8077/wms/api/");
             createPath = new Uri(new Uri(baseUrl), Setting(config, "methodcreate", "sku/create")).AbsolutePath;
+            queryPath = new Uri(new Uri(baseUrl), Setting(config, "methodquery", "inventory/query")).AbsolutePath;
             orders = Path.Combine(Path.GetDirectoryName(Path.GetFullPath(store)), "wms-orders.json");
             foreach (string key in new[] { "methodin", "methodout", "methodincancel", "methodoutcancel" })
                 orderPaths[new Uri(new Uri(baseUrl), Setting(config, key, "order/" + key)).AbsolutePath] = key;
@@ -93,6 +101,25 @@ namespace WmsServer
             {
                 string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
                 Order(ctx, orderPaths[path], JObject.Parse(body), skus);
+            }
+            else if (ctx.Request.HttpMethod == "POST" && path == queryPath)
+            {
+                JObject q = JObject.Parse(new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd());
+                string sku = (string)q["skuCode"] ?? "", container = (string)q["containerCode"] ?? "";
+                int limit = (int?)q["limit"] ?? 100, page = (int?)q["page"] ?? 1;
+                List<JObject> open = LoadOrders().Values.Where(o => (string)o["status"] != "cancelled").ToList();
+                var rows = skus.Values.Where(s => ((string)s["skuCode"]).Contains(sku) && container == "").OrderBy(s => (string)s["skuCode"], StringComparer.Ordinal)
+                    .Select(s => new
+                    {
+                        skuCode = (string)s["skuCode"],
+                        skuName = (string)s["skuName"] ?? "",
+                        containerCode = "",
+                        positionCode = "",
+                        qty = open.SelectMany(o => o["detailList"].Where(l => (string)l["skuCode"] == (string)s["skuCode"]).Select(l => (decimal)l["qty"] * ((string)o["kind"] == "inbound" ? 1 : -1))).Sum(),
+                        lockedQty = 0m,
+                        safetyQty = (decimal?)s["safetyQty"] ?? 0m
+                    });
+                Write(ctx, new { code = "0", data = rows.Skip((page - 1) * limit).Take(limit) });
             }
             else if (path.EndsWith("/order/get"))
             {

@@ -1,7 +1,9 @@
 using System;
 using System.Linq;
 using ALSAREL.Component.Data;
+using ALSAREL.Core.Bussiness.WFS;
 using Newtonsoft.Json.Linq;
+using PeltaroWf.Engine.Service;
 using Xunit;
 
 namespace ALSAREL.Tests.Site
@@ -46,6 +48,20 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void WmsStock_IsWhatTheWmsWasSentInLessOut_ExportedToExcel()
+        {
+            string sku = NewCode("WMSQ");
+            WebServiceHelper.HttpApi(SiteClient.WmsUrl + "sku/create", new { skuList = new[] { new { skuCode = sku, skuName = "阀门" } } }, "post");
+            WebServiceHelper.HttpApi(SiteClient.WmsUrl + "order/inbound/create", new { orderNo = sku + "I", detailList = new[] { new { skuCode = sku, qty = 5 } } }, "post");
+            WebServiceHelper.HttpApi(SiteClient.WmsUrl + "order/outbound/create", new { orderNo = sku + "O", detailList = new[] { new { skuCode = sku, qty = 2 } } }, "post");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "CS/INVENTORY_num_wms.aspx";
+            Assert.Equal(3m, (decimal)Rows(admin.DirectEvent(page, "dqkcStore.Read", new { materid = sku })).Single()["qty"]);
+            var xls = admin.Raw(page, new { __EVENTTARGET = "", __DirectEvent = "btnExcel.Click", materid = sku });
+            Assert.Contains("attachment", xls.Content.Headers.ContentDisposition.ToString());
+        }
+
+        [Fact]
         public void ConfiguredQuery_FieldsFromItsParametersWhoseValuesReachItsProcedure_ExportedAsCsv()
         {
             string code = NewCode("CSQ");
@@ -60,6 +76,25 @@ namespace ALSAREL.Tests.Site
             Assert.DoesNotContain(code, (string)admin.DirectMethod(page, "GetResultByFilter", new object[0], new { hdnJson = "{\"KCCX_NAME\":\"" + code + "\",\"KCCX_WH\":\"1\"}" })["updates"]["gplResult"]);
             var csv = admin.Raw(page, new { __EVENTTARGET = "", __DirectMethod = "ToExcel", __DirectArgs = "[]", hdnJson = "{\"KCCX_NAME\":\"" + code + "\",\"KCCX_WH\":\"\"}" });
             Assert.Contains("\"" + code + "\"", csv.Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void MarketOrders_FilteredByTheMediumOfTheirLines_ExportedWith24HourTimes_DocumentsOpenForTheOrder()
+        {
+            string order = NewCode("SO");
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, CUSTOMER, STATUS, CREATE_DATE) values (@order, @order, '1', '2026-03-01 15:30:00')", new { order });
+            DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID, MATERIAL_NAME, MATERIAL_NUM) values (@order, @order, '电加热器', 2)", new { order });
+            DbHelper.Execute("insert into WELVALIA_APPENDPROPERTY_INSTANCE (PROPERTYINSTANCE_ID, PROPERTY_ID, PROPERTYINSTANCE_KEY, PROPERTYINSTANCE_VALUE) values (@order, 'MKM_MEDIUM', @order, '导热油')", new { order });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "CS/MarketOrderQuery.aspx";
+            var filter = new { hdnAppendFunctionID = "MKM_ORDER_DETAIL", tfdCustomerName = order, tfdProductName = "加热", MKM_MEDIUM = "导热" };
+            string grid = (string)admin.DirectMethod(page, "GetResultByFilter", new object[0], filter)["updates"]["gplResult"];
+            Assert.Contains("导热油", grid);
+            Assert.Contains("onGroupCommand", grid);
+            Assert.DoesNotContain(order, (string)admin.DirectMethod(page, "GetResultByFilter", new object[0], new { hdnAppendFunctionID = "MKM_ORDER_DETAIL", tfdCustomerName = order, MKM_MEDIUM = "蒸汽" })["updates"]["gplResult"]);
+            string csv = admin.Raw(page, new { __EVENTTARGET = "", __DirectEvent = "btnExcel.Click", hdnAppendFunctionID = "MKM_ORDER_DETAIL", tfdCustomerName = order }).Content.ReadAsStringAsync().Result;
+            Assert.Contains("\"2026-03-01 15:30:00\"", csv);
+            Assert.Contains("value=\"" + order + "\"", admin.Get("CS/MarketOrderDocs.aspx?OrderID=" + order).Content.ReadAsStringAsync().Result);
         }
 
         [Fact]
@@ -160,6 +195,23 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
+        public void AfterSalesTaskOutOfWarranty_IsInvoicedAndPaidOnTheAfterSalesPages()
+        {
+            string task = NewCode("HYPTM"), pid = NewCode("FPA");
+            DbHelper.Execute("insert into PTM_TASK (TASK_ID, CUSTOM_ID, GUARANTEE_FLAG, CREATE_DATE) values (@task, '客户戊', 0, now())", new { task });
+            DbHelper.Execute("insert into PTM_MATERIAL_BILL (P_ID, TASK_ID, MATERIAL_NUM, MATERIAL_PRICE) values (@task, @task, 2, 50)", new { task });
+            DbHelper.Execute("insert into PTM_TASK_COST (COST_ID, TASK_ID, COST_NUM) values (@task, @task, 30)", new { task });
+            DbHelper.Execute("insert into FMS_INVOICE (INVOICE_ID, P_ID, INVOICE_TYPE, INVOICE_AMOUNT) values (@pid, @pid, 3, 130)", new { pid });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/InvoiceAfterSale.aspx";
+            Assert.Equal(130m, (decimal)OpenOrder(admin, page, "sreNeedInvoiceList", task)["ORDER_AMOUNT"]);
+            admin.DirectEvent(page, "btnSave.Click", new { hdnOrder = "[{\"ORDER_ID\":\"" + task + "\"}]", hdnInvoice = "[{\"P_ID\":\"" + pid + "\"}]" });
+            Assert.Null(OpenOrder(admin, page, "sreNeedInvoiceList", task));
+            Assert.True((bool)admin.DirectMethod("FMS/ReceiptAfterSales.aspx", "SaveMoney", new object[] { "", new { PAY_DATE = "2026-03-01", AMOUNT = "100", REMARK = "" } }, new { hdnOrder = task, hdnMoney = "130" })["result"]);
+            Assert.Equal(30m, (decimal)OpenOrder(admin, "FMS/ReceiptAfterSales.aspx", "sreReceiptList", task)["OPEN_AMOUNT"]);
+        }
+
+        [Fact]
         public void PurchaseInvoiceLinkedToAPurchaseOrder_LeavesTheListAndShowsChecked()
         {
             string order = NewCode("PO"), pid = NewCode("FPC");
@@ -185,6 +237,34 @@ namespace ALSAREL.Tests.Site
             string pid = (string)Rows(admin.DirectEvent(page, "sreItemPara.Read", new { hdnItemId = item })).Single()["P_ID"];
             admin.DirectEvent(page, "btnSave.Click", new { hdnItemId = item, hdnJson = "{\"P_ID\":\"" + pid + "\",\"PARA_NAME\":\"宽度\",\"PARA_TYPE\":\"1\"}" });
             Assert.Equal("宽度", (string)Rows(admin.DirectEvent(page, "sreItemPara.Read", new { hdnItemId = item })).Single()["PARA_NAME"]);
+        }
+
+        [Fact]
+        public void OrderCost_SumsMaterialLabourAndFreightOfEachOrderLine_DrillsDownAndShowsTheDesignFlow()
+        {
+            string order = NewCode("SO"), line = order + "L", part = NewCode("M"), batch = NewCode("B");
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, BATCH_CODE, CUSTOMER, CREATE_DATE) values (@order, @batch, '客户己', now())", new { order, batch });
+            DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM) values (@line, @order, 'P1', '加热器', 2)", new { line, order });
+            DbHelper.Execute("insert into MMS_ORDER_BILL (P_ID, ORDER_ID, PARENT_ID, MATERIAL_ID, MATERIAL_NUM, ACTIVE_FLAG, INSTOCK_FLAG) values (@r, @line, null, 'P1', 1, 1, 1), "
+                + "(@c, @line, @r, @part, 3, 1, 1)", new { r = line + "R", c = line + "C", line, part });
+            DbHelper.Execute("update MMS_ORDER_BILL set PARENT_MATERIAL_ID='P1' where P_ID=@c", new { c = line + "C" });
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, MATERIAL_CODE, WAREHOUSE_ID, AMOUNT, PRICE) values (@part, @part, @part, '1', 10, 5)", new { part });
+            DbHelper.Execute("insert into MMS_ORDER_PROCESS (P_ID, ORDER_ID, PROCESS_NAME, HOUR, HOUR_COST) values (@line, @line, '焊接', 2, 40)", new { line });
+            DbHelper.Execute("insert into MKM_DELIVERY_LIST (P_ID, DELIVERY_NO, BATCH_CODE) values (@batch, @batch, @batch)", new { batch });
+            DbHelper.Execute("insert into MKM_DELIVERY_COST (P_ID, DELIVERY_NO, COST) values (@batch, @batch, 15)", new { batch });
+            DbHelper.Execute("insert into MKM_DELIVERY_COST_LIST (COST_PID, LIST_PID) values (@batch, @batch)", new { batch });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/Cost.aspx";
+            var range = new { dfdStart = DateTime.Today.ToString("yyyy-MM-dd"), dfdEnd = DateTime.Today.ToString("yyyy-MM-dd") };
+            JToken row = Rows(admin.DirectEvent(page, "sreRecentOrder.Read", range)).Single(r => (string)r["ORDER_ID"] == order);
+            Assert.Equal(new[] { 30m, 80m, 15m }, new[] { (decimal)row["WLF"], (decimal)row["RGF"], (decimal)row["YF"] });
+            Assert.Contains("<td>6</td>", (string)admin.DirectMethod(page, "ShowMaterial", new object[] { "P1", "2", line })["updates"]["MaterialWin"]);
+            Assert.Contains("焊接", (string)admin.DirectMethod(page, "ShowProcess", new object[] { "P1", "2", line })["updates"]["ProcessWin"]);
+            Assert.Contains("没查询到该流程", SiteClient.Messages(admin.DirectEvent(page, "gpnlRecentOrder.Design", range, new { commandName = "Design", orderId = order })));
+            WorkflowService engine = new WorkflowService();
+            engine.StartProcess(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), order, "设计", "0", "系统管理员", null);
+            string id = engine.GetProcessInstance(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), order).ID.ToString();
+            Assert.StartsWith("ViewProcess('" + id + "');", (string)admin.DirectEvent(page, "gpnlRecentOrder.Design", range, new { commandName = "Design", orderId = order })["script"]);
         }
 
         [Fact]

@@ -44,6 +44,15 @@ namespace ALSAREL.Component.Data
         }
 
         /// <summary>
+        /// 应答中的数据（data）部分的 JSON 文本；没有时为 null
+        /// </summary>
+        public static string resultdata(string json)
+        {
+            JToken data = JObject.Parse(json)["data"];
+            return data == null ? null : data.ToString();
+        }
+
+        /// <summary>
         /// 应答的结果码（"0" 为成功）；无法解析时为 "-1"
         /// </summary>
         public static string resultCodedata(string json)

@@ -30,6 +30,14 @@ namespace ALSAREL.Core.Bussiness
             }
         }
 
+        /// <param name="materialId">产品编号</param>
+        /// <param name="showFlag">显示开关</param>
+        /// <param name="orderLinePID">订单行ID：该订单行的料单，Amount 为每件产品的用量</param>
+        public bllMaterialProduce(string materialId, bool showFlag, string orderLinePID)
+            : this(materialId, showFlag, orderLinePID, null)
+        {
+        }
+
         /// <param name="billID">清单行ID：取该行及其各级下级，Amount 为每件该行物料的用量</param>
         public bllMaterialProduce(string billID, bool showFlag, bool calculate)
         {
@@ -68,7 +76,8 @@ namespace ALSAREL.Core.Bussiness
         private static List<BomMaterialBill> Load(string orderLinePID)
         {
             return DbHelper.ToList<BomMaterialBill>(DbHelper.Query("select b.*, (select sum(AMOUNT) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) INVENTORY_NUM,"
-                + " (select sum(DISTRIBUTE_NUM) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) DISTRIBUTE_NUM from MMS_ORDER_BILL b where b.ORDER_ID=@ORDER_ID order by b.SEQ_NO",
+                + " (select sum(DISTRIBUTE_NUM) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) DISTRIBUTE_NUM,"
+                + " (select avg(PRICE) from WMS_INVENTORY i where i.MATERIAL_ID=b.MATERIAL_ID) PRICE_NUM from MMS_ORDER_BILL b where b.ORDER_ID=@ORDER_ID order by b.SEQ_NO",
                 new { ORDER_ID = orderLinePID }));
         }
 

@@ -42,6 +42,11 @@ namespace ALSAREL.Core.Model
         public double? Amount { get; set; }
 
         /// <summary>
+        /// 单价（库存的平均单价）
+        /// </summary>
+        public decimal? PRICE_NUM { get; set; }
+
+        /// <summary>
         /// 是否有效：1 有效
         /// </summary>
         public decimal? ACTIVE_FLAG { get; set; }

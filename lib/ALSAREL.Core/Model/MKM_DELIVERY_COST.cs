@@ -33,6 +33,11 @@ namespace ALSAREL.Core.Model
         public decimal? COST { get; set; }
 
         /// <summary>
+        /// 发货费用（即 COST）
+        /// </summary>
+        public decimal? DELIVERY_COST { get { return COST; } }
+
+        /// <summary>
         /// 发货日期
         /// </summary>
         public DateTime? SEND_DATE { get; set; }

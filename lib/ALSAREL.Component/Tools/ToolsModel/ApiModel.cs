@@ -89,4 +89,40 @@ namespace ALSAREL.Component.Tools.ToolsModel.ApiModel
     {
         public string orderNo { get; set; }
     }
+
+    /// <summary>
+    /// 向 WMS 查询库存的请求体（queryMode "DETAIL" 为明细）
+    /// </summary>
+    public class QueryStockReq
+    {
+        public int limit { get; set; }
+
+        public int page { get; set; }
+
+        public string skuCode { get; set; }
+
+        public string containerCode { get; set; }
+
+        public string queryMode { get; set; }
+    }
+
+    /// <summary>
+    /// WMS 库存行：SKU、容器及位置、当前/占用/安全库存
+    /// </summary>
+    public class inventoryitem
+    {
+        public string skuCode { get; set; }
+
+        public string skuName { get; set; }
+
+        public string containerCode { get; set; }
+
+        public string positionCode { get; set; }
+
+        public decimal qty { get; set; }
+
+        public decimal lockedQty { get; set; }
+
+        public decimal safetyQty { get; set; }
+    }
 }

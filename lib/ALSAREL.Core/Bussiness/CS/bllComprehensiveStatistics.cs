@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Text;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Model;
 
@@ -133,6 +134,33 @@ namespace ALSAREL.Core.Bussiness.CS
         public int DeletePara(CS_QUERY_DETAIL detail)
         {
             return DbHelper.Execute("delete from CS_QUERY_DETAIL where P_ID=@P_ID", new { detail.P_ID }) == 1 ? 1 : -1;
+        }
+
+        /// <summary>
+        /// 销售订单查询：订单产品行，客户、产品名称模糊匹配；附加属性功能 appendFunctionId 的属性值（按订单行）作为附加列，
+        /// filterFields 为附加属性ID、filterValues 为其值（模糊匹配）
+        /// </summary>
+        public DataTable GetMarketOrderByFilter(string customerName, string productName, string appendFunctionId, ArrayList filterFields, ArrayList filterValues)
+        {
+            Dictionary<string, object> values = new Dictionary<string, object> { { "customerName", customerName ?? "" }, { "productName", productName ?? "" } };
+            StringBuilder sql = new StringBuilder("select o.ORDER_ID 订单号, o.CUSTOMER 客户, o.PROJECT_NAME 项目名称, d.MATERIAL_NAME 产品名称, d.MATERIAL_NUM 数量, o.CREATE_DATE 下单日期");
+            DataTable properties = DbHelper.Query("select PROPERTY_ID, PROPERTY_NAME from WELVALIA_APPEND_PROPERTY where PROPERTY_FUNCTION_ID=@appendFunctionId and ENABLE=1 order by SEQ",
+                new { appendFunctionId });
+            for (int i = 0; i < properties.Rows.Count; i++)
+            {
+                values["a" + i] = properties.Rows[i]["PROPERTY_ID"];
+                sql.Append(", (select PROPERTYINSTANCE_VALUE from WELVALIA_APPENDPROPERTY_INSTANCE where PROPERTY_ID=@a" + i + " and PROPERTYINSTANCE_KEY=d.P_ID) `"
+                    + properties.Rows[i]["PROPERTY_NAME"].ToString().Replace("`", "``") + "`");
+            }
+            sql.Append(" from MKM_ORDER o join MKM_ORDER_DETAIL d on d.ORDER_ID=o.ORDER_ID where o.STATUS='1' and ifnull(o.CUSTOMER, '') like concat('%', @customerName, '%') "
+                + "and ifnull(d.MATERIAL_NAME, '') like concat('%', @productName, '%')");
+            for (int i = 0; i < filterFields.Count; i++)
+            {
+                values["f" + i] = filterFields[i];
+                values["v" + i] = filterValues[i];
+                sql.Append(" and exists (select 1 from WELVALIA_APPENDPROPERTY_INSTANCE f where f.PROPERTY_ID=@f" + i + " and f.PROPERTYINSTANCE_KEY=d.P_ID and f.PROPERTYINSTANCE_VALUE like concat('%', @v" + i + ", '%'))");
+            }
+            return DbHelper.Query(sql.Append(" order by o.CREATE_DATE desc, o.ORDER_ID").ToString(), values);
         }
 
         /// <summary>

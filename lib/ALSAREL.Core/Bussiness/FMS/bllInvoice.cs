@@ -20,14 +20,21 @@ namespace ALSAREL.Core.Bussiness.FMS
         }
 
         /// <summary>
-        /// 未收完款的单据（type "1" 销售单），时间段按单据创建日期
+        /// 售后单据：保修期外的售后任务单，金额为备件（数量×单价）与任务费用之和
+        /// </summary>
+        private const string AfterSaleOrderSql = "(select t.TASK_ID ORDER_ID, t.CUSTOM_ID CUSTOMER, t.CREATE_DATE, "
+            + "ifnull((select sum(b.MATERIAL_NUM * b.MATERIAL_PRICE) from PTM_MATERIAL_BILL b where b.TASK_ID=t.TASK_ID), 0) "
+            + "+ ifnull((select sum(c.COST_NUM) from PTM_TASK_COST c where c.TASK_ID=t.TASK_ID), 0) ORDER_AMOUNT from PTM_TASK t where t.GUARANTEE_FLAG=0)";
+
+        /// <summary>
+        /// 未收完款的单据（type "1" 销售单，"2" 售后单据），时间段按单据创建日期
         /// </summary>
         /// <returns>ORDER_ID、CUSTOMER、ORDER_AMOUNT、RECEIVED_AMOUNT、OPEN_AMOUNT、CREATE_DATE</returns>
         public DataTable GetNeedReceiptOrderList(string type, string start, string end)
         {
             return DbHelper.Query("select o.ORDER_ID, o.CUSTOMER, o.ORDER_AMOUNT, ifnull(r.AMOUNT, 0) RECEIVED_AMOUNT, o.ORDER_AMOUNT - ifnull(r.AMOUNT, 0) OPEN_AMOUNT, o.CREATE_DATE "
-                + "from MKM_ORDER o left join (select ORDER_ID, sum(AMOUNT) AMOUNT from FMS_RECEIPT where PAY_TYPE=1 group by ORDER_ID) r on r.ORDER_ID=o.ORDER_ID "
-                + "where @type='1' and o.ORDER_AMOUNT > ifnull(r.AMOUNT, 0) and date(o.CREATE_DATE) between @start and @end order by o.CREATE_DATE desc",
+                + "from " + (type == "2" ? AfterSaleOrderSql : "MKM_ORDER") + " o left join (select ORDER_ID, sum(AMOUNT) AMOUNT from FMS_RECEIPT where PAY_TYPE=1 group by ORDER_ID) r on r.ORDER_ID=o.ORDER_ID "
+                + "where @type in ('1', '2') and o.ORDER_AMOUNT > ifnull(r.AMOUNT, 0) and date(o.CREATE_DATE) between @start and @end order by o.CREATE_DATE desc",
                 new { type, start, end });
         }
 
@@ -118,10 +125,13 @@ namespace ALSAREL.Core.Bussiness.FMS
         }
 
         /// <summary>
-        /// 尚未开票的销售单（type "1"），时间段按单据创建日期
+        /// 尚未开票的销售单（type "1"）或售后单据（type "3"），时间段按单据创建日期
         /// </summary>
         public DataTable GetNeedInvoiceList(string type, string start, string end)
         {
+            if (type == "3")
+                return DbHelper.Query("select o.* from " + AfterSaleOrderSql + " o where o.ORDER_AMOUNT > 0 and not exists (select 1 from FMS_ORDER_INVOICE l where l.ORDER_ID=o.ORDER_ID) "
+                    + "and date(o.CREATE_DATE) between @start and @end order by o.CREATE_DATE desc", new { start, end });
             return DbHelper.Query("select ORDER_ID, CUSTOMER, ORDER_AMOUNT, CREATE_DATE from MKM_ORDER where @type='1' and ifnull(INVOICE_FLAG, 0)=0 "
                 + "and date(CREATE_DATE) between @start and @end order by CREATE_DATE desc", new { type, start, end });
         }
