@@ -41,3 +41,8 @@ CREATE TABLE IF NOT EXISTS WIS_repaireRecord (
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
 ('WIS_PAD_CHECK', 'WIS', '平板报工检验', '平板报工检验', '~/WIS_pad/processCheck.aspx', 0, '', 2, 31, 1, 'admin'),
 ('WIS_PAD_FIX',   'WIS', '平板返修单',   '平板返修单',   '~/WIS_pad/FixList.aspx',      0, '', 2, 32, 1, 'admin');
+
+-- 打印：流转单、生产入库单（派工单打印由派工页打开）
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('WIS_PRINTLZD', 'WIS', '流转单打印', '流转单打印', '~/WIS/printlzd.aspx', 0, '', 2, 24, 1, 'admin'),
+('WIS_PRINTRKD', 'WIS', '入库单打印', '入库单打印', '~/WIS/PrintRKD.aspx', 0, '', 2, 25, 1, 'admin');

@@ -59,15 +59,15 @@ namespace ALSAREL.Component.Data
                 yield return new KeyValuePair<string, object>(pi.Name, pi.GetValue(param, null));
         }
 
-        /// <summary>查询，返回 DataTable</summary>
+        /// <summary>查询，返回 DataTable（只取列名与类型，不带表的约束：调用方可改值、补空行）</summary>
         public static DataTable Query(string sql, object param = null)
         {
             using (MySqlConnection conn = Open())
             using (MySqlCommand cmd = Command(conn, sql, param))
-            using (MySqlDataReader reader = cmd.ExecuteReader())
+            using (MySqlDataAdapter adapter = new MySqlDataAdapter(cmd))
             {
                 DataTable dt = new DataTable();
-                dt.Load(reader);
+                adapter.Fill(dt);
                 return dt;
             }
         }
@@ -153,6 +153,16 @@ namespace ALSAREL.Component.Data
         public static T First<T>(DataTable dt) where T : new()
         {
             return dt.Rows.Count == 0 ? default(T) : ToEntity<T>(dt.Rows[0]);
+        }
+
+        /// <summary>
+        /// 页面拼好的带引号列表 'a','b' 拆为参数 @CODE0,@CODE1 加入 p，返回 in (…) 中的参数名列表
+        /// </summary>
+        public static string InParameters(string quotedList, Dictionary<string, object> p)
+        {
+            string[] values = quotedList.Split(',');
+            for (int i = 0; i < values.Length; i++) p["CODE" + i] = values[i].Trim().Trim('\'').Replace("''", "'");
+            return "@CODE" + string.Join(",@CODE", System.Linq.Enumerable.Range(0, values.Length));
         }
 
         /// <summary>

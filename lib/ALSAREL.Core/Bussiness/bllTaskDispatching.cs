@@ -9,7 +9,7 @@ namespace ALSAREL.Core.Bussiness
     /// <summary>
     /// 派工业务类（WIS_pg）
     /// </summary>
-    public class bllTaskDispatching
+    public partial class bllTaskDispatching
     {
         /// <summary>
         /// 保存工单；pg_id 为 -1、pg_code 为空时取下一个编号与 "PG" + 编号；≤0 失败

@@ -1,0 +1,13 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="FastPrint.aspx.cs" Inherits="ALSAREL.Site.WIS.FastPrint" %>
+<%@ Register Assembly="FastReport" Namespace="FastReport.Web" TagPrefix="fr" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>派工单打印</title></head>
+<body>
+    <form id="form1" runat="server">
+        <fr:WebReport ID="WebReport1" runat="server" />
+        <button type="button" onclick="window.print()">打印</button>
+        <button type="button" onclick="history.back()">返回</button>
+    </form>
+</body>
+</html>
