@@ -50,3 +50,9 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_REPORT_PG',     'WIS_REPORT', '派工明细', '派工明细', '~/WIS_report/Wispgdetail.aspx',   0, '', 2, 2, 1, 'admin'),
 ('WIS_REPORT_BF',     'WIS_REPORT', '报废统计', '报废统计', '~/WIS_report/Wisbfquery.aspx',    0, '', 2, 3, 1, 'admin'),
 ('WIS_REPORT_FG',     'WIS_REPORT', '返工统计', '返工统计', '~/WIS_report/Wisfgquery.aspx',    0, '', 2, 4, 1, 'admin');
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('WIS_REPORT_CHECK',  'WIS_REPORT', '质检结果', '质检结果', '~/WIS_report/WIScheck.aspx',      0, '', 2, 5, 1, 'admin'),
+('WIS_REPORT_HGL',    'WIS_REPORT', '合格率',   '合格率',   '~/WIS_report/Wishgl.aspx',        0, '', 2, 6, 1, 'admin'),
+('WIS_REPORT_PERSON', 'WIS_REPORT', '员工业绩', '员工业绩', '~/WIS_report/Wispersonment.aspx', 0, '', 2, 7, 1, 'admin'),
+('WIS_REPORT_PLAN',   'WIS_REPORT', '加工进度', '加工进度', '~/WIS_report/Wisplandetail.aspx', 0, '', 2, 8, 1, 'admin'),
+('WIS_REPORT_YIELD',  'WIS_REPORT', '车间产量', '车间产量', '~/WIS_report/Workyieldbydep.aspx',0, '', 2, 9, 1, 'admin');

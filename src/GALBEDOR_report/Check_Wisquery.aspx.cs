@@ -2,7 +2,6 @@ using System;
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using ALSAREL.Core.Bussiness.Bom;
 using ALSAREL.Core.Model;
 using Ext.Net;
 using Newtonsoft.Json.Linq;

@@ -8,7 +8,6 @@ using ALSAREL.Core.Bussiness;
 using System.Data;
 using NPOI.HSSF.UserModel;
 using NPOI.SS.UserModel;
-using ALSAREL.Site.Comm;
 using System.IO;
 
 namespace ALSAREL.Site.WIS_report

@@ -1,7 +1,9 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Net.Http;
 using ALSAREL.Component.Data;
+using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ALSAREL.Tests.Site
@@ -131,6 +133,132 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(Uri.EscapeDataString("返工统计表-按派工单").ToLower(), xls.Content.Headers.ContentDisposition.ToString().ToLower());
             NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(xls.Content.ReadAsStreamAsync().Result).GetSheetAt(0);
             Assert.Equal(code, sheet.GetRow(sheet.LastRowNum).GetCell(0).StringCellValue);
+        }
+
+        /// <summary>A report of 4 by 张三 on a new order of 机加车间 (5 minutes a piece), checked on the pad: 2 good, 1 scrapped by the material (料废), 1 to rework (毛刺); returns the report code.</summary>
+        private static string CheckedReport(string process)
+        {
+            string code = Batch("10")[0];
+            DbHelper.Execute("update WIS_pg set dept_id='WIS_MACHINING', dept_name='机加车间', hour=5, process_name=@process where pg_code=@code", new { code, process });
+            Assert.Equal(1, Report(Terminal(), code, "4"));
+            DbHelper.Execute("update WIS_bg set good_num=2, material_dust=1, fix_num=1 where pg_code=@code; insert into WIS_processCheck (guid, bg_id, bg_code, ng_type, ng_reason, ng_num, check_user_name, check_time) "
+                + "select concat(bg_code, t.n), bg_id, bg_code, t.n, t.r, t.q, '李四', now() from WIS_bg, (select 1 n, '' r, 2 q union select 2, '料废', 1 union select 3, '毛刺', 1) t where pg_code=@code", new { code });
+            return (string)DbHelper.Scalar("select bg_code from WIS_bg where pg_code=@code", new { code });
+        }
+
+        /// <summary>The record of a store read's answer whose column holds the value.</summary>
+        private static JToken Row(JObject answer, string column, string value)
+        {
+            return answer["data"].Single(r => (string)r[column] == value);
+        }
+
+        /// <summary>The sheet of an export, after its file name is checked.</summary>
+        private static NPOI.SS.UserModel.ISheet Export(HttpResponseMessage xls, string title)
+        {
+            Assert.Contains(Uri.EscapeDataString(title + "_").ToLower(), xls.Content.Headers.ContentDisposition.ToString().ToLower());
+            return new NPOI.HSSF.UserModel.HSSFWorkbook(xls.Content.ReadAsStreamAsync().Result).GetSheetAt(0);
+        }
+
+        private static bool HasRow(NPOI.SS.UserModel.ISheet sheet, int cell, string value)
+        {
+            return Enumerable.Range(1, sheet.LastRowNum).Any(i => sheet.GetRow(i).GetCell(cell).StringCellValue == value);
+        }
+
+        private static readonly string Today = DateTime.Now.ToString("yyyy-MM-dd");
+
+        [Fact]
+        public void Reports_InspectionResultsAndDefectsOfTheChosenWorkerExport()
+        {
+            string bg = CheckedReport("装配");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            var form = new { dfStart1 = Today, dfStart2 = Today, bg_user_id = ZhangsanId, status = "gpTaskSubmit" };
+            JToken row = Row(admin.DirectEvent("WIS_report/WIScheck.aspx", "Store1.Read", form), "bg_code", bg);
+            Assert.Equal("李四", (string)row["check_user_name"]);
+            Assert.Equal(new[] { 50.0, 25.0, 25.0 }, new[] { "good_rate", "material_dust_rate", "fix_rate" }.Select(c => (double)row[c]));
+            Assert.Equal(new[] { "料废", "毛刺" }, admin.DirectEvent("WIS_report/WIScheck.aspx", "Store2.Read", form)["data"].Where(r => (string)r["bg_code"] == bg).Select(r => (string)r["ng_reason"]));
+            Assert.Empty(admin.DirectEvent("WIS_report/WIScheck.aspx", "Store1.Read", new { dfStart1 = Today, dfStart2 = Today, bg_user_id = "nobody" })["data"]);
+            Assert.True(HasRow(Export(admin.Raw("WIS_report/WIScheck.aspx", new { __DirectEvent = "btnExcel2.Click", form.dfStart1, form.dfStart2, form.bg_user_id, form.status }), "质检结果表-不良明细"), 0, bg));
+        }
+
+        [Fact]
+        public void Reports_PassRatePageListsDepartmentsAndProcessesAndExports()
+        {
+            string process = "工序" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CheckedReport(process);
+            DbHelper.Execute("insert into WIS_processbill (bomver_id, process_code, process_name) values (0, '10', @process)", new { process });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = admin.Get("WIS_report/Wishgl.aspx").Content.ReadAsStringAsync().Result;
+            Assert.All(new[] { "全部", "机加车间", process }, s => Assert.Contains(s, page));
+            Assert.Equal(50.0, (double)Row(admin.DirectEvent("WIS_report/Wishgl.aspx", "Store1.Read", new { dfEnd1 = Today, dfEnd2 = Today, cbxorganization = "机加车间", cbxprocessinfo = process }), "process_name", process)["good_rate"]);
+            var dept = new { dfEnd3 = Today, dfEnd4 = Today, cbxorganization2 = "机加车间" };
+            Assert.Single(admin.DirectEvent("WIS_report/Wishgl.aspx", "Store2.Read", dept)["data"]);
+            Assert.True(HasRow(Export(admin.Raw("WIS_report/Wishgl.aspx", new { __DirectEvent = "btnExcel2.Click", dept.dfEnd3, dept.dfEnd4, dept.cbxorganization2 }), "部门合格率"), 0, "机加车间"));
+        }
+
+        [Fact]
+        public void PassRate_IsTheGoodShareOfTheCheckedQuantityOnly()
+        {
+            string process = "工序" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            CheckedReport(process);
+            string waiting = Batch("10")[0];
+            DbHelper.Execute("update WIS_pg set dept_name='机加车间', process_name=@process, ischeck=1 where pg_code=@waiting", new { waiting, process });
+            Assert.Equal(1, Report(Terminal(), waiting, "2"));
+            DataRow rate = new ALSAREL.Core.Bussiness.bllpgdbg().Getprocesshgl(Today, Today, "全部", process).Rows[0];
+            Assert.Equal(new[] { "6", "2", "4", "2", "50.00" }, new[] { "bg_num", "uncheck_num", "check_num", "good_num", "good_rate" }.Select(c => rate[c].ToString()));
+        }
+
+        [Fact]
+        public void Reports_EmployeePerformanceCountsTheHoursOfTheReportsAndExports()
+        {
+            string bg = CheckedReport("车削");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            var form = new { dfEnd1 = Today, dfEnd2 = Today, bg_user_id = ZhangsanId, status = "gpTaskSubmit" };
+            JToken row = Row(admin.DirectEvent("WIS_report/Wispersonment.aspx", "Store1.Read", form), "bg_code", bg);
+            Assert.Equal(new[] { 20.0, 10.0, 15.0 }, new[] { "bg_hour", "good_hour", "effective_hour" }.Select(c => (double)row[c]));
+            Assert.NotEmpty(admin.DirectEvent("WIS_report/Wispersonment.aspx", "Store2.Read", form)["data"]);
+            Assert.True(HasRow(Export(admin.Raw("WIS_report/Wispersonment.aspx", new { __DirectEvent = "btnExcel2.Click", form.dfEnd1, form.dfEnd2, form.bg_user_id, form.status }), "员工业绩表-按派工单"), 1, "张三"));
+        }
+
+        [Fact]
+        public void Reports_PlanProgressCountsTheLastProcessAndExports()
+        {
+            string[] codes = Batch("10", "20");
+            string plan = "JH" + codes[0].Substring(2, 8);
+            DbHelper.Execute("update WIS_pplan set pp_begin=now(), pp_complete=now() where pplan_code=@plan", new { plan });
+            Assert.Equal(1, Report(Terminal(), codes[0], "5"));
+            Assert.Equal(1, Report(Terminal(), codes[1], "3"));
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            var form = new { dfStart1 = Today, dfStart2 = Today, dfEnd1 = Today, dfEnd2 = Today };
+            JToken row = Row(admin.DirectEvent("WIS_report/Wisplandetail.aspx", "Store2.Read", form), "pplan_code", plan);
+            Assert.Equal(new[] { 10.0, 3.0, 2.0, 60.0 }, new[] { "pg_num", "bg_num", "to_done_num", "complete_rate" }.Select(c => (double)row[c]));
+            Assert.True(HasRow(Export(admin.Raw("WIS_report/Wisplandetail.aspx", new { __DirectEvent = "btnExcel.Click", form.dfStart1, form.dfStart2, form.dfEnd1, form.dfEnd2 }), "加工进度表"), 0, plan));
+        }
+
+        [Fact]
+        public void Reports_WorkshopOutputOfTheChosenWorkshopAndExport()
+        {
+            string bg = CheckedReport("铣削");
+            string plan = (string)DbHelper.Scalar("select pplan_code from WIS_bg where bg_code=@bg", new { bg });
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            var form = new { dfStart1 = Today, dfStart2 = Today, cbxorganization = "WIS_MACHINING" };
+            JToken row = Row(admin.DirectEvent("WIS_report/Workyieldbydep.aspx", "Store2.Read", form), "pplan_code", plan);
+            Assert.Equal(new[] { 4.0, 50.0, 25.0 }, new[] { "complete_num", "good_rate", "material_dust_rate" }.Select(c => (double)row[c]));
+            Assert.True(HasRow(Export(admin.Raw("WIS_report/Workyieldbydep.aspx", new { __DirectEvent = "btnExcel.Click", form.dfStart1, form.dfStart2, form.cbxorganization }), "车间产量报表"), 3, plan));
+        }
+
+        [Fact]
+        public void Reports_QueryShellsOpen()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            Assert.All(new[] { "WIS_report/Wisquery.aspx", "GALBEDOR_report/Check_Wisquery.aspx" }, p => Assert.Equal(200, (int)admin.Get(p).StatusCode));
+        }
+
+        [Fact]
+        public void ValuesApi_AnswersOnTheRouteRegisteredAtStart()
+        {
+            SiteClient c = new SiteClient();
+            Assert.Equal("[\"value1\",\"value2\"]", c.Get("api/values").Content.ReadAsStringAsync().Result);
+            Assert.Equal("\"value\"", c.Get("api/values/5").Content.ReadAsStringAsync().Result);
         }
     }
 }

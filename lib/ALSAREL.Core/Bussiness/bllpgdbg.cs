@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using ALSAREL.Component.Data;
 using ALSAREL.Core.Model;
 
@@ -173,15 +174,17 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
-        /// 看板：计划开始日期在 start 至 end 之间的生产计划（可按计划号 pplanCode、物料名称 materialName 过滤）
+        /// 加工进度（也供看板）：计划开始日期在 start1..start2、计划完工日期在 end1..end2 的已下达计划（空串表示不限）；
+        /// bg_num 为末道工序的报工数，to_done_num 未完工数，complete_rate 完工率
         /// </summary>
-        public DataTable Getwisplanquery(string start, string end, string pplanCode, string materialName)
+        public DataTable Getwisplanquery(string start1, string start2, string end1, string end2)
         {
-            return DbHelper.Query("select pplan_code, jh_material_id, jh_material_name, pplan_num, date_format(pp_begin,'%Y-%m-%d') as pp_begin, date_format(pp_complete,'%Y-%m-%d') as pp_complete, "
-                + "ifnull((select sum(b.good_num) from WIS_bg b where b.pplan_code=p.pplan_code and cast(b.process_code as signed)=(select max(cast(l.process_code as signed)) from WIS_pg l where l.pplan_code=p.pplan_code)),0) as complete_num "
-                + "from WIS_pplan p where p.typeid in (2,3) and p.pp_begin>=@START and p.pp_begin<date_add(@END, interval 1 day) "
-                + "and (@CODE='' or p.pplan_code like concat('%',@CODE,'%')) and (@NAME='' or p.jh_material_name like concat('%',@NAME,'%')) order by p.pp_begin desc",
-                new { START = start, END = end, CODE = pplanCode, NAME = materialName });
+            return DbHelper.Query("select pplan_code, xs_code, jh_material_id, jh_material_name, pplan_num, date_format(pp_begin,'%Y-%m-%d') as pp_begin, date_format(pp_complete,'%Y-%m-%d') as pp_complete, "
+                + "date_format(releasedate,'%Y-%m-%d') as releasedate, releaseusername, pg_num, bg_num, pplan_num-bg_num as to_done_num, round(bg_num*100/nullif(pplan_num,0),2) as complete_rate from (select p.*, p.pp_create_username as releaseusername, "
+                + "(select ifnull(sum(g.pg_num),0) from WIS_pg g where g.pplan_id=p.pplan_id) as pg_num, "
+                + "ifnull((select sum(b.bg_num) from WIS_bg b where b.pplan_code=p.pplan_code and cast(b.process_code as signed)=(select max(cast(l.process_code as signed)) from WIS_pg l where l.pplan_code=p.pplan_code)),0) as bg_num "
+                + "from WIS_pplan p where p.typeid in (2,3) and " + Between("p.pp_begin", "@S1", "@S2") + " and " + Between("p.pp_complete", "@E1", "@E2") + ") p order by pp_begin desc",
+                new { S1 = start1, S2 = start2, E1 = end1, E2 = end2 });
         }
 
         /// <summary>
@@ -306,6 +309,126 @@ namespace ALSAREL.Core.Bussiness
         public DataTable Getwispg_2(string start1, string start2, string end1, string end2)
         {
             return Getwisloss(Fg, true, start1, start2, end1, end2);
+        }
+
+        /// <summary>
+        /// 各数量列的合计及其占报工数的百分比（"列名:百分比列名"，无百分比只写列名）
+        /// </summary>
+        private static string Sums(params string[] columns)
+        {
+            return string.Join(", ", Array.ConvertAll(columns, c => c.Split(':'))
+                .Select(c => "sum(b." + c[0] + ") as " + c[0] + (c.Length > 1 ? ", round(sum(b." + c[0] + ")*100/nullif(sum(b.bg_num),0),2) as " + c[1] : "")));
+        }
+
+        private const string BadRate = "round(sum(b.bg_num-b.good_num)*100/nullif(sum(b.bg_num),0),2) as bad_rate";
+
+        private const string CheckColumns = "b.pg_material_id, b.pg_material_name, b.pplan_code, b.batch_code, b.pg_code, b.bg_username, b.process_code, b.process_name, ";
+
+        /// <summary>
+        /// 质检结果：检验时间在 start..end 的已检验报工单（bgUserId 为加工人员，空串为全部）
+        /// </summary>
+        public DataTable Getwischeck(string start, string end, string bgUserId)
+        {
+            string sql = "select b.bg_code, c.check_user_name, c.check_time, " + CheckColumns + Sums("bg_num", "good_num:good_rate") + ", " + BadRate + ", "
+                + Sums("process_dust:process_dust_rate", "material_dust:material_dust_rate", "fix_num:fix_rate")
+                + " from WIS_bg b join (select bg_id, max(check_user_name) as check_user_name, max(check_time) as check_time from WIS_processCheck group by bg_id) c on c.bg_id=b.bg_id "
+                + "where b.ischecked=1 and " + Between("c.check_time", "@S", "@E") + " and (@U='' or b.bg_userid=@U) group by b.bg_id order by c.check_time";
+            return DbHelper.Query(sql, new { S = start, E = end, U = bgUserId });
+        }
+
+        /// <summary>
+        /// 不良明细：检验时间在 start..end 的报废、返修检验记录，一条一行
+        /// </summary>
+        public DataTable Getwischeckng(string start, string end, string bgUserId)
+        {
+            string sql = "select b.bg_code, c.check_user_name, c.check_time, " + CheckColumns + "b.bg_num, case c.ng_type when 2 then '报废' else '返修' end as ng_type_name, c.ng_reason, c.ng_num "
+                + "from WIS_bg b join WIS_processCheck c on c.bg_id=b.bg_id where c.ng_type<>1 and " + Between("c.check_time", "@S", "@E") + " and (@U='' or b.bg_userid=@U) order by c.check_time";
+            return DbHelper.Query(sql, new { S = start, E = end, U = bgUserId });
+        }
+
+        /// <summary>
+        /// 合格率：报工时间在 begin..end 的工单按 groupBy 汇总；合格率 = 合格数 / 已检数量（"全部"或空串为不限部门、工序）
+        /// </summary>
+        private static DataTable Gethgl(string groupBy, string begin, string end, string deptName, string processName)
+        {
+            string sql = "select " + groupBy + ", sum(g.pg_num) as pg_num, sum(b.bg_num) as bg_num, sum(b.bg_num)-sum(b.check_num) as uncheck_num, sum(b.check_num) as check_num, sum(b.good_num) as good_num, "
+                + "round(sum(b.good_num)*100/nullif(sum(b.check_num),0),2) as good_rate from WIS_pg g join (select pg_id, sum(bg_num) as bg_num, sum(if(ischecked=1, bg_num, 0)) as check_num, "
+                + "sum(if(ischecked=1, good_num, 0)) as good_num from WIS_bg where " + Between("bg_end", "@S", "@E") + " group by pg_id) b on b.pg_id=g.pg_id "
+                + "where (@D in ('','全部') or g.dept_name=@D) and (@P in ('','全部') or g.process_name=@P) group by " + groupBy + " order by " + groupBy;
+            return DbHelper.Query(sql, new { S = begin, E = end, D = deptName, P = processName });
+        }
+
+        /// <summary>
+        /// 工序合格率（process_name、dept_name）
+        /// </summary>
+        public DataTable Getprocesshgl(string begin, string end, string deptName, string processName)
+        {
+            return Gethgl("g.process_name, g.dept_name", begin, end, deptName, processName);
+        }
+
+        /// <summary>
+        /// 部门合格率（dept_name）
+        /// </summary>
+        public DataTable Getdepthgl(string begin, string end, string deptName)
+        {
+            return Gethgl("g.dept_name", begin, end, deptName, "");
+        }
+
+        /// <summary>
+        /// 工艺路线中的工序名称（process_name）
+        /// </summary>
+        public DataTable Getprocess()
+        {
+            return DbHelper.Query("select distinct process_name from WIS_processbill where process_name<>'' order by process_name");
+        }
+
+        /// <summary>
+        /// 一级车间（dept_name）
+        /// </summary>
+        public DataTable Getdept()
+        {
+            return DbHelper.Query("select ORGANIZATION_NAME as dept_name from WELVALIA_ORGANIZATION where PARENT_ID='100000' and ENABLE=1 order by SEQ");
+        }
+
+        /// <summary>
+        /// 员工业绩：报工时间在 begin..end 的报工（userId 空串为全部），byPg 时按派工单汇总，否则一张报工单一行；
+        /// 工时按工单的单件工时与单位：总工时 = 报工数，合格工时 = 合格数，有效工时 = 合格数与料废数
+        /// </summary>
+        private static DataTable Getwisperson(bool byPg, string begin, string end, string userId)
+        {
+            string sql = "select g.bg_user_num as bg_usernum, b.bg_username, " + (byPg ? "" : "b.pplan_code, b.bg_code, ") + "g.dept_name, b.pg_material_id, b.pg_material_name, b.process_code, b.process_name, g.hour, g.hourunit, "
+                + "g.hour*sum(b.bg_num) as bg_hour, g.hour*sum(b.good_num) as good_hour, g.hour*sum(b.good_num+b.material_dust) as effective_hour, "
+                + Sums("bg_num", "good_num:good_rate", "process_dust:process_dust_rate", "material_dust:material_dust_rate", "fix_num:fix_rate")
+                + " from WIS_bg b join WIS_pg g on g.pg_id=b.pg_id where " + Between("b.bg_end", "@S", "@E") + " and (@U='' or b.bg_userid=@U) group by " + (byPg ? "b.pg_id, b.bg_userid" : "b.bg_id") + " order by b.bg_username, b.pg_id";
+            return DbHelper.Query(sql, new { S = begin, E = end, U = userId });
+        }
+
+        /// <summary>
+        /// 员工业绩（按明细）
+        /// </summary>
+        public DataTable Getwispersonment(string begin, string end, string userId)
+        {
+            return Getwisperson(false, begin, end, userId);
+        }
+
+        /// <summary>
+        /// 员工业绩（按派工单）
+        /// </summary>
+        public DataTable Getwispersontotal(string begin, string end, string userId)
+        {
+            return Getwisperson(true, begin, end, userId);
+        }
+
+        /// <summary>
+        /// 车间产量：报工时间在 start..end、车间为 deptId 的报工，按零件、计划与工序汇总（complete_num 产量）
+        /// </summary>
+        public DataTable Getworkyieldbydep(string start, string end, string deptId)
+        {
+            string sql = "select g.dept_name, b.pg_material_id, b.pg_material_name, b.pplan_code, b.process_code, b.process_name, sum(b.bg_num) as complete_num, "
+                + Sums("good_num:good_rate", "process_dust:process_dust_rate", "material_dust:material_dust_rate") + ", " + BadRate
+                + " from WIS_bg b join WIS_pg g on g.pg_id=b.pg_id where " + Between("b.bg_end", "@S", "@E") + " and g.dept_id=@D "
+                + "group by g.dept_name, b.pg_material_id, b.pg_material_name, b.pplan_code, b.process_code, b.process_name order by b.pplan_code, b.process_code";
+            return DbHelper.Query(sql, new { S = start, E = end, D = deptId });
         }
     }
 }

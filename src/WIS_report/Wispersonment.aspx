@@ -1,0 +1,81 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="Wispersonment.aspx.cs" Inherits="ALSAREL.Site.WIS_report.Wispersonment" %>
+<!DOCTYPE html>
+<html>
+<head runat="server"><title>员工业绩</title></head>
+<body>
+    <form id="form2" runat="server">
+        <ext:ResourceManager ID="MainResourceMgr" runat="server" />
+        <ext:Hidden ID="status" runat="server" Text="gpTask" />
+        <ext:Hidden ID="bg_user_id" runat="server" />
+        <ext:TextField ID="bg_user" runat="server" FieldLabel="加工人员" />
+        <ext:Button runat="server" Text="选择" Handler="window.open('../WIS/personList.aspx')" />
+        <ext:Button runat="server" Text="清除" Handler="document.getElementById('bg_user').value='';document.getElementById('bg_user_id').value=''" />
+        <ext:DateField ID="dfEnd1" runat="server" FieldLabel="报工开始" />
+        <ext:DateField ID="dfEnd2" runat="server" FieldLabel="至" />
+        <ext:Button runat="server" Text="查询" Handler="Ext.net.directEvent('Store1', 'Read');Ext.net.directEvent('Store2', 'Read')" />
+        <ext:Button ID="btnExcel1" runat="server" Text="导出按明细" Handler="document.getElementById('status').value='gpTask'" OnClick="Excel" />
+        <ext:Button ID="btnExcel2" runat="server" Text="导出按派工单" Handler="document.getElementById('status').value='gpTaskSubmit'" OnClick="Excel" />
+        <ext:TabPanel ID="ygyj" runat="server">
+        <ext:GridPanel ID="gpTask" runat="server" Title="按明细">
+            <ext:Store ID="Store1" runat="server" OnReadData="getpersonment" />
+            <ext:Column runat="server" DataIndex="bg_usernum" Text="员工编号" />
+            <ext:Column runat="server" DataIndex="bg_username" Text="员工姓名" />
+            <ext:Column runat="server" DataIndex="pplan_code" Text="计划单号" />
+            <ext:Column runat="server" DataIndex="bg_code" Text="报工单号" />
+            <ext:Column runat="server" DataIndex="dept_name" Text="加工部门" />
+            <ext:Column runat="server" DataIndex="pg_material_id" Text="零件编号" />
+            <ext:Column runat="server" DataIndex="pg_material_name" Text="零件名称" />
+            <ext:Column runat="server" DataIndex="process_code" Text="工序号" />
+            <ext:Column runat="server" DataIndex="process_name" Text="工序名称" />
+            <ext:Column runat="server" DataIndex="hour" Text="单件工时" />
+            <ext:Column runat="server" DataIndex="hourunit" Text="工时单位" />
+            <ext:Column runat="server" DataIndex="bg_hour" Text="总工时" />
+            <ext:Column runat="server" DataIndex="good_hour" Text="合格工时" />
+            <ext:Column runat="server" DataIndex="effective_hour" Text="有效工时" />
+            <ext:Column runat="server" DataIndex="bg_num" Text="报工数量" />
+            <ext:Column runat="server" DataIndex="good_num" Text="合格数" />
+            <ext:Column runat="server" DataIndex="good_rate" Text="合格率" />
+            <ext:Column runat="server" DataIndex="process_dust" Text="工废数" />
+            <ext:Column runat="server" DataIndex="process_dust_rate" Text="工废百分比" />
+            <ext:Column runat="server" DataIndex="material_dust" Text="料废数" />
+            <ext:Column runat="server" DataIndex="material_dust_rate" Text="料废百分比" />
+            <ext:Column runat="server" DataIndex="fix_num" Text="返修数" />
+            <ext:Column runat="server" DataIndex="fix_rate" Text="返修百分比" />
+            <ext:GridView ID="GridView1" runat="server" />
+        </ext:GridPanel>
+        <ext:GridPanel ID="gpTaskSubmit" runat="server" Title="按派工单">
+            <ext:Store ID="Store2" runat="server" OnReadData="getpersontotal" />
+            <ext:Column runat="server" DataIndex="bg_usernum" Text="员工编号" />
+            <ext:Column runat="server" DataIndex="bg_username" Text="员工姓名" />
+            <ext:Column runat="server" DataIndex="dept_name" Text="加工部门" />
+            <ext:Column runat="server" DataIndex="pg_material_id" Text="产品编号" />
+            <ext:Column runat="server" DataIndex="pg_material_name" Text="产品名称" />
+            <ext:Column runat="server" DataIndex="process_code" Text="工序号" />
+            <ext:Column runat="server" DataIndex="process_name" Text="工序名称" />
+            <ext:Column runat="server" DataIndex="hour" Text="单件工时" />
+            <ext:Column runat="server" DataIndex="hourunit" Text="工时单位" />
+            <ext:Column runat="server" DataIndex="bg_hour" Text="实际总工时" />
+            <ext:Column runat="server" DataIndex="good_hour" Text="合格工时" />
+            <ext:Column runat="server" DataIndex="effective_hour" Text="有效工时" />
+            <ext:Column runat="server" DataIndex="bg_num" Text="报工数量" />
+            <ext:Column runat="server" DataIndex="good_num" Text="合格数" />
+            <ext:Column runat="server" DataIndex="process_dust" Text="工废数" />
+            <ext:Column runat="server" DataIndex="material_dust" Text="料废数" />
+            <ext:Column runat="server" DataIndex="fix_num" Text="返修数" />
+            <ext:Column runat="server" DataIndex="good_rate" Text="合格率" />
+            <ext:Column runat="server" DataIndex="process_dust_rate" Text="工废率" />
+            <ext:Column runat="server" DataIndex="material_dust_rate" Text="料废率" />
+            <ext:Column runat="server" DataIndex="fix_rate" Text="返修率" />
+            <ext:GridView ID="GridView4" runat="server" />
+        </ext:GridPanel>
+        </ext:TabPanel>
+    </form>
+    <script>
+        // 人员选择页（WIS/personList）双击的人员
+        function selectPerson(id, num, name) {
+            document.getElementById('bg_user_id').value = id;
+            document.getElementById('bg_user').value = name;
+        }
+    </script>
+</body>
+</html>
