@@ -9,7 +9,7 @@
         <ext:Hidden ID="bg_user_id" runat="server" />
         <ext:TextField ID="bg_user" runat="server" FieldLabel="加工人员" />
         <ext:Button runat="server" Text="选择" Handler="window.open('../WIS/personList.aspx')" />
-        <ext:Button runat="server" Text="清除" Handler="document.getElementById('bg_user').value='';document.getElementById('bg_user_id').value=''" />
+        <ext:Button runat="server" Text="清除" Handler="document.forms[0].elements['bg_user'].value='';document.forms[0].elements['bg_user_id'].value=''" />
         <ext:DateField ID="dfStart1" runat="server" FieldLabel="质检开始" />
         <ext:DateField ID="dfStart2" runat="server" FieldLabel="至" />
         <ext:Button runat="server" Text="查询" Handler="Ext.net.directEvent('Store1', 'Read');Ext.net.directEvent('Store2', 'Read')" />
@@ -65,8 +65,8 @@
     <script>
         // 人员选择页（WIS/personList）双击的人员
         function selectPerson(id, num, name) {
-            document.getElementById('bg_user_id').value = id;
-            document.getElementById('bg_user').value = name;
+            document.forms[0].elements['bg_user_id'].value = id;
+            document.forms[0].elements['bg_user'].value = name;
         }
     </script>
 </body>

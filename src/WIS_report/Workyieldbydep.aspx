@@ -19,7 +19,7 @@
             <ext:Button runat="server" Text="查询" Handler="Ext.net.directEvent('Store2', 'Read')" />
             <ext:Button ID="btnExcel" runat="server" Text="导出Excel" OnClick="Excel" />
             <ext:GridPanel ID="gpTask" runat="server" Title="车间产量">
-                <ext:Store ID="Store2" runat="server" OnReadData="GetworYieldbydep" />
+                <ext:Store ID="Store2" runat="server" OnReadData="GetworYieldbydep" AutoLoad="false" />
                 <ext:Column runat="server" DataIndex="dept_name" Text="加工车间" />
                 <ext:Column runat="server" DataIndex="pg_material_id" Text="零件编号" />
                 <ext:Column runat="server" DataIndex="pg_material_name" Text="零件名称" />
