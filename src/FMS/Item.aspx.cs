@@ -71,7 +71,7 @@ namespace ALSAREL.Site.FMS
         /// <param name="newValue">修改后值</param>
         /// <param name="customer">自定义值</param>
         [DirectMethod]
-        public void Edit(string ParentId, string ItemId, string field, string oldValue, int newValue, object customer)
+        public void Edit(string ParentId, string ItemId, string field, string oldValue, string newValue, object customer)
         {
 
              bllInvoice bll = new bllInvoice();

@@ -36,6 +36,11 @@ namespace ALSAREL.Site.FMS
 
         protected void LoadNeedEstimatePriceOrder(object sender, StoreReadDataEventArgs e)
         {
+            bllInvoice bllInvoice = new bllInvoice();
+            DataTable needList = bllInvoice.GetNeedEstimatePriceOrderList(dfStart.Text, dfEnd.Text);
+            Store mainStore = this.gpnlNeedEstimatePriceOrder.GetStore();
+            mainStore.DataSource = needList;
+            mainStore.DataBind();
         }
 
         protected void LoadCompleteEstimatePriceOrder(object sender, StoreReadDataEventArgs e)

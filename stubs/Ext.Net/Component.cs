@@ -171,6 +171,18 @@ namespace Ext.Net
     public partial class Viewport : Container { }
     public partial class FieldSet : Panel { }
 
+    /// <summary>Client tasks: &lt;ID&gt;.startTask(taskId) raises this manager's DirectEvent "Update" every Interval ms until &lt;ID&gt;.stopTask(taskId).</summary>
+    public partial class TaskManager : Component
+    {
+        public int Interval { get; set; } = 1000;
+
+        protected override void Render(HtmlTextWriter writer)
+        {
+            writer.Write("<script>var " + ClientID + "={t:{},startTask:function(id){clearInterval(this.t[id]);this.t[id]=setInterval(function(){Ext.net.directEvent('"
+                + ID + "','Update');}," + Interval + ");},stopTask:function(id){clearInterval(this.t[id]);}};</script>");
+        }
+    }
+
     /// <summary>Sends the page's client script; the rest happens in DirectRequestModule.</summary>
     public partial class ResourceManager : Component
     {

@@ -450,6 +450,11 @@ namespace Ext.Net
     public partial class ResourceManager
     {
         public void RegisterIcon(Icon icon) { }
+
+        public void AddScript(string format, params object[] args)
+        {
+            X.AddScript(string.Format(format, args));
+        }
     }
 
     public partial class UserControlRendererConfig

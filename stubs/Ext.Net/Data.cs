@@ -648,8 +648,68 @@ namespace Ext.Net
         }
     }
 
+    public partial class TreePanel
+    {
+        /// <summary>The root: the tree's first node when the root is shown, else the top of the tree.</summary>
+        public TreeNodeProxy GetRootNode()
+        {
+            return new TreeNodeProxy(this, null);
+        }
+
+        public TreeSelectionModel GetSelectionModel()
+        {
+            return new TreeSelectionModel(this);
+        }
+
+        /// <summary>Shows the tree as the page builds it now: the client fetches the page again and takes the tree from it.</summary>
+        public void Refresh()
+        {
+            X.AddScript("fetch(location.href,{credentials:'same-origin'}).then(function(r){return r.text();}).then(function(h){var n=new DOMParser().parseFromString(h,'text/html').getElementById('"
+                + ClientID + "'),o=document.getElementById('" + ClientID + "');if(n&&o)o.outerHTML=n.outerHTML;})");
+        }
+
+        /// <summary>The client script that finds the list item of the node (null id: the root).</summary>
+        internal string ClientNode(string id)
+        {
+            string tree = "document.getElementById('" + ClientID + "')";
+            if (id == null) return RootVisible ? tree + ".querySelector('li')" : tree;
+            return "[].find.call(" + tree + ".querySelectorAll('li[data-record]'),function(l){return JSON.parse(l.dataset.record).id==" + JsonConvert.SerializeObject(id) + ";})";
+        }
+
+        internal string NodeHtml(Node node)
+        {
+            System.IO.StringWriter html = new System.IO.StringWriter();
+            RenderNodes(new HtmlTextWriter(html), new[] { node });
+            string s = html.ToString();
+            return s.Substring(4, s.Length - 9);
+        }
+    }
+
+    /// <summary>Selecting a node marks its list item selected (class x-selected).</summary>
+    public partial class TreeSelectionModel
+    {
+        private readonly TreePanel tree;
+
+        public TreeSelectionModel(TreePanel tree)
+        {
+            this.tree = tree;
+        }
+
+        public void Select(Node node)
+        {
+            X.AddScript("var l=" + tree.ClientNode(node.NodeID) + ";if(l)l.classList.add('x-selected')");
+        }
+    }
+
     public partial class TreeNodeProxy
     {
+        /// <summary>Adds the node under this one in the client's tree.</summary>
+        public void AppendChild(Node node)
+        {
+            X.AddScript("(function(p){var u=p.querySelector(':scope>ul')||p.appendChild(document.createElement('ul'));u.insertAdjacentHTML('beforeend',"
+                + JsonConvert.SerializeObject(tree.NodeHtml(node)) + ");})(" + tree.ClientNode(id) + ")");
+        }
+
         private readonly TreePanel tree;
         private readonly string id;
 

@@ -99,6 +99,18 @@ namespace Ext.Net
         {
             return new MessageBoxConfig("notify", title, msg);
         }
+
+        public MessageBoxConfig Notify(NotificationConfig config)
+        {
+            return new MessageBoxConfig("notify", config.Title, config.Html);
+        }
+    }
+
+    public partial class NotificationConfig
+    {
+        public string Title { get; set; }
+        public string Html { get; set; }
+        public int Width { get; set; }
     }
 
     /// <summary>A message that is shown only when Show() is called.</summary>

@@ -28,6 +28,8 @@ namespace Ext.Net
         public string Layout { get; set; }
         public double ColumnWidth { get; set; }
         public LabelAlign LabelAlign { get; set; }
+        public int LabelWidth { get; set; }
+        public string LabelStyle { get; set; }
         public string Anchor { get; set; }
     }
 

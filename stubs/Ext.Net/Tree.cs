@@ -65,6 +65,7 @@ namespace Ext.Net
         public string Qtip { get; set; }
         public bool AllowDrag { get; set; } = true;
         public bool AllowDrop { get; set; } = true;
+        public bool EmptyChildren { get; set; }
         public NodeCollection Children { get; } = new NodeCollection();
         public ConfigItemCollection CustomAttributes { get; } = new ConfigItemCollection();
 

@@ -287,5 +287,98 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(code, grid);
             Assert.DoesNotContain("GB_6_Q235", grid);
         }
+
+        [Fact]
+        public void CostItemTree_ANewNodeNamedOnTheTreeIsSavedUnderTheMaterialAndRenamed()
+        {
+            string material = NewCode("FMM"), item = NewCode("ITM");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = "FMS/Item.aspx?ID=" + material;
+            Assert.Contains("新的成本项", (string)admin.DirectEvent(page, "btnAdd.Click")["script"]);
+            Assert.Contains("成功", SiteClient.Messages(admin.DirectMethod(page, "Edit", new object[] { material, item, "ITEM_NAME", "新的成本项", "人工费", null })));
+            Assert.Equal(material, (string)DbHelper.Scalar("select MATERIAL_ID from FMS_PRICE_ITEM where ITEM_ID=@item and PARENT_ID=@material", new { item, material }));
+            admin.DirectMethod(page, "Edit", new object[] { material, item, "ITEM_NAME", "人工费", "制造费", null });
+            Assert.Contains("制造费", admin.Get(page).Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void CostingItemsOfAMaterial_SavedAndListed()
+        {
+            string material = NewCode("FMM");
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = "FMS/PriceItem.aspx?PID=" + material;
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", new { hdnMaterialId = material, hdnJson = "{\"ITEM_ID\":\"\",\"ITEM_NAME\":\"运费\"}" })));
+            Assert.Equal("运费", (string)Rows(admin.DirectEvent(page, "sreMaterialItem.Read", new { hdnMaterialId = material })).Single()["ITEM_NAME"]);
+        }
+
+        [Fact]
+        public void ProductsForCostSetup_AreTheSelfMadeMaterials()
+        {
+            string products = Rows(SiteClient.SignedIn("admin", "admin123").DirectEvent("FMS/Para.aspx", "sreProductList.Read")).ToString();
+            Assert.Contains("CP-001", products);
+            Assert.DoesNotContain("GB_6_Q235", products);
+        }
+
+        private static string OrderLine()
+        {
+            string order = NewCode("SO");
+            DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, CUSTOMER, CREATE_DATE) values (@order, '客户戊', now())", new { order });
+            DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM) values (@order, @order, 'CP-001', '换热器', 1)", new { order });
+            return order;
+        }
+
+        [Fact]
+        public void PriceCalculation_TextAndSelectValuesReachTheItemsProcedureAndAreSaved()
+        {
+            string line = OrderLine();
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = "FMS/OrderMaterialPrice.aspx?PID=" + line + "&ORDERID=" + line + "&MATERIALID=CP-001&MATERIALNAME=x";
+            Assert.Contains("name=\"ZL\"", admin.Get(page).Content.ReadAsStringAsync().Result);
+            var fields = new { hdnJson = "{\"ZL\":\"100\",\"CZ\":\"304\"}", hdnPID = line, hdnOrder = line, hdnMaterial = "CP-001", hdnMaterialName = "换热器" };
+            Assert.Contains("startTask", (string)admin.DirectMethod(page, "CalculatePrice", new object[0], fields)["script"]);
+            for (int i = 0; i < 50 && !((string)admin.DirectEvent(page, "TaskManager1.Update")["script"]).Contains("计算完成"); i++) System.Threading.Thread.Sleep(200);
+            Assert.Equal("2000.00", (string)Rows(admin.DirectEvent(page, "sreResult.Read", fields)).Single(r => (string)r["PARA_NAME"] == "材料费")["PARA_VALUE"]);
+        }
+
+        [Fact]
+        public void PriceEstimateOverview_AnEstimatedLineMovesToTheCompletedListShowsItsResultAndCancellingMovesItBack()
+        {
+            string line = OrderLine();
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            const string page = "FMS/OrderPrice.aspx?ID=FMS_ORDER_PRICE";
+            var range = new { dfStart = "2026-01-01", dfEnd = DateTime.Now.ToString("yyyy-MM-dd") };
+            Assert.Contains(line, Rows(admin.DirectEvent(page, "sreNeedEstimatePriceOrder.Read", range)).ToString());
+            DbHelper.Execute("insert into FMS_PARA_VALUE (P_ID, ORDER_P_ID, PARA_P_ID, PARA_VALUE) values (@line, @line, 'CLF', '150')", new { line });
+            Assert.DoesNotContain(line, Rows(admin.DirectEvent(page, "sreNeedEstimatePriceOrder.Read", range)).ToString());
+            Assert.Contains(line, Rows(admin.DirectEvent(page, "sreCompleteEstimatePriceOrder.Read", range)).ToString());
+            Assert.Contains("150", (string)admin.DirectMethod(page, "GetGrid", new object[] { new { id = line } })["result"]);
+            Assert.Contains("撤销成功", SiteClient.Messages(admin.DirectMethod(page, "CancelEstimatePriceOrder", new object[] { line }, range)));
+            Assert.Contains(line, Rows(admin.DirectEvent(page, "sreNeedEstimatePriceOrder.Read", range)).ToString());
+        }
+
+        [Fact]
+        public void BomQuote_APricedBomLineIsListedWithItsAmountAndDeleted()
+        {
+            string line = OrderLine();
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string page = "FMS/OrderMaterialPriceDQG.aspx?PID=" + line + "&ORDERID=" + line + "&MATERIALID=CP-001&MATERIALNAME=x";
+            Assert.Contains("GB_6_Q235(钢板)", admin.Get(page).Content.ReadAsStringAsync().Result);
+            admin.DirectMethod(page, "Edit", new object[] { "GB_6_Q235", "PRICE_NUM", "", "12.5", new { P_ID = "B02", MATERIAL_NUM = "2", PRICE_NUM = "12.5" } });
+            JToken quoted = Rows(admin.DirectEvent(page, "Store.Read")).Single();
+            Assert.Equal(25.0, (double)quoted["DISTRIBUTE_NUM"]);
+            Assert.Equal("6mm", (string)quoted["SPEC_DSCR"]);
+            admin.DirectMethod(page, "Delete", new object[] { "[{\"P_ID\":\"B02\"}]" });
+            Assert.Empty(Rows(admin.DirectEvent(page, "Store.Read")));
+        }
+
+        [Fact]
+        public void PriceEstimateLookups_SpecsAndTexturesOfAComponentType()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string specs = Rows(admin.DirectEvent("FMS/PriceEstimate.aspx", "sreHeaterSpec.Read", null, new { Value = "加热棒" })).ToString();
+            Assert.Contains("Φ10×1000", specs);
+            Assert.Contains("Φ12×1500", specs);
+            Assert.Equal("304", (string)Rows(admin.DirectEvent("FMS/PriceEstimate.aspx", "sreFlangeTexture.Read", null, new { Value = "法兰" })).Single()["TEXTURE_DSCR"]);
+        }
     }
 }

@@ -131,7 +131,46 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public FMS_PARA_VALUE GetOneFPV(string pId, string orderPId)
         {
-            return DbHelper.First<FMS_PARA_VALUE>(DbHelper.Query("select * from FMS_PARA_VALUE where P_ID=@P_ID and ORDER_P_ID=@ORDER", new { P_ID = pId, ORDER = orderPId }));
+            return DbHelper.First<FMS_PARA_VALUE>(DbHelper.Query("select * from FMS_PARA_VALUE where PARA_P_ID=@P_ID and ORDER_P_ID=@ORDER and PARA_CODE='P_DQG'", new { P_ID = pId, ORDER = orderPId }));
+        }
+
+        /// <summary>
+        /// 订单行的定签报（PARA_P_ID 为物料结构行）
+        /// </summary>
+        public List<FMS_PARA_VALUE> GetFPVList(string orderPid)
+        {
+            return DbHelper.ToList<FMS_PARA_VALUE>(DbHelper.Query("select * from FMS_PARA_VALUE where ORDER_P_ID=@orderPid and PARA_CODE='P_DQG'", new { orderPid }));
+        }
+
+        /// <summary>
+        /// 各物料结构行最近一次的报价（code 如 "P_DQG"）
+        /// </summary>
+        public List<FMS_PARA_VALUE> GetLastDQG(string code)
+        {
+            return DbHelper.ToList<FMS_PARA_VALUE>(DbHelper.Query("select v.* from FMS_PARA_VALUE v where v.PARA_CODE=@code and v.CREATE_DATE="
+                + "(select max(w.CREATE_DATE) from FMS_PARA_VALUE w where w.PARA_CODE=@code and w.PARA_P_ID=v.PARA_P_ID)", new { code }));
+        }
+
+        /// <summary>
+        /// 保存订单行的一行定签报（按 ORDER_P_ID、PARA_P_ID，已有则更新；新行的规格、材质取自物料），返回影响行数
+        /// </summary>
+        public int SaveFPV(FMS_PARA_VALUE value)
+        {
+            if (GetOneFPV(value.PARA_P_ID, value.ORDER_P_ID) != null)
+                return DbHelper.Execute("update FMS_PARA_VALUE set MATERIAL_NUM=@MATERIAL_NUM, PRICE_NUM=@PRICE_NUM, PARA_VALUE=@PARA_VALUE, CREATE_DATE=now() "
+                    + "where PARA_P_ID=@PARA_P_ID and ORDER_P_ID=@ORDER_P_ID and PARA_CODE='P_DQG'", value);
+            value.P_ID = Guid.NewGuid().ToString();
+            return DbHelper.Execute("insert into FMS_PARA_VALUE (P_ID, ORDER_P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, SPEC_DSCR, TEXTURE_DSCR, MATERIAL_NUM, PRICE_NUM, PARA_P_ID, PARA_VALUE, PARA_CODE, CREATE_DATE) "
+                + "select @P_ID, @ORDER_P_ID, @ORDER_ID, @MATERIAL_ID, @MATERIAL_NAME, ifnull(@SPEC_DSCR, m.SPEC_DSCR), ifnull(@TEXTURE_DSCR, m.TEXTURE_DSCR), @MATERIAL_NUM, @PRICE_NUM, @PARA_P_ID, @PARA_VALUE, 'P_DQG', now() "
+                + "from (select 1) x left join BOM_MATERIAL_BILL b on b.P_ID=@PARA_P_ID left join BOM_MATERIAL m on m.MATERIAL_ID=ifnull(b.MATERIAL_ID, @PARA_P_ID)", value);
+        }
+
+        /// <summary>
+        /// 删除订单行的一行定签报
+        /// </summary>
+        public void DeleteFPV(string paraPId, string orderPid)
+        {
+            DbHelper.Execute("delete from FMS_PARA_VALUE where PARA_P_ID=@paraPId and ORDER_P_ID=@orderPid and PARA_CODE='P_DQG'", new { paraPId, orderPid });
         }
 
         public void UpdateOneFPV(FMS_PARA_VALUE v)

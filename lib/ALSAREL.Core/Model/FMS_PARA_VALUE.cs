@@ -18,5 +18,15 @@ namespace ALSAREL.Core.Model
         public string TEXTURE_DSCR { get; set; }
 
         public double? MATERIAL_NUM { get; set; }
+
+        public string ORDER_ID { get; set; }
+
+        public string MATERIAL_ID { get; set; }
+
+        public string PARA_P_ID { get; set; }
+
+        public string PARA_VALUE { get; set; }
+
+        public decimal? PRICE_NUM { get; set; }
     }
 }
