@@ -46,3 +46,90 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
 ('WIS_PRINTLZD', 'WIS', '流转单打印', '流转单打印', '~/WIS/printlzd.aspx', 0, '', 2, 24, 1, 'admin'),
 ('WIS_PRINTRKD', 'WIS', '入库单打印', '入库单打印', '~/WIS/PrintRKD.aspx', 0, '', 2, 25, 1, 'admin');
+
+-- 派工：计划的工艺与 BOM 副本（计划第一次展开时从默认工艺、默认 BOM 复制；编号由页面取最大值 + 1）
+CREATE TABLE IF NOT EXISTS WIS_proprocessversion (
+    proprover_id     INT NOT NULL,
+    pplan_id         INT NOT NULL,
+    pplan_code       VARCHAR(50) NULL,
+    prover_id        INT NULL COMMENT '工艺版本 WIS_bomversion.bomver_id',
+    probomver_id     INT NULL,
+    material_id      VARCHAR(50) NULL,
+    version          VARCHAR(50) NULL,
+    isdefault        INT NULL DEFAULT 0,
+    create_userid    VARCHAR(50) NULL,
+    create_username  VARCHAR(100) NULL,
+    create_time      DATETIME NULL,
+    update_userid    VARCHAR(50) NULL,
+    update_username  VARCHAR(100) NULL,
+    update_time      DATETIME NULL,
+    PRIMARY KEY (proprover_id),
+    KEY IX_WIS_proprocessversion_pplan (pplan_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='计划的工艺版本';
+
+CREATE TABLE IF NOT EXISTS WIS_proprocessbill (
+    proprobill_id  INT NOT NULL,
+    proprover_id   INT NOT NULL,
+    material_id    VARCHAR(50) NULL,
+    probill_id     INT NULL,
+    prover_id      INT NULL,
+    process_id     VARCHAR(50) NULL,
+    process_code   VARCHAR(50) NULL,
+    process_name   VARCHAR(200) NULL,
+    process_dscr   VARCHAR(500) NULL,
+    hour           VARCHAR(50) NULL,
+    hourunit       VARCHAR(20) NULL,
+    ischeck        INT NOT NULL DEFAULT 0,
+    isprepare      INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (proprobill_id),
+    KEY IX_WIS_proprocessbill_version (proprover_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='计划的工艺工序';
+
+CREATE TABLE IF NOT EXISTS WIS_probomversion (
+    probomver_id              INT NOT NULL,
+    pplan_id                  INT NOT NULL,
+    pplan_code                VARCHAR(50) NULL,
+    pg_material_id            VARCHAR(50) NULL,
+    pg_material_name          VARCHAR(200) NULL,
+    pg_material_sort          VARCHAR(50) NULL,
+    pg_material_sortname      VARCHAR(200) NULL,
+    pg_material_type          VARCHAR(10) NULL,
+    pg_material_resource      VARCHAR(10) NULL,
+    pg_material_unit          VARCHAR(50) NULL,
+    pg_MATERIAL_DSCR          VARCHAR(500) NULL,
+    pg_material_TEXTURE_DSCR  VARCHAR(500) NULL,
+    pg_material_SPEC_DSCR     VARCHAR(500) NULL,
+    bomber_id                 INT NULL COMMENT 'BOM 版本 WIS_bomversion.bomver_id',
+    version                   VARCHAR(50) NULL,
+    isdefault                 INT NULL DEFAULT 0,
+    create_userid             VARCHAR(50) NULL,
+    create_username           VARCHAR(100) NULL,
+    create_time               DATETIME NULL,
+    PRIMARY KEY (probomver_id),
+    KEY IX_WIS_probomversion_pplan (pplan_code, pg_material_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='计划的 BOM 版本';
+
+CREATE TABLE IF NOT EXISTS WIS_probombill (
+    probombill_id          INT NOT NULL,
+    probomver_id           INT NOT NULL,
+    parent_id              VARCHAR(50) NULL,
+    material_id            VARCHAR(50) NULL,
+    bomver_id              INT NULL,
+    bombill_id             INT NULL,
+    single_num             INT NULL,
+    level_num              INT NULL COMMENT '计划数量 × 组成数量',
+    material_name          VARCHAR(200) NULL,
+    material_sort          VARCHAR(50) NULL,
+    material_sortname      VARCHAR(200) NULL,
+    material_type          VARCHAR(10) NULL,
+    material_resource      VARCHAR(10) NULL,
+    material_unit          VARCHAR(50) NULL,
+    MATERIAL_DSCR          VARCHAR(500) NULL,
+    material_TEXTURE_DSCR  VARCHAR(500) NULL,
+    material_SPEC_DSCR     VARCHAR(500) NULL,
+    PRIMARY KEY (probombill_id),
+    KEY IX_WIS_probombill_version (probomver_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='计划的 BOM 组成';
+
+INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
+('WIS_DISPATCH', 'WIS', '派工管理', '派工管理', '~/WIS/WisTaskDispatchingTest.aspx', 0, '', 2, 11, 1, 'admin');

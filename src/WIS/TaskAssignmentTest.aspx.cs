@@ -276,7 +276,7 @@ namespace ALSAREL.Site.WIS
             string planid = Request.QueryString["planid"];
             if (bomver_id_2 != "")
             {
-                dtmaterialid = _bllTaskDispatching.GetTaskBomBillIdInfo(bomver_id_2, planid);
+                dtmaterialid = _bllTaskDispatching.GetTaskBomBill(bomver_id_2, planid, int.Parse(_bllTaskDispatching.GetTaskDetail(planid).Rows[0]["pplan_num"].ToString()));
                 Store store = this.gpnl.GetStore();
                 store.DataSource = dtmaterialid; //生产计划
                 store.DataBind();

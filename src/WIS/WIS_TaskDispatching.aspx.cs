@@ -301,12 +301,12 @@ namespace ALSAREL.Site.WIS
                     probomversion.pg_material_resource = billverItem["jh_material_resource"].ToString();
                     probomversion.pg_material_unit = billverItem["jh_material_unit"].ToString();
                     probomversion.pg_MATERIAL_DSCR = billverItem["jh_material_dscr"].ToString();
-                    probomversion.pg_material_TEXTURE_DSCR = billverItem["material_texture)dscr"].ToString();
+                    probomversion.pg_material_TEXTURE_DSCR = billverItem["material_texture_dscr"].ToString();
                     probomversion.pg_material_SPEC_DSCR = billverItem["material_spec_dscr"].ToString();
                     // Integer columns are parsed with int.Parse, so a null or blank value in the
                     // source row throws and stops the loop partway; rows already inserted stay
                     // inserted.
-                    probomversion.bomber_id = int.Parse(billverItem["bomer_id"].ToString());
+                    probomversion.bomber_id = int.Parse(billverItem["bomver_id"].ToString());
                     probomversion.version = billverItem["version"].ToString();
                     probomversion.isdefault = int.Parse(billverItem["isdefault"].ToString());
                     probomversion.create_userid = userId; ;
@@ -341,7 +341,7 @@ namespace ALSAREL.Site.WIS
                     probombill1.material_unit = billverItem["jh_material_unit"].ToString();
                     probombill1.MATERIAL_DSCR = billverItem["jh_material_dscr"].ToString();
                     probombill1.material_TEXTURE_DSCR = billverItem["material_texture_dscr"].ToString();
-                    probombill1.material_SPEC_DSCR = billverItem["maerial_spec_dscr"].ToString();
+                    probombill1.material_SPEC_DSCR = billverItem["material_spec_dscr"].ToString();
                    
                     _bllTaskDispatching.Addprobombill(probombill1);
                 }

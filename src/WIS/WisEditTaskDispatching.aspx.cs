@@ -1,6 +1,5 @@
 using ALSAREL.Component.Tools.DotNetUI;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Bussiness.BLLBase;
 using ALSAREL.Core.Model;
 using Ext.Net;
 using System;

@@ -181,5 +181,24 @@ namespace ALSAREL.Core.Bussiness
             return DbHelper.Query("select " + MaterialColumns + " from BOM_MATERIAL m where m.MATERIAL_ID<>@materialid and m.MATERIAL_ID not in "
                 + "(select b.material_id from WIS_bombill b where b.bomver_id=@bomverid and b.parent_id=@materialid) order by m.MATERIAL_ID", new { bomverid, materialid });
         }
+
+        private const string NodeVersion = "select v.bomver_id, v.material_id, m.MATERIAL_NAME, v.version, @pplannum as pplan_num, @hlevel as hlevel from WIS_bomversion v "
+            + "left join BOM_MATERIAL m on m.MATERIAL_ID=v.material_id ";
+
+        /// <summary>
+        /// 树节点的 BOM 版本（按版本ID）及其需求数量
+        /// </summary>
+        public DataTable GetWisBomversion_2(string id, int pplannum, string hlevel, string ver)
+        {
+            return DbHelper.Query(NodeVersion + "where v.bomver_id=@id", new { id, pplannum, hlevel });
+        }
+
+        /// <summary>
+        /// 同一物料选定的版本（版本号 ver）
+        /// </summary>
+        public DataTable GetWisBomversion_3(string id, int pplannum, string hlevel, string ver)
+        {
+            return DbHelper.Query(NodeVersion + "where v.material_id=(select material_id from WIS_bomversion where bomver_id=@id) and v.version=@ver", new { id, pplannum, hlevel, ver });
+        }
     }
 }

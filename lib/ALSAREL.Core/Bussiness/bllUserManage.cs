@@ -137,5 +137,13 @@ namespace ALSAREL.Core.Bussiness
                 return null;
             }
         }
+
+        /// <summary>
+        /// 全部用户的 USER_ID（通知用）
+        /// </summary>
+        public DataTable GetAllUserManageofUserNN()
+        {
+            return DbHelper.Query("select USER_ID from WELVALIA_USERINFO where USER_ID is not null and ENABLE=1");
+        }
     }
 }

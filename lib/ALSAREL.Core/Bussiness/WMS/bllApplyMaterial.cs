@@ -65,5 +65,18 @@ namespace ALSAREL.Core.Bussiness.WMS
                 + "union all select s.P_ID, ifnull(s.WMS_ORDER_NO,''), '退料', s.MATERIAL_ID, s.MATERIAL_NAME, s.STORAGE_NUM, s.STORAGE_DATE, s.create_user_name, s.SYNC_STATUS "
                 + "from WMS_STORAGE s where s.parent_GUID=@PARENT) r order by r.record_date", new { PARENT = parentGuid });
         }
+
+        /// <summary>
+        /// 新增领料申请；≤0 失败
+        /// </summary>
+        public int addBomApply(ALSAREL.Core.Model.WMS_ApplyMaterial m)
+        {
+            return DbHelper.Insert("WMS_ApplyMaterial", m);
+        }
+
+        public int addBomDetail(ALSAREL.Core.Model.WMS_ApplyMaterialList m)
+        {
+            return DbHelper.Insert("WMS_ApplyMaterialList", m);
+        }
     }
 }

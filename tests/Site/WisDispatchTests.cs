@@ -1,0 +1,91 @@
+using System;
+using System.Linq;
+using ALSAREL.Component.Data;
+using Newtonsoft.Json;
+using Xunit;
+
+namespace ALSAREL.Tests.Site
+{
+    /// <summary>Work reporting B, dispatching: the console, order edit, work orders per step (WIS-11 to WIS-13).</summary>
+    public class WisDispatchTests
+    {
+        /// <summary>A released plan of 5 of a product whose default version has two steps (10, 20) and one BOM line (2 each); returns the plan id.</summary>
+        private static int Plan(string code)
+        {
+            DbHelper.Execute("insert into BOM_MATERIAL (MATERIAL_ID, MATERIAL_NAME) values (@code, '派工产品'); "
+                + "insert into WIS_bomversion (material_id, version, isdefault) values (@code, 'V1', 1); set @ver = last_insert_id(); "
+                + "insert into WIS_processbill (bomver_id, material_id, process_code, process_name, dept_name, hour, hourunit, ischeck) values (@ver, @code, '10', '下料', '机加车间', '2', '分钟', 1), (@ver, @code, '20', '装配', '装配车间', '1', '小时', 0); "
+                + "insert into WIS_bombill (bomver_id, parent_id, material_id, single_num) values (@ver, @code, 'GB_6_Q235', 2); "
+                + "insert into WIS_pplan (pplan_code, typeid, pgtypeid, pplan_num, jh_material_id, jh_material_name, releasedate) values (@code, 2, 0, 5, @code, '派工产品', now())", new { code });
+            return Convert.ToInt32(DbHelper.Scalar("select pplan_id from WIS_pplan where pplan_code=@code", new { code }));
+        }
+
+        private static void Drop(string code)
+        {
+            DbHelper.Execute("delete l from WMS_ApplyMaterialList l join WMS_ApplyMaterial a on a.GUID=l.Parent_Guid where a.pplan_code=@code; delete from WMS_ApplyMaterial where pplan_code=@code; "
+                + "delete from WELVALIA_NOTICE_USER where NOTICE_ID in (select NOTICE_ID from WELVALIA_NOTICE where NOTICE_TITLE like concat('%', (select max(batch_code) from WIS_pg where pplan_code=@code), '%')); "
+                + "delete from WIS_bg where pplan_code=@code; delete from WIS_pg where pplan_code=@code; delete from WIS_pplan where pplan_code=@code; "
+                + "delete b from WIS_processbill b join WIS_bomversion v on v.bomver_id=b.bomver_id where v.material_id=@code; delete b from WIS_bombill b join WIS_bomversion v on v.bomver_id=b.bomver_id where v.material_id=@code; "
+                + "delete from WIS_bomversion where material_id=@code; delete from BOM_MATERIAL where MATERIAL_ID=@code", new { code });
+        }
+
+        [Fact]
+        public void TaskAssignment_CreatesOneOrderPerStepWithRequisitionAndClosesTheFullyDispatchedPlan()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = "JHD" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int plan = Plan(code);
+            try
+            {
+                string page = "WIS/TaskAssignmentTest.aspx?planid=" + plan;
+                Assert.Contains(code, admin.Get(page).Content.ReadAsStringAsync().Result);
+                string bomver = Convert.ToString(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@code", new { code }));
+                string steps = admin.DirectEvent(page, "Store.Read", new { bomver_id = bomver })["data"].ToString(Formatting.None);
+                Assert.Contains("\"last_process_code\":\"10\"", steps);
+                var rows = JsonConvert.DeserializeObject<System.Collections.Generic.Dictionary<string, object>[]>(steps);
+                string basic = JsonConvert.SerializeObject(new { pplan_code = code, jh_material_id = code, jh_material_name = "派工产品", bomver_id = bomver, version = "V1" });
+                admin.DirectMethod(page, "save_click", new object[] { basic, JsonConvert.SerializeObject(rows) });
+                Assert.Equal("10,5,120,1,机加车间;20,5,3600,0,装配车间", string.Join(";", DbHelper.Query("select process_code, pg_num, standhour, ischeck, dept_name from WIS_pg where pplan_code=@code and batch_code like 'GDPC%' order by process_code", new { code }).Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray))));
+                Assert.Equal(1, Convert.ToInt32(DbHelper.Scalar("select pgtypeid from WIS_pplan where pplan_id=@plan", new { plan })));
+                Assert.Equal(10.0, Convert.ToDouble(DbHelper.Scalar("select l.total_num from WMS_ApplyMaterialList l join WMS_ApplyMaterial a on a.GUID=l.Parent_Guid where a.pplan_code=@code and l.material_id='GB_6_Q235'", new { code })));
+                Assert.True(Convert.ToInt32(DbHelper.Scalar("select count(*) from WELVALIA_NOTICE_USER u join WELVALIA_NOTICE n on n.NOTICE_ID=u.NOTICE_ID join WIS_pg g on n.NOTICE_TITLE like concat('%', g.batch_code, '%') where g.pplan_code=@code", new { code })) > 0);
+            }
+            finally
+            {
+                Drop(code);
+            }
+        }
+
+        [Fact]
+        public void DispatchConsole_EditsOrdersAndDeletesOnlyThoseWithoutWorkReports()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = "JHD" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int plan = Plan(code);
+            DbHelper.Execute("insert into WIS_pg (pg_code, pplan_id, pplan_code, process_code, process_name, pg_num, pg_time) values (concat(@code,'a'), @plan, @code, '10', '下料', 5, now()), (concat(@code,'b'), @plan, @code, '20', '装配', 5, now()); "
+                + "insert into WIS_bg (bg_code, pg_id, pplan_code, bg_num) select @code, pg_id, @code, 1 from WIS_pg where pg_code=concat(@code,'b')", new { code, plan });
+            try
+            {
+                const string Page = "WIS/WisTaskDispatchingTest.aspx";
+                string html = admin.Get(Page).Content.ReadAsStringAsync().Result;
+                Assert.Contains(code + "a", html);
+                Assert.Contains(code, admin.DirectEvent(Page, "dpg.Read")["data"].ToString());
+                string edit = "WIS/WisTaskDispatchingEdit.aspx?pgcode=" + code + "a";
+                Assert.Contains("下料", admin.Get(edit).Content.ReadAsStringAsync().Result);
+                Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(edit, "BtnEditNgReason.Click", new { assignNum = "3", processNum = "10", processname = "粗下料", laborHour = "4", isMustCheck = "是", ifPrepare = "否", dept = "机加车间", user = "张三", gdtype = "1" })));
+                Assert.Equal("3,粗下料,1,机加车间,张三,1", string.Join(",", DbHelper.Query("select pg_num, process_name, ischeck, dept_name, bg_username, pgtype from WIS_pg where pg_code=concat(@code,'a')", new { code }).Rows[0].ItemArray));
+                var dates = new { dfStart = DateTime.Today.ToString("yyyy-MM-01"), dfEnd = DateTime.Today.ToString("yyyy-MM-dd"), dfStart1 = DateTime.Today.AddDays(-20).ToString("yyyy-MM-dd"), dfEnd1 = DateTime.Today.ToString("yyyy-MM-dd") };
+                Func<string, string> idOf = c => Convert.ToString(DbHelper.Scalar("select pg_id from WIS_pg where pg_code=@c", new { c }));
+                Assert.Contains("已报工，不可删除", SiteClient.Messages(admin.DirectMethod(Page, "deleteTaskSubmit", new object[] { code + "b", idOf(code + "b") }, dates)));
+                Assert.Contains("删除成功", SiteClient.Messages(admin.DirectMethod(Page, "deleteTaskSubmit", new object[] { code + "a", idOf(code + "a") }, dates)));
+                Assert.Equal(code + "b", Convert.ToString(DbHelper.Scalar("select group_concat(pg_code) from WIS_pg where pplan_code=@code", new { code })));
+                admin.DirectMethod(Page, "plantype", new object[] { plan.ToString(), code }, dates);
+                Assert.Equal(1, Convert.ToInt32(DbHelper.Scalar("select pgtypeid from WIS_pplan where pplan_id=@plan", new { plan })));
+            }
+            finally
+            {
+                Drop(code);
+            }
+        }
+    }
+}
