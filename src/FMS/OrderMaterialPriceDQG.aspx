@@ -14,7 +14,7 @@
         <ext:Button ID="btnDelete" runat="server" Text="删除" Handler="var s=[].map.call(document.querySelectorAll('#gpnl tr[data-record].x-selected'),function(t){return {P_ID:JSON.parse(t.dataset.record).P_ID};}); if (s.length) App.direct.Delete(JSON.stringify(s));" />
         <ext:Button ID="NewbtnReplaceMaterial" runat="server" Text="替换物料" Handler="replaceMaterial()" />
         <ext:Button ID="btnExport" runat="server" Text="导出Excel" Handler="exportGrid();return;" OnDirectClick="Export" />
-        <ext:GridPanel ID="gpnl" runat="server" Title="报价" Listeners-ItemDblClick-Handler="quote(record.data, 'EditDQG')">
+        <ext:GridPanel ID="gpnl" runat="server" Title="报价">
             <ext:Store ID="Store" runat="server" OnReadData="InitStore">
                 <ext:Model runat="server" IDProperty="P_ID">
                     <ext:ModelField runat="server" Name="P_ID" />
@@ -63,6 +63,7 @@
             Ext.net.directEvent('btnExport', 'Click');
         }
         document.addEventListener('click', function (e) { var t = e.target.closest('tr[data-record]'); if (t) t.classList.toggle('x-selected'); });
+        document.addEventListener('dblclick', function (e) { var t = e.target.closest('#gpnl tr[data-record]'); if (t) quote(JSON.parse(t.dataset.record), 'EditDQG'); });
     </script>
 </body>
 </html>
