@@ -289,7 +289,7 @@ namespace ALSAREL.Site.WIS
         protected void NodeLoad(object sender, Ext.Net.NodeLoadEventArgs e)
         {
           
-            DataTable thisdb = _bllbombill.Getbombill_1(e.NodeID.Split('#')[0].ToString(), int.Parse(e.NodeID.Split('#')[4]));//根据Bom版本ID寻找基础用料清单
+            DataTable thisdb = _bllbombill.Getbombill_1(_bllbombill.Getbomversion(e.NodeID.Split('#')[1]).Rows[0]["bomver_id"].ToString(), int.Parse(pplannum1.Text));//根据Bom版本ID寻找基础用料清单
             pplannum = int.Parse(thisdb.Rows[0]["pplan_num"].ToString());
             foreach (DataRow row in thisdb.Rows)
             {

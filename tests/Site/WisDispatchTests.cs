@@ -87,5 +87,31 @@ namespace ALSAREL.Tests.Site
                 Drop(code);
             }
         }
+
+        [Fact]
+        public void BomDispatch_ShowsTheBomTreeAndCreatesOneOrderPerStepOfTheChosenMaterial()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = "JHD" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int plan = Plan(code);
+            try
+            {
+                string page = "WIS/Wisprocesspg.aspx?planid=" + plan + "&materialid=" + code;
+                string html = admin.Get(page).Content.ReadAsStringAsync().Result;
+                Assert.Contains(code + "(派工产品)", html);
+                Assert.Contains("GB_6_Q235(钢板)", html);
+                string bomver = Convert.ToString(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@code", new { code }));
+                string steps = admin.DirectMethod(page, "InitStore2", new object[] { bomver, "5", "", "V1", "1" }, new { pplannum1 = "5" })["updates"]["producePlan"].ToString();
+                Assert.Contains("装配车间", steps);
+                var rows = DbHelper.Query("select process_code, process_name, hour, hourunit, if(ischeck=1,'是','否') as ischeck, '否' as isprepare, dept_name, 5 as pplan_num, 4 as nowpg_num, probill_id from WIS_processbill where bomver_id=@bomver", new { bomver });
+                var hidden = new { pplannum1 = "5", _pplan_code = code, _jh_material_id = code, _jh_material_name = "派工产品", _bomver_id = bomver, _version = "V1", _pg_material_id = code, _pg_material_name = "派工产品" };
+                Assert.Contains("工单生成成功", SiteClient.Messages(admin.DirectMethod(page, "save_click", new object[] { JsonConvert.SerializeObject(rows) }, hidden)));
+                Assert.Equal("10,4,机加车间;20,4,装配车间", string.Join(";", DbHelper.Query("select process_code, pg_num, dept_name from WIS_pg where pplan_id=@plan and pg_material_id=@code order by process_code", new { plan, code }).Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray))));
+            }
+            finally
+            {
+                Drop(code);
+            }
+        }
     }
 }
