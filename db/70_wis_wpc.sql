@@ -56,3 +56,32 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('WIS_REPORT_PERSON', 'WIS_REPORT', '员工业绩', '员工业绩', '~/WIS_report/Wispersonment.aspx', 0, '', 2, 7, 1, 'admin'),
 ('WIS_REPORT_PLAN',   'WIS_REPORT', '加工进度', '加工进度', '~/WIS_report/Wisplandetail.aspx', 0, '', 2, 8, 1, 'admin'),
 ('WIS_REPORT_YIELD',  'WIS_REPORT', '车间产量', '车间产量', '~/WIS_report/Workyieldbydep.aspx',0, '', 2, 9, 1, 'admin');
+
+-- 领料申请单（车间终端）
+CREATE TABLE IF NOT EXISTS WIS_ll (
+    ll_id      VARCHAR(50) NOT NULL,
+    ll_code    VARCHAR(50) NOT NULL,
+    pg_id      INT NOT NULL,
+    ll_date    DATETIME NULL,
+    ll_deptid  VARCHAR(50) NULL,
+    ll_userid  VARCHAR(50) NULL,
+    PRIMARY KEY (ll_id),
+    KEY IX_WIS_ll_pg (pg_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='领料申请单';
+
+-- 领料申请明细
+CREATE TABLE IF NOT EXISTS WIS_llm (
+    llm_id       VARCHAR(50) NOT NULL,
+    ll_id        VARCHAR(50) NOT NULL,
+    material_id  VARCHAR(100) NULL,
+    sl_num       DOUBLE NOT NULL DEFAULT 0 COMMENT '应领数量',
+    ll_num       DOUBLE NOT NULL DEFAULT 0 COMMENT '申领数量',
+    seq          INT NOT NULL DEFAULT 0,
+    PRIMARY KEY (llm_id),
+    KEY IX_WIS_llm_ll (ll_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='领料申请明细';
+
+-- 种子：张三工单的 BOM 版本（加热器由 2 件筒体组成，领料申请据此算应领数量）
+INSERT IGNORE INTO WIS_bomversion (bomver_id, material_id, version, isdefault, create_userid, create_time) VALUES (7001, 'CP-001', 'WPC', 0, 'admin', NOW());
+INSERT IGNORE INTO WIS_bombill (bombill_id, bomver_id, parent_id, material_id, single_num) VALUES (7001, 7001, 'CP-001', 'BCP-001', 2);
+UPDATE WIS_pg SET bomver_id='7001', version='WPC' WHERE pg_id IN (7001, 7002) AND bomver_id IS NULL;

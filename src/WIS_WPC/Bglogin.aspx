@@ -9,6 +9,8 @@
         <ul>
             <li><a href="Wispgdbg.aspx">生产报工</a></li>
             <li><a href="Wisuserbg.aspx">我的报工</a></li>
+            <li><a href="Wissecondpg.aspx">二次派工</a></li>
+            <li><a href="NoticeHome.aspx">我的通知</a></li>
         </ul>
         <ext:Button ID="btnLogout" runat="server" Text="注销" Handler="App.direct.btnLogout_Click()" />
     </form>

@@ -1,5 +1,6 @@
 using System;
 using ALSAREL.Core.Bussiness;
+using ALSAREL.Core.Bussiness.WMS;
 using System.Data;
 using ALSAREL.Component.Tools.DotNetCode;
 using Ext.Net;
@@ -11,7 +12,6 @@ using ALSAREL.Core.Model;
 
 using System.Collections.Generic;
 using Microsoft.SqlServer.Server;
-using NewLife.Log;
 using Newtonsoft.Json;
 using System.Linq.Expressions;
 using System.Data.SqlClient;

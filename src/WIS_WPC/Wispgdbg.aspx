@@ -78,6 +78,8 @@
                 <ext:TextField ID="bguser" runat="server" FieldLabel="报工人" ReadOnly="true" />
                 <ext:TextField ID="bgnum_1" runat="server" FieldLabel="完工数量" />
                 <ext:Button ID="Button1" runat="server" Text="报工" Handler="finish()" />
+                <ext:Button runat="server" Text="领料申请" Handler="requisition()" />
+                <ext:Button runat="server" Text="打印流转单" Handler="printCard()" />
                 <ext:Button ID="btnLogout" runat="server" Text="注销" Handler="App.direct.btnLogout_Click().then(function () { location.href = 'login.aspx'; })" />
             </ext:Panel>
         </ext:Panel>
@@ -85,6 +87,16 @@
     <script>
         var answers = { '-10': '登录已超过10分钟，请重新登录', '-7': '工单不存在', '-1': '请输入完工数量', '-8': '完工数量必须是数字', '-2': '完工数量不能小于0',
             '-3': '完工数量不能为0', '-6': '完工数量超过可报工数量', '-4': '批次完工失败', '-5': '生产计划完工失败', '1': '报工成功' };
+        function first(id) { var tr = document.querySelector('#' + id + ' tr[data-record]'); return tr ? JSON.parse(tr.dataset.record) : null; }
+        function query(o) { return Object.keys(o).map(function (k) { return k + '=' + encodeURIComponent(o[k] == null ? '' : o[k]); }).join('&'); }
+        function requisition() {
+            var g = first('GridPanel2'), f = document.forms[0].elements; if (!g) { alert('请先输入工单号'); return; }
+            window.open('Wisllshenqing.aspx?' + query({ flag: 1, pgcode: g.pg_code, pg_id: g.pg_id, pplanid: g.pplan_id, deptid: g.dept_id, userid: f['_userid'].value, username: f['_username'].value }));
+        }
+        function printCard() {
+            var p = first('pplan1'); if (!p) { alert('请先输入工单号'); return; }
+            window.open('lzdprint.aspx?' + query({ pplan_id: p.pplan_id, jh_code: p.pplan_code, lj_code: p.jh_material_id, lj_name: p.jh_material_name, gg: p.jh_material_SPEC_DSCR, jh_unit: p.jh_material_unit, jh_num: p.pplan_num }));
+        }
         function finish() {
             App.direct.ifAllowBg().then(function (allowed) {
                 if (allowed != 1) { alert('该工单没有派给您，不能报工'); return; }

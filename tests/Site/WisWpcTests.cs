@@ -2,13 +2,15 @@ using System;
 using System.Data;
 using System.Linq;
 using System.Net.Http;
+using System.Text.RegularExpressions;
+using System.Web;
 using ALSAREL.Component.Data;
 using Newtonsoft.Json.Linq;
 using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Workshop terminal (WIS_WPC): login, start page, work reports.</summary>
+    /// <summary>Workshop terminal (WIS_WPC): login, start page, work reports, notices, requisition, secondary dispatch, routing card.</summary>
     public class WisWpcTests
     {
         private const string Wpc = "WIS_WPC/";
@@ -259,6 +261,88 @@ namespace ALSAREL.Tests.Site
             SiteClient c = new SiteClient();
             Assert.Equal("[\"value1\",\"value2\"]", c.Get("api/values").Content.ReadAsStringAsync().Result);
             Assert.Equal("\"value\"", c.Get("api/values/5").Content.ReadAsStringAsync().Result);
+        }
+
+        [Fact]
+        public void Notices_TheTerminalUserCountsReadsAndDeletesTheirNotices()
+        {
+            string id = Guid.NewGuid().ToString("N");
+            DbHelper.Execute("insert into WELVALIA_NOTICE (NOTICE_ID, NOTICE_TITLE, NOTICE_TYPE, NOTICE_DEGREE, CREATE_USERID, CREATE_DATE) values (@id, @id, '1', '1', 'admin', now()); "
+                + "insert into WELVALIA_NOTICE_USER (P_ID, NOTICE_ID, USER_ID, READ_FLAG) values (@id, @id, @user, 0)", new { id, user = ZhangsanId });
+            SiteClient c = Terminal();
+            Func<string, string> read = status => c.DirectEvent(Wpc + "NoticeHome.aspx", "NoticeStoreHeadColumn.Read", new { hdnStatus = status })["updates"].ToString();
+            object unread = DbHelper.Scalar("select count(*) from WELVALIA_NOTICE_USER u join WELVALIA_NOTICE n on n.NOTICE_ID=u.NOTICE_ID where u.USER_ID=@user and u.READ_FLAG=0", new { user = ZhangsanId });
+            string unreadList = read("0");
+            Assert.Contains(id, unreadList);
+            Assert.Contains("未读（" + unread + "）", unreadList);
+
+            c.DirectMethod(Wpc + "NoticeHome.aspx", "UpdateStatus", new object[] { id });
+            Assert.DoesNotContain(id, read("0"));
+            Assert.Contains(id, read("1"));
+            c.DirectMethod(Wpc + "NoticeHome.aspx", "DeleteNotice", new object[] { "[{\"NOTICE_ID\":\"" + id + "\"}]" });
+            Assert.DoesNotContain(id, read(""));
+            Assert.Equal(1L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WELVALIA_NOTICE where NOTICE_ID=@id", new { id })));
+        }
+
+        [Fact]
+        public void Requisition_ListsTheOrdersBomMaterialsAndSavesTheRequestedQuantities()
+        {
+            string code = Batch("10")[0];
+            DbHelper.Execute("update WIS_pg set bomver_id='7001' where pg_code=@code", new { code });
+            object pgId = DbHelper.Scalar("select pg_id from WIS_pg where pg_code=@code", new { code });
+            SiteClient user = SiteClient.SignedIn("zhangsan", "123456");
+            string page = Wpc + "Wisllshenqing.aspx?flag=1&pgcode=" + code + "&pg_id=" + pgId + "&deptid=WIS_MACHINING&userid=" + ZhangsanId + "&username=" + Uri.EscapeDataString("张三");
+            string html = user.Get(page).Content.ReadAsStringAsync().Result;
+            Assert.Contains("BCP-001&quot;,&quot;MATERIAL_NAME&quot;:&quot;筒体", html);
+            Assert.Contains("&quot;sl_num&quot;:10.0", html);
+            string llCode = Regex.Match(html, "SL" + DateTime.Now.ToString("yyMMdd") + "\\d{3}").Value;
+
+            user.DirectMethod(page, "Save_Click", new object[] { "[{\"pg_code\":\"" + code + "\"}]", "[{\"MATERIAL_ID\":\"BCP-001\",\"sl_num\":\"10\",\"ll_num\":\"8\"}]" },
+                new { deptid = "WIS_MACHINING", tfdll_userid = ZhangsanId });
+            DataRow ll = DbHelper.Query("select l.ll_id, l.ll_code, l.ll_userid, l.ll_deptid, m.material_id, m.ll_num from WIS_ll l join WIS_llm m on m.ll_id=l.ll_id where l.pg_id=@pgId", new { pgId }).Rows[0];
+            Assert.Equal(new object[] { llCode, ZhangsanId, "WIS_MACHINING", "BCP-001", 8.0 }, new[] { ll["ll_code"], ll["ll_userid"], ll["ll_deptid"], ll["material_id"], ll["ll_num"] });
+            string view = user.Get(Wpc + "Wisllshenqing.aspx?flag=0&ll_id=" + ll["ll_id"]).Content.ReadAsStringAsync().Result;
+            Assert.Contains(llCode, view);
+            Assert.Contains("&quot;ll_num&quot;:8.0", view);
+        }
+
+        [Fact]
+        public void SecondaryDispatch_SplitsPartOfAnOrderToAnotherWorkerThenReassignsTheRest()
+        {
+            string code = Batch("10")[0];
+            DbHelper.Execute("update WIS_pg set hour=5, hourunit='分钟' where pg_code=@code", new { code });
+            string worker = "工" + code;
+            string workerId = Guid.NewGuid().ToString();
+            DbHelper.Execute("insert into WELVALIA_USERINFO (USER_ID, USER_NUM, USER_ACCOUNT, USER_NAME, ENABLE, CREATE_DATE) values (@workerId, 'W2', @workerId, @worker, 1, now())", new { workerId, worker });
+            SiteClient c = Terminal();
+            string html = c.Get(Wpc + "Wissecondpg.aspx").Content.ReadAsStringAsync().Result;
+            JObject row = JObject.Parse(HttpUtility.HtmlDecode(Regex.Match(html, "data-record=\"([^\"]*" + code + "[^\"]*)\"").Groups[1].Value));
+            row["bg_username"] = worker;
+            Func<int, int, object> fields = (num, open) => new { _pgid = row["pg_id"], _pgnum = num, _opgnum = open, pplanid = row["pplan_id"], _pplan_code = row["pplan_code"], _pg_material_id = row["pg_material_id"], _pg_material_name = row["pg_material_name"] };
+
+            c.DirectMethod(Wpc + "Wissecondpg.aspx", "save_click", new object[] { new JArray(row).ToString() }, fields(2, 5));
+            DataTable orders = DbHelper.Query("select pg_code, pg_num, bg_userid, pg_user_id, standhour from WIS_pg where pplan_id=@plan order by pg_id", new { plan = (int)row["pplan_id"] });
+            Assert.Equal(new object[] { 3, ZhangsanId }, new[] { orders.Rows[0]["pg_num"], orders.Rows[0]["bg_userid"] });
+            Assert.Equal(new object[] { 2, workerId, ZhangsanId, 300.0 }, new[] { orders.Rows[1]["pg_num"], orders.Rows[1]["bg_userid"], orders.Rows[1]["pg_user_id"], orders.Rows[1]["standhour"] });
+            string today = DateTime.Now.ToString("yyyy-MM-dd");
+            Assert.Contains((string)orders.Rows[1]["pg_code"], c.DirectEvent(Wpc + "Wissecondpg.aspx", "ypg.Read", new { dfStart = today, dfEnd = today })["updates"]["gpTaskSubmit"].ToString());
+
+            c.DirectMethod(Wpc + "Wissecondpg.aspx", "save_click", new object[] { new JArray(row).ToString() }, fields(3, 3));
+            Assert.Equal(workerId, DbHelper.Scalar("select bg_userid from WIS_pg where pg_code=@code", new { code }));
+            Assert.Equal(2L, Convert.ToInt64(DbHelper.Scalar("select count(*) from WIS_pg where pplan_id=@plan", new { plan = (int)row["pplan_id"] })));
+        }
+
+        [Fact]
+        public void RoutingCard_ShowsThePlansProcessesWithTheirReportsPaddedToFifteenRows()
+        {
+            string[] codes = Batch("10", "20");
+            Assert.Equal(1, Report(Terminal(), codes[0], "2"));
+            object plan = DbHelper.Scalar("select pplan_id from WIS_pg where pg_code=@code", new { code = codes[0] });
+            string html = SiteClient.SignedIn("admin", "admin123").Get(Wpc + "lzdprint.aspx?pplan_id=" + plan + "&jh_code=JH1&jh_num=5").Content.ReadAsStringAsync().Result;
+            Assert.Contains("data-parameter=\"company\">" + HttpUtility.HtmlEncode(ALSAREL.Core.Bussiness.bllParameter.GetParameterbyname("Company_Name")), html);
+            string card = html.Substring(html.IndexOf("data-table=\"Lzd\""));
+            Assert.Contains("<td>10</td><td>工序</td><td></td><td>5</td><td>2</td><td>2</td>", card);
+            Assert.Equal(16, Regex.Matches(card, "<tr>").Count);
         }
     }
 }

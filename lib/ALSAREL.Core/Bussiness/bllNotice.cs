@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Web;
 using ALSAREL.Component.Data;
 using ALSAREL.Component.Tools;
 using ALSAREL.Core.Model;
@@ -70,6 +71,9 @@ namespace ALSAREL.Core.Bussiness
         public void DelNoticeById(string id)
         {
             string userId = DotNetUser.GetUser().UserID;
+            // 车间终端不发 Forms 票据：当前用户取终端登录写入的 cookie userinfo
+            HttpCookie terminal = HttpContext.Current == null ? null : HttpContext.Current.Request.Cookies["userinfo"];
+            if (userId == "" && terminal != null) userId = HttpUtility.UrlDecode(terminal.Values["userid"]);
             int own = DbHelper.Execute("delete from WELVALIA_NOTICE where NOTICE_ID=@NOTICE_ID and CREATE_USERID=@USER_ID",
                 new { NOTICE_ID = id, USER_ID = userId });
             if (own > 0)

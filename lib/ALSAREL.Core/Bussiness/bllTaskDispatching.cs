@@ -12,11 +12,11 @@ namespace ALSAREL.Core.Bussiness
     public partial class bllTaskDispatching
     {
         /// <summary>
-        /// 保存工单；pg_id 为 -1、pg_code 为空时取下一个编号与 "PG" + 编号；≤0 失败
+        /// 保存新工单：pg_id 取下一个编号（调用方传入的 pg_id 不用），pg_code 为空时为 "PG" + 编号；≤0 失败
         /// </summary>
         public int Savepg(WIS_pg m)
         {
-            if (m.pg_id == -1) m.pg_id = Convert.ToInt32(DbHelper.Scalar("select ifnull(max(pg_id),0)+1 from WIS_pg"));
+            m.pg_id = Convert.ToInt32(DbHelper.Scalar("select ifnull(max(pg_id),0)+1 from WIS_pg"));
             if (string.IsNullOrEmpty(m.pg_code)) m.pg_code = "PG" + m.pg_id;
             return DbHelper.Insert("WIS_pg", m);
         }

@@ -48,7 +48,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable Getwispg_1(string pgId)
         {
-            return DbHelper.Query("select p.pplan_id, p.pplan_code, p.xs_code, p.jh_material_id, p.jh_material_name, p.pplan_num, g.batch_code from WIS_pg g join WIS_pplan p on p.pplan_id=g.pplan_id where g.pg_id=@ID", new { ID = pgId });
+            return DbHelper.Query("select p.pplan_id, p.pplan_code, p.xs_code, p.jh_material_id, p.jh_material_name, p.jh_material_SPEC_DSCR, p.jh_material_unit, p.pplan_num, g.batch_code from WIS_pg g join WIS_pplan p on p.pplan_id=g.pplan_id where g.pg_id=@ID", new { ID = pgId });
         }
 
         /// <summary>
