@@ -10,22 +10,6 @@ namespace ALSAREL.Core.Bussiness
     public partial class bllTaskDispatching
     {
         /// <summary>
-        /// 按姓名取用户（user_id、user_num）
-        /// </summary>
-        public DataTable Getwisuserinfo(string userName)
-        {
-            return new bllpgdbg().Getuserinfo(userName);
-        }
-
-        /// <summary>
-        /// 按名称取设备（P_ID、DEVICE_NO）
-        /// </summary>
-        public DataTable Getwisdeviceinfo(string deviceName)
-        {
-            return DbHelper.Query("select P_ID, DEVICE_NO from EAM_DEVICE_INFO where DEVICE_NAME=@NAME", new { NAME = deviceName });
-        }
-
-        /// <summary>
         /// 整单改派：加工人、设备（未给出的不变）、派工数量与派工时间
         /// </summary>
         public void updatepg_1(WIS_pg pg)
