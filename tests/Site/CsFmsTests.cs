@@ -328,16 +328,19 @@ namespace ALSAREL.Tests.Site
         }
 
         [Fact]
-        public void PriceCalculation_TextAndSelectValuesReachTheItemsProcedureAndAreSaved()
+        public void PriceCalculation_TextAndSelectValuesReachTheItemsProcedureAndAreSaved_ARecalculationReplacesThem()
         {
             string line = OrderLine();
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
             string page = "FMS/OrderMaterialPrice.aspx?PID=" + line + "&ORDERID=" + line + "&MATERIALID=CP-001&MATERIALNAME=x";
             Assert.Contains("name=\"ZL\"", admin.Get(page).Content.ReadAsStringAsync().Result);
-            var fields = new { hdnJson = "{\"ZL\":\"100\",\"CZ\":\"304\"}", hdnPID = line, hdnOrder = line, hdnMaterial = "CP-001", hdnMaterialName = "换热器" };
-            Assert.Contains("startTask", (string)admin.DirectMethod(page, "CalculatePrice", new object[0], fields)["script"]);
-            for (int i = 0; i < 50 && !((string)admin.DirectEvent(page, "TaskManager1.Update")["script"]).Contains("计算完成"); i++) System.Threading.Thread.Sleep(200);
-            Assert.Equal("2000.00", (string)Rows(admin.DirectEvent(page, "sreResult.Read", fields)).Single(r => (string)r["PARA_NAME"] == "材料费")["PARA_VALUE"]);
+            foreach (string[] weightAndCost in new[] { new[] { "100", "2000.00" }, new[] { "10", "200.00" } })
+            {
+                var fields = new { hdnJson = "{\"ZL\":\"" + weightAndCost[0] + "\",\"CZ\":\"304\"}", hdnPID = line, hdnOrder = line, hdnMaterial = "CP-001", hdnMaterialName = "换热器" };
+                Assert.Contains("startTask", (string)admin.DirectMethod(page, "CalculatePrice", new object[0], fields)["script"]);
+                for (int i = 0; i < 50 && !((string)admin.DirectEvent(page, "TaskManager1.Update")["script"]).Contains("计算完成"); i++) System.Threading.Thread.Sleep(200);
+                Assert.Equal(weightAndCost[1], (string)Rows(admin.DirectEvent(page, "sreResult.Read", fields)).Single(r => (string)r["PARA_NAME"] == "材料费")["PARA_VALUE"]);
+            }
         }
 
         [Fact]
