@@ -63,6 +63,8 @@ http {
     server {
         listen 127.0.0.1:$SITE_PORT;
         root $ROOT/src;
+        # the pad opens process documents under /DMSFileRoot/ (the DMSFileRoot folder)
+        location /DMSFileRoot/ { alias $ROOT/src/Upload/; }
         location / {
             include /etc/nginx/fastcgi_params;
             fastcgi_param PATH_INFO "";

@@ -133,3 +133,70 @@ CREATE TABLE IF NOT EXISTS WIS_probombill (
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
 ('WIS_DISPATCH', 'WIS', '派工管理', '派工管理', '~/WIS/WisTaskDispatchingTest.aspx', 0, '', 2, 11, 1, 'admin');
+
+-- 平板检验（首检、巡检、完工检）：检验单、不良记录、检验明细
+CREATE TABLE IF NOT EXISTS WIS_check (
+    check_id        INT NOT NULL AUTO_INCREMENT,
+    check_code      VARCHAR(50) NULL,
+    typeid          INT NOT NULL COMMENT '2 首检 3 巡检 4 完工检',
+    pplan_id        INT NULL,
+    pg_id           INT NOT NULL,
+    check_num       INT NOT NULL DEFAULT 0 COMMENT '质检数',
+    good_num        INT NOT NULL DEFAULT 0,
+    ng_num          INT NOT NULL DEFAULT 0,
+    check_username  VARCHAR(100) NULL,
+    check_user_id   VARCHAR(50) NULL,
+    check_time      DATETIME NULL,
+    pg_material_id  VARCHAR(50) NULL,
+    process_name    VARCHAR(200) NULL,
+    dept_id         VARCHAR(50) NULL,
+    dept_name       VARCHAR(100) NULL,
+    PRIMARY KEY (check_id),
+    KEY IX_WIS_check_pg (pg_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='平板检验单';
+
+CREATE TABLE IF NOT EXISTS WIS_ngdate (
+    ngdate_id       INT NOT NULL AUTO_INCREMENT,
+    check_id        INT NOT NULL,
+    check_code      VARCHAR(50) NULL,
+    ng_typeid       INT NOT NULL DEFAULT 0 COMMENT '0 无 1 可返工 2 工废 3 料废',
+    ngtype          VARCHAR(20) NULL,
+    ng_reason       VARCHAR(500) NULL,
+    ng_num          INT NOT NULL DEFAULT 0,
+    bg_userid       VARCHAR(50) NULL,
+    bg_user_num     VARCHAR(50) NULL,
+    bg_username     VARCHAR(100) NULL,
+    check_time      DATETIME NULL,
+    check_username  VARCHAR(100) NULL,
+    check_userid    VARCHAR(50) NULL,
+    check_user_num  VARCHAR(50) NULL,
+    pplan_id        INT NULL,
+    pg_id           INT NULL,
+    pg_material_id  VARCHAR(50) NULL,
+    process_name    VARCHAR(200) NULL,
+    dept_id         VARCHAR(50) NULL,
+    dept_name       VARCHAR(100) NULL,
+    PRIMARY KEY (ngdate_id),
+    KEY IX_WIS_ngdate_check (check_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='检验不良记录';
+
+CREATE TABLE IF NOT EXISTS WIS_checkdetail (
+    checkdetail_id  VARCHAR(50) NOT NULL,
+    ngdate_id       INT NOT NULL DEFAULT 0,
+    pg_id           INT NOT NULL,
+    ckp_id          VARCHAR(50) NULL COMMENT '检验项目',
+    probill_id      INT NULL,
+    typecode        VARCHAR(50) NULL,
+    typename        VARCHAR(200) NULL,
+    unit            VARCHAR(50) NULL,
+    stdvalue        DECIMAL(18,4) NULL,
+    big             DECIMAL(18,4) NULL,
+    small           DECIMAL(18,4) NULL,
+    note            VARCHAR(500) NULL,
+    checkvalue      DECIMAL(18,4) NULL COMMENT '检验值',
+    memo            VARCHAR(500) NULL,
+    seq             INT NULL,
+    ck_type         INT NOT NULL DEFAULT 0 COMMENT '0 不合格 1 合格',
+    PRIMARY KEY (checkdetail_id),
+    KEY IX_WIS_checkdetail_pg (pg_id)
+) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='检验明细（测量值）';

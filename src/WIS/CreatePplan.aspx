@@ -15,6 +15,7 @@
                         <ext:ModelField runat="server" Name="MATERIAL_CreatePplan" />
                     </ext:Store>
                 </ext:ComboBox>
+                <ext:Button runat="server" Text="选择" Handler="popup('MaterialList.aspx?levelid=' + val('levelid'))" />
                 <ext:TextField ID="current_num" runat="server" FieldLabel="当前库存" />
                 <ext:TextField ID="material_name" runat="server" FieldLabel="物料名称" />
                 <ext:TextField ID="material_spec_dscr" runat="server" FieldLabel="规格" />
@@ -36,5 +37,11 @@
             <ext:Button ID="EditCanle" runat="server" Text="关闭" Handler="window.parent.window.App.topWindow.close()" />
         </ext:Panel>
     </form>
+    <script src="wis.js"></script>
+    <script>
+        function val(id) { return document.getElementById(id).value; }
+        // 选择窗口交回的物料
+        function selectMaterial(r) { var s = document.querySelector('select[name=material_id]'); s.value = r.MATERIAL_ID; s.onchange(); }
+    </script>
 </body>
 </html>

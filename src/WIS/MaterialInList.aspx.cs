@@ -4,12 +4,9 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Data;
 using Ext.Net;
-using ALSAREL.Core.Model.MKM;
 using ALSAREL.Core.Bussiness.MKM;
 using System.Web.DynamicData;
 using ALSAREL.Core.Bussiness;
-using ALSAREL.Core.Model.EMP;
-using PELTARO.Component.Container;
 
 namespace ALSAREL.Site.WIS
 {

@@ -20,6 +20,7 @@
                     <ext:ModelField runat="server" Name="MATERIAL_WisAddBombill" />
                 </ext:Store>
             </ext:ComboBox>
+            <ext:Button runat="server" Text="选择" Handler="popup('MaterialInList.aspx?flag=1&bomverid=' + val('Bomver_Id') + '&materialid=' + encodeURIComponent(val('material')) + '&levelid=' + val('levelid'))" />
             <ext:TextField ID="txtMaterialName" runat="server" FieldLabel="物料名称" ReadOnly="true" />
             <ext:TextField ID="txtMaterialDscr" runat="server" FieldLabel="描述" ReadOnly="true" />
             <ext:TextField ID="txtTextureDscr" runat="server" FieldLabel="材质" ReadOnly="true" />
@@ -31,5 +32,11 @@
             <ext:Button runat="server" Text="关闭" Handler="window.parent.window.App.topWindow.close()" />
         </ext:FormPanel>
     </form>
+    <script src="wis.js"></script>
+    <script>
+        function val(id) { return document.getElementById(id).value; }
+        // 选择窗口交回的物料
+        function selectMaterial(r) { var s = document.querySelector('select[name=material_id]'); s.value = r.MATERIAL_ID; s.onchange(); }
+    </script>
 </body>
 </html>

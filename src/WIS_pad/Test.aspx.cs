@@ -2,7 +2,6 @@ using System;
 using Ext.Net;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.WIS;
-using ALSAREL.Site.Comm;
 using System.Data;
 
 

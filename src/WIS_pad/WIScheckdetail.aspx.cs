@@ -10,7 +10,6 @@ using System.Data;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness.WIS;
 using NewLife.Log;
-using ALSAREL.Site.QIS;
 
 namespace ALSAREL.Site.WIS_pad
 {

@@ -110,7 +110,7 @@ namespace ALSAREL.Site.WIS_pad
                 dd = bb;
             else
                 dd = cc;
-            if (ff > dd)
+            if (ff < dd)
                 dd = ff;
             for (int i = 0; i < dd; i++)
             {

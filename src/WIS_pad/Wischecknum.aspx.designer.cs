@@ -20,7 +20,7 @@ namespace ALSAREL.Site.WIS_pad
 
         protected global::System.Web.UI.WebControls.DropDownList DropDownList1;
 
-        protected global::System.Web.UI.HtmlControls.HtmlInputGenericControl num;
+        protected global::System.Web.UI.HtmlControls.HtmlInputText num;
 
         protected global::Ext.Net.Panel btnbutton;
 

@@ -52,6 +52,7 @@ namespace ALSAREL.Site.WIS_pad
                     cook2.Values["usernum"] = HttpUtility.UrlEncode(num);
                     cook2.Values["username"] = HttpUtility.UrlEncode(name);
                     Response.AppendCookie(cook2);
+                    setCookie(id, userData);
                     Response.Redirect("Checklogin.aspx", false);
 
 

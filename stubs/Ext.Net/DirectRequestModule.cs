@@ -198,6 +198,7 @@ namespace Ext.Net
                 "Ext.net.show(a.messages||[]);if(a.script)eval(a.script);if(a.redirect)location.href=a.redirect;return a.result;};\n" +
                 "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +
                 "d.className='x-msg-'+m.type;d.textContent=(m.title?m.title+' ':'')+m.text;b.appendChild(d);});};\n" +
+                "Ext.Msg={alert:function(t,m){Ext.net.show([{type:'alert',title:t,text:m}]);}};\n" +
                 "Ext.net.directEvent=function(id,name,extra){return Ext.net.post({__DirectEvent:id+'.'+name,__ExtraParams:JSON.stringify(extra||{})});};\n" +
                 "Ext.net.directMethod=function(name,args){return Ext.net.post({__DirectMethod:name,__DirectArgs:JSON.stringify([].slice.call(args))});};\n";
         }

@@ -74,6 +74,14 @@ namespace Ext.Net
         }
     }
 
+    public partial class ResourceManager
+    {
+        public void AddScript(string script)
+        {
+            X.AddScript(script);
+        }
+    }
+
     public partial class JsHelper
     {
         public void AddScript(string script)

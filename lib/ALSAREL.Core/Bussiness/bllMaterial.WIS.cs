@@ -39,6 +39,14 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
+        /// 某类型（MATERIAL_TYPE）的物料
+        /// </summary>
+        public DataTable GetMaterialListbytype(string type)
+        {
+            return DbHelper.Query("select * from BOM_MATERIAL where MATERIAL_TYPE=@type order by MATERIAL_ID", new { type });
+        }
+
+        /// <summary>
         /// 自制物料
         /// </summary>
         public List<BOM_MATERIAL> GetSelfmadeMateID()
