@@ -306,8 +306,8 @@ namespace ALSAREL.Tests.Site
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
             string plan = NewCode("PP");
             DbHelper.Execute("insert into WIS_pg (pg_code, pplan_code, process_code, process_name, pg_material_id, pg_material_name, pg_num, pg_time, pg_username) values (@plan, @plan, '1', '下料', 'CP-001', '换热器', 2, now(), '张三'); "
-                + "insert into WMS_ApplyMaterial (GUID, status, pplan_code, pg_material_id, pg_material_name, pg_num, create_time) values (@plan, 0, @plan, 'CP-001', '换热器', 2, now()); "
-                + "insert into WMS_ApplyMaterialList (Guid, Parent_Guid, material_id, material_name, total_num, current_num, applied_num) values (concat(@plan,'-1'), @plan, 'GB_6_Q235', '钢板', 6, 6, 0)", new { plan });
+                + "insert into WIS_ll (ll_id, ll_code, pg_id, ll_date, ll_userid) select @plan, @plan, pg_id, now(), 'ZHANGSAN' from WIS_pg where pg_code=@plan; "
+                + "insert into WIS_llm (llm_id, ll_id, material_id, sl_num, ll_num) values (concat(@plan,'-1'), @plan, 'GB_6_Q235', 6, 6)", new { plan });
             try
             {
                 JObject orders = admin.DirectMethod(Wms + "Wms_Lldck.aspx", "GetPgData", new object[0], new { txtCode1 = plan });
@@ -318,7 +318,7 @@ namespace ALSAREL.Tests.Site
                 Assert.StartsWith("LLCK", code);
                 admin.DirectMethod(page, "save_click", new object[] { "[{\"llm_id\":\"" + plan + "-1\",\"MATERIAL_ID\":\"GB_6_Q235\",\"MATERIAL_NAME\":\"钢板\",\"bcck\":\"2\"},{\"llm_id\":\"x\",\"MATERIAL_ID\":\"BCP-001\",\"MATERIAL_NAME\":\"筒体\",\"bcck\":\"0\"}]" }, new { txtckcode = code });
                 Assert.Equal(1, Count("select count(*) from WMS_OUTBOUND where ORDER_ID=@code", new { code }));
-                Assert.Equal(2.0, Convert.ToDouble(DbHelper.Scalar("select applied_num from WMS_ApplyMaterialList where Parent_Guid=@plan", new { plan })));
+                Assert.Equal("6,2,4", string.Join(",", admin.DirectEvent(page, "Store1.Read", new { })["data"].Select(r => (string)r["sqnum"] + "," + r["out_num"] + "," + r["current_num"])));
 
                 string today = DateTime.Today.ToString("yyyy-MM-dd");
                 Assert.Contains(code, admin.DirectMethod(Wms + "Wms_Lldck.aspx", "GetloadData", new object[0], new { dfStart1 = today, dfStart2 = today })["updates"]["gpnl1"].ToString());
@@ -328,7 +328,7 @@ namespace ALSAREL.Tests.Site
             }
             finally
             {
-                DbHelper.Execute("delete from WIS_pg where pg_code=@plan; delete from WMS_ApplyMaterial where GUID=@plan", new { plan });
+                DbHelper.Execute("delete from WIS_pg where pg_code=@plan; delete from WIS_llm where ll_id=@plan; delete from WIS_ll where ll_id=@plan", new { plan });
             }
         }
     }

@@ -67,13 +67,11 @@ namespace ALSAREL.Core.Bussiness.WMS
         }
 
         /// <summary>
-        /// 新增领料单的出库明细，并记入领料申请明细（llm_id）的已领数
+        /// 新增领料单的出库明细（llm_id 为领料申请明细，其已领数由出库明细合计）
         /// </summary>
         public int Save_1(WMS_OUTBOUND m)
         {
-            int count = Save(m);
-            if (count > 0) new bllApplyMaterial().updateBomDetail(m.llm_id, (int)m.OUTBOUND_NUM, 1);
-            return count;
+            return Save(m);
         }
 
         /// <summary>

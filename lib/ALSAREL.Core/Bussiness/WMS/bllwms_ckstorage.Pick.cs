@@ -5,20 +5,20 @@ using ALSAREL.Component.Data;
 namespace ALSAREL.Core.Bussiness.WMS
 {
     /// <summary>
-    /// 领料出库（cktype 1）：工单（WIS_pg）的领料申请（WMS_ApplyMaterial，按计划号与工单物料对应）
+    /// 领料出库（cktype 1）：工单（WIS_pg）的领料申请（车间终端填写的 WIS_ll 及其明细 WIS_llm）
     /// </summary>
     public partial class bllwms_ckstorage
     {
         private const string PgColumns = "p.pg_id, p.pg_code, p.pg_time, p.pplan_code, p.batch_code, p.process_name, p.pg_material_id, p.pg_material_name, p.pg_num, "
-            + "a.GUID as ll_id, ifnull(a.batch_code, a.pplan_code) as ll_code, p.pg_user_id as ll_userid, a.create_time as ll_date, p.pg_username as userinfo_username ";
-        private const string PgJoin = "from WIS_pg p join WMS_ApplyMaterial a on a.pplan_code=p.pplan_code and a.pg_material_id=p.pg_material_id ";
+            + "a.ll_id, a.ll_code, a.ll_userid, a.ll_date, p.pg_username as userinfo_username ";
+        private const string PgJoin = "from WIS_pg p join WIS_ll a on a.pg_id=p.pg_id ";
 
         /// <summary>
         /// 有领料申请的工单；工单号、派工日期为空时不筛选
         /// </summary>
         public DataTable FindAllByPG(string pgCode, string date1, string date2)
         {
-            return DbHelper.Query("select " + PgColumns + PgJoin + "where a.status=0 and (@CODE='' or p.pg_code like concat('%',@CODE,'%')) "
+            return DbHelper.Query("select " + PgColumns + PgJoin + "where (@CODE='' or p.pg_code like concat('%',@CODE,'%')) "
                 + "and (@D1='' or p.pg_time>=@D1) and (@D2='' or p.pg_time<date_add(@D2, interval 1 day)) order by p.pg_time desc, p.pg_id desc",
                 new { CODE = pgCode ?? "", D1 = date1 ?? "", D2 = date2 ?? "" });
         }
@@ -29,7 +29,7 @@ namespace ALSAREL.Core.Bussiness.WMS
         public DataTable FindCKByDate(string startBegin, string startEnd, string endBegin, string endEnd, string userId)
         {
             return DbHelper.Query("select c.ck_id, c.ckcode, c.createtime, ifnull(u.USER_NAME, c.createuser) as kgy, " + PgColumns + PgJoin
-                + "join wms_ckstorage c on c.pg_id=p.pg_id and c.ll_id=a.GUID left join WELVALIA_USERINFO u on u.USER_ID=c.createuser "
+                + "join wms_ckstorage c on c.pg_id=p.pg_id and c.ll_id=a.ll_id left join WELVALIA_USERINFO u on u.USER_ID=c.createuser "
                 + "where c.cktype=1 and c.createtime between @S1 and @S2 and (@E1='' or p.pg_time>=@E1) and (@E2='' or p.pg_time<=@E2) order by c.createtime desc",
                 new { S1 = startBegin, S2 = startEnd, E1 = endBegin ?? "", E2 = endEnd ?? "" });
         }
@@ -48,9 +48,10 @@ namespace ALSAREL.Core.Bussiness.WMS
         /// </summary>
         public DataTable FindCKMaterialDetail(string ll_id, string userId)
         {
-            return DbHelper.Query("select l.Guid as llm_id, l.material_id as MATERIAL_ID, l.material_name as MATERIAL_NAME, l.total_num as sqnum, "
-                + "ifnull((select sum(i.AMOUNT) from WMS_INVENTORY i where i.MATERIAL_ID=l.material_id),0) as invertnum, l.applied_num as out_num, l.current_num "
-                + "from WMS_ApplyMaterialList l where l.Parent_Guid=@ID order by l.material_id", new { ID = ll_id });
+            return DbHelper.Query("select l.llm_id, l.material_id as MATERIAL_ID, m.MATERIAL_NAME, l.ll_num as sqnum, "
+                + "ifnull((select sum(i.AMOUNT) from WMS_INVENTORY i where i.MATERIAL_ID=l.material_id),0) as invertnum, l.out_num, l.ll_num-l.out_num as current_num "
+                + "from (select l.*, ifnull((select sum(o.OUTBOUND_NUM) from WMS_OUTBOUND o where o.llm_id=l.llm_id),0) as out_num from WIS_llm l where l.ll_id=@ID) l "
+                + "left join BOM_MATERIAL m on m.MATERIAL_ID=l.material_id order by l.seq", new { ID = ll_id });
         }
 
         /// <summary>
@@ -66,7 +67,7 @@ namespace ALSAREL.Core.Bussiness.WMS
         /// </summary>
         public DataTable FindAllByPGPrint(string pgCodes, string ckCodes)
         {
-            return DbHelper.Query("select c.ckcode, c.createtime, " + PgColumns + PgJoin + "left join wms_ckstorage c on c.pg_id=p.pg_id and c.ll_id=a.GUID and c.ckcode in (" + InList(ckCodes) + ") "
+            return DbHelper.Query("select c.ckcode, c.createtime, " + PgColumns + PgJoin + "left join wms_ckstorage c on c.pg_id=p.pg_id and c.ll_id=a.ll_id and c.ckcode in (" + InList(ckCodes) + ") "
                 + "where p.pg_code in (" + InList(pgCodes) + ") order by p.pg_code");
         }
 
