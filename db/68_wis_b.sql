@@ -132,7 +132,9 @@ CREATE TABLE IF NOT EXISTS WIS_probombill (
 ) ENGINE=InnoDB DEFAULT CHARSET=utf8mb4 COLLATE=utf8mb4_general_ci COMMENT='计划的 BOM 组成';
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, CREATE_USERID) VALUES
-('WIS_DISPATCH', 'WIS', '派工管理', '派工管理', '~/WIS/WisTaskDispatchingTest.aspx', 0, '', 2, 11, 1, 'admin');
+('WIS_DISPATCH',         'WIS', '派工管理',     '派工管理',     '~/WIS/WisTaskDispatchingTest.aspx', 0, '', 2, 11, 1, 'admin'),
+('WIS_DISPATCH_PLAN',    'WIS', '计划派工总览', '计划派工总览', '~/WIS/WIS_TaskDispatching.aspx',    0, '', 2, 12, 1, 'admin'),
+('WIS_DISPATCH_SUMMARY', 'WIS', '任务汇总',     '任务汇总',     '~/WIS/WisTasDispatchings.aspx',     0, '', 2, 13, 1, 'admin');
 
 -- 平板检验（首检、巡检、完工检）：检验单、不良记录、检验明细
 CREATE TABLE IF NOT EXISTS WIS_check (

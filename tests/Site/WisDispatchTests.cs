@@ -24,7 +24,9 @@ namespace ALSAREL.Tests.Site
         {
             DbHelper.Execute("delete l from WMS_ApplyMaterialList l join WMS_ApplyMaterial a on a.GUID=l.Parent_Guid where a.pplan_code=@code; delete from WMS_ApplyMaterial where pplan_code=@code; "
                 + "delete from WELVALIA_NOTICE_USER where NOTICE_ID in (select NOTICE_ID from WELVALIA_NOTICE where NOTICE_TITLE like concat('%', (select max(batch_code) from WIS_pg where pplan_code=@code), '%')); "
-                + "delete from WIS_bg where pplan_code=@code; delete from WIS_pg where pplan_code=@code; delete from WIS_pplan where pplan_code=@code; "
+                + "delete from WIS_bg where pplan_code=@code; delete from WIS_pg where pplan_code=@code or pplan_id in (select pplan_id from WIS_pplan where pplan_code=@code); delete from WIS_pplan where pplan_code=@code; "
+                + "delete b from WIS_proprocessbill b join WIS_proprocessversion v on v.proprover_id=b.proprover_id where v.pplan_code=@code; delete from WIS_proprocessversion where pplan_code=@code; "
+                + "delete b from WIS_probombill b join WIS_probomversion v on v.probomver_id=b.probomver_id where v.pplan_code=@code; delete from WIS_probomversion where pplan_code=@code; "
                 + "delete b from WIS_processbill b join WIS_bomversion v on v.bomver_id=b.bomver_id where v.material_id=@code; delete b from WIS_bombill b join WIS_bomversion v on v.bomver_id=b.bomver_id where v.material_id=@code; "
                 + "delete from WIS_bomversion where material_id=@code; delete from BOM_MATERIAL where MATERIAL_ID=@code", new { code });
         }
@@ -107,6 +109,51 @@ namespace ALSAREL.Tests.Site
                 var hidden = new { pplannum1 = "5", _pplan_code = code, _jh_material_id = code, _jh_material_name = "派工产品", _bomver_id = bomver, _version = "V1", _pg_material_id = code, _pg_material_name = "派工产品" };
                 Assert.Contains("工单生成成功", SiteClient.Messages(admin.DirectMethod(page, "save_click", new object[] { JsonConvert.SerializeObject(rows) }, hidden)));
                 Assert.Equal("10,4,机加车间;20,4,装配车间", string.Join(";", DbHelper.Query("select process_code, pg_num, dept_name from WIS_pg where pplan_id=@plan and pg_material_id=@code order by process_code", new { plan, code }).Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray))));
+            }
+            finally
+            {
+                Drop(code);
+            }
+        }
+
+        [Fact]
+        public void PlanOverview_CopiesTheDefaultRoutingAndBomIntoThePlanOnFirstView()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = "JHD" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int plan = Plan(code);
+            try
+            {
+                const string Page = "WIS/WIS_TaskDispatching.aspx";
+                Assert.Contains(code, admin.Get(Page).Content.ReadAsStringAsync().Result);
+                Assert.Contains("装配", (string)admin.DirectMethod(Page, "GetTaskDetail", new object[] { new { pplan_id = plan.ToString() } })["result"]);
+                admin.DirectMethod(Page, "GetTaskDetail", new object[] { new { pplan_id = plan.ToString() } });
+                Assert.Equal(2, Convert.ToInt32(DbHelper.Scalar("select count(*) from WIS_proprocessbill b join WIS_proprocessversion v on v.proprover_id=b.proprover_id where v.pplan_code=@code", new { code })));
+                Assert.Contains("GB_6_Q235", admin.DirectEvent(Page, "StoreTaskDetail.Read", new { jhMaterialId = code })["data"].ToString());
+                string bombill = Convert.ToString(DbHelper.Scalar("select b.bombill_id from WIS_bombill b join WIS_bomversion v on v.bomver_id=b.bomver_id where v.material_id=@code", new { code }));
+                Assert.Contains("下料", (string)admin.DirectMethod("WIS/WisTasDispatchings.aspx", "GetBomTaskDetail", new object[] { new { pplan_id = plan.ToString(), bombill_id = bombill } })["result"]);
+                Assert.Equal("GB_6_Q235,10", string.Join(",", DbHelper.Query("select b.material_id, b.level_num from WIS_probombill b join WIS_probomversion v on v.probomver_id=b.probomver_id where v.pplan_code=@code", new { code }).Rows[0].ItemArray));
+            }
+            finally
+            {
+                Drop(code);
+            }
+        }
+
+        [Fact]
+        public void Assignment_DispatchesAQuantityToAPersonButNotMoreThanRemains()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string code = "JHD" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            int plan = Plan(code);
+            try
+            {
+                string bombill = Convert.ToString(DbHelper.Scalar("select b.bombill_id from WIS_bombill b join WIS_bomversion v on v.bomver_id=b.bomver_id where v.material_id=@code", new { code }));
+                Assert.Contains("下料", admin.Get("WIS/WisEditTaskDispatchings.aspx?bombill_id=" + bombill + "&pplancode=" + code).Content.ReadAsStringAsync().Result);
+                const string Detail = "WIS/WisEditTaskDetail.aspx?pplannum=5&singlenumold=0&PROCESSID=";
+                Assert.Contains("派工数量大于剩余数量", SiteClient.Messages(admin.DirectEvent(Detail, "Button1.Click", new { tfdSingleNumNew = "6", tfdZPuser = "张三" })));
+                Assert.Contains("派工成功", SiteClient.Messages(admin.DirectEvent(Detail, "Button1.Click", new { tfdSingleNumNew = "2", tfdZPuser = "张三", tfdZPuserId = "6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01" })));
+                Assert.Matches("^PG[0-9]+,2,张三$", string.Join(",", DbHelper.Query("select pg_code, pg_num, bg_username from WIS_pg where pplan_id=@plan", new { plan }).Rows[0].ItemArray));
             }
             finally
             {

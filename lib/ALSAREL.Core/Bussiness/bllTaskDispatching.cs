@@ -322,11 +322,11 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
-        /// 最大的 "PG" + 编号工单号
+        /// 最后一张工单按 "PG" + 工单ID 的编号（与 Savepg 生成的编号一致）
         /// </summary>
         public DataTable Getwispgcode()
         {
-            return DbHelper.Query("select concat('PG', ifnull(max(cast(substring(pg_code,3) as unsigned)),0)) as pg_code from WIS_pg where pg_code regexp '^PG[0-9]+$'");
+            return DbHelper.Query("select concat('PG', ifnull(max(pg_id),0)) as pg_code from WIS_pg");
         }
 
         /// <summary>
