@@ -109,7 +109,7 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('PTM', '100000', '售后管理', '售后管理', '', 0, '', 1, 35, 1, 'admin'),
 ('PTM_TASK',           'PTM',           '售后任务单',   '售后任务单',   '~/PTM/AfterSalesManage.aspx',          0, '', 2, 1, 1, 'admin'),
 ('PTM_TASK_NEW',       'PTM_TASK',      '新建任务单',   '新建任务单',   '~/PTM/CreateAfterSales.aspx',          0, '', 2, 1, 0, 'admin'),
-('PTM_TASK_EDIT',      'PTM_TASK',      '修改任务单',   '修改任务单',   '~/PTM/Manage/EditAfterSales.aspx',     0, '', 2, 2, 0, 'admin'),
+('PTM_TASK_FORM',      'PTM_TASK',      '修改任务单',   '修改任务单',   '~/PTM/Manage/EditAfterSales.aspx',     0, '', 2, 2, 0, 'admin'),
 ('PTM_TASK_VIEW',      'PTM_TASK',      '查看任务单',   '查看任务单',   '~/PTM/Manage/AfterSalesFilter.aspx',   0, '', 2, 3, 0, 'admin'),
 ('PTM_TASK_FILE',      'PTM_TASK',      '任务单附件',   '任务单附件',   '~/PTM/Manage/AfterSalesFile.aspx',     0, '', 2, 4, 0, 'admin'),
 ('PTM_MATERIAL',       'PTM',           '售后备件',     '售后备件',     '~/PTM/CostMaterial/CostMaterialPage.aspx', 0, '', 2, 2, 1, 'admin'),

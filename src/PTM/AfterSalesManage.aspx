@@ -88,7 +88,7 @@
                 </ext:Panel>
                 <ext:Panel ID="Panel3" runat="server" Title="费用">
                     <ext:GridPanel ID="SaleAfterCost" runat="server">
-                        <ext:Button runat="server" Text="添加费用" Handler="App.CostPanel.show()" />
+                        <ext:Button runat="server" Text="添加费用" Handler="document.getElementById('CostPanel').style.display=''" />
                         <ext:Button runat="server" Text="修改费用" Handler="var r=selectedRecords('SaleAfterCost'); if(r.length) App.direct.FileEdit(JSON.stringify(r))" />
                         <ext:Button runat="server" Text="删除费用" Handler="var r=selectedRecords('SaleAfterCost'); if(r.length) App.direct.FileDel(JSON.stringify(r))" />
                         <ext:Store ID="StoreSaleCost" runat="server" OnReadData="StoreSaleCost_ReadData" OnBeforeStoreChanged="StoreSaleCost_BeforeStoreChanged">

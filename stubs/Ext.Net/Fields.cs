@@ -307,7 +307,8 @@ namespace Ext.Net
         public string Text
         {
             get { return SelectedItems.Count == 0 ? "" : SelectedItems[0].Text; }
-            set { SelectedItem.Text = value; }
+            // text set where no value was chosen: the choice is that text (a value the list may not offer)
+            set { if (SelectedItems.Count > 0 && SelectedItems[0].Value == "") SelectedItems.Clear(); SelectedItem.Text = value; }
         }
 
         public void SetValue(object value)

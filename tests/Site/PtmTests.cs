@@ -45,6 +45,9 @@ namespace ALSAREL.Tests.Site
         {
             string id = Ticket(Guid.NewGuid().ToString());
             Assert.Contains((JArray)admin.DirectEvent(Manage, "AfterSaledStore.Read")["data"], t => (string)t["TASK_ID"] == id);
+            Assert.Contains("doEdit()", admin.Get(Manage + "?ID=PTM_TASK").Content.ReadAsStringAsync().Result);
+            JObject edit = (JObject)admin.DirectMethod(Manage, "show", new object[] { "[{\"TASK_ID\":\"" + id + "\"}]" }, new { cbxBATCH_CODE = "" })["updates"];
+            Assert.Contains(edit.Properties(), u => ((string)u.Value).Contains("value=\"B2026PTM\" selected"));
             admin.DirectEvent(Manage, "btnSave.Click", new { hidSaveType = "2", txtTaskId = id, txtCUSTOMER = "乙公司", txtCONTACTOR = "王五", cbxBATCH_CODE_text = "B2026PTM",
                 cbxBATCH_CODE = "B2026PTM", txtTaskValue = "3", cbxGuaranteeFlag = "1", cbxSatisfactionType = "2", DateHandleDate = "2026-12-14" });
             Assert.Equal("王五", DbHelper.Scalar("select CUSTOM_CONTACTOR from PTM_TASK where TASK_ID=@id", new { id }));

@@ -28,7 +28,7 @@
                 <ext:TextField ID="txtItemName" runat="server" FieldLabel="项目名称" />
                 <ext:TextField ID="txtSeq" runat="server" FieldLabel="序号" />
                 <ext:Button ID="Save" runat="server" Text="保存" OnDirectClick="Save_Click" />
-                <ext:Button ID="Cancel" runat="server" Text="取消" Handler="App.Window1.hide()" />
+                <ext:Button ID="Cancel" runat="server" Text="取消" Handler="document.getElementById('Window1').style.display='none'; readStore('storeLoadCostItme')" />
             </ext:Window>
         </ext:Viewport>
         <iframe id="popup" style="width:100%;height:300px;border:0;display:none"></iframe>
