@@ -99,7 +99,14 @@ namespace Ext.Net
         public bool Closable { get; set; }
         public bool Draggable { get; set; }
         public bool Resizable { get; set; }
-        public bool Disabled { get; set; }
+        private bool disabled;
+
+        /// <summary>Set in a DirectEvent, the control is sent again.</summary>
+        public bool Disabled
+        {
+            get { return disabled; }
+            set { disabled = value; Changed(); }
+        }
         public string ToolTip { get; set; }
         public ComponentLoader Loader { get; set; } = new ComponentLoader();
 

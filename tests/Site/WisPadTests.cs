@@ -73,7 +73,7 @@ namespace ALSAREL.Tests.Site
                 const string checknum = "10";
                 string page = "WIS_pad/Wischecknum.aspx?btnid=1&pgdid=" + pgId + "&checknum=" + checknum;
                 pad.Get(page);
-                pad.DirectEvent(page, "btnsave.Click", new { check1 = checknum, DropDownList = "尺寸超差,划伤", DropDownList1 = "可返工,工废", num = "2,1" });
+                Assert.Contains("disabled", pad.DirectEvent(page, "btnsave.Click", new { check1 = checknum, DropDownList = "尺寸超差,划伤", DropDownList1 = "可返工,工废", num = "2,1" })["updates"]["btnsave"].ToString());
                 Assert.Equal("2,10,7,3,张三", string.Join(",", DbHelper.Query("select typeid, check_num, good_num, ng_num, check_username from WIS_check where pg_id=@pgId", new { pgId }).Rows[0].ItemArray));
                 Assert.Equal("1,尺寸超差,2;2,划伤,1", string.Join(";", DbHelper.Query("select ng_typeid, ng_reason, ng_num from WIS_ngdate where pg_id=@pgId order by ngdate_id", new { pgId }).Rows.Cast<System.Data.DataRow>().Select(r => string.Join(",", r.ItemArray))));
                 Assert.Equal("2,2,0," + code, string.Join(",", DbHelper.Query("select pg_num, pg_typeid, pgtype, oldpg_code from WIS_pg where pplan_code=@code and pg_typeid=2", new { code }).Rows[0].ItemArray));
