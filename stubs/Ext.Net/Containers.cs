@@ -190,12 +190,21 @@ namespace Ext.Net
 
     public enum LoadMode { Frame, Html, Component }
 
+    public partial class LoadMask
+    {
+        public bool ShowMask { get; set; }
+    }
+
     /// <summary>Loads another page into a component: rendered as an iframe.</summary>
     public partial class ComponentLoader
     {
         public string Url { get; set; }
         public LoadMode Mode { get; set; }
         public bool DisableCaching { get; set; }
+        /// <summary>LoadMode.Component: the DirectMethod that answers the component, called with Params.</summary>
+        public string DirectMethod { get; set; }
+        public ParameterCollection Params { get; } = new ParameterCollection();
+        public LoadMask LoadMask { get; } = new LoadMask();
 
         /// <summary>The client configuration of a component built on the server: a tree's nodes, the items of a list,
         /// or the HTML of another component (a grid, with its stores bound).</summary>

@@ -349,6 +349,10 @@ namespace Ext.Net
     /// <summary>A row's details below it: the plain grid shows every column of the row already.</summary>
     public partial class RowExpander : Component
     {
+        public int ScrollOffset { get; set; }
+        /// <summary>Loads the details of a row (its DirectMethod is called by the page's own script).</summary>
+        public ComponentLoader Loader { get; set; }
+
         protected override void Render(HtmlTextWriter writer) { }
     }
 
@@ -482,6 +486,7 @@ namespace Ext.Net
 
         public bool EnableColumnHide { get; set; }
         public ScrollMode Scroll { get; set; }
+        public List<Component> Plugins { get; } = new List<Component>();
 
         partial void ParsedSubObject(object obj)
         {

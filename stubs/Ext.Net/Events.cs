@@ -31,6 +31,11 @@ namespace Ext.Net
             Name = name;
             Value = value;
         }
+
+        public Parameter(string name, string value, ParameterMode mode) : this(name, value)
+        {
+            Mode = mode;
+        }
     }
 
     /// <summary>Extra parameters posted as the JSON object __ExtraParams, in their order.</summary>

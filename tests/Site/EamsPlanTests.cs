@@ -316,7 +316,7 @@ namespace ALSAREL.Tests.Site
         {
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
             string id = "BJ" + New(), page = "EAMS/SpareParts/", today = DateTime.Today.ToString("yyyy-MM-dd");
-            DbHelper.Execute("insert into EAM_ATTACHMENT_INFO (ATTACHMENT_ID, ATTACHMENT_NO, ATTACHMENT_NAME, INVENTORY) values (@id, @id, '轴承', 0); insert into EAM_PURCHASE_LIST (PURCHASE_NO, STATUS) values (@id, 0); insert into EAM_PURCHASE_LIST_DETAIL (PURCHASE_NO, ATTACHMENT_ID, PURCHASE_NUM) values (@id, @id, 4); insert into EAM_ATTACHMENT_OUTDEMAND (P_ID, SOURCE_ID, ATTACHMENT_ID, ATTACHMENT_NUM) values (@id, 'XQ', @id, 2)", new { id });
+            DbHelper.Execute("insert into EAM_ATTACHMENT_INFO (ATTACHMENT_ID, ATTACHMENT_NO, ATTACHMENT_NAME, INVENTORY) values (@id, @id, '轴承', 0); insert into EAM_PURCHASE_LIST (PURCHASE_NO, STATUS) values (@id, 1); insert into EAM_PURCHASE_LIST_DETAIL (PURCHASE_NO, ATTACHMENT_ID, PURCHASE_NUM) values (@id, @id, 4); insert into EAM_ATTACHMENT_OUTDEMAND (P_ID, SOURCE_ID, ATTACHMENT_ID, ATTACHMENT_NUM) values (@id, 'XQ', @id, 2)", new { id });
             try
             {
                 var dates = new { dfdStart = today, dfdEnd = today, dfdOutboundDate = today, tfdPickPerson = "张三", hdnSelecedList = id };
@@ -337,6 +337,75 @@ namespace ALSAREL.Tests.Site
             finally
             {
                 DbHelper.Execute("delete from EAM_ATTACHMENT_STORAGE where ATTACHMENT_ID=@id; delete from EAM_ATTACHMENT_OUTBOUND where ATTACHMENT_ID=@id; delete from EAM_ATTACHMENT_OUTDEMAND where P_ID=@id; delete from EAM_PURCHASE_LIST_DETAIL where PURCHASE_NO=@id; delete from EAM_PURCHASE_LIST where PURCHASE_NO=@id; delete from EAM_ATTACHMENT_INFO where ATTACHMENT_ID=@id", new { id });
+            }
+        }
+    
+
+        [Fact]
+        public void PurchaseRequest_IsSavedWithItsLinesListedForItsUserAndForAllAndDeleted()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string id = "XQ" + New(), part = "BJ" + New(), page = "EAMS/SpareParts/", today = DateTime.Today.ToString("yyyy-MM-dd");
+            DbHelper.Execute("insert into EAM_ATTACHMENT_INFO (ATTACHMENT_ID, ATTACHMENT_NO, ATTACHMENT_NAME) values (@part, @part, '密封圈')", new { part });
+            try
+            {
+                Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page + "PurchaseApplicationEdit.aspx", "btnSave.Click", new { tfdDemandID = id, tfdDemandDSCR = "泵检修", dfdExpectDate = today })));
+                admin.DirectEvent(page + "PurchaseApplicationEdit.aspx", "sreDetail.Sync", new { tfdDemandID = id, action = "create", data = JsonConvert.SerializeObject(new[] { new { ATTACHMENT_ID = part, DEVICE_TAG = "P-101", DEMAND_NUM = "3" } }) });
+                var dates = new { dfdStart = today, dfdEnd = today, gpnlDemand_selected = id };
+                Assert.Contains(id, admin.DirectEvent(page + "MyPurchaseApplication.aspx", "sreDemand.Read", dates)["data"].ToString());
+                Assert.Contains(id, admin.DirectEvent(page + "AllPurchaseApplication.aspx", "sreDemand.Read", dates)["data"].ToString());
+                JToken line = admin.DirectEvent(page + "AllPurchaseApplication.aspx", "sreDetail.Read", dates)["data"].Single();
+                Assert.Equal("P-101/3/0", line["DEVICE_TAG"] + "/" + Convert.ToInt32((decimal)line["DEMAND_NUM"]) + "/" + line["STATUS"]);
+                admin.DirectMethod(page + "MyPurchaseApplication.aspx", "Delete", new object[] { id }, dates);
+                Assert.Null(Value("select DEMAND_ID from EAM_ATTACHMENT_PUR_DETAIL where DEMAND_ID=@id union select DEMAND_ID from EAM_ATTACHMENT_PUR_DEMAND where DEMAND_ID=@id", new { id }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from EAM_ATTACHMENT_PUR_DETAIL where DEMAND_ID=@id; delete from EAM_ATTACHMENT_PUR_DEMAND where DEMAND_ID=@id; delete from EAM_ATTACHMENT_INFO where ATTACHMENT_ID=@part", new { id, part });
+            }
+        }
+
+        [Fact]
+        public void PurchaseList_SumsTheOpenLinesPerPartLocksThemIsExportedAndCancellingFreesThem()
+        {
+            SiteClient admin = SiteClient.SignedIn("admin", "admin123");
+            string id = "XQ" + New(), part = "BJ" + New(), page = "EAMS/SpareParts/", today = DateTime.Today.ToString("yyyy-MM-dd");
+            DbHelper.Execute("insert into EAM_ATTACHMENT_INFO (ATTACHMENT_ID, ATTACHMENT_NO, ATTACHMENT_NAME, INVENTORY) values (@part, @part, '密封圈', 0); insert into EAM_ATTACHMENT_PUR_DEMAND (DEMAND_ID, CREATE_DATE) values (@id, now()); "
+                + "insert into EAM_ATTACHMENT_PUR_DETAIL (P_ID, DEMAND_ID, ATTACHMENT_ID, DEVICE_TAG, DEMAND_NUM, STATUS) values (concat(@id, 'a'), @id, @part, 'P-101', 2, 0), (concat(@id, 'b'), @id, @part, 'P-102', 5, 0)", new { id, part });
+            try
+            {
+                var fields = new { dfdStart = today, dfdEnd = today, gpnlDemand_selected = id + "a," + id + "b" };
+                Assert.Contains("添加成功", SiteClient.Messages(admin.DirectMethod(page + "PurchaseList.aspx", "AddPurchaseList", new object[0], fields)));
+                Assert.Contains("数据已经被修改", SiteClient.Messages(admin.DirectMethod(page + "PurchaseList.aspx", "AddPurchaseList", new object[0], fields)));
+                string no = (string)Value("select PURCHASE_NO from EAM_ATTACHMENT_PUR_DETAIL where P_ID=concat(@id, 'a')", new { id });
+                Assert.Contains(no, admin.DirectEvent(page + "PurchaseList.aspx", "srePurchaseList.Read", fields)["data"].ToString());
+                Assert.Equal(7m, Convert.ToDecimal(Value("select PURCHASE_NUM from EAM_PURCHASE_LIST_DETAIL where PURCHASE_NO=@no", new { no })));
+                Assert.Contains(part, (string)admin.DirectMethod(page + "PurchaseList.aspx", "GetDetails", new object[] { new { purchaseNo = no } })["result"]);
+                Assert.Contains("P-102", (string)admin.DirectMethod(page + "PurchaseList.aspx", "GetDetailsDetails", new object[] { new { purchaseNo = no, attachmentId = part } })["result"]);
+                var xls = admin.Raw(page + "PurchaseList.aspx", new { __DirectEvent = "btnToExcel.Click", hdnPurchaseNo = no });
+                Assert.Contains("密封圈", System.Text.Encoding.GetEncoding("GB2312").GetString(xls.Content.ReadAsByteArrayAsync().Result));
+                Assert.Contains("attachment", xls.Content.Headers.ContentDisposition.ToString());
+
+                // 已列入清单的申请及其明细不能删改
+                Assert.Contains("已被采纳", SiteClient.Messages(admin.DirectMethod(page + "MyPurchaseApplication.aspx", "Delete", new object[] { id })));
+                Assert.Contains("不能再删除", SiteClient.Messages(admin.DirectMethod(page + "PurchaseApplicationEdit.aspx", "DeleteDetail", new object[] { id + "a" }, new { tfdDemandID = id })));
+                Assert.Equal("", (string)admin.DirectMethod(page + "PurchaseApplicationEdit.aspx", "ValidDetailStatus", new object[] { id + "a" })["result"]);
+
+                Assert.Contains("撤销成功", SiteClient.Messages(admin.DirectMethod(page + "PurchaseList.aspx", "CancelPurchaseList", new object[] { no }, fields)));
+                Assert.Contains("不能撤销", SiteClient.Messages(admin.DirectMethod(page + "PurchaseList.aspx", "CancelPurchaseList", new object[] { no }, fields)));
+                Assert.Equal(2, admin.DirectEvent(page + "PurchaseList.aspx", "sreDemand.Read", fields)["data"].Count(r => (string)r["DEMAND_ID"] == id));
+
+                // 入库后，清单所含的申请明细成为出库需求
+                admin.DirectMethod(page + "PurchaseList.aspx", "AddPurchaseList", new object[0], fields);
+                no = (string)Value("select PURCHASE_NO from EAM_ATTACHMENT_PUR_DETAIL where P_ID=concat(@id, 'a')", new { id });
+                string list = JsonConvert.SerializeObject(new[] { new { PURCHASE_NO = no, ATTACHMENT_ID = part, PURCHASE_NUM = "7" } });
+                Assert.Contains("入库成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartsStorage.aspx", "PurchaseStorage", new object[] { list }, new { hdnSelecedList = no })));
+                Assert.Equal(2, admin.DirectEvent(page + "SparePartsOutbound.aspx", "sreOutDemand.Read", fields)["data"].Count(r => (string)r["SOURCE_ID"] == id));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from EAM_PURCHASE_LIST where PURCHASE_NO in (select PURCHASE_NO from EAM_PURCHASE_LIST_DETAIL where ATTACHMENT_ID=@part); delete from EAM_PURCHASE_LIST_DETAIL where ATTACHMENT_ID=@part; "
+                    + "delete from EAM_ATTACHMENT_STORAGE where ATTACHMENT_ID=@part; delete from EAM_ATTACHMENT_OUTDEMAND where ATTACHMENT_ID=@part; delete from EAM_ATTACHMENT_PUR_DETAIL where DEMAND_ID=@id; delete from EAM_ATTACHMENT_PUR_DEMAND where DEMAND_ID=@id; delete from EAM_ATTACHMENT_INFO where ATTACHMENT_ID=@part", new { id, part });
             }
         }
     }

@@ -11,6 +11,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using ALSAREL.Component.Tools.DotNetCode;
+using Parameter = Ext.Net.Parameter;
 
 namespace ALSAREL.Site.EAMS.SpareParts
 {

@@ -28,31 +28,32 @@ namespace ALSAREL.Core.Bussiness.EAMS
         }
 
         /// <summary>
-        /// 按采购清单入库，清单随之为已入库
+        /// 按采购清单入库，清单随之为已入库；清单所含的采购需求明细成为待出库的出库需求（来源为需求单号）
         /// </summary>
         public bool PurchaseStorage(List<EAM_ATTACHMENT_STORAGE> list, string purchaseNo)
         {
             bool done = Storage(list);
-            DbHelper.Execute("update EAM_PURCHASE_LIST set STATUS=1 where PURCHASE_NO=@purchaseNo", new { purchaseNo });
+            DbHelper.Execute("update EAM_PURCHASE_LIST set STATUS=2 where PURCHASE_NO=@purchaseNo", new { purchaseNo });
+            DbHelper.Execute("insert ignore into EAM_ATTACHMENT_OUTDEMAND (P_ID, SOURCE_ID, ATTACHMENT_ID, ATTACHMENT_NUM, CREATE_DATE) select P_ID, DEMAND_ID, ATTACHMENT_ID, DEMAND_NUM, now() from EAM_ATTACHMENT_PUR_DETAIL where PURCHASE_NO=@purchaseNo", new { purchaseNo });
             return done;
         }
 
         /// <summary>
-        /// 清单仍待入库
+        /// 清单仍待入库（未撤销、未入库）
         /// </summary>
         public bool CheckPurchaseListCanOperate(string purchaseNo)
         {
-            return DbHelper.Scalar("select PURCHASE_NO from EAM_PURCHASE_LIST where PURCHASE_NO=@purchaseNo and STATUS=0", new { purchaseNo }) != null;
+            return DbHelper.Scalar("select PURCHASE_NO from EAM_PURCHASE_LIST where PURCHASE_NO=@purchaseNo and STATUS=1", new { purchaseNo }) != null;
         }
 
         public DataTable GetPurchaseListForStorage()
         {
-            return DbHelper.Query("select * from EAM_PURCHASE_LIST where STATUS=0 order by CREATE_DATE desc");
+            return DbHelper.Query("select * from EAM_PURCHASE_LIST where STATUS=1 order by CREATE_DATE desc");
         }
 
         public DataTable GetPurchaseListDetailsByPurchaseNo(string purchaseNo)
         {
-            return DbHelper.Query("select d.*, a.ATTACHMENT_NO, a.ATTACHMENT_NAME, a.SPEC from EAM_PURCHASE_LIST_DETAIL d join EAM_ATTACHMENT_INFO a on a.ATTACHMENT_ID=d.ATTACHMENT_ID where d.PURCHASE_NO=@purchaseNo order by a.ATTACHMENT_NO", new { purchaseNo });
+            return DbHelper.Query("select d.*, a.ATTACHMENT_NO, a.ATTACHMENT_NAME, a.SPEC, a.ASSET_ID, a.TEXTURE from EAM_PURCHASE_LIST_DETAIL d join EAM_ATTACHMENT_INFO a on a.ATTACHMENT_ID=d.ATTACHMENT_ID where d.PURCHASE_NO=@purchaseNo order by a.ATTACHMENT_NO", new { purchaseNo });
         }
 
         /// <summary>
