@@ -1,3 +1,4 @@
+using ALSAREL.Core.Bussiness.MMS;
 using ALSAREL.Core.Bussiness.WFS;
 using ALSAREL.Core.Bussiness.WMS;
 using ALSAREL.Core.Model;

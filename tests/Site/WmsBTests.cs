@@ -135,5 +135,30 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("提交失败", SiteClient.Messages(keeper.DirectMethod(page, "Submit", new object[] { id })));
             Assert.Contains("删除失败", SiteClient.Messages(keeper.DirectMethod(page, "Delete", new object[] { id })));
         }
+    
+
+        [Fact]
+        public void Delivery_ExportsTheChosenLinesAndSendingMakesTheirOutboundOrders()
+        {
+            const string page = "WMS/Delivery.aspx";
+            SiteClient keeper = SiteClient.SignedIn("ZHANGSAN", "123456");
+            string id = Guid.NewGuid().ToString(), no = "CH" + id.Substring(0, 8), today = DateTime.Today.ToString("yyyy-MM-dd");
+            DbHelper.Execute("insert into MKM_DELIVERY_LIST (P_ID, DELIVERY_NO, MKM_ORDER_ID, MATERIAL_ID, MATERIAL_NAME, DELIVERY_NUM, DELIVERY_TYPE, INTRUCT_DATE) values (@id, @no, 'SO-FH', 'FH-01', '齿轮箱', 2, 1, now())", new { id, no });
+            try
+            {
+                JToken line = ((JArray)keeper.DirectEvent(page, "sreNeedOutboundList.Read")["data"]).Single(r => (string)r["P_ID"] == id);
+                var fields = new { hidJson = new JArray(line).ToString(), dfStart = today, dfEnd = today };
+                var xls = keeper.Raw(page, new { __DirectMethod = "SaveAsExcelInfo", __DirectArgs = "[]", fields.hidJson });
+                Assert.Contains("attachment", xls.Content.Headers.ContentDisposition.ToString());
+                Assert.Contains(no, xls.Content.ReadAsStringAsync().Result);
+                Assert.Contains("发货成功", SiteClient.Messages(keeper.DirectMethod(page, "SaveOutboundInfo", null, fields)));
+                Assert.DoesNotContain(id, keeper.DirectEvent(page, "sreNeedOutboundList.Read")["data"].ToString());
+                Assert.Equal(no + "/1/2/0", DbHelper.Scalar("select concat(RESOURCE_ID, '/', ORDER_TYPE, '/', OUTBOUND_NUM, '/', STATUS) from WMS_OUTBOUND_ORDER where P_ID=@id and ORDER_ID='SO-FH'", new { id }));
+            }
+            finally
+            {
+                DbHelper.Execute("delete from WMS_OUTBOUND_ORDER where P_ID=@id; delete from MKM_DELIVERY_LIST where P_ID=@id", new { id });
+            }
+        }
     }
 }
