@@ -34,7 +34,7 @@
             <ext:GridView ID="GridView1" runat="server" />
         </ext:GridPanel>
         <ext:TreePanel ID="tpnl" runat="server" Title="BOM（点击物料查看工序）" RootVisible="true" Listeners-ItemClick-Handler="onNode(record.data)">
-            <ext:TreeStore runat="server" OnReadData="NodeLoad" />
+            <ext:TreeStore ID="treeStore" runat="server" OnReadData="NodeLoad" />
             <ext:TreeView ID="TreeView" runat="server" />
         </ext:TreePanel>
         <ext:Panel ID="pnl" runat="server">

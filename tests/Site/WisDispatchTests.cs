@@ -102,6 +102,7 @@ namespace ALSAREL.Tests.Site
                 string html = admin.Get(page).Content.ReadAsStringAsync().Result;
                 Assert.Contains(code + "(派工产品)", html);
                 Assert.Contains("GB_6_Q235(钢板)", html);
+                Assert.Contains("\"pplannum\":\"10\"", admin.DirectEvent(page, "treeStore.Read", new { node = "0#" + code + "#root", pplannum1 = "5" }).ToString(Formatting.None));
                 string bomver = Convert.ToString(DbHelper.Scalar("select bomver_id from WIS_bomversion where material_id=@code", new { code }));
                 string steps = admin.DirectMethod(page, "InitStore2", new object[] { bomver, "5", "", "V1", "1" }, new { pplannum1 = "5" })["updates"]["producePlan"].ToString();
                 Assert.Contains("装配车间", steps);
