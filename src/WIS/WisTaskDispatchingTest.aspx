@@ -41,6 +41,8 @@
                 <ext:Button runat="server" Text="查询" Handler="reload('ypg')" />
                 <ext:Button runat="server" Text="修改" Handler="edit()" />
                 <ext:Button runat="server" Text="删除" Handler="del()" />
+                <ext:Button runat="server" Text="打印工单" Handler="printOrders('FastPrint.aspx?pgcode=')" />
+                <ext:Button runat="server" Text="打印工单（报表）" Handler="printOrders('Report/pgdreprot.aspx?pg_code=')" />
             </ext:Toolbar>
             <ext:Store ID="ypg" runat="server" OnReadData="InitgpTaskSubmit">
                 <ext:ModelField runat="server" Name="pg_id" />
@@ -105,6 +107,10 @@
             App.direct.isInWorking(String(r.pg_id)).then(function () {
                 if (+document.getElementById('bgnum_1').value > 0) alert('已报工，不可修改'); else popup('WisTaskDispatchingEdit.aspx?pgcode=' + encodeURIComponent(r.pg_code));
             });
+        }
+        function printOrders(page) {
+            var r = selectedRecords('gpTaskSubmit');
+            if (r.length) window.open(page + encodeURIComponent(r.map(function (x) { return x.pg_code; }).join('|'))); else alert('请选择工单');
         }
         function del() { var r = selectedRecord('gpTaskSubmit'); if (r && confirm('确定删除工单 ' + r.pg_code + '？')) App.direct.deleteTaskSubmit(r.pg_code, String(r.pg_id)); }
     </script>
