@@ -7,6 +7,7 @@
         <ext:ResourceManager ID="ResourceManager1" runat="server" />
         <h3 id="label1" runat="server">当前用户：<%= username %>（<%= usernum %>）</h3>
         <ul>
+            <li><a href="PgdReport.aspx">派工单</a></li>
             <li><a href="Wispgdbg.aspx">生产报工</a></li>
             <li><a href="Wisuserbg.aspx">我的报工</a></li>
             <li><a href="Wissecondpg.aspx">二次派工</a></li>
