@@ -19,6 +19,7 @@
             <ext:Panel ID="Panel1" runat="server">
                 <ext:Button runat="server" Text="申请维修" Handler="doRepair()" />
                 <ext:Button runat="server" Text="查看" Handler="doView()" />
+                <ext:Button runat="server" Text="新建(表单)" Handler="popup('CreateAfterSales.aspx')" />
                 <ext:Button runat="server" Text="修改(表单)" Handler="doOpen('Manage/EditAfterSales.aspx')" />
                 <ext:Button runat="server" Text="附件" Handler="doOpen('Manage/AfterSalesFile.aspx')" />
                 <ext:GridPanel ID="MainAfterSaled" runat="server" Title="售后任务单">

@@ -16,28 +16,28 @@
                 </ext:ComboBox>
                 <ext:Button runat="server" Text="取订单" Handler="Ext.net.directEvent('Store1', 'Read')" />
                 <ext:ComboBox ID="ComboBox1" runat="server" FieldLabel="订单号" DisplayField="ORDER_ID" ValueField="ORDER_ID">
-                    <ext:Store ID="Store1" runat="server" OnReadData="Store1_ReadData">
+                    <ext:Store ID="Store1" runat="server" AutoLoad="false" OnReadData="Store1_ReadData">
                         <ext:ModelField runat="server" Name="ORDER_ID" />
                         <ext:ModelField runat="server" Name="BATCH_CODE" />
                     </ext:Store>
                 </ext:ComboBox>
                 <ext:Button runat="server" Text="取联系人与批号" Handler="Ext.net.directEvent('loadCONTACTOR', 'Read'); Ext.net.directEvent('StoreBATCH_CODE', 'Read')" />
                 <ext:ComboBox ID="cbxCONTACTOR" runat="server" FieldLabel="联系人" DisplayField="CONTACTOR" ValueField="CONTACTOR">
-                    <ext:Store ID="loadCONTACTOR" runat="server" OnReadData="loadCONTACTOR_ReadData">
+                    <ext:Store ID="loadCONTACTOR" runat="server" AutoLoad="false" OnReadData="loadCONTACTOR_ReadData">
                         <ext:ModelField runat="server" Name="CONTACTOR" />
                         <ext:ModelField runat="server" Name="TELPHONE" />
                     </ext:Store>
                 </ext:ComboBox>
                 <ext:TextField ID="txtTelPhone" runat="server" FieldLabel="电话" />
                 <ext:ComboBox ID="cbxBATCH_CODE" runat="server" FieldLabel="生产批号" DisplayField="BATCH_CODE" ValueField="BATCH_CODE">
-                    <ext:Store ID="StoreBATCH_CODE" runat="server" OnReadData="StoreBATCH_CODE_ReadData">
+                    <ext:Store ID="StoreBATCH_CODE" runat="server" AutoLoad="false" OnReadData="StoreBATCH_CODE_ReadData">
                         <ext:ModelField runat="server" Name="BATCH_CODE" />
                         <ext:ModelField runat="server" Name="ORDER_ID" />
                     </ext:Store>
                 </ext:ComboBox>
                 <ext:Button runat="server" Text="取产品" Handler="Ext.net.directEvent('LoadOrderBill', 'Read')" />
                 <ext:ComboBox ID="cbxProductOrder" runat="server" FieldLabel="产品" DisplayField="MATERIAL_NAME" ValueField="MATERIAL_ID">
-                    <ext:Store ID="LoadOrderBill" runat="server" OnReadData="LoadOrderBill_ReadData">
+                    <ext:Store ID="LoadOrderBill" runat="server" AutoLoad="false" OnReadData="LoadOrderBill_ReadData">
                         <ext:ModelField runat="server" Name="MATERIAL_ID" />
                         <ext:ModelField runat="server" Name="MATERIAL_NAME" />
                     </ext:Store>

@@ -196,7 +196,8 @@ namespace Ext.Net
                 "a.download=decodeURIComponent((/filename\\*?=(?:UTF-8'')?\"?([^\";]+)/i.exec(c)||[])[1]||'download');document.body.appendChild(a);a.click();a.remove();};\n" +
                 "Ext.net.apply=function(a){for(var id in a.updates||{}){var e=document.getElementById(id);if(e)e.outerHTML=a.updates[id];else document.body.insertAdjacentHTML('beforeend',a.updates[id]);}" +
                 "Ext.net.show(a.messages||[]);if(a.script)eval(a.script);if(a.redirect)location.href=a.redirect;return a.result;};\n" +
-                "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +
+                // an answer without messages (e.g. the list read after a save) leaves the shown ones
+                "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');if(ms.length)b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +
                 "d.className='x-msg-'+m.type;d.textContent=(m.title?m.title+' ':'')+m.text;b.appendChild(d);});};\n" +
                 "Ext.Msg={alert:function(t,m){Ext.net.show([{type:'alert',title:t,text:m}]);}};\n" +
                 "Ext.net.directEvent=function(id,name,extra){return Ext.net.post({__DirectEvent:id+'.'+name,__ExtraParams:JSON.stringify(extra||{})});};\n" +

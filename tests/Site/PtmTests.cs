@@ -30,6 +30,7 @@ namespace ALSAREL.Tests.Site
         public void Ticket_CreatedFromOrderPickers()
         {
             const string page = "PTM/CreateAfterSales.aspx";
+            Assert.Contains("cbxMKM_ORDER", admin.Get(page).Content.ReadAsStringAsync().Result);
             Assert.Contains((JArray)admin.DirectEvent(page, "Store1.Read", new { cbxMKM_ORDER = "乙公司" })["data"], o => (string)o["ORDER_ID"] == "XS2026PTM01");
             Assert.Contains((JArray)admin.DirectEvent(page, "LoadOrderBill.Read", new { cbxBATCH_CODE = "B2026PTM", cbxBATCH_CODE_text = "B2026PTM" })["data"], p => (string)p["MATERIAL_ID"] == "CP-001");
             string problem = Guid.NewGuid().ToString();
