@@ -22,10 +22,12 @@
             </ext:Panel>
             <ext:TabPanel ID="TabPanel1" runat="server">
                 <ext:Panel ID="Panel2" runat="server" Title="备件">
+                    <label>交货日期 <input type="date" id="deliveryDate" /></label>
+                    <button type="button" onclick="setDelivery()">设为所选备件的交货日期</button>
+                    <ext:Button ID="btnAdd" runat="server" Text="添加" Handler="var t=document.forms[0].elements['hidtaskid'].value; if(t) popup('AddCostMaterial.aspx?TASK_ID='+encodeURIComponent(t))" />
+                    <ext:Button ID="btnDel" runat="server" Text="删除" Handler="var r=selectedRecords('GridPanel1'); if(r.length) App.direct.DeleteMaterial(JSON.stringify(r))" />
+                    <ext:Button ID="btnSave" runat="server" Text="保存" Handler="App.direct.SaveOrderBill(JSON.stringify(allRecords('GridPanel1')))" />
                     <ext:GridPanel ID="GridPanel1" runat="server">
-                        <ext:Button ID="btnAdd" runat="server" Text="添加" Handler="var t=document.forms[0].elements['hidtaskid'].value; if(t) popup('AddCostMaterial.aspx?TASK_ID='+encodeURIComponent(t))" />
-                        <ext:Button ID="btnDel" runat="server" Text="删除" Handler="var r=selectedRecords('GridPanel1'); if(r.length) App.direct.DeleteMaterial(JSON.stringify(r))" />
-                        <ext:Button ID="btnSave" runat="server" Text="保存" Handler="App.direct.SaveOrderBill(JSON.stringify(allRecords('GridPanel1')))" />
                         <ext:Store ID="storeMaterial" runat="server" OnReadData="storeMaterial_ReadData">
                             <ext:ModelField runat="server" Name="P_ID" />
                             <ext:ModelField runat="server" Name="MATERIAL_ID" />
@@ -60,6 +62,8 @@
     <script src="../../MKM/mkm.js"></script>
     <script>
         function onPopupClosed() { readStore('storeMaterial'); }
+        // 所选备件行的交货日期（REMARK2，随“保存”提交）
+        function setDelivery() { var d = document.getElementById('deliveryDate').value; document.querySelectorAll('#GridPanel1 tr.x-selected[data-record]').forEach(function (t) { var r = JSON.parse(t.dataset.record); r.REMARK2 = d; t.dataset.record = JSON.stringify(r); t.cells[t.cells.length - 1].textContent = d; }); }
         function allRecords(grid) { return [].map.call(document.querySelectorAll('#' + grid + ' tr[data-record]'), function (t) { return JSON.parse(t.dataset.record); }); }
     </script>
 </body>
