@@ -347,11 +347,11 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('EAMS_SPOTCHECK',      'EAMS', '设备点检',     '设备点检',     '~/EAMS/Archives/DeviceSpotCheck.aspx',               0, '', 2, 14, 1, 'admin'),
 ('EAMS_STATE',          'EAMS', '设备状态',     '设备状态',     '~/EAMS/Archives/DeviceStateManagement.aspx',         0, '', 2, 15, 1, 'admin'),
 -- 子页面（不在菜单中显示，页面以其 ID 取按钮）
-('EAMS_DIRECTORY_EDIT', 'EAMS_DIRECTORY', '目录项维护', '目录项维护', '~/EAMS/Archives/FileDirectoryEdit.aspx',     0, '', 2, 1, 0, 'admin'),
+('EAMS_DIRECTORY_FORM', 'EAMS_DIRECTORY', '目录项维护', '目录项维护', '~/EAMS/Archives/FileDirectoryEdit.aspx',     0, '', 2, 1, 0, 'admin'),
 ('EAMS_PART_EDIT',      'EAMS_DEVICE_PART', '备件编辑', '备件编辑', '~/EAMS/SpareParts/SparePartEdit.aspx',         0, '', 2, 1, 0, 'admin');
 
 INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAVIGATE_URL, NAVIGATE_TYPE, MENU_IMG, MENU_TYPE, SEQ, ENABLE, SOURCE_CONTROL_ID, CREATE_USERID)
 SELECT CONCAT(m.MENU_ID, '_', c.CONTROL_CODE), m.MENU_ID, c.CONTROL_NAME, c.CONTROL_NAME, c.CONTROL_ACTION, 0, c.CONTROL_IMG, 3, c.SEQ, 1, c.CONTROL_ID, 'admin'
 FROM WELVALIA_MENU m JOIN WELVALIA_PAGECONTROL c ON c.CONTROL_ID IN ('BTN_ADD', 'BTN_EDIT', 'BTN_DELETE')
-WHERE m.MENU_ID IN ('EAMS_LEDGER', 'EAMS_SORT', 'EAMS_MEASURE', 'EAMS_MEASURE_SORT', 'EAMS_DIRECTORY', 'EAMS_DIRECTORY_EDIT', 'EAMS_DIR_CONTENT')
+WHERE m.MENU_ID IN ('EAMS_LEDGER', 'EAMS_SORT', 'EAMS_MEASURE', 'EAMS_MEASURE_SORT', 'EAMS_DIRECTORY', 'EAMS_DIRECTORY_FORM', 'EAMS_DIR_CONTENT')
    OR (m.MENU_ID IN ('EAMS_PARA', 'EAMS_MEASURE_PARA') AND c.CONTROL_ID IN ('BTN_ADD', 'BTN_EDIT'));

@@ -203,8 +203,10 @@ namespace ALSAREL.Tests.Site
             string root = Scalar("select P_ID from EAM_DIRECTORY_DETAIL where DIRECTORY_ID=@dir", new { dir });
 
             // items: the root is kept, a child is added and renamed
-            string items = A + "FileDirectoryEdit.aspx?ID=EAMS_DIRECTORY_EDIT&PID=" + dir;
-            Assert.Contains("EAMS_DIRECTORY_EDIT", admin.Get("EAMS/Archives/FileDirectory.aspx?ID=EAMS_DIRECTORY").Content.ReadAsStringAsync().Result);
+            string items = A + "FileDirectoryEdit.aspx?ID=EAMS_DIRECTORY_FORM&PID=" + dir;
+            string list = admin.Get("EAMS/Archives/FileDirectory.aspx?ID=EAMS_DIRECTORY").Content.ReadAsStringAsync().Result;
+            Assert.Contains("EAMS_DIRECTORY_FORM", list);
+            Assert.Contains(">编辑</button>", list);
             Assert.False((bool)admin.DirectMethod(items, "SaveDirectoryDetail", null, new { hdnPID = dir, hdnFlag = "0", hdnJson = JsonConvert.SerializeObject(new { P_ID = root, PARENT_ID = "SYSTEM", ITEM_NAME = "x" }) })["result"]);
             Assert.True((bool)admin.DirectMethod(items, "SaveDirectoryDetail", null, new { hdnPID = dir, hdnFlag = "1", hdnJson = JsonConvert.SerializeObject(new { PARENT_ID = root, ITEM_NAME = "合格证" }) })["result"]);
             string item = Scalar("select P_ID from EAM_DIRECTORY_DETAIL where DIRECTORY_ID=@dir and PARENT_ID=@root", new { dir, root });
