@@ -147,7 +147,7 @@ namespace Ext.Net
             return false;
         }
 
-        /// <summary>The client script of the stand-in and the box that shows queued messages.</summary>
+        /// <summary>The client script of the stand-in and the box that shows queued messages (their text is HTML, as in a message box).</summary>
         private class ClientBlock : Control
         {
             protected override void Render(HtmlTextWriter w)
@@ -156,7 +156,7 @@ namespace Ext.Net
                 StringBuilder sb = new StringBuilder();
                 sb.Append("<div id=\"ext-msg\" class=\"x-msg\" style=\"border:1px solid #5b8fd0;background:#eef4fc\">");
                 foreach (Dictionary<string, string> m in r.Messages)
-                    sb.Append("<div class=\"x-msg-" + m["type"] + "\"><b>" + HttpUtility.HtmlEncode(m["title"]) + "</b> " + HttpUtility.HtmlEncode(m["text"]) + "</div>");
+                    sb.Append("<div class=\"x-msg-" + m["type"] + "\"><b>" + HttpUtility.HtmlEncode(m["title"]) + "</b> " + m["text"] + "</div>");
                 sb.Append("</div>\n<script>\n").Append(Script);
                 Proxies(sb, Page, "");
                 foreach (UserControl uc in UserControls(Page))
@@ -198,7 +198,7 @@ namespace Ext.Net
                 "Ext.net.show(a.messages||[]);if(a.script)eval(a.script);if(a.redirect)location.href=a.redirect;return a.result;};\n" +
                 // an answer without messages (e.g. the list read after a save) leaves the shown ones
                 "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');if(ms.length)b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +
-                "d.className='x-msg-'+m.type;d.textContent=(m.title?m.title+' ':'')+m.text;b.appendChild(d);});};\n" +
+                "d.className='x-msg-'+m.type;d.innerHTML='<b></b> '+m.text;d.firstChild.textContent=m.title||'';b.appendChild(d);});};\n" +
                 "Ext.Msg={alert:function(t,m){Ext.net.show([{type:'alert',title:t,text:m}]);}};\n" +
                 "Ext.net.directEvent=function(id,name,extra){return Ext.net.post({__DirectEvent:id+'.'+name,__ExtraParams:JSON.stringify(extra||{})});};\n" +
                 "Ext.net.directMethod=function(name,args){return Ext.net.post({__DirectMethod:name,__DirectArgs:JSON.stringify([].slice.call(args))});};\n";
