@@ -49,4 +49,6 @@ function readStore(storeId, start, limit, extra) {
 }
 // 字段的值（下拉框为所选项的值）与下拉框所选项的文字
 function val(id) { var e = document.getElementById(id + '_input') || document.getElementById(id); return e ? e.value : ''; }
+// 物料选择控件所选的物料ID（下拉项的显示文字）
+function chosenId(id) { var s = document.getElementById(id + '_input'); return s && s.selectedIndex > 0 ? s.options[s.selectedIndex].text : ''; }
 function txt(id) { var e = document.getElementById(id + '_input'); return e && e.selectedIndex >= 0 ? e.options[e.selectedIndex].text : val(id); }

@@ -78,7 +78,7 @@
         }
         // 查询：所选物料的结构树（全部 / 使用中）、物料信息、下级物料和工段
         function query() {
-            var id = val('wucMaterial_cbxMaterialId');
+            var id = chosenId('wucMaterial_cbxMaterialId');
             if (!id) { alert('请选择物料'); return; }
             App.direct.RefreshMenu(val('cbxQuery') || '1', id).then(function (j) {
                 ['tpnl', 'pnlSection', 'pnl'].forEach(function (p) { document.getElementById(p).style.display = ''; });

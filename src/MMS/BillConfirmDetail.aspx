@@ -45,7 +45,7 @@
         </ext:GridPanel>
         <ext:Window ID="FindWin" runat="server" Title="替换为" Hidden="true">
             <uc:wucChooseMaterial ID="wucMaterialBill" runat="server" />
-            <ext:Button ID="btnFindSave" runat="server" Text="替换" Handler="App.direct.Replace(selectedOne('gpnlOrder').P_ID,document.getElementById('wucMaterialBill_cbxMaterialId_input').value).then(editable)" />
+            <ext:Button ID="btnFindSave" runat="server" Text="替换" Handler="App.direct.Replace(selectedOne('gpnlOrder').P_ID,(function (s) { return s.selectedIndex > 0 ? s.options[s.selectedIndex].text : ''; })(document.getElementById('wucMaterialBill_cbxMaterialId_input'))).then(editable)" />
         </ext:Window>
     </form>
     <script src="../MKM/mkm.js"></script>

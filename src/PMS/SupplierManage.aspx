@@ -158,10 +158,10 @@
             saveMaterials(keep.map(function (t) { return JSON.parse(t.dataset.record); }));
         }
         function field(id) { var e = document.getElementsByName(id)[0]; return e ? e.value : ''; }
-        function chosenName() { var s = document.getElementsByName('WucChooseMaterial1$cbxMaterialId')[0], o = s && s.options[s.selectedIndex]; return o && o.title || ''; }
+        function chosen() { var s = document.getElementsByName('WucChooseMaterial1$cbxMaterialId')[0]; return s && s.selectedIndex > 0 ? s.options[s.selectedIndex] : { text: '', value: '' }; }
         function addMaterial() {
             var list = rows('gpSupplierPrdct');
-            list.push({ P_ID: '', MATERIAL_ID: field('WucChooseMaterial1$cbxMaterialId'), MATERIAL_NAME: field('TextField1') || chosenName(),
+            list.push({ P_ID: '', MATERIAL_ID: chosen().text, MATERIAL_NAME: field('TextField1') || chosen().value,
                 SPEC_DSCR: field('WucChooseMaterial1$lblSpecDscr'), TEXTURE_DSCR: field('WucChooseMaterial1$lblTextureDscr'),
                 MIN_BUY: field('txtMinBuy') || '0', PRICE: field('txtPrice') || '0', CURRENCY: field('txtCurrency') });
             saveMaterials(list);

@@ -7,14 +7,14 @@
 <ext:TextField ID="lblSpecDscr" runat="server" FieldLabel="规格" ReadOnly="true" />
 <ext:TextField ID="lblTextureDscr" runat="server" FieldLabel="材质" ReadOnly="true" />
 <script>
-    // 物料选择：按输入从 Material.ashx 取前 50 个物料填入下拉框（值为物料ID）
+    // 物料选择：按输入从 Material.ashx 取前 50 个物料填入下拉框（显示物料ID，值为物料名称，如 InsertItem 所填）
     function wucChooseMaterialFind(id, q) {
         fetch('<%= ResolveUrl("~/UserControls/Material.ashx") %>?start=0&limit=50&query=' + encodeURIComponent(q || '*'), { credentials: 'same-origin' })
             .then(function (r) { return r.text(); })
             .then(function (t) {
                 var d = (new Function('return ' + t))(), s = document.getElementById(id + '_input'), keep = s.value;
                 s.innerHTML = '<option value=""></option>';
-                d.material.forEach(function (m) { var o = document.createElement('option'); o.value = o.text = m.MATERIAL_ID; o.title = m.MATERIAL_NAME; s.appendChild(o); });
+                d.material.forEach(function (m) { var o = document.createElement('option'); o.text = m.MATERIAL_ID; o.value = o.title = m.MATERIAL_NAME; s.appendChild(o); });
                 s.value = keep;
             });
     }
