@@ -364,8 +364,7 @@ namespace ALSAREL.Core.Bussiness.MMS
             foreach (MMS_ORDER_APPOINT a in list)
             {
                 CancelAppoint(a);
-                count += DbHelper.Execute("insert into MMS_ORDER_APPOINT (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, SPEC_DSCR, TEXTURE_DSCR, UNIT, BATCH_CODE, REMARK, MATERIAL_NUM, APPOINT_NUM, LACK_NUM, APPOINT_USER, APPOINT_DATE) "
-                    + "values (@P_ID, @ORDER_ID, @MATERIAL_ID, @MATERIAL_NAME, @SPEC_DSCR, @TEXTURE_DSCR, @UNIT, @BATCH_CODE, @REMARK, @MATERIAL_NUM, @APPOINT_NUM, @LACK_NUM, @APPOINT_USER, @APPOINT_DATE)", a);
+                count += DbHelper.Insert("MMS_ORDER_APPOINT", a);
                 DbHelper.Execute("update WMS_INVENTORY set DISTRIBUTE_NUM=DISTRIBUTE_NUM+@NUM where MATERIAL_ID=@MATERIAL_ID order by AMOUNT-DISTRIBUTE_NUM desc limit 1", new { NUM = a.APPOINT_NUM, a.MATERIAL_ID });
             }
             return count;
