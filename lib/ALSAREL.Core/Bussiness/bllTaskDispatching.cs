@@ -130,7 +130,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable Getwisuserinfo(string userName)
         {
-            return DbHelper.Query("select USER_ID as user_id, USER_NUM as user_num from WELVALIA_USERINFO where USER_NAME=@userName", new { userName });
+            return new bllcheck().Getwisuserinfo(userName);
         }
 
         /// <summary>

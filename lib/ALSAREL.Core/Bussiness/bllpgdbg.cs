@@ -72,7 +72,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable Getuserinfo(string userName)
         {
-            return DbHelper.Query("select USER_ID as user_id, USER_NUM as user_num from WELVALIA_USERINFO where USER_NAME=@NAME", new { NAME = userName });
+            return new bllcheck().Getwisuserinfo(userName);
         }
 
         /// <summary>
