@@ -32,7 +32,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable getPgByCode(string pgCode)
         {
-            return DbHelper.Query("select pg_id from WIS_pg where pg_code=@CODE", new { CODE = pgCode });
+            return GetpgidByPgCode(pgCode);
         }
 
         /// <summary>
