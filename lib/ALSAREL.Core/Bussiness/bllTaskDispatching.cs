@@ -177,7 +177,7 @@ namespace ALSAREL.Core.Bussiness
 
         public DataTable GetTaskPPlanmaterialidInfo(string pplanId)
         {
-            return DbHelper.Query("select jh_material_id from WIS_pplan where pplan_id=@pplanId", new { pplanId });
+            return new bllPplan().getpplan(pplanId);
         }
 
         private const string DefaultRouting = "from WIS_pplan p join WIS_bomversion v on v.material_id=p.jh_material_id and v.isdefault=1 join WIS_processbill b on b.bomver_id=v.bomver_id where p.pplan_id=@pplanId order by cast(b.process_code as signed)";
