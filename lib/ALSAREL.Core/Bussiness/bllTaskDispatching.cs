@@ -73,7 +73,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable ifExitPplanId(int pg_id)
         {
-            return DbHelper.Query("select bg_id from WIS_bg where pg_id=@pg_id", new { pg_id });
+            return new bllpgdbg().Getwispgdbg_1(pg_id.ToString());
         }
 
         public int delete(string pg_code)
