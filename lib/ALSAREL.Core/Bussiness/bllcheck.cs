@@ -86,7 +86,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable Getwispginfo(int pgdid)
         {
-            return DbHelper.Query("select pg_material_id, pg_material_name, process_code, process_name, probill_id from WIS_pg where pg_id=@pgdid", new { pgdid });
+            return new bllpgdbg().Getwispg(pgdid.ToString());
         }
 
         /// <summary>
@@ -102,7 +102,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public DataTable Getwispgd(string pg_id)
         {
-            return DbHelper.Query("select bg_userid, bg_user_num, bg_username, dept_id, dept_name, pplan_id, pg_material_id, process_name from WIS_pg where pg_id=@pg_id", new { pg_id });
+            return new bllpgdbg().Getwispg(pg_id);
         }
 
         /// <summary>
