@@ -300,7 +300,7 @@ namespace ALSAREL.Core.Bussiness
 
         public DataTable GetZPuserInfo()
         {
-            return DbHelper.Query("select USER_ID, USER_NUM, USER_NAME from WELVALIA_USERINFO where ENABLE=1 order by USER_NUM");
+            return new bllUserInfo().getListByOrgID_1("");
         }
 
         public DataTable GetZPeamsInfo()
