@@ -29,8 +29,6 @@ namespace Ext.Net
 
     public partial class ColumnCollection : List<ColumnBase> { }
 
-    public partial class StoreCollection : StoreCollection<Store> { }
-
     public partial class ColumnModel
     {
         public ColumnCollection Columns { get; } = new ColumnCollection();
