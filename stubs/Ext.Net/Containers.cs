@@ -467,6 +467,11 @@ namespace Ext.Net
     {
         public void RegisterIcon(Icon icon) { }
 
+        public void AddScript(string script)
+        {
+            X.AddScript(script);
+        }
+
         public void AddScript(string format, params object[] args)
         {
             X.AddScript(string.Format(format, args));

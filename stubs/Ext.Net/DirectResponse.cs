@@ -74,14 +74,6 @@ namespace Ext.Net
         }
     }
 
-    public partial class ResourceManager
-    {
-        public void AddScript(string script)
-        {
-            X.AddScript(script);
-        }
-    }
-
     public partial class JsHelper
     {
         public void AddScript(string script)
