@@ -13,7 +13,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public WELVALIA_USERINFO GetUserName(string userId)
         {
-            WELVALIA_USERINFO user = DbHelper.First<WELVALIA_USERINFO>(DbHelper.Query("select * from WELVALIA_USERINFO where USER_ID=@ID", new { ID = userId }));
+            WELVALIA_USERINFO user = new bllUserManage().GetUser(userId);
             return user ?? new WELVALIA_USERINFO { USER_ID = userId, USER_NAME = userId == "admin" ? "系统管理员" : userId ?? "" };
         }
 
