@@ -112,7 +112,7 @@ namespace ALSAREL.Core.Bussiness
         /// <returns>新行的 P_ID</returns>
         public string AddMaterialBillDesign(string materialID, string parentMaterialID, string orderPID, string parentPID, string rootMaterialID)
         {
-            BOM_MATERIAL m = DbHelper.First<BOM_MATERIAL>(DbHelper.Query("select * from BOM_MATERIAL where MATERIAL_ID=@ID", new { ID = materialID }));
+            BOM_MATERIAL m = new bllMaterial().GetMaterial(materialID);
             return AddMaterialBillDesign(new MMS_ORDER_BILL
             {
                 ORDER_ID = orderPID, PARENT_ID = parentPID, PARENT_MATERIAL_ID = parentMaterialID, MATERIAL_ID = materialID, MATERIAL_NAME = m.MATERIAL_NAME,
