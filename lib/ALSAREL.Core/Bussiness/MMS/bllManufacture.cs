@@ -434,7 +434,7 @@ namespace ALSAREL.Core.Bussiness.MMS
 
         public MKM_ORDER GetMkmOrder(string orderID)
         {
-            return DbHelper.First<MKM_ORDER>(DbHelper.Query("select * from MKM_ORDER where ORDER_ID=@ORDER_ID", new { ORDER_ID = orderID }));
+            return new MKM.bllMarketOrder().GetOne(orderID);
         }
 
         /// <summary>
