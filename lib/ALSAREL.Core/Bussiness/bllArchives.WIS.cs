@@ -15,7 +15,7 @@ namespace ALSAREL.Core.Bussiness
         /// </summary>
         public IEnumerable<BOM_MATERIAL> GetMaterialList()
         {
-            return DbHelper.ToList<BOM_MATERIAL>(DbHelper.Query("select * from BOM_MATERIAL order by MATERIAL_ID"));
+            return new bllMaterial().GetMaterialList();
         }
 
         /// <summary>
