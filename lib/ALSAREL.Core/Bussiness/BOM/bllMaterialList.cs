@@ -26,7 +26,7 @@ namespace ALSAREL.Core.Bussiness.BOM
         {
             if (root == null) root = new NodeCollection();
             root.Clear();
-            List<BOM_MATERIAL_SORT> sorts = DbHelper.ToList<BOM_MATERIAL_SORT>(DbHelper.Query("select * from BOM_MATERIAL_SORT order by SEQ_NO, SORT_ID"));
+            List<BOM_MATERIAL_SORT> sorts = new bllMaterial().GetMateID();
             attris = DbHelper.ToList<BOM_SORT_ATTRI>(DbHelper.Query("select * from BOM_SORT_ATTRI order by SORT_ID, SEQ_NO"));
             BOM_MATERIAL_SORT top = sorts.FirstOrDefault(s => s.SORT_ID == "100000") ?? new BOM_MATERIAL_SORT { SORT_ID = "100000", SORT_NAME = "物料分类" };
             Node node = ToNode(top, sorts, name ?? "");
