@@ -28,7 +28,7 @@ namespace ALSAREL.Core.Bussiness.FMS
         /// </summary>
         public void InitItemTree(NodeCollection root, string materialId)
         {
-            List<FMS_PRICE_ITEM> items = DbHelper.ToList<FMS_PRICE_ITEM>(DbHelper.Query("select * from FMS_PRICE_ITEM where MATERIAL_ID=@materialId order by CREATE_DATE", new { materialId }));
+            List<FMS_PRICE_ITEM> items = DbHelper.ToList<FMS_PRICE_ITEM>(new bllCostCalculate().GetItemListByMaterialId(materialId));
             string name = Convert.ToString(DbHelper.Scalar("select MATERIAL_NAME from BOM_MATERIAL where MATERIAL_ID=@materialId", new { materialId }));
             Node node = new Node { NodeID = materialId, Text = materialId + "(" + name + ")", Expanded = true };
             AddItemNodes(node, items, materialId);
