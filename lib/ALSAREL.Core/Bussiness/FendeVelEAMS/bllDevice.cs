@@ -261,7 +261,7 @@ namespace ALSAREL.Core.Bussiness.FendeVelEAMS
 
         public List<EAMS_DEVICE_CARE_TYPE> GetDeviceCareClassify()
         {
-            return DbHelper.ToList<EAMS_DEVICE_CARE_TYPE>(DbHelper.Query("select * from EAMS_DEVICE_CARE_TYPE order by CARE_ID"));
+            return DbHelper.ToList<EAMS_DEVICE_CARE_TYPE>(GetDeviceCARE_TYPE());
         }
 
         public List<EAMS_DEVICE_CARE_TYPE> GetDeviceCareTypeList()
