@@ -27,8 +27,7 @@ namespace ALSAREL.Core.Bussiness.EAMS
             }
             if (!string.IsNullOrEmpty(deptId) && deptId != "100000")
             {
-                sql += " and DEPT_ID in (with recursive o as (select ORGANIZATION_ID from WELVALIA_ORGANIZATION where ORGANIZATION_ID=@DEPT_ID "
-                    + "union all select c.ORGANIZATION_ID from WELVALIA_ORGANIZATION c join o on c.PARENT_ID=o.ORGANIZATION_ID) select ORGANIZATION_ID from o)";
+                sql += " and DEPT_ID in " + bllPlan.DeptTree;
             }
             return DbHelper.ToList<EAM_DEVICE_INFO>(DbHelper.Query(sql + " order by SEQ_NO, DEVICE_NO", new { SORT_ID = sortId, DEPT_ID = deptId }));
         }

@@ -13,7 +13,7 @@ namespace ALSAREL.Core.Bussiness.EAMS
     /// </summary>
     public partial class bllPlan
     {
-        private const string DeptTree = "(with recursive o as (select ORGANIZATION_ID from WELVALIA_ORGANIZATION where ORGANIZATION_ID=@DEPT_ID "
+        internal const string DeptTree = "(with recursive o as (select ORGANIZATION_ID from WELVALIA_ORGANIZATION where ORGANIZATION_ID=@DEPT_ID "
             + "union all select c.ORGANIZATION_ID from WELVALIA_ORGANIZATION c join o on c.PARENT_ID=o.ORGANIZATION_ID) select ORGANIZATION_ID from o)";
 
         private const string DetailSelect = "select d.*, s.SORT_NAME, o.ORGANIZATION_NAME DEPT_NAME from EAM_PLAN_DETAIL d "
