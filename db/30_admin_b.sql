@@ -186,7 +186,8 @@ INSERT IGNORE INTO WELVALIA_MENU (MENU_ID, PARENT_ID, MENU_NAME, MENU_TITLE, NAV
 ('OFF_INBOX',    'OFFICE', '通知收件箱', '通知收件箱', '~/SiteManagement/NoticeManagement/NoticeHome.aspx',  0, '', 2, 12, 1, 'admin'),
 ('OFF_RECEIVED', 'OFFICE', '收到的通知', '收到的通知', '~/SiteManagement/NoticeManagement/NoticeUser.aspx',  0, '', 2, 13, 1, 'admin'),
 ('OFF_SUBSCRIBE','OFFICE', '新闻订阅', '新闻订阅', '~/SiteManagement/NoticeManagement/UserNews.aspx',        0, '', 2, 14, 1, 'admin'),
-('OFF_SETTING',  'OFFICE', '个性化设置', '个性化设置', '~/SiteManagement/PersonalizedManagement/PersonalizedSetting.aspx', 0, '', 2, 15, 1, 'admin');
+('OFF_SETTING',  'OFFICE', '个性化设置', '个性化设置', '~/SiteManagement/PersonalizedManagement/PersonalizedSetting.aspx', 0, '', 2, 15, 1, 'admin'),
+('OFF_TASK',     'OFFICE', '个人任务', '个人任务', '~/SiteManagement/PersonalizedManagement/PersonalTask.aspx', 0, '', 2, 16, 1, 'admin');
 
 -- 种子：工具栏按钮挂接（按钮见 10_frame_admin.sql；保存按钮在此）
 INSERT IGNORE INTO WELVALIA_PAGECONTROL (CONTROL_ID, CONTROL_CODE, CONTROL_NAME, CONTROL_IMG, CONTROL_ACTION, CONTROL_REMARK, CONTROL_POSITION, CONTROL_TYPE, SEQ, ENABLE) VALUES

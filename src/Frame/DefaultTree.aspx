@@ -15,7 +15,7 @@
             <ext:Label ID="lblDate" runat="server" />
             <ext:Toolbar ID="Toolbar1" runat="server">
                 <ext:ToolbarTextItem ID="ttiUserOnline" runat="server" />
-                <ext:Button ID="ttiUserOnlineTask" runat="server" Handler="App.direct.RefleshUserTasks()" />
+                <ext:Button ID="ttiUserOnlineTask" runat="server" Handler="App.direct.RefleshUserTasks();openUrl('个人任务','~/SiteManagement/PersonalizedManagement/PersonalTask.aspx?ID=OFF_TASK')" />
                 <ext:ToolbarFill ID="ToolbarFill1" runat="server" />
                 <ext:ToolbarSeparator ID="ToolbarSeparator3" runat="server" />
                 <ext:ImageButton ID="btnChangePassword" runat="server" Text="修改密码" Handler="showPassword()" />

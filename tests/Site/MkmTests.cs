@@ -143,13 +143,20 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("value=\"设计后\"", admin.Get(page.Replace("OrderDesign", "OrderConfirm")).Content.ReadAsStringAsync().Result);
         }
 
-        /// <summary>An order whose design workflow has run to its end.</summary>
+        /// <summary>An order whose design workflow the designer 张三 has run to its end from 个人任务: 方案设计, then 订单确认, each opened in its form.</summary>
         private string Designed()
         {
             string id = Order(true, true);
             admin.DirectMethod(Edit, "PublishDesignNotice", null, new { tfdOrderID = id, cbxDesignType = "1" });
-            WorkflowService wf = new WorkflowService();
-            for (int i = 0; i < 2; i++) wf.RunProcess(Guid.Parse(bllOrderDesignProcess.OrderDesignProcessId), id, "0", "admin", null, null, null);
+            SiteClient designer = SiteClient.SignedIn("ZHANGSAN", "123456");
+            foreach (string form in new[] { "MKM/OrderReceive/OrderDesign.aspx", "MKM/OrderReceive/OrderConfirm.aspx" })
+            {
+                JToken task = designer.Task(id);
+                Assert.Equal(form, (string)task["FormUrl"]);
+                Assert.Contains("value=\"" + id + "\"", designer.Get(form + "?ProcessInstanceID=" + task["ProcessInstanceID"] + "&ActivityGUID=" + task["ActivityGUID"]).Content.ReadAsStringAsync().Result);
+                Assert.Equal("", designer.RunTask(task));
+            }
+            Assert.Null(designer.Task(id));
             return id;
         }
 

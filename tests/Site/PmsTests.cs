@@ -132,16 +132,30 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("已启动审批流程", SiteClient.Messages(admin.DirectMethod(detail, "Submit", null, new { hidId = id, txtPriceQueryName = name })));
             Assert.Contains(id, admin.DirectEvent("PMS/PriceQueryManage.aspx", "srePriceQuerySubmit.Read", new { dfStart = today, dfEnd = today })["data"].Select(r => (string)r["P_ID"]));
 
-            // 审批人在待办中找到任务，任务表单按流程实例打开询价单并调整报价
+            // 审批人在个人任务中找到任务，任务表单按流程实例打开询价单并调整报价
             SiteClient approver = SiteClient.SignedIn("ZHANGSAN", "123456");
-            int instance = Convert.ToInt32(Scalar("select ProcessInstanceID from vwWfActivityInstanceTasks where RecordGUID=@id and AssignedToUserID='1001' and TaskState=1", new { id }));
-            string check = "PMS/PriceQueryCheck.aspx?ProcessInstanceID=" + instance;
+            Assert.Contains(id, approver.Get(SiteClient.PersonalTask).Content.ReadAsStringAsync().Result);
+            JToken task = approver.Task(id);
+            Assert.Equal("询价审批", (string)task["ActivityName"]);
+            string check = task["FormUrl"] + "?ProcessInstanceID=" + task["ProcessInstanceID"] + "&ActivityGUID=" + task["ActivityGUID"];
+            Assert.Equal("PMS/PriceQueryCheck.aspx", (string)task["FormUrl"]);
             Assert.Contains(name, approver.Get(check).Content.ReadAsStringAsync().Result);
             line = approver.DirectEvent(check, "srePriceQuery.Read", new { hidInquiryId = id })["data"].Single();
             line["PRICE"] = "4300";
             Assert.Contains("修改保存成功", SiteClient.Messages(approver.DirectMethod(check, "gpPriceQuerySave", new object[] { new JArray(line).ToString() }, new { hidInquiryId = id, txtPriceQueryName = name })));
             Assert.Equal(4300m, Convert.ToDecimal(Scalar("select PRICE from PMS_INQUIRY_RECORD_DETAIL_1 where INQUIRY_ID=@id", new { id })));
             Assert.Contains("采购询价", admin.Get("PMS/PriceQueryShow.aspx").Content.ReadAsStringAsync().Result);
+
+            // 退回：询价单回到提交人（没有表单的步骤），提交人再提交；审批人提交后流程结束
+            Assert.Equal("", approver.RunTask(task, true));
+            Assert.Null(approver.Task(id));
+            JToken back = admin.Task(id);
+            Assert.Equal("提交询价单", (string)back["ActivityName"]);
+            Assert.Equal(JTokenType.Null, back["FormUrl"].Type);
+            Assert.Equal("", admin.RunTask(back));
+            Assert.Equal("", approver.RunTask(approver.Task(id)));
+            Assert.Equal(4, Convert.ToInt32(Scalar("select ProcessState from WfProcessInstance where RecordGUID=@id", new { id })));
+            Assert.NotEqual("", approver.RunTask(task));
         }
 
         [Fact]

@@ -71,6 +71,20 @@ namespace ALSAREL.Tests.Site
             return Post(path, form);
         }
 
+        public const string PersonalTask = "SiteManagement/PersonalizedManagement/PersonalTask.aspx";
+
+        /// <summary>The user's pending task of a business record, as 个人任务 lists it (null: none).</summary>
+        public JToken Task(string recordGUID)
+        {
+            return DirectEvent(PersonalTask, "sreTask.Read")["data"].SingleOrDefault(t => (string)t["RecordGUID"] == recordGUID);
+        }
+
+        /// <summary>Sends a pending task on (or back) from 个人任务; "" when done, else the reason.</summary>
+        public string RunTask(JToken task, bool sendBack = false)
+        {
+            return (string)DirectMethod(PersonalTask, "RunTask", new object[] { (int)task["TaskID"], sendBack })["result"];
+        }
+
         private static Dictionary<string, string> Fields(object fields)
         {
             Dictionary<string, string> form = new Dictionary<string, string>();

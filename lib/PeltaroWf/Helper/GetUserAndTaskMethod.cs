@@ -3,6 +3,7 @@ using System.Web;
 using System.Web.Security;
 using PeltaroWf.Engine.Business.Entity;
 using PeltaroWf.Engine.Persistence;
+using PeltaroWf.Engine.Xpdl;
 
 namespace PeltaroWf.Helper
 {
@@ -14,7 +15,8 @@ namespace PeltaroWf.Helper
         public static class GetTaskMethod
         {
             /// <summary>
-            /// 当前登录用户（表单票据 USER_ID|USER_NUM|USER_ACCOUNT|USER_NAME 中的 USER_NUM）的任务，按生成时间倒序
+            /// 当前登录用户（表单票据 USER_ID|USER_NUM|USER_ACCOUNT|USER_NAME 中的 USER_NUM）的任务，按生成时间倒序，
+            /// 带各步骤在流程定义中的办理表单
             /// </summary>
             /// <param name="type">任务类别</param>
             /// <param name="pageIndex">页码，从 1 起</param>
@@ -29,7 +31,18 @@ namespace PeltaroWf.Helper
                     total = 0;
                     return new List<TaskViewEntity>();
                 }
-                return WfRepository.GetTasks(userData[1], WfState.Running, pageIndex, pageSize, out total);
+                List<TaskViewEntity> tasks = WfRepository.GetTasks(userData[1], WfState.Running, pageIndex, pageSize, out total);
+                foreach (TaskViewEntity task in tasks)
+                {
+                    ProcessModel model = ProcessModel.Find(task.ProcessGUID);
+                    ActivityEntity activity = model == null ? null : model.GetActivity(task.ActivityCode);
+                    if (activity != null)
+                    {
+                        task.FormUrl = activity.FormUrl;
+                        task.FormRunsProcess = activity.FormRunsProcess;
+                    }
+                }
+                return tasks;
             }
         }
     }

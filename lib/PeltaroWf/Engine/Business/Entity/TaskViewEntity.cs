@@ -46,5 +46,11 @@ namespace PeltaroWf.Engine.Business.Entity
         public string AppName { get; set; }
 
         public string RecordGUID { get; set; }
+
+        /// <summary>步骤的办理表单（流程定义中步骤的 form），没有时为 null</summary>
+        public string FormUrl { get; set; }
+
+        /// <summary>表单自己运行流程，待办中不再提交或退回</summary>
+        public bool FormRunsProcess { get; set; }
     }
 }
