@@ -39,7 +39,7 @@ namespace PeltaroWf.Helper
                     if (activity != null)
                     {
                         task.FormUrl = activity.FormUrl;
-                        task.FormRunsProcess = activity.FormRunsProcess;
+                        task.RunByPage = activity.RunByPage;
                     }
                 }
                 return tasks;

@@ -18,7 +18,7 @@
                 <ext:ModelField runat="server" Name="RecordGUID" />
                 <ext:ModelField runat="server" Name="TACreatedDateTime" />
                 <ext:ModelField runat="server" Name="FormUrl" />
-                <ext:ModelField runat="server" Name="FormRunsProcess" />
+                <ext:ModelField runat="server" Name="RunByPage" />
             </ext:Store>
             <ext:Column runat="server" DataIndex="ProcessName" Text="流程" />
             <ext:Column runat="server" DataIndex="ActivityName" Text="步骤" />
@@ -46,8 +46,8 @@
             document.getElementById('taskForm').src = r.FormUrl
                 ? '../../' + r.FormUrl + '?ProcessInstanceID=' + r.ProcessInstanceID + '&ActivityGUID=' + r.ActivityGUID
                 : '../../MKM/ProcessView.ashx?ProcessInstanceID=' + r.ProcessInstanceID;
-            // 自己运行流程的表单（料单确认）用表单上的按钮提交或退回
-            document.getElementById('btnRun').style.display = document.getElementById('btnSendBack').style.display = r.FormRunsProcess ? 'none' : '';
+            // 由业务页面自己运行的步骤（料单确认表单、生产与订单主流程的模块页面）在那里提交或退回
+            document.getElementById('btnRun').style.display = document.getElementById('btnSendBack').style.display = r.RunByPage ? 'none' : '';
             document.getElementById('task').style.display = '';
         }
         function closeTask() { current = null; document.getElementById('task').style.display = 'none'; document.getElementById('taskForm').src = 'about:blank'; readTasks(); }

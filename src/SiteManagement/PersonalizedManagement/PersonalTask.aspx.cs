@@ -32,8 +32,11 @@ namespace ALSAREL.Site.SiteManagement.PersonalizedManagement {
         public string RunTask(int taskID, bool sendBack) {
             int total;
             TaskViewEntity task = GetUserAndTaskMethod.GetTaskMethod.GetvwWfActivityInstanceTasksByPage(TasksType.Pending, 0, 0, out total).FirstOrDefault(t => t.TaskID == taskID);
-            if (task == null || task.FormRunsProcess) {
-                return "没有可办理的该待办任务";
+            if (task == null) {
+                return "没有该待办任务";
+            }
+            if (task.RunByPage) {
+                return "该步骤在其业务页面中提交或退回";
             }
             PageBase.LoginUserInfo user = new PageBase.LoginUserInfo();
             WorkflowService service = new WorkflowService();

@@ -20,8 +20,8 @@ namespace PeltaroWf.Engine.Xpdl
         /// <summary>办理该步骤的表单（站点根下的相对地址），以 ?ProcessInstanceID=…&amp;ActivityGUID=… 打开；没有时为 null</summary>
         public string FormUrl { get; internal set; }
 
-        /// <summary>表单自己运行流程（如料单确认），待办中不再提交或退回</summary>
-        public bool FormRunsProcess { get; internal set; }
+        /// <summary>步骤由业务页面自己运行（料单确认表单、生产与订单主流程的模块页面），待办中不再提交或退回</summary>
+        public bool RunByPage { get; internal set; }
 
         /// <summary>是否结束步骤：到达即流程结束</summary>
         internal bool IsEnd { get; set; }

@@ -11,7 +11,7 @@ namespace PeltaroWf.Engine.Xpdl
     /// 流程定义：读自本程序集的嵌入资源 Process/*.xml（每个文件一个流程），按流程 GUID 查找。
     /// 文件格式：
     /// &lt;Process guid="" code="" name=""&gt;
-    ///   &lt;Activity guid="" code="" name="" [type="End"] [form="办理表单地址" [formRuns="true"]]&gt;&lt;Performer userId="USER_NUM" userName="" /&gt;&lt;/Activity&gt;
+    ///   &lt;Activity guid="" code="" name="" [type="End"] [form="办理表单地址"] [runByPage="true"]&gt;&lt;Performer userId="USER_NUM" userName="" /&gt;&lt;/Activity&gt;
     ///   &lt;Transition from="步骤编码" to="步骤编码" [condition="变量名=值"] /&gt;
     /// &lt;/Process&gt;
     /// 第一个 Activity 为第一步（申请人提交的步骤）；同一步骤的流转按书写顺序取第一条条件成立的。
@@ -124,7 +124,7 @@ namespace PeltaroWf.Engine.Xpdl
                     ActivityName = Required(x, "name", source),
                     IsEnd = (string)x.Attribute("type") == "End",
                     FormUrl = (string)x.Attribute("form"),
-                    FormRunsProcess = (string)x.Attribute("formRuns") == "true"
+                    RunByPage = (string)x.Attribute("runByPage") == "true"
                 };
                 foreach (XElement p in x.Elements("Performer"))
                 {

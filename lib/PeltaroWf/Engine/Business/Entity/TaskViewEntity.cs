@@ -50,7 +50,7 @@ namespace PeltaroWf.Engine.Business.Entity
         /// <summary>步骤的办理表单（流程定义中步骤的 form），没有时为 null</summary>
         public string FormUrl { get; set; }
 
-        /// <summary>表单自己运行流程，待办中不再提交或退回</summary>
-        public bool FormRunsProcess { get; set; }
+        /// <summary>步骤由业务页面自己运行，待办中不再提交或退回</summary>
+        public bool RunByPage { get; set; }
     }
 }
