@@ -199,9 +199,10 @@ namespace ALSAREL.Tests.Site
         public void SpecialEquipmentPlan_TakesRegisterDevicesOnceAndSingleDevicesAsNormalInspections()
         {
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
-            string no = "SQ" + New(), plans = Checkout + "SpecialEquipmentPlan.aspx", plan = null;
-            Action clear = Device(no);
-            DbHelper.Execute("insert into EAM_DEVICE_SPECIAL (P_ID, DEVICE_ID, DEVICE_NO, DEVICE_NAME, LAST_DATE, NEXT_DATE, INSPECT_TYPE) values (@no, @no, @no, '储罐', '2026-01-10', '2027-01-10', '1')", new { no });
+            string no = "SQ" + New(), hand = "SH" + New(), plans = Checkout + "SpecialEquipmentPlan.aspx", plan = null;
+            Action clear = Device(no), clearHand = Device(hand);
+            DbHelper.Execute("insert into EAM_DEVICE_SPECIAL (P_ID, DEVICE_ID, DEVICE_NO, DEVICE_NAME, LAST_DATE, NEXT_DATE, INSPECT_TYPE) values (@no, @no, @no, '储罐', '2026-01-10', '2027-01-10', '1'), "
+                + "(@hand, @hand, @hand, '储罐', '2026-01-10', '2027-01-10', '1')", new { no, hand });
             try
             {
                 admin.DirectEvent(plans, "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { PLAN_ID = "", REMARK = no }), MONTH = "2027-01" });
@@ -212,13 +213,17 @@ namespace ALSAREL.Tests.Site
                 Assert.Equal(1, (int)admin.DirectMethod(add, "SavePlan", new object[] { new JArray(row).ToString() })["result"]);
                 Assert.DoesNotContain(admin.DirectEvent(add, "srePlanDetail.Read", new { tpnlDept_selected = all })["data"], r => (string)r["DEVICE_NO"] == no);
 
-                admin.Post(plans, Chosen(no, "Button1.Click", JsonConvert.SerializeObject(new { P_ID = "", NEXT_DATE = "2027-01-20" }), "EAM_INSPECT_DEPT_1").Concat(new[] { new System.Collections.Generic.KeyValuePair<string, string>("hdnPlanId", plan) }).ToDictionary(k => k.Key, k => k.Value));
+                admin.Post(plans, Chosen(hand, "Button1.Click", JsonConvert.SerializeObject(new { P_ID = "", NEXT_DATE = "2027-01-20" }), "EAM_INSPECT_DEPT_1").Concat(new[] { new System.Collections.Generic.KeyValuePair<string, string>("hdnPlanId", plan) }).ToDictionary(k => k.Key, k => k.Value));
                 Assert.Equal(new[] { "1|1", "2|0" }, admin.DirectEvent(plans, "srePlanDetail.Read", new { hdnPlanId = plan })["data"].Select(r => (int)r["SEQ_NO"] + "|" + (string)r["INSPECT_TYPE"]));
+                // the device added by hand is pending inspection and no longer offered from the register
+                Assert.Contains(admin.DirectEvent(Checkout + "SpecialEquipmentInspect.aspx", "sreUnPlanSpecialEquipment.Read")["data"], r => (string)r["DEVICE_ID"] == hand);
+                Assert.DoesNotContain(admin.DirectEvent(add, "srePlanDetail.Read", new { tpnlDept_selected = all })["data"], r => (string)r["DEVICE_NO"] == hand);
             }
             finally
             {
                 if (plan != null) admin.DirectMethod(plans, "DeletePlan", new object[] { JsonConvert.SerializeObject(new[] { new { PLAN_ID = plan } }) });
                 clear();
+                clearHand();
             }
         }
 

@@ -165,6 +165,7 @@ namespace ALSAREL.Site.EAMS.Checkout
 
                     //设备计划
                     model.PLAN_ID = hdnPlanId.Value.ToString() ;
+                    model.SORT_ID = type;
 
                     //获取计划中设备明细的最大序号值
                     model.SEQ_NO = _bllInspect.GetInspectPlanDetailMaxSeqNo(model.PLAN_ID ) + 1;
