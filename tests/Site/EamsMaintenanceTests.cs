@@ -152,11 +152,13 @@ namespace ALSAREL.Tests.Site
                 admin.DirectEvent(page, "btnSaveSeal.Click", new { hdnDeviceID = device, tfdSealName = "封条B", cbxSealType = "1", tfdCreateTime = "2026-12-01" });
                 admin.DirectEvent(page, "btnSaveSeal.Click", new { hdnDeviceID = device, tfdSealName = "阀", cbxSealType = "2", tfdCreateTime = "2026-12-01" });
                 string seal = (string)Value("select SEAL_ID from EAM_SEALUP where DEVICE_PID=@device and SEAL_NAME='封条A'", new { device });
+                Assert.Contains("value=\"封条A\"", (string)admin.DirectEvent(page, "btnEditSeal.Click", new { hdnDeviceID = device, gpnl_selected = seal })["updates"]["SealEditWin"]);
                 var discharge = new { hdnDeviceID = device, hdSealID = seal, tfdSealIDDis = seal, tfdTimeDis = "2026-12-10", tfdNumDis = "1", tfdCheckPersonDis = "王工", tfdRecordTimeDis = "2026-12-10" };
                 JObject saved = admin.DirectEvent(page, "btnSaveDischarge.Click", discharge);
                 string id = (string)Value("select DISCHARGE_ID from EAM_SEALUP_DISCHARGE where SEAL_ID=@seal", new { seal });
                 Assert.Contains("value=\"" + id + "\"", (string)saved["updates"]["DisChargeEditWin"]);
                 admin.DirectEvent(page, "btnSaveDischarge.Click", discharge);
+                Assert.Contains("value=\"王工\"", (string)admin.DirectEvent(page, "btnEditDisCharge.Click", new { hdnDeviceID = device, hdSealID = seal, gpnlDisCharge_selected = id })["updates"]["DisChargeEditWin"]);
                 Assert.Equal(new[] { "王工", "王工" }, DbHelper.Query("select CHECK_PERSON from EAM_SEALUP_DISCHARGE where SEAL_ID=@seal", new { seal }).Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]));
 
                 // two seals of which one discharged (twice, counted once), one valve never discharged

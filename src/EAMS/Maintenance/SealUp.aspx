@@ -27,6 +27,7 @@
             <ext:Column runat="server" DataIndex="SEAL_POSITION" Text="位置" />
             <ext:Column runat="server" DataIndex="CREATE_TIME" Text="安装时间" />
             <ext:Column runat="server" DataIndex="REMARK" Text="备注" />
+            <ext:RowSelectionModel runat="server" />
         </ext:GridPanel>
         <ext:GridPanel ID="gpnlDisCharge" runat="server" Title="放电记录（点击行选中）">
             <ext:Toolbar runat="server">
@@ -44,6 +45,7 @@
             <ext:Column runat="server" DataIndex="SITUATION" Text="情况" />
             <ext:Column runat="server" DataIndex="RESULTS" Text="结果" />
             <ext:Column runat="server" DataIndex="CHECK_PERSON" Text="检查人" />
+            <ext:RowSelectionModel runat="server" />
         </ext:GridPanel>
         <ext:Window ID="SealEditWin" runat="server" Title="封条与阻燃阀" Hidden="true">
             <ext:FormPanel ID="SealEditForm" runat="server">
