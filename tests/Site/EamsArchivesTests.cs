@@ -252,7 +252,10 @@ namespace ALSAREL.Tests.Site
             string device = New("D"), part = New("A");
             DbHelper.Execute("insert into EAM_ATTACHMENT_INFO (ATTACHMENT_ID, ATTACHMENT_NO, ATTACHMENT_NAME, INVENTORY) values (@part, @part, '密封圈', 5); insert into EAM_ATTACHMENT_DEVICE values (@part, @device)", new { part, device });
             string page = A + "Archives.DeviceDirectoryContent.aspx?ID=EAMS_DEVICE_PART";
-            Assert.Contains("EAMS_PART_EDIT", admin.Get(page).Content.ReadAsStringAsync().Result);
+            string html = admin.Get(page).Content.ReadAsStringAsync().Result;
+            Assert.Contains("EAMS_PART_EDIT", html);
+            // 编辑 opens the editor on the chosen part, by the ObjectID it loads
+            Assert.Contains("'&ObjectID=' + encodeURIComponent(id)", html);
             Assert.Equal(new[] { "密封圈" }, admin.DirectEvent(page, "sreSparePart.Read", new { hdnDeviceID = device })["data"].Select(r => (string)r["ATTACHMENT_NAME"]));
             admin.DirectMethod(page, "Delete", null, new { hdnDeviceID = device, gpnlSparePart_selected = part });
             Assert.Equal("0", Scalar("select count(*) from EAM_ATTACHMENT_INFO where ATTACHMENT_ID=@part", new { part }));

@@ -296,10 +296,17 @@ namespace ALSAREL.Tests.Site
             Action clear = Device(device);
             try
             {
-                string part = JsonConvert.SerializeObject(new { ATTACHMENT_NO = no, ATTACHMENT_NAME = "轴承", SPEC = "6205", QUOTA = 4 });
+                string part = JsonConvert.SerializeObject(new { ATTACHMENT_NO = no, ATTACHMENT_NAME = "轴承", SPEC = "6205", TEXTURE = "GCr15", ASSET_ID = "ZC-1", QUOTA = 4 });
                 Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page + "SparePartEdit.aspx", "Save", new object[] { part }, new { hdnAttachmentID = "", ddfDevice_value = device })));
                 JToken row = admin.DirectEvent(page + "SparePartsLedger.aspx", "sreSparePart.Read", new { hdnDeviceID = device })["data"].Single();
-                Assert.Equal(no, (string)row["ATTACHMENT_NO"]);
+                Assert.Equal(no + "/GCr15/ZC-1", (string)row["ATTACHMENT_NO"] + "/" + row["TEXTURE"] + "/" + row["ASSET_ID"]);
+
+                // an edit opens the part and saves over it
+                string id = (string)row["ATTACHMENT_ID"], edit = page + "SparePartEdit.aspx?ObjectID=" + id;
+                Assert.Contains("value=\"ZC-1\"", admin.Get(edit).Content.ReadAsStringAsync().Result);
+                part = JsonConvert.SerializeObject(new { ATTACHMENT_ID = id, ATTACHMENT_NO = no, ATTACHMENT_NAME = "轴承", SPEC = "6205", TEXTURE = "45#", ASSET_ID = "ZC-2", QUOTA = 4 });
+                Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(edit, "Save", new object[] { part }, new { hdnAttachmentID = id, ddfDevice_value = device })));
+                Assert.Equal("1|45#|ZC-2", Value("select concat(count(*),'|',max(TEXTURE),'|',max(ASSET_ID)) from EAM_ATTACHMENT_INFO where ATTACHMENT_NO=@no", new { no }));
                 Assert.Contains(no, admin.DirectEvent(page + "SparePartsLedger.aspx", "sreSparePart.Read", new { hdnDeviceID = "100000" })["data"].ToString());
                 admin.DirectMethod(page + "SparePartsLedger.aspx", "Delete", new object[0], new { gpnlSparePart_selected = (string)row["ATTACHMENT_ID"] });
                 Assert.Null(Value("select ATTACHMENT_ID from EAM_ATTACHMENT_INFO where ATTACHMENT_NO=@no", new { no }));

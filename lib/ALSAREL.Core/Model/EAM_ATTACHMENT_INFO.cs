@@ -34,6 +34,12 @@ namespace ALSAREL.Core.Model
         /// <summary>顺序</summary>
         public int? SEQ_NO { get; set; }
 
+        /// <summary>材质</summary>
+        public string TEXTURE { get; set; }
+
+        /// <summary>资产编码</summary>
+        public string ASSET_ID { get; set; }
+
         public DateTime? CREATE_DATE { get; set; }
 
         public string CREATE_USER { get; set; }

@@ -11,8 +11,8 @@
         <ext:TextField ID="tfdFilter" runat="server" FieldLabel="查找设备" onkeyup="filterTree(this.value);" />
         <ext:TreePanel ID="tpnlDeviceClassification" runat="server" Title="设备" Listeners-ItemClick-Handler="device(record.data);" />
         <ext:FormPanel ID="fpnlSparePart" runat="server">
-            <ext:Button ID="btnAdd" runat="server" Text="新增" Handler="part('');" />
-            <ext:Button ID="btnEdit" runat="server" Text="编辑" Handler="var r=selectedRecords();if(r.length==1)part(r[0].ATTACHMENT_ID);else alert('请选择一个备件');" />
+            <ext:Button ID="btnAdd" runat="server" Text="新增" Handler="editPart('');" />
+            <ext:Button ID="btnEdit" runat="server" Text="编辑" Handler="var r=selectedRecords();if(r.length==1)editPart(r[0].ATTACHMENT_ID);else alert('请选择一个备件');" />
             <ext:Button ID="btnDel" runat="server" Text="删除" Handler="del();" />
         </ext:FormPanel>
         <ext:GridPanel ID="gpnlSparePart" runat="server" Title="备件">
@@ -45,7 +45,7 @@
         function afterPopup() { Ext.net.directEvent('sreSparePart', 'Read'); }
         function filterTree(text) { [].forEach.call(document.querySelectorAll('#tpnlDeviceClassification li'), function (li) { var r = JSON.parse(li.dataset.record); if (r.TYPE == 'DEVICE') li.style.display = r.text.indexOf(text) >= 0 ? '' : 'none'; }); }
         function device(n) { if (n.TYPE != 'DEVICE') return; document.getElementById('hdnDeviceID').value = n.id; Ext.net.directEvent('sreSparePart', 'Read'); }
-        function part(id) { if (!document.getElementById('hdnDeviceID').value) { alert('请先选择设备'); return; } popup('../SpareParts/SparePartEdit.aspx?ID=' + encodeURIComponent(document.getElementById('hdnSubPage').value) + '&DeviceID=' + encodeURIComponent(document.getElementById('hdnDeviceID').value) + '&AttachmentID=' + encodeURIComponent(id)); }
+        function editPart(id) { if (!document.getElementById('hdnDeviceID').value) { alert('请先选择设备'); return; } popup('../SpareParts/SparePartEdit.aspx?ID=' + encodeURIComponent(document.getElementById('hdnSubPage').value) + '&DeviceID=' + encodeURIComponent(document.getElementById('hdnDeviceID').value) + (id ? '&ObjectID=' + encodeURIComponent(id) : '')); }
         function del() {
             var ids = selectedRecords().map(function (r) { return r.ATTACHMENT_ID; });
             if (!ids.length || !confirm('确定删除选中的备件？')) return;

@@ -9,7 +9,7 @@
         <uc:wucButtonTools ID="buttonTools" runat="server" />
         <ext:FormPanel ID="fpnlSparePart" runat="server" Title="备件">
             <ext:Toolbar runat="server">
-                <ext:Button runat="server" Text="保存" Handler="App.direct.Save(JSON.stringify(part()))" />
+                <ext:Button runat="server" Text="保存" Handler="App.direct.Save(JSON.stringify(sparePart()))" />
             </ext:Toolbar>
             <ext:Hidden ID="hdnAttachmentID" runat="server" Name="ATTACHMENT_ID" />
             <ext:TextField ID="tfdAttachmentNo" runat="server" Name="ATTACHMENT_NO" FieldLabel="编码" IsRemoteValidation="true" OnRemoteValidation="CheckField"
@@ -17,8 +17,8 @@
             <ext:TextField ID="tfdAttachmentName" runat="server" Name="ATTACHMENT_NAME" FieldLabel="名称" />
             <ext:TextField ID="tfdSPEC" runat="server" Name="SPEC" FieldLabel="规格" />
             <ext:TextField ID="tfdAttachmentDSCR" runat="server" FieldLabel="描述" />
-            <ext:TextField ID="tfdTexture" runat="server" FieldLabel="材质" />
-            <ext:TextField ID="tfdAssetId" runat="server" FieldLabel="资产编号" />
+            <ext:TextField ID="tfdTexture" runat="server" Name="TEXTURE" FieldLabel="材质" />
+            <ext:TextField ID="tfdAssetId" runat="server" Name="ASSET_ID" FieldLabel="资产编号" />
             <ext:ComboBox ID="cbxAttachmentType" runat="server" Name="ATTACHMENT_TYPE" FieldLabel="类型" DisplayField="ATTACHMENT_TYPE" ValueField="ATTACHMENT_TYPE" Editable="true">
                 <ext:Store runat="server"><ext:Model runat="server" IDProperty="ATTACHMENT_TYPE" /></ext:Store>
             </ext:ComboBox>
@@ -33,10 +33,10 @@
         </ext:FormPanel>
     </form>
     <script>
-        function field(id) { var e = document.forms[0].elements[id]; return e ? e.value : ''; }
+        function field(id) { var e = document.getElementById(id + '_input') || document.forms[0].elements[id]; return e ? e.value : ''; }
         function num(id) { return field(id) === '' ? null : Number(field(id)); }
-        function part() {
-            return { ATTACHMENT_ID: field('hdnAttachmentID') || null, ATTACHMENT_NO: field('tfdAttachmentNo'), ATTACHMENT_NAME: field('tfdAttachmentName'), SPEC: field('tfdSPEC'),
+        function sparePart() {
+            return { ATTACHMENT_ID: field('hdnAttachmentID') || null, ATTACHMENT_NO: field('tfdAttachmentNo'), ATTACHMENT_NAME: field('tfdAttachmentName'), SPEC: field('tfdSPEC'), TEXTURE: field('tfdTexture'), ASSET_ID: field('tfdAssetId'),
                 ATTACHMENT_TYPE: field('cbxAttachmentType'), QUOTA: num('nfdQuota'), MIN_INVENTORY: num('nfdMinInventory'), SEQ_NO: num('nfdSEQ') };
         }
         function filterTree(text) { [].forEach.call(document.querySelectorAll('#tpnlDevice li'), function (li) { var r = JSON.parse(li.dataset.record); if (r.TYPE == 'DEVICE') li.style.display = r.text.indexOf(text) >= 0 ? '' : 'none'; }); }

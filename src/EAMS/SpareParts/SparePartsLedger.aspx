@@ -12,8 +12,8 @@
             Listeners-ItemClick-Handler="setField('hdnDeviceID', record.data.TYPE == 'DEVICE' ? record.data.id : ''); Ext.net.directEvent('sreSparePart', 'Read');" />
         <ext:GridPanel ID="gpnlSparePart" runat="server" Title="备件（点击行选中）">
             <ext:Toolbar runat="server">
-                <ext:Button runat="server" Text="新增" Handler="open('SparePartEdit.aspx')" />
-                <ext:Button runat="server" Text="修改" Handler="if (part) open('SparePartEdit.aspx?ObjectID=' + part.ATTACHMENT_ID); else alert('请选择备件');" />
+                <ext:Button runat="server" Text="新增" Handler="window.open('SparePartEdit.aspx')" />
+                <ext:Button runat="server" Text="修改" Handler="if (chosenPart) window.open('SparePartEdit.aspx?ObjectID=' + chosenPart.ATTACHMENT_ID); else alert('请选择备件');" />
                 <ext:Button runat="server" Text="删除" Handler="if (field('gpnlSparePart_selected') && confirm('确定删除所选备件？')) App.direct.Delete();" />
                 <ext:Button runat="server" Text="刷新" Handler="Ext.net.directEvent('sreSparePart', 'Read')" />
             </ext:Toolbar>
@@ -31,12 +31,12 @@
     <script>
         function field(id) { var e = document.forms[0].elements[id]; return e ? e.value : ''; }
         function setField(id, v) { var e = document.forms[0].elements[id]; if (e) e.value = v == null ? '' : v; }
-        var part = null;
+        var chosenPart = null;
         document.addEventListener('click', function (e) {
             var tr = e.target.closest && e.target.closest('#gpnlSparePart tr[data-record]'); if (!tr) return;
             tr.classList.toggle('x-selected');
             setField('gpnlSparePart_selected', [].map.call(tr.parentNode.querySelectorAll('tr.x-selected'), function (t) { return JSON.parse(t.dataset.record).ATTACHMENT_ID; }).join(','));
-            part = JSON.parse(tr.dataset.record);
+            chosenPart = JSON.parse(tr.dataset.record);
         });
     </script>
 </body>
