@@ -177,6 +177,8 @@ namespace ALSAREL.Tests.Site
             Assert.True((bool)admin.DirectMethod(T + "FaultHazardClassManage.aspx", "ChangeSeq", new object[] { a, b, "append", parent, seq(a), 0 })["result"]);
             Assert.Equal(b, Scalar("select PARENT_ID from EAM_FAULT_SORT where SORT_ID=@a", new { a }));
 
+            // 删除 refuses a category with children, and its confirmation promises no more
+            Assert.DoesNotContain("及其下级分类", admin.Get(T + "FaultHazardClassManage.aspx").Content.ReadAsStringAsync().Result);
             Assert.Contains("关联", SiteClient.Messages(admin.DirectMethod(T + "FaultHazardClassManage.aspx", "DeleteFaultySort", new object[] { Rows("SORT_ID", parent) })));
             admin.DirectMethod(T + "FaultHazardClassManage.aspx", "DeleteFaultSort", new object[] { parent });
             Assert.Equal("0", Scalar("select count(*) from EAM_FAULT_SORT where SORT_ID in (@parent,@a,@b)", new { parent, a, b }));

@@ -25,7 +25,7 @@
         function refresh() { location.reload(); }
         function doAdd() { var n = selected(); if (n) popup('FaultHazardClassAdd.aspx?ID=' + encodeURIComponent(n.id) + '&NAME=' + encodeURIComponent(n.text)); }
         function doEdit() { var n = selected(); if (n) popup('FaultHazardClassEdit.aspx?ID=' + encodeURIComponent(n.id)); }
-        function doDelete() { var n = selected(); if (n && confirm('确定删除分类“' + n.text + '”及其下级分类？')) App.direct.DeleteFaultySort(JSON.stringify([{ SORT_ID: n.id }])).then(refreshTree); }
+        function doDelete() { var n = selected(); if (n && confirm('确定删除分类“' + n.text + '”？')) App.direct.DeleteFaultySort(JSON.stringify([{ SORT_ID: n.id }])).then(refreshTree); }
     </script>
 </body>
 </html>
