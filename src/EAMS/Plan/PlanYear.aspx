@@ -34,8 +34,8 @@
                     <ext:Button ID="btnAddPlanDetail" runat="server" Text="新增计划项" Handler="if (plan) fillDetail({}); else alert('请选择计划');" />
                     <ext:Button ID="btnEditPlanDetail" runat="server" Text="修改计划项" Handler="if (detail) { fillDetail(detail); App.direct.SetDevice(detail.DEVICE_ID); } else alert('请选择计划项');" />
                     <ext:Button ID="btnDeletePlanDetail" runat="server" Text="删除计划项" Handler="if (detail && confirm('确定删除该计划项？')) App.direct.DeletePlanDetail(JSON.stringify([detail]));" />
-                    <ext:Button ID="Button3" runat="server" Text="从故障添加" Handler="if (plan) open('AddFromFault.aspx?PLANID=' + plan.PLAN_ID); else alert('请选择计划');" />
-                    <ext:Button ID="Button5" runat="server" Text="从历史计划添加" Handler="if (plan) open('AddFromHistory.aspx?PLANID=' + plan.PLAN_ID + '&PLANTYPE=1&PLANDATE=' + plan.PLAN_DATE); else alert('请选择计划');" />
+                    <ext:Button ID="Button3" runat="server" Text="从故障添加" Handler="if (plan) window.open('AddFromFault.aspx?PLANID=' + plan.PLAN_ID); else alert('请选择计划');" />
+                    <ext:Button ID="Button5" runat="server" Text="从历史计划添加" Handler="if (plan) window.open('AddFromHistory.aspx?PLANID=' + plan.PLAN_ID + '&PLANTYPE=1&PLANDATE=' + plan.PLAN_DATE); else alert('请选择计划');" />
                 </ext:Toolbar>
                 <ext:Store ID="srePlanDetail" runat="server" OnReadData="srePlanDetail_ReadData"><ext:Model runat="server" IDProperty="P_ID" /></ext:Store>
                 <ext:DateColumn runat="server" DataIndex="PLAN_DATE" Text="计划日期" Format="yyyy-MM-dd" />

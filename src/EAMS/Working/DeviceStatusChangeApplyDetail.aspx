@@ -23,7 +23,7 @@
         <ext:NumberField ID="nfSettlementCycle" runat="server" FieldLabel="结算周期" />
         <ext:GridPanel ID="gpnlStatusChangeApplyDetail" runat="server" Title="变更的设备（点击行选中并编辑）">
             <ext:Toolbar ID="Toolbar3" runat="server">
-                <ext:Button runat="server" Text="选择设备" Handler="open('DeviceSelect.aspx?APPLY_ID=' + encodeURIComponent(field('hidApplyId')) + '&APPLY_NAME=' + encodeURIComponent(field('txtApplyName')))" />
+                <ext:Button runat="server" Text="选择设备" Handler="window.open('DeviceSelect.aspx?APPLY_ID=' + encodeURIComponent(field('hidApplyId')) + '&APPLY_NAME=' + encodeURIComponent(field('txtApplyName')))" />
                 <ext:Button runat="server" Text="刷新" Handler="Ext.net.directEvent('sreDetail', 'Read')" />
                 <ext:Button runat="server" Text="保存" Handler="App.direct.SaveApplyDevice(JSON.stringify(rows()))" />
                 <ext:Button runat="server" Text="删除" Handler="if (field('gpnlStatusChangeApplyDetail_selected') && confirm('确定删除所选设备？')) App.direct.DeleteApplyDevice();" />
