@@ -90,16 +90,16 @@ namespace ALSAREL.Tests.Site
         public void Reserve_AdvancesFromJ4_CancelGivesStockBackAndReturnsIt()
         {
             string id = Task("J4"), material = "MA" + id;
-            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, AMOUNT, DISTRIBUTE_NUM) values (@material, @material, 10, 5)", new { material });
+            DbHelper.Execute("insert into WMS_INVENTORY (P_ID, MATERIAL_ID, AMOUNT, DISTRIBUTE_NUM) values (@material, @material, 10, 5), (concat(@material, 'B'), @material, 10, 4)", new { material });
             DbHelper.Execute("insert into MMS_ORDER_APPOINT (P_ID, ORDER_ID, MATERIAL_ID, APPOINT_NUM) values ('A1', @id, @material, 3)", new { id, material });
             admin.DirectMethod("MMS/MaterialAppoint.aspx", "AcceptTask", new object[] { id + "|" });
             Assert.Equal("J5", Status(id));
             JObject answer = admin.DirectMethod("MMS/MaterialAppoint.aspx", "UnAcceptTask", new object[] { id + "|" });
             Assert.Equal("撤销成功！", SiteClient.Messages(answer));
             Assert.Equal("J4", Status(id));
-            Assert.Equal(2.0, DbHelper.Scalar("select DISTRIBUTE_NUM from WMS_INVENTORY where P_ID=@material", new { material }));
+            Assert.Equal(new object[] { 2.0, 4.0 }, DbHelper.Query("select DISTRIBUTE_NUM from WMS_INVENTORY where MATERIAL_ID=@material order by P_ID", new { material }).Rows.Cast<System.Data.DataRow>().Select(r => r[0]));
             Assert.Empty(manufacture.GetAppointDataById(id));
-            DbHelper.Execute("delete from WMS_INVENTORY where P_ID=@material", new { material });
+            DbHelper.Execute("delete from WMS_INVENTORY where MATERIAL_ID=@material", new { material });
         }
 
         [Fact]

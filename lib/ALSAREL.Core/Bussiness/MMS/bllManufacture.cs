@@ -310,7 +310,7 @@ namespace ALSAREL.Core.Bussiness.MMS
         }
 
         /// <summary>
-        /// 返还预约量：各物料的已分配量减去 DISTRIBUTE_NUM
+        /// 返还预约量：预约计入物料的一行库存，返还时从该物料已分配量最多的一行减去 DISTRIBUTE_NUM
         /// </summary>
         /// <returns>更新的行数</returns>
         public int UpdateInventoryAppointData(List<WMS_INVENTORY> list)
@@ -318,7 +318,7 @@ namespace ALSAREL.Core.Bussiness.MMS
             int count = 0;
             foreach (WMS_INVENTORY i in list)
             {
-                count += DbHelper.Execute("update WMS_INVENTORY set DISTRIBUTE_NUM=greatest(DISTRIBUTE_NUM-@NUM,0) where MATERIAL_ID=@MATERIAL_ID",
+                count += DbHelper.Execute("update WMS_INVENTORY set DISTRIBUTE_NUM=greatest(DISTRIBUTE_NUM-@NUM,0) where MATERIAL_ID=@MATERIAL_ID order by DISTRIBUTE_NUM desc limit 1",
                     new { NUM = i.DISTRIBUTE_NUM ?? 0, i.MATERIAL_ID });
             }
             return count;
