@@ -41,6 +41,7 @@
                     <ext:Button ID="btnAddMaterial" runat="server" Text="在所选设计行下添加" OnDirectClick="btnAddMaterial_Event" />
                     <ext:Button ID="btnFindMaterial" runat="server" Text="查找下级物料" OnDirectClick="btnFindMaterial_Event" />
                     <ext:Button ID="btnDeleteMaterial" runat="server" Text="删除所选设计行" Handler="if(pick()&&confirm('删除该行及其下级？'))App.direct.DeleteMaterial()" />
+                    <ext:Button ID="btnCopyMaterial" runat="server" Text="复制所选设计行" Handler="if(pick())App.direct.Copy()" />
                     <ext:Button ID="btnSetSection" runat="server" Text="工段工序" OnDirectClick="btnSetSection_Event" />
                 </ext:Toolbar>
                 <ext:TreeStore ID="TreeStoreBill" runat="server" OnReadData="NodeLoad" />
@@ -53,6 +54,7 @@
                     <ext:Button ID="NewbtnCopy" runat="server" Text="复制" Handler="App.direct.NewCopy(JSON.stringify(selectedRecords('gpnlSelect')))" />
                     <ext:Button ID="NewbtnAddMaterial" runat="server" Text="添加物料" Handler="findWin('2')" />
                     <ext:Button ID="NewbtnReplaceMaterial" runat="server" Text="修改" Handler="editLine()" />
+                    <ext:Button ID="NewbtnEditNode" runat="server" Text="编辑明细" Handler="editNode()" />
                     <ext:Button ID="NewbtnDeleteMaterial" runat="server" Text="删除" Handler="if(pick()&&confirm('删除该行及其下级？'))App.direct.DeleteMaterial()" />
                     <ext:Button ID="NewbtnHandrefreshSelect" runat="server" Text="刷新" Handler="App.direct.refreshSelect()" />
                     <ext:Button ID="btnView" runat="server" Text="查看料单" Handler="window.open('ViewBill.aspx?OrderID='+val('hdOrderId')+'&MaterialID='+val('RootMaterialID'))" />
@@ -88,6 +90,10 @@
         </ext:Panel>
         <ext:Window ID="FindWin" runat="server" Title="添加物料" Hidden="true">
             <ext:TextField ID="wucMaterialBill" runat="server" FieldLabel="物料ID" />
+            <ext:Button ID="btnTexture" runat="server" Text="材质" Handler="filterMenu('menuTexture',App.direct.TextureItems({}))" />
+            <ext:Menu ID="menuTexture" runat="server" Hidden="true" />
+            <ext:Button ID="btnSpec" runat="server" Text="规格" Handler="filterMenu('menuSpec',App.direct.SpecItems({}))" />
+            <ext:Menu ID="menuSpec" runat="server" Hidden="true" />
             <ext:Button ID="btnFindSave" runat="server" Text="保存" OnDirectClick="btnFindSave_Event" />
             <ext:Button runat="server" Text="保存到根物料下并选择" Handler="App.direct.btnFindSave_Event2()" />
         </ext:Window>
@@ -97,6 +103,7 @@
                     <ext:Button ID="btnAddProcess" runat="server" Text="添加工段" OnDirectClick="btnAddProcess_Event" />
                     <ext:Button ID="btnDeleteProcess" runat="server" Text="删除工序" Handler="App.direct.DeleteProcess(JSON.stringify(selectedRecords('gpnlSection')))" />
                     <ext:Button runat="server" Text="修改工时" Handler="editSection()" />
+                    <ext:Button ID="btnEditProcess" runat="server" Text="编辑工序" Handler="editProcess()" />
                 </ext:Toolbar>
                 <ext:Store ID="StoreSection" runat="server">
                     <ext:Model runat="server" IDProperty="P_ID" />
@@ -115,6 +122,10 @@
                 <ext:Store runat="server" />
             </ext:ComboBox>
             <ext:Button ID="btnAddSection" runat="server" Text="添加" OnDirectClick="btnAddSection_Event" />
+        </ext:Window>
+        <ext:Window ID="EditWin" runat="server" Title="编辑" Hidden="true">
+            <div id="editFields"></div>
+            <ext:Button ID="btnEditSave" runat="server" Text="保存" Handler="editSave()" />
         </ext:Window>
     </form>
     <script src="../BOM/Bom.js"></script>
@@ -158,6 +169,33 @@
             if (n == null) return;
             var m = prompt('备注', r.REMARK || '');
             CompanyX.Edit(r.P_ID, 'MATERIAL_NUM', String(r.MATERIAL_NUM), n, JSON.stringify({ P_ID: r.P_ID, MATERIAL_NUM: n, REMARK: m, SEQ_NO: r.SEQ_NO })).then(function () { App.direct.refreshSelect(); });
+        }
+        // 编辑窗口：所选行的各字段（[字段, 标题]），保存时以 P_ID 与各字段值（按次序）调用 save
+        var editSave;
+        function editRow(r, fields, save) {
+            var box = document.getElementById('editFields'); box.innerHTML = '';
+            fields.forEach(function (f) { box.insertAdjacentHTML('beforeend', '<label>' + f[1] + ' <input></label><br>'); box.querySelector('label:last-of-type input').value = r[f[0]] == null ? '' : r[f[0]]; });
+            editSave = function () { document.getElementById('EditWin').style.display = 'none'; save.apply(null, [r.P_ID].concat([].map.call(box.querySelectorAll('input'), function (i) { return i.value; }))); };
+            document.getElementById('EditWin').style.display = '';
+        }
+        // 所选设计行的明细（SaveNode）；清单显示的序号为 SEQ_NO+1001（gpnlSelect_ReadData），保存时换回
+        function editNode() {
+            if (!pick()) return;
+            editRow(selectedRecords('gpnlSelect')[0], [['MATERIAL_NAME', '物料名称'], ['SPEC_DSCR', '规格'], ['TEXTURE_DSCR', '材质'], ['FIGURE_NUMBER', '图号'], ['MATERIAL_NUM', '单位用量'], ['UNIT', '单位'], ['SEQ_NO', '序号'], ['REMARK', '备注']],
+                function (id, name, spec, texture, figure, num, unit, seq, remark) { App.direct.SaveNode(id, name, spec, texture, figure, num, unit, String(Number(seq) - 1001), remark).then(function () { App.direct.refreshSelect(); }); });
+        }
+        // 所选工序（SaveNodeSection）
+        function editProcess() {
+            var r = selectedRecords('gpnlSection'); if (r.length != 1) { alert('请选择一道工序'); return; }
+            editRow(r[0], [['SEQ_NO', '序号'], ['SECTION_NAME', '工段'], ['PROCESS_NAME', '工序'], ['HOUR', '工时'], ['HOUR_COST', '工时费用'], ['REMARK', '备注']],
+                function (id, seq, section, process, hour, cost, remark) { App.direct.SaveNodeSection(id, seq, section, process, hour, cost, remark); });
+        }
+        // 材质/规格筛选菜单：查找范围内物料（FindType）的各材质、规格，勾选项
+        function filterMenu(id, items) {
+            items.then(function (j) {
+                var m = document.getElementById(id); m.innerHTML = ''; m.style.display = '';
+                JSON.parse(j).forEach(function (i) { m.insertAdjacentHTML('beforeend', '<label><input type="checkbox"> </label>'); m.lastChild.firstChild.value = i.text || ''; m.lastChild.appendChild(document.createTextNode(i.text || '')); });
+            });
         }
     </script>
 </body>

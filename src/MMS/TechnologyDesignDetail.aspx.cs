@@ -472,8 +472,9 @@ namespace ALSAREL.Site.MMS
 
             if (string.IsNullOrEmpty(rootid))
             {
-                _bllMaterialBillDesign.AddMaterialBillDesign(this.wucMaterialBill.Text, this.CurrentMaterialID.Value.ToString(),
+                string pid = _bllMaterialBillDesign.AddMaterialBillDesign(this.wucMaterialBill.Text, this.CurrentMaterialID.Value.ToString(),
                      this.hdOrderId.Value.ToString(), this.CurrentMaterialID_PID.Value.ToString(), this.RootMaterialID.Value.ToString());
+                Active(pid);
             }
             FindWin.Hide();
             X.AddScript("btnrefreshTree()");

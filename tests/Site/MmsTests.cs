@@ -191,7 +191,9 @@ namespace ALSAREL.Tests.Site
             string g = Guid.NewGuid().ToString("N").Substring(0, 10), order = "SO" + g, line = "L" + g, page = "MMS/TechnologyDesignDetail.aspx?OrderId=" + order;
             DbHelper.Execute("insert into MKM_ORDER (ORDER_ID, BATCH_CODE, STATUS, CREATE_DATE) values (@order, @order, '1', now())", new { order });
             DbHelper.Execute("insert into MKM_ORDER_DETAIL (P_ID, ORDER_ID, MATERIAL_ID, MATERIAL_NAME, MATERIAL_NUM, CREATE_DATE) values (@line, @order, 'CP-001', '换热器', 2, now())", new { line, order });
-            Assert.Contains(line, admin.Get(page).Content.ReadAsStringAsync().Result);
+            string html = admin.Get(page).Content.ReadAsStringAsync().Result;
+            Assert.Contains(line, html);
+            Assert.All(new[] { "Copy", "TextureItems", "SpecItems", "SaveNode", "SaveNodeSection" }, m => Assert.Contains("App.direct." + m + "(", html));
             var design = new { hdOrderId = line, RootMaterialID = "CP-001", ParentMaterialID = "BCP-001", CurrentMaterialID = "GB_6_Q235" };
             Assert.Contains("BCP-001", (string)admin.DirectMethod(page, "RefreshMenu", new object[] { line, "CP-001" }, design)["result"]);
             Assert.Contains("GB_6_Q235", admin.DirectEvent(page, "TreeStoreBill.Read", new { RootMaterialID = "CP-001", node = "BCP-001叒x" })["data"].ToString());
@@ -200,11 +202,16 @@ namespace ALSAREL.Tests.Site
             admin.DirectMethod(page, "RefreshBill", new object[0], design);
             Assert.Equal(new[] { "CP-001", "GB_6_Q235" }, admin.DirectEvent(page, "gpnlSelectStore.Read", design)["data"].Select(r => (string)r["MATERIAL_ID"]).OrderBy(m => m));
             string pid = (string)DbHelper.Scalar("select P_ID from MMS_ORDER_BILL where ORDER_ID=@line and MATERIAL_ID='GB_6_Q235' and NEW_FLAG=1", new { line });
+            admin.DirectMethod(page, "NewCopy", new object[] { "[{\"P_ID\":\"" + pid + "\",\"SEQ_NO\":\"1\"}]" }, design);
+            admin.DirectEvent(page, "btnFindSave.Click", new { hdOrderId = line, RootMaterialID = "CP-001", CurrentMaterialID = "GB_6_Q235", CurrentMaterialID_PID = pid, wucMaterialBill = "LS-M16" });
+            Assert.Equal(new[] { "CP-001", "GB_6_Q235", "GB_6_Q235", "LS-M16" }, admin.DirectEvent(page, "gpnlSelectStore.Read", design)["data"].Select(r => (string)r["MATERIAL_ID"]).OrderBy(m => m));
+            Assert.Equal(pid, DbHelper.Scalar("select PARENT_ID from MMS_ORDER_BILL where ORDER_ID=@line and MATERIAL_ID='LS-M16'", new { line }));
             admin.DirectEvent(page, "btnAddSection.Click", new { hdOrderId = line, RootMaterialID = "CP-001", CurrentMaterialID = "GB_6_Q235", CurrentMaterialID_PID = pid, SectionSelect = "S01" });
             Assert.Equal(1L, DbHelper.Scalar("select count(*) from MMS_ORDER_PROCESS where BILL_P_ID=@pid", new { pid }));
 
             Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(page, "SubmitDesign1", new object[] { "" }, design)));
             Assert.Equal(1m, DbHelper.Scalar("select ACTIVE_FLAG from MMS_ORDER_BILL where P_ID=@pid", new { pid }));
+            Assert.Equal(4L, DbHelper.Scalar("select count(*) from MMS_ORDER_BILL where ORDER_ID=@line and ACTIVE_FLAG=1", new { line }));
             Assert.NotEmpty(admin.DirectEvent(page, "gpnlProcessStore.Read", design)["data"]);
         }
 

@@ -83,12 +83,12 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
-        /// 新增清单行（P_ID 为空时生成）
+        /// 新增清单行（新行有自己的 P_ID，复制的行也是）
         /// </summary>
         /// <returns>新行的 P_ID</returns>
         public string AddMaterialBillDesign(MMS_ORDER_BILL bill)
         {
-            if (string.IsNullOrEmpty(bill.P_ID)) bill.P_ID = Guid.NewGuid().ToString();
+            bill.P_ID = Guid.NewGuid().ToString();
             DbHelper.Insert("MMS_ORDER_BILL", bill);
             return bill.P_ID;
         }
