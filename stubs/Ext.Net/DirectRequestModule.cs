@@ -194,7 +194,9 @@ namespace Ext.Net
                 // an answer that is a file is saved as a download under the name it gives
                 "Ext.net.save=function(b,c){var a=document.createElement('a');a.href=URL.createObjectURL(b);" +
                 "a.download=decodeURIComponent((/filename\\*?=(?:UTF-8'')?\"?([^\";]+)/i.exec(c)||[])[1]||'download');document.body.appendChild(a);a.click();a.remove();};\n" +
-                "Ext.net.apply=function(a){for(var id in a.updates||{}){var e=document.getElementById(id);if(e)e.outerHTML=a.updates[id];else document.body.insertAdjacentHTML('beforeend',a.updates[id]);}" +
+                "Ext.net.apply=function(a){for(var id in a.updates||{}){var e=document.getElementById(id);if(!e){document.body.insertAdjacentHTML('beforeend',a.updates[id]);continue;}" +
+                "var old={};e.querySelectorAll('select').forEach(function(s){old[s.id]=s.innerHTML;});e.outerHTML=a.updates[id];" +
+                "document.querySelectorAll('#'+id+' select[data-keep-options]').forEach(function(s){var v=s.value;if(old[s.id]){s.innerHTML=old[s.id];s.value=v;}});}" +
                 "Ext.net.show(a.messages||[]);if(a.script)eval(a.script);if(a.redirect)location.href=a.redirect;return a.result;};\n" +
                 // an answer without messages (e.g. the list read after a save) leaves the shown ones
                 "Ext.net.show=function(ms){var b=document.getElementById('ext-msg');if(ms.length)b.innerHTML='';ms.forEach(function(m){var d=document.createElement('div');" +

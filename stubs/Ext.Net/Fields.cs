@@ -368,6 +368,8 @@ namespace Ext.Net
                 string sync = "this.form.elements['" + UniqueID + "_text'].value=this.selectedIndex<0?'':this.options[this.selectedIndex].text;";
                 if (Attributes["onchange"] == null || !Attributes["onchange"].StartsWith(sync)) Attributes["onchange"] = sync + Attributes["onchange"];
             }
+            // sent again with a changed container, a list whose options this request did not read keeps those the client holds
+            if (X.IsAjaxRequest && !Options.Any() && !DirectResponse.Current.Changed.Contains(this)) writer.AddAttribute("data-keep-options", "1");
             AddInputAttributes(writer);
             writer.RenderBeginTag(HtmlTextWriterTag.Select);
             writer.Write("<option value=\"\"></option>");
