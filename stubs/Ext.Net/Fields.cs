@@ -137,9 +137,11 @@ namespace Ext.Net
             get { return date == null; }
         }
 
+        /// <summary>The date in the field's format. An unset date reads as DateTime.MinValue ("0001-01-01"), which the pages' list
+        /// loaders parse and take for no limit; a form's DirectEvent or DirectMethod reads the empty text posted, which its checks test.</summary>
         public string Text
         {
-            get { return date.HasValue ? date.Value.ToString(string.IsNullOrEmpty(Format) ? "yyyy-MM-dd" : Format.Contains("yy") ? Format : Format.Replace("Y", "yyyy").Replace("m", "MM").Replace("d", "dd")) : ""; }
+            get { return date.HasValue || !X.IsAjaxRequest || (System.Web.HttpContext.Current.Request.Form["__DirectEvent"] ?? "").EndsWith(".Read") ? SelectedDate.ToString(string.IsNullOrEmpty(Format) ? "yyyy-MM-dd" : Format.Contains("yy") ? Format : Format.Replace("Y", "yyyy").Replace("m", "MM").Replace("d", "dd")) : ""; }
             set { SetValue(value); }
         }
 

@@ -131,6 +131,14 @@ namespace ALSAREL.Tests.Site
             Assert.Contains(code + "&quot;", admin.DirectEvent("WIS_report/Wisbfquery.aspx", "Store2.Read", dates)["updates"]["gpTaskSubmit"].ToString());
             Assert.Contains("&quot;fgs&quot;:1.0,&quot;fgl&quot;:25.00", admin.DirectEvent("WIS_report/Wisfgquery.aspx", "Store2.Read", dates)["updates"]["gpTaskSubmit"].ToString());
 
+            // as the reports open: the dispatch dates empty (no limit), the report dates from the first of the month to today
+            var opened = new { dfStart1 = "", dfStart2 = "", dfEnd1 = DateTime.Now.ToString("yyyy-MM-01"), dfEnd2 = today };
+            foreach (string report in new[] { "WIS_report/Wisbfquery.aspx", "WIS_report/Wisfgquery.aspx" })
+            {
+                Assert.Contains(code, admin.Get(report).Content.ReadAsStringAsync().Result);
+                Assert.Contains(code + "&quot;", admin.DirectEvent(report, "Store2.Read", opened)["updates"]["gpTaskSubmit"].ToString());
+            }
+
             HttpResponseMessage xls = admin.Raw("WIS_report/Wisfgquery.aspx", new { __DirectEvent = "btnExcel2.Click", dates.dfStart1, dates.dfStart2, dates.dfEnd1, dates.dfEnd2, dates.status });
             Assert.Contains(Uri.EscapeDataString("返工统计表-按派工单").ToLower(), xls.Content.Headers.ContentDisposition.ToString().ToLower());
             NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(xls.Content.ReadAsStreamAsync().Result).GetSheetAt(0);
@@ -233,6 +241,9 @@ namespace ALSAREL.Tests.Site
             var form = new { dfStart1 = Today, dfStart2 = Today, dfEnd1 = Today, dfEnd2 = Today };
             JToken row = Row(admin.DirectEvent("WIS_report/Wisplandetail.aspx", "Store2.Read", form), "pplan_code", plan);
             Assert.Equal(new[] { 10.0, 3.0, 2.0, 60.0 }, new[] { "pg_num", "bg_num", "to_done_num", "complete_rate" }.Select(c => (double)row[c]));
+            // as the report opens: the start dates empty (no limit), completion from a month ago to today
+            Assert.Contains(plan, admin.Get("WIS_report/Wisplandetail.aspx").Content.ReadAsStringAsync().Result);
+            Assert.NotNull(Row(admin.DirectEvent("WIS_report/Wisplandetail.aspx", "Store2.Read", new { dfStart1 = "", dfStart2 = "", dfEnd1 = DateTime.Now.AddMonths(-1).ToString("yyyy-MM-dd"), dfEnd2 = Today }), "pplan_code", plan));
             Assert.True(HasRow(Export(admin.Raw("WIS_report/Wisplandetail.aspx", new { __DirectEvent = "btnExcel.Click", form.dfStart1, form.dfStart2, form.dfEnd1, form.dfEnd2 }), "加工进度表"), 0, plan));
         }
 
