@@ -60,7 +60,7 @@
                     <ext:ListItem runat="server" Text="出参" Value="1" />
                 </ext:SelectBox>
                 <ext:SelectBox ID="sbxParaType" runat="server" FieldLabel="类型" ValueField="VALUE" DisplayField="TEXT">
-                    <ext:Store ID="sreParaType" runat="server" OnReadData="ParaTypeRefresh">
+                    <ext:Store ID="sreParaType" runat="server" OnReadData="ParaTypeRefresh" AutoLoad="false">
                         <ext:Model runat="server">
                             <ext:ModelField runat="server" Name="VALUE" />
                             <ext:ModelField runat="server" Name="TEXT" />

@@ -124,6 +124,9 @@ namespace ALSAREL.Tests.Site
             Assert.Empty(Rows(admin.DirectEvent(page, "sreOutPara.Read", query)));
             Assert.Contains("tfd" + para, (string)admin.DirectMethod(page, "SaveEdit", new object[] { para, "COLUMN_WIDTH", "", 0.5, null }, query)["updates"]["fpnlPreview"]);
             Assert.Equal(0.5m, (decimal)DbHelper.Scalar("select COLUMN_WIDTH from CS_QUERY_DETAIL where P_ID=@para", new { para }));
+            // opened from 参数与预览: the page itself, its parameter types read when the editor opens
+            Assert.Contains("sbxParaType", admin.Get("CS/QueryPara.aspx?PID=" + pid).Content.ReadAsStringAsync().Result);
+            Assert.Equal(4, Rows(admin.DirectEvent("CS/QueryPara.aspx?PID=" + pid, "sreParaType.Read", new { hdnQueryId = pid, sbxIOType = "0" })).Count);
             JObject display = admin.DirectEvent("CS/QueryPara.aspx?PID=" + pid, "pnlDisplay.Activate", query);
             Assert.Contains("FLAG=" + flag, (string)display["updates"]["pnlPreview"]);
             Assert.Contains("名称", (string)display["updates"]["gpnlParaList"]);
