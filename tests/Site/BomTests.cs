@@ -194,6 +194,8 @@ namespace ALSAREL.Tests.Site
                 admin.DirectMethod(Bom + "MaterialSectionEdit.aspx", "Save", new object[] { section, "测试工段", "描述", "", "", "", "", "" });
                 admin.DirectMethod(Bom + "MaterialProcessEdit.aspx", "Save", new object[] { process, "测试工序", "描述", "", "", "", "", "", "1", "" }, new { cbxdeptname = "" });
                 Assert.Contains(process, admin.DirectEvent(Bom + "MaterialProcess.aspx", "Store.Read")["data"].Select(r => (string)r["PROCESS_ID"]));
+                string tools = admin.Get(Bom + "MaterialProcess.aspx?ID=BOM_PROCESS").Content.ReadAsStringAsync().Result;
+                Assert.All(new[] { "BTN_ADD", "BTN_EDIT", "BTN_DELETE" }, button => Assert.Contains("buttonTools_" + button, tools));
                 admin.DirectMethod(Bom + "SectionProcessRelationEdit.aspx", "Save", new object[] { "", section, process, "1.5", "", "1", "", "", "", "", "" });
                 JToken tree = JArray.Parse((string)admin.DirectMethod(Bom + "MaterialSection.aspx", "RefreshMenu", null)["result"])[0];
                 JToken node = tree["children"].First(n => (string)n["SECTION_ID"] == section);
