@@ -7,7 +7,7 @@
         <ext:ResourceManager ID="ResourceManager1" runat="server" />
         <ext:GridPanel ID="gpnlTask" runat="server" Title="待办任务">
             <ext:Button ID="btnRefresh" runat="server" Text="刷新" Handler="readTasks()" />
-            <ext:Button ID="btnOpen" runat="server" Text="办理" Handler="var r=selectedOne();if(r)openTask(r)" />
+            <ext:Button ID="btnOpen" runat="server" Text="办理" Handler="var r=selectedOne('gpnlTask','请选择一条待办任务');if(r)openTask(r)" />
             <ext:Store ID="sreTask" runat="server" OnReadData="sreTask_ReadData">
                 <ext:ModelField runat="server" Name="TaskID" />
                 <ext:ModelField runat="server" Name="ProcessInstanceID" />
@@ -33,11 +33,10 @@
             <iframe id="taskForm" style="width:100%;height:600px;border:0"></iframe>
         </div>
     </form>
+    <script src="../../MKM/mkm.js"></script>
     <script>
-        document.addEventListener('click', function (e) { var tr = e.target.closest && e.target.closest('tr[data-record]'); if (tr) tr.classList.toggle('x-selected'); });
         document.addEventListener('dblclick', function (e) { var tr = e.target.closest && e.target.closest('tr[data-record]'); if (tr) openTask(JSON.parse(tr.dataset.record)); });
-        function selectedOne() { var r = [].map.call(document.querySelectorAll('tr.x-selected[data-record]'), function (t) { return JSON.parse(t.dataset.record); }); if (r.length != 1) { alert('请选择一条待办任务'); return null; } return r[0]; }
-        function readTasks() { return Ext.net.directEvent('sreTask', 'Read'); }
+        function readTasks() { return readStore('sreTask'); }
         var current = null;
         // 打开任务：步骤的表单（带流程实例与步骤），没有表单的步骤显示其业务记录与流程
         function openTask(r) {
@@ -55,7 +54,6 @@
             if (!current || !confirm(sendBack ? '确定退回上一步？' : '确定提交到下一步？')) return;
             App.direct.RunTask(current.TaskID, sendBack).then(function (msg) { if (msg) { alert(msg); } else { closeTask(); } });
         }
-        var App = window.App || {};
         App.topWindow = { close: closeTask };
     </script>
 </body>
