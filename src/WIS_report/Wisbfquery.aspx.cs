@@ -49,7 +49,7 @@ namespace ALSAREL.Site.WIS_report
         //绑定报废按计划单初始化页面数据       
         protected void getwisbf_1(object sender, StoreReadDataEventArgs e)
         {
-            // Any exception, including a date that fails to parse, is swallowed, so the grid
+            // Any exception is swallowed, so the grid
             // simply keeps its old rows and the user sees no error message.
             try
             {
@@ -74,30 +74,29 @@ namespace ALSAREL.Site.WIS_report
         {
 
             //日期类型转换
-            DateTime pstart1 = DateTime.Parse(dfStart1.Text);
+            DateTime pstart1 = dfStart1.SelectedDate;
             // Each date is reduced to "yyyy-MM-dd" text because the business method takes strings,
             // not DateTime values.
             string dtmpstart1 = pstart1.ToString("yyyy-MM-dd");
             // A field the user cleared can come back as DateTime.MinValue, which prints as
             // 0001-01-01. It is mapped to an empty string so the query can treat it as no limit.
-            // DateTime.Parse still throws on text it cannot read.
             if (dtmpstart1 == "0001-01-01")
             {
                 dtmpstart1 = "";
             }
-            DateTime pstart2 = DateTime.Parse(dfStart2.Text);
+            DateTime pstart2 = dfStart2.SelectedDate;
             string dtmpstart2 = pstart2.ToString("yyyy-MM-dd");
             if (dtmpstart2 == "0001-01-01")
             {
                 dtmpstart2 = "";
             }
-            DateTime pend1 = DateTime.Parse(dfEnd1.Text);
+            DateTime pend1 = dfEnd1.SelectedDate;
             string dtmpend1 = pend1.ToString("yyyy-MM-dd");
             if (dtmpend1 == "0001-01-01")
             {
                 dtmpend1 = "";
             }
-            DateTime pend2 = DateTime.Parse(dfEnd2.Text);
+            DateTime pend2 = dfEnd2.SelectedDate;
             string dtmpend2 = pend2.ToString("yyyy-MM-dd");
             if (dtmpend2 == "0001-01-01")
             {
@@ -135,7 +134,7 @@ namespace ALSAREL.Site.WIS_report
         {
 
             //日期类型转换
-            DateTime pstart1 = DateTime.Parse(dfStart1.Text);
+            DateTime pstart1 = dfStart1.SelectedDate;
             string dtmpstart1 = pstart1.ToString("yyyy-MM-dd");
             // DateTime.MinValue becomes an empty string here too, so that a cleared field means no
             // limit.
@@ -143,19 +142,19 @@ namespace ALSAREL.Site.WIS_report
             {
                 dtmpstart1 = "";
             }
-            DateTime pstart2 = DateTime.Parse(dfStart2.Text);
+            DateTime pstart2 = dfStart2.SelectedDate;
             string dtmpstart2 = pstart2.ToString("yyyy-MM-dd");
             if (dtmpstart2 == "0001-01-01")
             {
                 dtmpstart2 = "";
             }
-            DateTime pend1 = DateTime.Parse(dfEnd1.Text);
+            DateTime pend1 = dfEnd1.SelectedDate;
             string dtmpend1 = pend1.ToString("yyyy-MM-dd");
             if (dtmpend1 == "0001-01-01")
             {
                 dtmpend1 = "";
             }
-            DateTime pend2 = DateTime.Parse(dfEnd2.Text);
+            DateTime pend2 = dfEnd2.SelectedDate;
             string dtmpend2 = pend2.ToString("yyyy-MM-dd");
             if (dtmpend2 == "0001-01-01")
             {

@@ -80,30 +80,29 @@ namespace ALSAREL.Site.WIS_report
 
         /// <summary>
         /// Builds four date bounds, two start dates and two end dates. Each unset field, which
-        /// formats as "0001-01-01", is passed as an empty string. DateTime.Parse throws if any of
-        /// the four fields is empty text, and the caller drops that exception.
+        /// formats as "0001-01-01", is passed as an empty string.
         /// </summary>
         private DataTable GetloadDatapplan_1()
         {
-            DateTime dt = DateTime.Parse(this.dfStart1.Text);
+            DateTime dt = this.dfStart1.SelectedDate;
             string dfStart1 = dt.ToString("yyyy-MM-dd");
             if (dfStart1 == "0001-01-01")
             {
                 dfStart1 = "";
             }
-            DateTime dt1 = DateTime.Parse(this.dfStart2.Text);
+            DateTime dt1 = this.dfStart2.SelectedDate;
             string dfStart2 = dt1.ToString("yyyy-MM-dd");
             if (dfStart2 == "0001-01-01")
             {
                 dfStart2 = "";
             }
-            DateTime dt2 = DateTime.Parse(this.dfEnd1.Text);
+            DateTime dt2 = this.dfEnd1.SelectedDate;
             string dfEnd1 = dt2.ToString("yyyy-MM-dd");
             if (dfEnd1 == "0001-01-01")
             {
                 dfEnd1 = "";
             }
-            DateTime dt3 = DateTime.Parse(this.dfEnd2.Text);
+            DateTime dt3 = this.dfEnd2.SelectedDate;
             string dfEnd2 = dt3.ToString("yyyy-MM-dd");
             if (dfEnd2 == "0001-01-01")
             {
@@ -120,25 +119,25 @@ namespace ALSAREL.Site.WIS_report
         /// </summary>
         private DataTable GetloadDatapg_1()
         {
-            DateTime dt = DateTime.Parse(this.dfStart1.Text);
+            DateTime dt = this.dfStart1.SelectedDate;
             string dfStart1 = dt.ToString("yyyy-MM-dd");
             if (dfStart1 == "0001-01-01")
             {
                 dfStart1 = "";
             }
-            DateTime dt1 = DateTime.Parse(this.dfStart2.Text);
+            DateTime dt1 = this.dfStart2.SelectedDate;
             string dfStart2 = dt1.ToString("yyyy-MM-dd");
             if (dfStart2 == "0001-01-01")
             {
                 dfStart2 = "";
             }
-            DateTime dt2 = DateTime.Parse(this.dfEnd1.Text);
+            DateTime dt2 = this.dfEnd1.SelectedDate;
             string dfEnd1 = dt2.ToString("yyyy-MM-dd");
             if (dfEnd1 == "0001-01-01")
             {
                 dfEnd1 = "";
             }
-            DateTime dt3 = DateTime.Parse(this.dfEnd2.Text);
+            DateTime dt3 = this.dfEnd2.SelectedDate;
             string dfEnd2 = dt3.ToString("yyyy-MM-dd");
             if (dfEnd2 == "0001-01-01")
             {

@@ -41,25 +41,25 @@ namespace ALSAREL.Site.WIS_report
         }
         private DataTable GetloadData()
         {
-            DateTime startTime = DateTime.Parse(dfStart1.Text);
+            DateTime startTime = dfStart1.SelectedDate;
             string dStart1 = startTime.ToString("yyyy-MM-dd");
             if (dStart1 == "0001-01-01")
             {
                 dStart1 = "";
             }
-            DateTime endTime = DateTime.Parse(dfStart2.Text);
+            DateTime endTime = dfStart2.SelectedDate;
             string dStart2 = endTime.ToString("yyyy-MM-dd");
             if (dStart2 == "0001-01-01")
             {
                 dStart2 = "";
             }
-            DateTime startydTime = DateTime.Parse(dfEnd1.Text);
+            DateTime startydTime = dfEnd1.SelectedDate;
             string dEnd1 = startydTime.ToString("yyyy-MM-dd");
             if (dEnd1 == "0001-01-01")
             {
                 dEnd1 = "";
             }
-            DateTime endtydTime = DateTime.Parse(dfEnd2.Text);
+            DateTime endtydTime = dfEnd2.SelectedDate;
             string dEnd2 = endtydTime.ToString("yyyy-MM-dd");
             if (dEnd2 == "0001-01-01")
             {

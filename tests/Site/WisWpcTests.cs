@@ -133,10 +133,13 @@ namespace ALSAREL.Tests.Site
 
             // as the reports open: the dispatch dates empty (no limit), the report dates from the first of the month to today
             var opened = new { dfStart1 = "", dfStart2 = "", dfEnd1 = DateTime.Now.ToString("yyyy-MM-01"), dfEnd2 = today };
-            foreach (string report in new[] { "WIS_report/Wisbfquery.aspx", "WIS_report/Wisfgquery.aspx" })
+            foreach (var report in new[] { new { page = "WIS_report/Wisbfquery.aspx", plans = "报废统计表-按生产计划单" }, new { page = "WIS_report/Wisfgquery.aspx", plans = "返工统计表-按生产计划" } })
             {
-                Assert.Contains(code, admin.Get(report).Content.ReadAsStringAsync().Result);
-                Assert.Contains(code + "&quot;", admin.DirectEvent(report, "Store2.Read", opened)["updates"]["gpTaskSubmit"].ToString());
+                Assert.Contains(code, admin.Get(report.page).Content.ReadAsStringAsync().Result);
+                Assert.Contains(code + "&quot;", admin.DirectEvent(report.page, "Store2.Read", opened)["updates"]["gpTaskSubmit"].ToString());
+                // both exports as opened write the rows listed: per plan (导出按生产计划单) and per dispatch order (导出按派工单)
+                Assert.True(HasRow(Export(admin.Raw(report.page, new { __DirectEvent = "btnExcel1.Click", opened.dfStart1, opened.dfStart2, opened.dfEnd1, opened.dfEnd2, status = "gpTask" }), report.plans), 0, "JH" + code.Substring(2, 8)));
+                Assert.True(HasRow(Export(admin.Raw(report.page, new { __DirectEvent = "btnExcel2.Click", opened.dfStart1, opened.dfStart2, opened.dfEnd1, opened.dfEnd2, status = "gpTaskSubmit" }), "-按派工单"), 0, code));
             }
 
             HttpResponseMessage xls = admin.Raw("WIS_report/Wisfgquery.aspx", new { __DirectEvent = "btnExcel2.Click", dates.dfStart1, dates.dfStart2, dates.dfEnd1, dates.dfEnd2, dates.status });
@@ -243,7 +246,9 @@ namespace ALSAREL.Tests.Site
             Assert.Equal(new[] { 10.0, 3.0, 2.0, 60.0 }, new[] { "pg_num", "bg_num", "to_done_num", "complete_rate" }.Select(c => (double)row[c]));
             // as the report opens: the start dates empty (no limit), completion from a month ago to today
             Assert.Contains(plan, admin.Get("WIS_report/Wisplandetail.aspx").Content.ReadAsStringAsync().Result);
-            Assert.NotNull(Row(admin.DirectEvent("WIS_report/Wisplandetail.aspx", "Store2.Read", new { dfStart1 = "", dfStart2 = "", dfEnd1 = DateTime.Now.AddMonths(-1).ToString("yyyy-MM-dd"), dfEnd2 = Today }), "pplan_code", plan));
+            var opened = new { dfStart1 = "", dfStart2 = "", dfEnd1 = DateTime.Now.AddMonths(-1).ToString("yyyy-MM-dd"), dfEnd2 = Today };
+            Assert.NotNull(Row(admin.DirectEvent("WIS_report/Wisplandetail.aspx", "Store2.Read", opened), "pplan_code", plan));
+            Assert.True(HasRow(Export(admin.Raw("WIS_report/Wisplandetail.aspx", new { __DirectEvent = "btnExcel.Click", opened.dfStart1, opened.dfStart2, opened.dfEnd1, opened.dfEnd2 }), "加工进度表"), 0, plan));
             Assert.True(HasRow(Export(admin.Raw("WIS_report/Wisplandetail.aspx", new { __DirectEvent = "btnExcel.Click", form.dfStart1, form.dfStart2, form.dfEnd1, form.dfEnd2 }), "加工进度表"), 0, plan));
         }
 
