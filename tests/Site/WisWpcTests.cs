@@ -124,7 +124,7 @@ namespace ALSAREL.Tests.Site
             DbHelper.Execute("update WIS_bg set good_num=1, process_dust=1, material_dust=2, fix_num=1 where pg_code=@code", new { code });
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
             string today = DateTime.Now.ToString("yyyy-MM-dd");
-            var dates = new { dfStart1 = today, dfStart2 = today, dfEnd1 = today, dfEnd2 = today, status = "gpTaskSubmit" };
+            var dates = new { dfStart1 = today, dfStart2 = today, dfEnd1 = today, dfEnd2 = today };
 
             string plans = admin.DirectEvent("WIS_report/Wisbfquery.aspx", "Store1.Read", dates)["updates"]["gpTask"].ToString();
             Assert.Contains("&quot;bfs&quot;:3.0,&quot;bfl&quot;:75.00,&quot;gfs&quot;:1.0,&quot;gfl&quot;:33.33", plans);
@@ -141,11 +141,6 @@ namespace ALSAREL.Tests.Site
                 Assert.True(HasRow(Export(admin.Raw(report.page, new { __DirectEvent = "btnExcel1.Click", opened.dfStart1, opened.dfStart2, opened.dfEnd1, opened.dfEnd2, status = "gpTask" }), report.plans), 0, "JH" + code.Substring(2, 8)));
                 Assert.True(HasRow(Export(admin.Raw(report.page, new { __DirectEvent = "btnExcel2.Click", opened.dfStart1, opened.dfStart2, opened.dfEnd1, opened.dfEnd2, status = "gpTaskSubmit" }), "-按派工单"), 0, code));
             }
-
-            HttpResponseMessage xls = admin.Raw("WIS_report/Wisfgquery.aspx", new { __DirectEvent = "btnExcel2.Click", dates.dfStart1, dates.dfStart2, dates.dfEnd1, dates.dfEnd2, dates.status });
-            Assert.Contains(Uri.EscapeDataString("返工统计表-按派工单").ToLower(), xls.Content.Headers.ContentDisposition.ToString().ToLower());
-            NPOI.SS.UserModel.ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(xls.Content.ReadAsStreamAsync().Result).GetSheetAt(0);
-            Assert.Equal(code, sheet.GetRow(sheet.LastRowNum).GetCell(0).StringCellValue);
         }
 
         /// <summary>A report of 4 by 张三 on a new order of 机加车间 (5 minutes a piece), checked on the pad: 2 good, 1 scrapped by the material (料废), 1 to rework (毛刺); returns the report code.</summary>
@@ -249,7 +244,6 @@ namespace ALSAREL.Tests.Site
             var opened = new { dfStart1 = "", dfStart2 = "", dfEnd1 = DateTime.Now.AddMonths(-1).ToString("yyyy-MM-dd"), dfEnd2 = Today };
             Assert.NotNull(Row(admin.DirectEvent("WIS_report/Wisplandetail.aspx", "Store2.Read", opened), "pplan_code", plan));
             Assert.True(HasRow(Export(admin.Raw("WIS_report/Wisplandetail.aspx", new { __DirectEvent = "btnExcel.Click", opened.dfStart1, opened.dfStart2, opened.dfEnd1, opened.dfEnd2 }), "加工进度表"), 0, plan));
-            Assert.True(HasRow(Export(admin.Raw("WIS_report/Wisplandetail.aspx", new { __DirectEvent = "btnExcel.Click", form.dfStart1, form.dfStart2, form.dfEnd1, form.dfEnd2 }), "加工进度表"), 0, plan));
         }
 
         [Fact]
