@@ -260,27 +260,27 @@ namespace ALSAREL.Site.BOM
         public string GetSpec()
         {
             StringBuilder sbSpec = new StringBuilder();
-            if (!string.IsNullOrEmpty(Standard.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Standard.Value)))
                 sbSpec.Append(Standard.Value);
-            if (!string.IsNullOrEmpty(Spec1.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec1.Value)))
                 sbSpec.Append(Spec1.Value);
-            if (!string.IsNullOrEmpty(Spec2.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec2.Value)))
                 sbSpec.Append(Spec2.Value);
-            if (!string.IsNullOrEmpty(Spec3.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec3.Value)))
                 sbSpec.Append(Spec3.Value);
-            if (!string.IsNullOrEmpty(Spec4.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec4.Value)))
                 sbSpec.Append(Spec4.Value);
-            if (!string.IsNullOrEmpty(Spec5.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec5.Value)))
                 sbSpec.Append(Spec5.Value);
-            if (!string.IsNullOrEmpty(Spec6.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec6.Value)))
                 sbSpec.Append(Spec6.Value);
-            if (!string.IsNullOrEmpty(Spec7.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec7.Value)))
                 sbSpec.Append(Spec7.Value);
-            if (!string.IsNullOrEmpty(Spec8.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec8.Value)))
                 sbSpec.Append(Spec8.Value);
-            if (!string.IsNullOrEmpty(Spec9.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec9.Value)))
                 sbSpec.Append(Spec9.Value);
-            if (!string.IsNullOrEmpty(Spec10.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec10.Value)))
                 sbSpec.Append(Spec10.Value);
             if (string.IsNullOrEmpty(sbSpec.ToString()))
             {
@@ -298,15 +298,15 @@ namespace ALSAREL.Site.BOM
         public string GetTexture()
         {
             StringBuilder sbTexture = new StringBuilder();
-            if (!string.IsNullOrEmpty(Texture1.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture1.Value)))
                 sbTexture.Append(Texture1.Value);
-            if (!string.IsNullOrEmpty(Texture2.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture2.Value)))
                 sbTexture.Append(Texture2.Value);
-            if (!string.IsNullOrEmpty(Texture3.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture3.Value)))
                 sbTexture.Append(Texture3.Value);
-            if (!string.IsNullOrEmpty(Texture4.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture4.Value)))
                 sbTexture.Append(Texture4.Value);
-            if (!string.IsNullOrEmpty(Texture5.Value.ToString()))
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture5.Value)))
                 sbTexture.Append(Texture5.Value);
 
             if (string.IsNullOrEmpty(sbTexture.ToString()))
