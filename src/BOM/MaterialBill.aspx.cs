@@ -297,10 +297,13 @@ namespace ALSAREL.Site.BOM
         /// <param name="ID"></param>
         public void ShowBillEditWin(string PID)
         {
-            // An empty PID opens the window for a new line under the current material; the other
-            // fields keep whatever they held before.
+            // An empty PID opens the window for a new line under the current material with an
+            // empty P_ID; the other fields keep whatever they held before.
             if (string.IsNullOrEmpty(PID))
+            {
                 tfdParentID.Text = CurrentMaterialID.Value.ToString();
+                tfdPID.Text = string.Empty;
+            }
             else
             {
                 BOM_MATERIAL_BILL bom_MATERIAL_BILL = _bllMaterialBill.GetMaterialBill(PID);

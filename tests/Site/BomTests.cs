@@ -148,6 +148,8 @@ namespace ALSAREL.Tests.Site
                 Assert.Equal("S02", (string)DbHelper.Scalar("select SECTION_ID from BOM_MATERIAL_SECTION where MATERIAL_ID=@parent and DEFAULT_FLAG=1", new { parent }));
 
                 string pId = (string)DbHelper.Scalar("select P_ID from BOM_MATERIAL_BILL where PARENT_ID=@parent", new { parent });
+                // 新增 after an edit opens the window with an empty line id
+                Assert.Contains("name=\"tfdPID\" readonly=\"readonly\" type=\"text\" value=\"\"", (string)admin.DirectMethod(Page, "ShowBillEditWin", new object[] { "" }, new { CurrentMaterialID = parent, tfdPID = pId })["updates"]["BillEditWin"]);
                 admin.DirectMethod(Page, "Delete", new object[] { "[{\"P_ID\":\"" + pId + "\"}]" }, new { CurrentMaterialID = parent });
                 Assert.Equal(0, Count("select count(*) from BOM_MATERIAL_BILL where PARENT_ID=@parent", new { parent }));
             }
