@@ -207,6 +207,9 @@ namespace ALSAREL.Site.BOM
             List<WMS_Warehouse> Warehouse = _bllWms_Warehouse.GetModelList(" enable=0 ");
             var MateID = _bllMaterial.GetMateID();
             var colName = _bllMaterial.Materialimpot;
+            var MaterialResource = _bllMaterial.material_resource;
+            var MaterialStatus = _bllMaterial.material_status;
+            var MaterialType = _bllMaterial.material_type;
 
             string json = hdnJson.Value.ToString();
 
@@ -313,6 +316,12 @@ namespace ALSAREL.Site.BOM
                         if (!MateID.Select(t => t.SORT_NAME).Contains(InDictionary["MATERIAL_SORT_DSCR"]))
                             strMessage.Append(string.Format("物料编码:【{0}】,系统不存在该物料分类【{1}】，请检查<br />", HttpUtility.HtmlEncode(InDictionary["MATERIAL_ID"]), HttpUtility.HtmlEncode(InDictionary["MATERIAL_SORT_DSCR"])));
                     }
+                    if (!string.IsNullOrEmpty(InDictionary["MATERIAL_STATUS_DSCR"]) && !MaterialStatus.ContainsKey(InDictionary["MATERIAL_STATUS_DSCR"]))
+                        strMessage.Append(string.Format("物料编码:【{0}】,系统不存在该标准与否【{1}】，请检查<br />", HttpUtility.HtmlEncode(InDictionary["MATERIAL_ID"]), HttpUtility.HtmlEncode(InDictionary["MATERIAL_STATUS_DSCR"])));
+                    if (!string.IsNullOrEmpty(InDictionary["MATERIAL_RESOURCE_DSCR"]) && !MaterialResource.ContainsKey(InDictionary["MATERIAL_RESOURCE_DSCR"]))
+                        strMessage.Append(string.Format("物料编码:【{0}】,系统不存在该物料来源【{1}】，请检查<br />", HttpUtility.HtmlEncode(InDictionary["MATERIAL_ID"]), HttpUtility.HtmlEncode(InDictionary["MATERIAL_RESOURCE_DSCR"])));
+                    if (!string.IsNullOrEmpty(InDictionary["MATERIAL_TYPE_DSCR"]) && !MaterialType.ContainsKey(InDictionary["MATERIAL_TYPE_DSCR"]))
+                        strMessage.Append(string.Format("物料编码:【{0}】,系统不存在该物料类型【{1}】，请检查<br />", HttpUtility.HtmlEncode(InDictionary["MATERIAL_ID"]), HttpUtility.HtmlEncode(InDictionary["MATERIAL_TYPE_DSCR"])));
 
 
                 }

@@ -276,6 +276,7 @@ namespace ALSAREL.Tests.Site
             try
             {
                 Assert.Contains("校验成功", SiteClient.Messages(admin.Post(Page, Form("__DirectEvent", "btnCheck.Click", "hdnJson", rows))));
+                Assert.Contains("校验失败", SiteClient.Messages(admin.Post(Page, Form("__DirectEvent", "btnCheck.Click", "hdnJson", rows.Replace("启用", "正常")))));
                 Assert.Contains("导入成功", SiteClient.Messages(admin.Post(Page, Form("__DirectEvent", "btnImport.Click", "hdnJson", rows))));
                 System.Data.DataRow m = DbHelper.Query("select * from BOM_MATERIAL where MATERIAL_ID=@id", new { id }).Rows[0];
                 Assert.Equal(new object[] { "Q235B", "100101", 1, "1" }, new[] { m["TEXTURE_DSCR"], m["MATERIAL_SORT"], m["Warehouse_id"], m["MATERIAL_RESOURCE"] });
