@@ -79,6 +79,7 @@ namespace ALSAREL.Site.BOM
             // "A^350_1", "A^350_2" and so on are tried until a free ID is found.
             string MaterialId = SEQUENCE_NO + "^" + strLength;
             BOM_MATERIAL sqlModel = null;
+            bool saved = false;
             int id = 0;
             while (sqlModel == null)
             {
@@ -100,15 +101,19 @@ namespace ALSAREL.Site.BOM
                     sqlModel.REMARK = remark;
                     if (!string.IsNullOrEmpty(_bllMaterial.SaveMaterial(sqlModel)))
                     {
+                        saved = true;
                         _bllMaterial.UpdateStock(sqlModel.MATERIAL_ID, 1, remark);
                     }
                 }
             }
-            // The source rows are deleted only after the merged piece is written, and they are
-            // deleted even if that save returned empty.
-            foreach (Dictionary<string, string> item in list)
+            // The source rows are deleted only after the merged piece is written, and only if
+            // that save returned a non-empty result.
+            if (saved)
             {
-                _bllMaterial.DeleteMaterial(item["MATERIAL_ID"]);
+                foreach (Dictionary<string, string> item in list)
+                {
+                    _bllMaterial.DeleteMaterial(item["MATERIAL_ID"]);
+                }
             }
             gpnl.GetStore().Reload();
         }
@@ -241,8 +246,8 @@ namespace ALSAREL.Site.BOM
         {
             BOM_MATERIAL Material = _bllMaterial.GetMaterial(wucMaterial.Text.ToString());
             // Only rows whose SPEC_DSCR matches the material typed in wucMaterial are listed; an
-            // unknown ID leaves Material null and the filter throws.
-            var query = _bllMaterial.GetMaterialListWithStock().Where(x => x.SPEC_DSCR == Material.SPEC_DSCR);
+            // unknown ID leaves Material null and no rows are listed.
+            var query = _bllMaterial.GetMaterialListWithStock().Where(x => Material != null && x.SPEC_DSCR == Material.SPEC_DSCR);
             Store store = gpnl.GetStore();
             store.DataSource = query;
             store.DataBind();

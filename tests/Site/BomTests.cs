@@ -407,6 +407,7 @@ namespace ALSAREL.Tests.Site
                 Assert.Equal("2000", materials.GetMaterial(spec + "^2000").MATERIAL_LENGTH);
                 JObject read = admin.DirectEvent(Page, "Store.Read", new { wucMaterial = source });
                 Assert.Equal(3, read["data"].Count());
+                Assert.Empty(admin.DirectEvent(Page, "Store.Read", new { wucMaterial = "" })["data"]);
 
                 admin.DirectMethod(Page, "btnMerge_Click", new object[] { "[{\"MATERIAL_ID\":\"" + spec + "^2000\",\"MATERIAL_LENGTH\":\"2000\"},{\"MATERIAL_ID\":\"" + spec + "^4000\",\"MATERIAL_LENGTH\":\"4000\"}]" }, new { wucMaterial = source });
                 Assert.Equal("2000+4000", materials.GetMaterial(spec + "^6000_1").REMARK);
