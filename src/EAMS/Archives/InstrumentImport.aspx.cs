@@ -51,7 +51,7 @@ namespace ALSAREL.Site.EAMS.Archives
                     return;
                 }
                 string fileEx = System.IO.Path.GetExtension(fufDevice.PostedFile.FileName).ToUpper();
-                if (fileEx != ".XLS" && fileEx != ".XLSX" && fileEx != ".CSV")
+                if (fileEx != ".XLS" && fileEx != ".XLSX")
                 {
                     X.Msg.Alert("提示信息", "文件格式不正确！").Show();
                     return;
