@@ -228,7 +228,9 @@ namespace ALSAREL.Tests.Site
             string list = T + "FaultManagement.aspx";
             Assert.Equal(new[] { pid }, Column(admin.DirectEvent(list, "storeFaultRecord.Read", new { hdnDeviceID = no }), "P_ID"));
             string edit = T + "FaultEditPage.aspx?P_ID=" + pid + "&DeviceID=" + no;
-            Assert.Contains("振动", admin.Get(edit).Content.ReadAsStringAsync().Result);
+            string shown = admin.Get(edit).Content.ReadAsStringAsync().Result;
+            Assert.Contains("振动", shown);
+            Assert.Contains("<option value=\"0\" selected=\"selected\">", shown);
             admin.DirectEvent(edit, "btnDangerSave.Click", new { hdnPId = pid, hdnDeviceID = no, cbxFAULTY_ID = "FE20260100001", cbxFAULTY_ID_text = "泵体振动", dateSTART_DATE = "2026-03-01", dateEND_DATE = "2026-03-05", dateHANDLE_DATE = "2026-03-05", txtFAULTY_HANDLE = "更换轴承", txtHANDLE_USER = "李四", cbxState = "1" });
             Assert.Equal("李四/更换轴承/1/" + no, Scalar("select concat(HANDLE_USER,'/',FAULTY_HANDLE,'/',STATUS,'/',DEVICE_ID) from EAM_FAULT_RECORD where P_ID=@pid", new { pid }));
 

@@ -76,6 +76,7 @@ namespace ALSAREL.Site.EAMS.Fault
             this.txtFAULTY_HANDLE.Text = FaultyRecord.FAULTY_HANDLE;
             this.txtHANDLE_USER.Text = FaultyRecord.HANDLE_USER;
             this.dateHANDLE_DATE.SetValue(FaultyRecord.HANDLE_DATE);
+            this.cbxState.Value = FaultyRecord.STATUS.ToString();
         }
         /// <summary>
         /// Writes the form back to the record named by hdnPId. Device, creator and creation time
@@ -89,12 +90,18 @@ namespace ALSAREL.Site.EAMS.Fault
             FaultyRecord.FAULTY_NAME = this.cbxFAULTY_ID.SelectedItem.Text;
             // Any date text that does not parse throws before the update runs.
             FaultyRecord.START_DATE = Convert.ToDateTime(this.dateSTART_DATE.Text);
-            FaultyRecord.END_DATE = Convert.ToDateTime(this.dateEND_DATE.Text);
+            if (!string.IsNullOrEmpty(this.dateEND_DATE.Text))
+            {
+                FaultyRecord.END_DATE = Convert.ToDateTime(this.dateEND_DATE.Text);
+            }
             FaultyRecord.FAULTY_DSCR = this.txtFAULTY_DSCR.Text;
             FaultyRecord.FAULTY_REASON = this.txtFAULTY_REASON.Text;
             FaultyRecord.FAULTY_HANDLE = this.txtFAULTY_HANDLE.Text;
             FaultyRecord.HANDLE_USER = this.txtHANDLE_USER.Text;
-            FaultyRecord.HANDLE_DATE = Convert.ToDateTime(this.dateHANDLE_DATE.Text);
+            if (!string.IsNullOrEmpty(this.dateHANDLE_DATE.Text))
+            {
+                FaultyRecord.HANDLE_DATE = Convert.ToDateTime(this.dateHANDLE_DATE.Text);
+            }
             FaultyRecord.STATUS = decimal.Parse(this.cbxState.SelectedItem.Value);
 
             // Only a count above zero counts as saved; on success the parent window's popup is
