@@ -132,10 +132,16 @@ namespace ALSAREL.Site.EAMS.Fault
             FaultyRecord.DEVICE_NAME = cbxDEVICE.SelectedItem.Text;
             FaultyRecord.FAULTY_ID = cbxFAULTY_ID.Text;
             FaultyRecord.START_DATE = Convert.ToDateTime(dateSTART_DATE.Text);
-            FaultyRecord.END_DATE = Convert.ToDateTime(dateEND_DATE.Text);
+            if (!string.IsNullOrEmpty(dateEND_DATE.Text))
+            {
+                FaultyRecord.END_DATE = Convert.ToDateTime(dateEND_DATE.Text);
+            }
             FaultyRecord.FAULTY_HANDLE = txtFAULTY_HANDLE.Text;
             FaultyRecord.HANDLE_USER = txtHANDLE_USER.Text;
-            FaultyRecord.HANDLE_DATE = Convert.ToDateTime(dateHANDLE_DATE.Text);
+            if (!string.IsNullOrEmpty(dateHANDLE_DATE.Text))
+            {
+                FaultyRecord.HANDLE_DATE = Convert.ToDateTime(dateHANDLE_DATE.Text);
+            }
             FaultyRecord.REMARK = txtREMARK.Text;
             FaultyRecord.STATUS = decimal.Parse(cbxState.SelectedItem.Value);
             if (_bllFault.updateEAM_FaultyRecord(FaultyRecord) > 0)
