@@ -39,10 +39,19 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
             EAMS_DEVICE_CARE_TYPE edct = JSON.Deserialize<EAMS_DEVICE_CARE_TYPE>(this.hdnJson.Text);
             edct.MODIFY_USER = new LoginUserInfo().UserID;
             edct.MODIFY_DATE = System.DateTime.Now;
-            // Creator and creation date are overwritten on every save, so after an edit they equal
-            // the modifier and modification time.
-            edct.CREATE_USER = new LoginUserInfo().UserID;
-            edct.CREATE_DATE = System.DateTime.Now;
+            // Creator and creation date are kept from the stored category; they are set to the
+            // current user and time only when no stored category is found.
+            EAMS_DEVICE_CARE_TYPE stored = new bllDevice().GetDeviceCareClassifyByCAREID(Request.QueryString["CAREID"]);
+            if (stored != null)
+            {
+                edct.CREATE_USER = stored.CREATE_USER;
+                edct.CREATE_DATE = stored.CREATE_DATE;
+            }
+            else
+            {
+                edct.CREATE_USER = new LoginUserInfo().UserID;
+                edct.CREATE_DATE = System.DateTime.Now;
+            }
             bllDevice blldevice = new bllDevice();
             // Only a return of -1 counts as failure; any other value shows success.
             if (blldevice.UpdateDeviceCareClassify(edct) != -1)
