@@ -101,8 +101,10 @@ namespace ALSAREL.Tests.Site
 
             string edit = F + "DeviceRepairApplyEditForm.aspx?GUIDID=" + guid;
             Assert.Contains("value=\"" + guid + "\"", admin.Get(edit).Content.ReadAsStringAsync().Result);
+            DbHelper.Execute("update EAMS_DEVICE_REPAIR_APPLY set CREATE_DATE='2020-01-01', MODIFY_DATE='2020-01-01' where GUID_ID=@guid", new { guid });
             admin.DirectEvent(edit, "btnSave.Click", new { hdnJson = JsonConvert.SerializeObject(new { DEVICE_NO = no, DEVICE_NAME = "泵" + no, REMARK = "漏油" }), hdnPID = guid, cbxClassification = "R02", cbxClassification_text = "电气维修", cbxRepairLevel = "紧急", cbxRepairLevel_text = "紧急" });
             Assert.Equal("电气维修/紧急/漏油", Scalar("select concat(REPAIR_TYPE,'/',REPAIR_LEVEL,'/',REMARK) from EAMS_DEVICE_REPAIR_APPLY where GUID_ID=@guid", new { guid }));
+            Assert.Equal("2020/" + DateTime.Now.Year, Scalar("select concat(year(CREATE_DATE),'/',year(MODIFY_DATE)) from EAMS_DEVICE_REPAIR_APPLY where GUID_ID=@guid", new { guid }));
             Assert.Contains(guid, Column(admin.DirectEvent(F + "DeviceRepairApply.aspx", "sreDeviceClassification.Read"), "GUID_ID"));
 
             // completing a request writes its history record and removes the request

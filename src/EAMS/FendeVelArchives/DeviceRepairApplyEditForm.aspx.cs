@@ -57,11 +57,17 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
             model.REPAIR_LEVEL = cbxRepairLevel.SelectedItem.Text;
             // The record key comes from hdnPID, not from the JSON.
             model.GUID_ID = hdnPID.Text;
-            // CREATE_DATE and CREATE_USER are set to the time and user of this edit, not kept from
-            // the original entry.
-            model.CREATE_DATE = DateTime.Now;
-            model.CREATE_USER = new LoginUserInfo().UserID;
+            // CREATE_DATE and CREATE_USER are kept from the original entry; MODIFY_DATE and
+            // MODIFY_USER are the time and user of this edit.
+            model.MODIFY_DATE = DateTime.Now;
+            model.MODIFY_USER = new LoginUserInfo().UserID;
             bllDevice objbllDevice = new bllDevice();
+            EAMS_DEVICE_REPAIR_APPLY original = objbllDevice.GetDeviceRepairApplyGuidID(model.GUID_ID);
+            if (original != null)
+            {
+                model.CREATE_DATE = original.CREATE_DATE;
+                model.CREATE_USER = original.CREATE_USER;
+            }
           if (objbllDevice.UpdateDeviceRepairApply(model) != -1)
             {
                 ShowMsgHelper.ShowMessageBoxAlertNoResult("成功", "<font color='green'>保存成功！</font>");
