@@ -98,6 +98,8 @@ namespace ALSAREL.Tests.Site
                 string repair = (string)Value("select REPAIR_ID from EAM_REPAIR_RECORD where DEVICE_ID=@device", new { device });
                 admin.DirectEvent(page, "btnSaveCost.Click", new { hdnRepairId = repair, tfdCostName = "皮带", tfdCostNum = "120.5", tfdCostRemark = "" });
                 admin.DirectEvent(page, "btnSaveCost.Click", new { hdnRepairId = repair, tfdCostName = "人工", tfdCostNum = "80", tfdCostRemark = "" });
+                admin.DirectEvent(page, "btnSaveCost.Click", new { hdnRepairId = repair, tfdCostName = "待定", tfdCostNum = "", tfdCostRemark = "" });
+                Assert.Equal(3L, Convert.ToInt64(Value("select count(*) from EAM_REPAIR_COST where REPAIR_ID=@repair", new { repair })));
                 JObject row = (JObject)admin.DirectEvent(page, "sreDeviceRepair.Read", new { tpnlDept_selected = JsonConvert.SerializeObject(new { id = dept, ORGANIZATION_ID = dept }) })["data"].Single();
                 Assert.Equal(200.5m, (decimal)row["COST_TOTAL"]);
                 admin.DirectMethod(page, "DeleteRepair", new object[] { JsonConvert.SerializeObject(new[] { new { REPAIR_ID = repair } }) });

@@ -91,7 +91,8 @@ namespace ALSAREL.Site.EAMS.Maintenance
                 ALSAREL.Core.Model.EAM_REPAIR_COST model = new EAM_REPAIR_COST();
                 model.COST_ID = CommonHelper.GetGuid;
                 model.COST_NAME = this.tfdCostName.Text;
-                model.COST_NUM = decimal.Parse(this.tfdCostNum.Text.ToString());
+                if (!String.IsNullOrEmpty(this.tfdCostNum.Text.ToString()))
+                    model.COST_NUM = decimal.Parse(this.tfdCostNum.Text.ToString());
                 string remark = this.tfdCostRemark.Text;
                 //处理可能出现的“,”
                 if (remark.StartsWith(","))
