@@ -139,7 +139,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
             Node root = new Node();
             root.NodeID = "100000";
             root.Text = "部门";
-            foreach (DataRow row in dt.Rows)
+            foreach (DataRow row in new DataView(dt).ToTable(true, "POSITION_ID", "POSITION_NAME").Rows)
             {
                 Node node = new Node();
                 node.NodeID = row["POSITION_ID"].ToString();
