@@ -45,12 +45,12 @@ namespace ALSAREL.Site.EAMS.Maintenance
         protected void btnSave_Click(object sender, DirectEventArgs e)
         {
             EAM_MAINTENANCE_PLAN model = Ext.Net.JSON.Deserialize<EAM_MAINTENANCE_PLAN>(hdnJson.Text);
-            // Equals("") throws if the posted JSON leaves DEPT_ID out or null; only an empty
-            // string falls back to the department picked in the tree.
-            model.DEPT_ID = model.DEPT_ID.Equals("") ? hdnDepartment.Text.ToString() : model.DEPT_ID;
+            // A missing, null or empty DEPT_ID in the posted JSON falls back to the department
+            // picked in the tree.
+            model.DEPT_ID = string.IsNullOrEmpty(model.DEPT_ID) ? hdnDepartment.Text.ToString() : model.DEPT_ID;
             // Same fallback for the name, from hdnDepartmentName; the ID and name fall back
             // independently, so one can come from the JSON and the other from the tree.
-            model.DEPT_NAME = model.DEPT_NAME.Equals("") ? hdnDepartmentName.Text.ToString() : model.DEPT_NAME;
+            model.DEPT_NAME = string.IsNullOrEmpty(model.DEPT_NAME) ? hdnDepartmentName.Text.ToString() : model.DEPT_NAME;
             bllMaintenance bllmain = new bllMaintenance();
             int result = bllmain.SaveMaintenancePlan(model, new PageBase.LoginUserInfo().UserID);
             // Only -1 counts as failure; any other result, including 0, shows the success message
