@@ -163,7 +163,8 @@ namespace ALSAREL.Tests.Site
                 Assert.Contains("value=\"王工\"", (string)admin.DirectEvent(page, "btnEditDisCharge.Click", new { hdnDeviceID = device, hdSealID = seal, gpnlDisCharge_selected = id })["updates"]["DisChargeEditWin"]);
                 Assert.Equal(new[] { "王工", "王工" }, DbHelper.Query("select CHECK_PERSON from EAM_SEALUP_DISCHARGE where SEAL_ID=@seal", new { seal }).Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]));
 
-                // two seals of which one discharged (twice, counted once), one valve never discharged
+                // two seals of which one discharged (twice in range, once before it; counted once), one valve never discharged
+                DbHelper.Execute("insert into EAM_SEALUP_DISCHARGE (DISCHARGE_ID, SEAL_ID, TIME, DEVICE_PID) values (concat('0000', @seal), @seal, '2026-11-20', @device)", new { seal, device });
                 JArray counts = (JArray)admin.DirectEvent(Maintenance + "SealUpCount.aspx", "Store.Read", new { hdnDepartment = dept, dfStart = "2026-12-01", dfEnd = "2026-12-31" })["data"];
                 Assert.Equal(new[] { "1|2|1|0.5", "2|1|0|0" }, counts.Select(c => (string)c["SEAL_TYPE"] + "|" + (int)c["SEAL_NUM"] + "|" + (int)c["DISCHARGE_NUM"] + "|" + (decimal)c["Rate"]));
                 admin.DirectMethod(page, "btnDeleteSeal_Event", new object[] { JsonConvert.SerializeObject(new[] { new { SEAL_ID = seal } }) });

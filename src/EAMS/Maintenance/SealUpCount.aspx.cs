@@ -58,7 +58,8 @@ namespace ALSAREL.Site.EAMS.Maintenance
                 DataTable dtSealCount = this._bllSealUp.GetSealUpTableCount(Item.ORGANIZATION_ID);//封条&阻燃阀数量统计
                 DataRow[] drsFreeze = dtSealCount.Select("SEAL_TYPE=1");//封条数量
                 DataRow[] drsAntifire = dtSealCount.Select("SEAL_TYPE=2");//阻燃阀数量
-                DataTable dtSealDisChargeCount = GetFilterTable(this._bllSealUp.GetDischargeTableCount(Item.ORGANIZATION_ID),"SEAL_ID");
+                DataView dvDisCharge = new DataView(this._bllSealUp.GetDischargeTableCount(Item.ORGANIZATION_ID), "TIME>='" + this.dfStart.Text + "' AND TIME<='" + dfEnd.Text + "'", "", DataViewRowState.CurrentRows);
+                DataTable dtSealDisChargeCount = GetFilterTable(dvDisCharge.ToTable(),"SEAL_ID");
                 //有放电记录的封条数量
                 DataRow[] drsFreezeDIS = dtSealDisChargeCount.Select("TIME>='" + this.dfStart.Text + "' AND TIME<='" + dfEnd.Text + "' AND SEAL_TYPE=1");
                 DataRow[] drsAntifireDIS = dtSealDisChargeCount.Select("TIME>='" + this.dfStart.Text + "' AND TIME<='" + dfEnd.Text + "' AND SEAL_TYPE=2");
