@@ -149,7 +149,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
                 Response.Write("<script>window.opener=null;window.close();</script>");
                 return;
             }
-            StoreOrganiz.DataSource = _bllOrganizaManage.GetOriganizationbyID(Department);
+            StoreOrganiz.DataSource = new List<WELVALIA_ORGANIZATION> { _bllOrganizaManage.GetOriganizationbyID(Department) };
             StoreOrganiz.DataBind();
         }
 
