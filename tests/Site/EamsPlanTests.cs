@@ -251,6 +251,10 @@ namespace ALSAREL.Tests.Site
                 JToken item = Items(admin, "PlanYear.aspx", planId).Single(r => (string)r["FAULT_ID"] == fault);
                 Assert.Equal("3", (string)item["PLAN_RESOURCE"]);
                 Assert.Equal("轴承异响", (string)item["PLAN_CONTENT"]);
+                admin.Post(Plan + "PlanQuarter.aspx", new Dictionary<string, string> { { "__DirectEvent", "Button1.Click" }, { "hdnJsonDetail", JsonConvert.SerializeObject(new { P_ID = (string)item["P_ID"], PLAN_CONTENT = "更换轴承" }) },
+                    { "wucChooseDevice$cbxDeviceId", "测试泵" }, { "wucChooseDevice$cbxDeviceId_text", dept }, { "cbxPlanDetailType", "MIDDLE" } });
+                item = Items(admin, "PlanYear.aspx", planId).Single(r => (string)r["FAULT_ID"] == fault);
+                Assert.Equal("3", (string)item["PLAN_RESOURCE"]);
                 admin.DirectMethod(Plan + "PlanYear.aspx", "DeletePlanDetail", new object[] { new JArray(item).ToString() }, new { hdnPlanId = planId });
                 Assert.Equal(0m, Value("select OVERHAUL_FLAG from EAM_FAULT_RECORD where P_ID=@fault", new { fault }));
             }

@@ -256,10 +256,11 @@ namespace ALSAREL.Site.EAMS.Plan
 
             EAM_PLAN_DETAIL model = JSON.Deserialize<EAM_PLAN_DETAIL>(hdnJsonDetail.Text);
 
-            // Details saved from this form always get PLAN_RESOURCE "0", on both insert and
-            // update, so an edited fault-sourced detail loses its "3" and will no longer reset the
-            // fault's flag when deleted.
-            model.PLAN_RESOURCE = "0";
+            // New details saved from this form get PLAN_RESOURCE "0"; an edited detail leaves it
+            // unset, so the update keeps the stored source and a fault-sourced detail still resets
+            // the fault's flag.
+            if (string.IsNullOrEmpty(model.P_ID))
+                model.PLAN_RESOURCE = "0";
 
             model.DEVICE_ID = wucChooseDevice.Value;
             model.DEVICE_NAME = wucChooseDevice.Text;
