@@ -177,7 +177,7 @@ namespace ALSAREL.Site.EAMS.Working
             }
             catch (Exception ex)
             {
-
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
 
