@@ -124,8 +124,7 @@ namespace ALSAREL.Site.EAMS.Working
                     recordList.Add(record);
                 }
 
-                // A failure inside the save is swallowed, so the user sees no message in that
-                // case.
+                // A failure inside the save is reported to the user as a failed save.
                 try
                 {
                     bool blnValid = false;
@@ -144,7 +143,7 @@ namespace ALSAREL.Site.EAMS.Working
                 }
                 catch (Exception)
                 {
-
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
                 }
             }
         }
