@@ -140,12 +140,16 @@ namespace ALSAREL.Site.EAMS.Working
                 apply.CREATE_USER = new LoginUserInfo().UserID;
                 apply.OPERATE_USER = new LoginUserInfo().UserID;
                 apply.STATUS = 0;
-                // TYPE, cost and cycle are parsed without guards. An empty field throws here,
-                // outside the try, so no message is shown.
+                if (string.IsNullOrEmpty(this.cbxOperateType.SelectedItem.Value))
+                {
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("提示", "<font color='red'>请选择操作类型！</font>");
+                    return;
+                }
                 apply.TYPE = decimal.Parse(this.cbxOperateType.SelectedItem.Value);
                 apply.APPLY_NAME = this.txtApplyName.Text;
-                apply.COST = decimal.Parse(this.nfCost.Text);
-                apply.SETTLEMENT_CYCLE = decimal.Parse(this.nfSettlementCycle.Text);
+                // An empty cost or cycle is left unset, so the header keeps what it stored.
+                apply.COST = this.nfCost.Text == "" ? (decimal?)null : decimal.Parse(this.nfCost.Text);
+                apply.SETTLEMENT_CYCLE = this.nfSettlementCycle.Text == "" ? (decimal?)null : decimal.Parse(this.nfSettlementCycle.Text);
 
                 List<EAM_DEVICE_STATUS_RECORD> recordList = new List<EAM_DEVICE_STATUS_RECORD>();
 
@@ -167,8 +171,7 @@ namespace ALSAREL.Site.EAMS.Working
                     record.REMARK = li["REMARK"];
                     record.RESOURCE_DEPT = li["RESOURCE_DEPT"];
                     record.RESOURCE_EQ = li["RESOURCE_EQ"];
-                    // The empty-to-minus-one fallback here can never apply, because line 452 has
-                    // already parsed the same field.
+                    // An empty cycle is stored as -1 on the rows.
                     record.SETTLEMENT_CYCLE = decimal.Parse(this.nfSettlementCycle.Text == "" ? "-1" : this.nfSettlementCycle.Text);
                     // The target status is taken from the chosen operation type, not from the row.
                     record.STATUS_AFTER = decimal.Parse(this.cbxOperateType.SelectedItem.Value == "" ? "-1" : this.cbxOperateType.SelectedItem.Value);
@@ -218,6 +221,7 @@ namespace ALSAREL.Site.EAMS.Working
                 }
                 catch (Exception)
                 {
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
                 }
 
             }
