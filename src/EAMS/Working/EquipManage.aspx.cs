@@ -86,8 +86,8 @@ namespace ALSAREL.Site.EAMS.Working
             equip.EQ_NAME = this.txtEquipName.Text;
             try
             {
-                // The same call inserts or updates, presumably by EQ_ID, and errors are swallowed
-                // without a message.
+                // The same call inserts or updates, presumably by EQ_ID, and errors are reported
+                // as a failed save.
                 bool blnValid = bll.AddEditEquip(equip);
 
                 if (blnValid)
@@ -102,6 +102,7 @@ namespace ALSAREL.Site.EAMS.Working
             }
             catch (Exception)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
     }
