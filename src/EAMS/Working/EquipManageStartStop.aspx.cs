@@ -141,7 +141,7 @@ namespace ALSAREL.Site.EAMS.Working
             }
             catch (Exception)
             {
-
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
         #endregion
@@ -206,7 +206,7 @@ namespace ALSAREL.Site.EAMS.Working
             }
             catch (Exception)
             {
-
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
         #endregion
