@@ -193,6 +193,7 @@ namespace ALSAREL.Site.EAMS.Working
             }
             catch (Exception)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
         #endregion
