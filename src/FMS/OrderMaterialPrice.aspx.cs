@@ -173,6 +173,8 @@ namespace ALSAREL.Site.FMS
         /// </summary>
         private void LongAction(object state)
         {
+            try
+            {
             JObject jsonValue = JSON.Deserialize<JObject>(hdnJson.Text);    //取前端获取的核算参数值
             bllInvoice bllIm = new bllInvoice();
             #region 计算后台数据
@@ -244,11 +246,17 @@ namespace ALSAREL.Site.FMS
                 }
             }
             #endregion
-            // Clearing the keys is what tells RefreshProgress that the work has finished. If an
-            // exception is thrown earlier these lines never run, and the last progress value stays
-            // in Session.
+            }
+            catch (Exception)
+            {
+            }
+            finally
+            {
+            // Clearing the keys is what tells RefreshProgress that the work has finished. These
+            // lines run in a finally block, so they also run when an exception is thrown earlier.
             Session.Remove("LongActionProgress");    //删除前端进度状态
             Session.Remove("SumActionProgress");   //删除总核算项的
+            }
         }
 
         /// <summary>

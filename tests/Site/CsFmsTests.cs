@@ -344,6 +344,12 @@ namespace ALSAREL.Tests.Site
                 for (int i = 0; i < 50 && !((string)admin.DirectEvent(page, "TaskManager1.Update")["script"]).Contains("计算完成"); i++) System.Threading.Thread.Sleep(200);
                 Assert.Equal(weightAndCost[1], (string)Rows(admin.DirectEvent(page, "sreResult.Read", fields)).Single(r => (string)r["PARA_NAME"] == "材料费")["PARA_VALUE"]);
             }
+
+            // a run without the weight stops, and the polling ends instead of waiting on a stale step
+            admin.DirectMethod(page, "CalculatePrice", new object[0], new { hdnJson = "{\"CZ\":\"304\"}", hdnPID = line, hdnOrder = line, hdnMaterial = "CP-001", hdnMaterialName = "换热器" });
+            string progress = "";
+            for (int i = 0; i < 50 && !progress.Contains("计算完成"); i++) { System.Threading.Thread.Sleep(200); progress = (string)admin.DirectEvent(page, "TaskManager1.Update")["script"]; }
+            Assert.Contains("计算完成", progress);
         }
 
         [Fact]
