@@ -153,9 +153,9 @@ namespace ALSAREL.Site.Frame
         [DirectMethod]
         public void RefreshMenu()
         {
-            this.pnlLeft.ContentControls.Clear();
+            this.pnlLeft.Items.Clear();
             this.InitAccordMenu();
-            this.pnlLeft.UpdateContent();
+            this.pnlLeft.Render();
         }
         #endregion
 
