@@ -149,7 +149,7 @@ namespace ALSAREL.Site.Frame
                     string strMenuURL = dr["NAVIGATE_URL"].ToString();
                     string navi_Type = dr["NAVIGATE_TYPE"].ToString();
                     string strWater = "页面访问:" + strMenuName;
-                    if (strMenuURL != null && strMenuURL != "" && !strMenuURL.Contains("http://"))
+                    if (strMenuURL != null && strMenuURL != "" && !strMenuURL.Contains("http://") && !strMenuURL.Contains("https://"))
                     {
                         if (dr["NAVIGATE_URL"].ToString().Length > 2)
                         {
