@@ -202,9 +202,9 @@ namespace ALSAREL.Site.Frame
         [DirectMethod]
         public void RefreshMenu()
         {
-            this.pnlLeft.ContentControls.Clear();
+            this.pnlLeft.Items.Clear();
             this.InitTreeMenu();
-            this.pnlLeft.UpdateContent();
+            this.pnlLeft.Render();
         }
         #endregion
 
