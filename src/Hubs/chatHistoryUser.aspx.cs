@@ -79,7 +79,7 @@ namespace ALSAREL.Site.Hubs
                         "<span>" + toUserName + " " + DateTime.Parse(dr["sender_date"].ToString()).ToString() + "</span>" +
                         "</div><div>" +
                         "<div ></div>" +
-                        "<span>" + strsend + "</span>" +
+                        "<span>" + HttpUtility.HtmlEncode(strsend) + "</span>" +
                         "</div></div>";
                     this.panelMsg.Html = this.panelMsg.Html + strdiv;
                 }
@@ -122,7 +122,7 @@ namespace ALSAREL.Site.Hubs
                         "<span>" + toUserName + " " + DateTime.Parse(dr["sender_date"].ToString()).ToString() + "</span>" +
                         "</div><div>" +
                         "<div ></div>" +
-                        "<span>" + strsend + "</span>" +
+                        "<span>" + HttpUtility.HtmlEncode(strsend) + "</span>" +
                         "</div></div>";
                     this.panelMsg.Html = this.panelMsg.Html + strdiv;
                 }
@@ -133,7 +133,7 @@ namespace ALSAREL.Site.Hubs
                         "<span>" + fromUserName + " " + DateTime.Parse(dr["sender_date"].ToString()).ToString() + "</span>" +
                         "</div><div>" +
                         "<div ></div>" +
-                        "<span>" + strreceiver + "</span>" +
+                        "<span>" + HttpUtility.HtmlEncode(strreceiver) + "</span>" +
                         "</div></div>";
                     this.panelMsg.Html = this.panelMsg.Html + strdiv;
                 }
