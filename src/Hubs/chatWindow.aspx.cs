@@ -33,9 +33,9 @@ namespace ALSAREL.Site.Hubs
             {
                 if (dr["sender_userid"].ToString() == hdToUserId.Text)
                 {
-                    string strsend = dr["message_content"].ToString();
+                    string strsend = HttpUtility.HtmlEncode(dr["message_content"].ToString());
                     string strdiv = "<div class='sender'>" +
-                        "<div><span>" + hdToUserName.Text + " " + DateTime.Parse(dr["sender_date"].ToString()).ToShortTimeString() + "</span>" +
+                        "<div><span>" + HttpUtility.HtmlEncode(hdToUserName.Text) + " " + DateTime.Parse(dr["sender_date"].ToString()).ToShortTimeString() + "</span>" +
                         "</div>" +
                         "<div>" +
                         "<div class='left_triangle'></div>" +
@@ -45,10 +45,10 @@ namespace ALSAREL.Site.Hubs
                 }
                 else
                 {
-                    string strreceiver = dr["message_content"].ToString();
+                    string strreceiver = HttpUtility.HtmlEncode(dr["message_content"].ToString());
                     string strdiv = "<div class='receiver'>" +
                         "<div>" +
-                        "<span>" + hdUserName.Text + " " + DateTime.Parse(dr["sender_date"].ToString()).ToShortTimeString() + "</span>" +
+                        "<span>" + HttpUtility.HtmlEncode(hdUserName.Text) + " " + DateTime.Parse(dr["sender_date"].ToString()).ToShortTimeString() + "</span>" +
                         "</div><div>" +
                         "<div class='right_triangle'></div>" +
                         "<span>" + strreceiver + "</span>" +
