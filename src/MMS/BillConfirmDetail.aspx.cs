@@ -20,6 +20,7 @@ namespace ALSAREL.Site.MMS
     public partial class BillConfirmDetail : PageBase
     {
         private bllManufacture _bllManufacture = new bllManufacture();
+        private bool _billSaved = true;
 
         protected void Page_Load(object sender, EventArgs e)
         {
@@ -160,6 +161,7 @@ namespace ALSAREL.Site.MMS
                 }
             }
             int result = bllMans.UpdateOrderBill(orderBills);
+            _billSaved = result > -1;
             if (result > -1)
             {
                 //更新成功，刷新grid数据
@@ -180,6 +182,8 @@ namespace ALSAREL.Site.MMS
         public void SubmitBill(string Values)
         {
             SaveOrderBill(Values);
+            if (!_billSaved)
+                return;
 
             bllBillConfirmProcess Flow = new bllBillConfirmProcess();
             string USERID = new LoginUserInfo().UserID;
