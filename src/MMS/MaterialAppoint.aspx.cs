@@ -199,7 +199,7 @@ namespace ALSAREL.Site.MMS
             // Ids arrive as "a|b|c|"; the trailing separator is trimmed so Split yields no empty
             // last id.
             string[] sArray = id.TrimEnd('|').Split('|');
-            bool flag = false;
+            bool flag = true;
             bllManufacture bll = new bllManufacture();
             foreach (string i in sArray)
             {
@@ -207,11 +207,12 @@ namespace ALSAREL.Site.MMS
                 // Moves each task forward from status J4 in the workflow as the current user;
                 // UserNum must parse as an int or this throws.
                 WfExecutedResult workFlowResult = bllDesign.RunManufactureProcess(i, int.Parse(new LoginUserInfo().UserNum), "J4");
-                // flag becomes true if any single task succeeds, so one success shows the success
-                // message even when other tasks failed.
-                if (string.IsNullOrEmpty(workFlowResult.Message))
+                // Each failed task is reported and clears flag, so the success message shows only
+                // when every task succeeded.
+                if (!string.IsNullOrEmpty(workFlowResult.Message))
                 {
-                    flag = true;
+                    flag = false;
+                    ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", i+":"+workFlowResult.Message);
                 }
             }
             if (flag)
