@@ -213,6 +213,10 @@ namespace ALSAREL.Site.MMS
                             flag = false;
                         }
                     }
+                    else
+                    {
+                        flag = false;
+                    }
                 }
                 else
                 {
