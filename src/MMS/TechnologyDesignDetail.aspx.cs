@@ -581,6 +581,11 @@ namespace ALSAREL.Site.MMS
                 bllMaterialProduce bllMaterialProduce = new bllMaterialProduce(rootid, false, ORDER_ID, null);
                 source = bllMaterialProduce.MaterialBillList;
                 BomMaterialBill SelectMaterialBill = source.Where(x => x.P_ID == PID).FirstOrDefault();
+                if (SelectMaterialBill == null)
+                {
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("提示", "请选择物料！");
+                    return;
+                }
 
                 SelectMaterialBill.SectionID = this.SectionSelect.Value.ToString();
                 List<BomMaterialBill> ListselectBillX = new List<BomMaterialBill>();
