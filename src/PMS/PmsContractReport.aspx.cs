@@ -52,6 +52,13 @@ namespace ALSAREL.Site.PMS
 
             this.CrystalReportViewer1.ReportSource = cryRpt;
 
+            // The viewer renders the report before Unload, so the document is released there.
+            this.Unload += (sender, args) =>
+            {
+                cryRpt.Close();
+                cryRpt.Dispose();
+            };
+
         }
     }
 }

@@ -34,6 +34,13 @@ namespace CrystalDecisions.CrystalReports.Engine
         {
             DataSource = dataSet;
         }
+
+        /// <summary>Releases the loaded layout and its data.</summary>
+        public void Close()
+        {
+            TableNames = null;
+            DataSource = null;
+        }
     }
 
     public class LoadSaveReportException : Exception
