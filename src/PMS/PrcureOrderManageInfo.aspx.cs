@@ -327,7 +327,10 @@ namespace ALSAREL.Site.PMS
                 InitTopButton();
             }
             catch (Exception ex)
-            {}
+            {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
+                gpOrder.GetStore().Reload();
+            }
         }
 
         /// <summary>
@@ -376,7 +379,7 @@ namespace ALSAREL.Site.PMS
             }
             catch (Exception ex)
             {
-
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>提交失败！</font>");
             }
         }
         protected void CheckField(object sender, Ext.Net.RemoteValidationEventArgs e)
@@ -450,7 +453,8 @@ namespace ALSAREL.Site.PMS
         }
         public void InitTopButton()
         {
-            this.btnAddSave.Disabled = false;
+            if (!this.btnSubmit.Disabled)
+                this.btnAddSave.Disabled = false;
             if (Request.QueryString["isSubmit"] == "SUBMIT")
                 this.btnSubmit.Disabled = true;
         }
