@@ -78,8 +78,9 @@ namespace ALSAREL.Site.PMS
                 gpOrderSubmit.GetStore().DataSource = bll.GetSubmitPmsOrder("1", OrderType, startDate, endDate);
                 gpOrderSubmit.GetStore().DataBind();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                X.Msg.Alert("错误", ex.Message).Show();
             }
         }
         #endregion
