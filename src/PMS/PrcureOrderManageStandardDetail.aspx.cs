@@ -300,6 +300,7 @@ namespace ALSAREL.Site.PMS
                     }
                     catch (Exception ex)
                     {
+                        ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
                     }
                 }
 
@@ -349,6 +350,7 @@ namespace ALSAREL.Site.PMS
             }
             catch (Exception ex)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>提交失败！</font>");
             }
 
         }
