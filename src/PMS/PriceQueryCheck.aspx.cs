@@ -105,7 +105,7 @@ namespace ALSAREL.Site.PMS
                     order_detailinfo.MATERIAL_NAME = row["MATERIAL_NAME"];
                     order_detailinfo.PRICE = decimal.Parse(row["PRICE"]);
                     order_detailinfo.REMARK = row["REMARK"];
-                    order_detailinfo.SEQ_NO = seq_No;
+                    order_detailinfo.SEQ_NO = seq_No++;
                     order_detailinfo.SOURCE_ID = "";
                     order_detailinfo.SPEC_DSCR = row["SPEC_DSCR"];
                     order_detailinfo.SUPPLIER_ID = row["SUPPLIER_ID"];
@@ -130,6 +130,7 @@ namespace ALSAREL.Site.PMS
                 }
                 catch (Exception ex)
                 {
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>修改保存失败！</font>");
                 }
             }
         }
