@@ -273,6 +273,7 @@ namespace ALSAREL.Site.PMS
                         }
                         catch (Exception)
                         {
+                            ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
                         }
                     }
                 }
@@ -299,7 +300,7 @@ namespace ALSAREL.Site.PMS
                 {
                     PMS_INQUIRY_RECORD_DETAIL_1 priceQueryModel1 = new PMS_INQUIRY_RECORD_DETAIL_1();
                     //新增
-                    priceQueryModel1.INQUIRY_ID = Request.QueryString["P_Id"].ToString();
+                    priceQueryModel1.INQUIRY_ID = hidId.Text;
                     priceQueryModel1.P_ID = DotNetCode.CommonHelper.GetGuid;
                     priceQueryModel1.MATERIAL_ID = rowsValues[i]["MATERIAL_ID"];
                     priceQueryModel1.MATERIAL_NAME = rowsValues[i]["MATERIAL_NAME"];
@@ -311,7 +312,7 @@ namespace ALSAREL.Site.PMS
                 }
                 try
                 {
-                    string id = Request.QueryString["P_Id"].ToString();//业务id 
+                    string id = hidId.Text;//业务id 
                     resultUpd = bll.SavePriceQuerySelect(id, txtPriceQueryName.Text.Trim(), new LoginUserInfo().UserID, priceQueryList1);
                     if (resultUpd == true)
                     {
@@ -365,13 +366,13 @@ namespace ALSAREL.Site.PMS
             {
                 bool result = false;
                 //流程启动
-                var procureResult = _bllProcurePriceProcess.StartProcureProcess(Request.QueryString["P_Id"].ToString(),
+                var procureResult = _bllProcurePriceProcess.StartProcureProcess(hidId.Text,
                     Convert.ToInt32(new LoginUserInfo().UserNum),
                     txtPriceQueryName.Text); //启动流程,业务Id,当前用户，工作流名称
 
                 if (procureResult.Status == PeltaroWf.Engine.Core.Result.WfExecutedStatus.Success)
                 {
-                    result = bll.PriceQuerySubmit(Request.QueryString["P_Id"].ToString());//调用bll
+                    result = bll.PriceQuerySubmit(hidId.Text);//调用bll
                 }
                 else
                 {
@@ -394,6 +395,7 @@ namespace ALSAREL.Site.PMS
             }
             catch (Exception)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>提交失败！</font>");
             }
         }
     }
