@@ -540,7 +540,10 @@ namespace ALSAREL.Site.PTM
                     htlml.CUSTOMER_EVALUATION = this.txtCustomerEvaluation.Text;
                     htlml.SATISFACTION_TYPE = Convert.ToInt32(this.cbxSatisfactionType.Value);
                     htlml.HANDLE_PERSON = this.txtHANDLE_PERSON.Text;
-                    htlml.HANDLE_DATE = Convert.ToDateTime(this.DateHandleDate.Text);
+                    if (!string.IsNullOrEmpty(this.DateHandleDate.Text))
+                    {
+                        htlml.HANDLE_DATE = Convert.ToDateTime(this.DateHandleDate.Text);
+                    }
                     htlml.CREATE_USER = (new PageBase.LoginUserInfo()).UserID;
                     htlml.CREATE_DATE = DateTime.Now;
                     htlml.GUARANTEE_FLAG = Convert.ToInt32(this.cbxGuaranteeFlag.Value);
