@@ -71,7 +71,13 @@ namespace ALSAREL.Site.PTM.CostItems
             CostItem.PARENT_ITEM_ID = txtParentItemId.Text;
             CostItem.ITEM_ID=txtItemId.Text;
             CostItem.ITEM_NAME = txtItemName.Text;
-            CostItem.SEQ_NO = Convert.ToInt32(txtSeq.Text);
+            int seqNo;
+            if (!int.TryParse(txtSeq.Text, out seqNo))
+            {
+                Ext.Net.X.MessageBox.Alert("提示", "序号格式不正确！").Show();
+                return;
+            }
+            CostItem.SEQ_NO = seqNo;
 
             if (_bllHandleCostItem.SaveCostItem(CostItem) != -100)
             {
