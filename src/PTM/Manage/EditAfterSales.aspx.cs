@@ -142,8 +142,10 @@ namespace ALSAREL.Site.PTM.Manage
             // This cascades: the order list is reloaded for whichever customer is currently
             // selected.
             if (this.cbxMKM_ORDER.SelectedItem.Value != null)
+            {
                 change = true;
-            LoadMKM_ORDERID();
+                LoadMKM_ORDERID();
+            }
  
         }
 
