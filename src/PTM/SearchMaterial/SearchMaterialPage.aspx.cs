@@ -107,9 +107,9 @@ namespace ALSAREL.Site.PTM.SearchMaterial
                 ptm_task.HANDLE_METHOD = ds.Rows[i]["HANDLE_METHOD"].ToString();
                 ptm_task.HANDLE_RESULT = ds.Rows[i]["HANDLE_RESULT"].ToString();
                 ptm_task.CUSTOMER_EVALUATION = ds.Rows[i]["CUSTOMER_EVALUATION"].ToString();
-                ptm_task.SATISFACTION_TYPE = Convert.ToInt32(ds.Rows[i]["SATISFACTION_TYPE"]);
+                if (ds.Rows[i]["SATISFACTION_TYPE"] != DBNull.Value) ptm_task.SATISFACTION_TYPE = Convert.ToInt32(ds.Rows[i]["SATISFACTION_TYPE"]);
                 ptm_task.HANDLE_PERSON = ds.Rows[i]["HANDLE_PERSON"].ToString();
-                ptm_task.HANDLE_DATE = Convert.ToDateTime(ds.Rows[i]["HANDLE_DATE"]);
+                if (ds.Rows[i]["HANDLE_DATE"] != DBNull.Value) ptm_task.HANDLE_DATE = Convert.ToDateTime(ds.Rows[i]["HANDLE_DATE"]);
                 ptm_task.CREATE_USER = ds.Rows[i]["CREATE_USER"].ToString();
                 ptm_task.CREATE_DATE = Convert.ToDateTime(ds.Rows[i]["CREATE_DATE"]);
                 ptm_task.GUARANTEE_FLAG = Convert.ToInt32(ds.Rows[i]["GUARANTEE_FLAG"]);
