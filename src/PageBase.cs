@@ -179,6 +179,7 @@ namespace ALSAREL.Site
             StringBuilder sb1 = new StringBuilder();
             StringBuilder sb = new StringBuilder();
             List<string> list = new List<string>();
+            Dictionary<string, string> header = new Dictionary<string, string>();
             sb1.Append("[{");
             for (n = 0; n < count; n++)
             {
@@ -188,20 +189,21 @@ namespace ALSAREL.Site
                     {
                         sb1.Append("'" + gp.ColumnModel.Columns[n].DataIndex + "':'" + gp.ColumnModel.Columns[n].Text + "',");
                         list.Add(gp.ColumnModel.Columns[n].DataIndex);
+                        header[gp.ColumnModel.Columns[n].DataIndex] = gp.ColumnModel.Columns[n].Text;
                     }
                 }
 
             }
-            // The trailing comma left by the loop plus this one forms ",,", which the replace
-            // below turns into "}," to close the header object.
+            // sb1 keeps the header as text; the header record itself comes from the header
+            // dictionary.
             sb1.Append(",{");
 
-            // Only the first "[{" occurrence matters for the header; an empty grid JSON of "[]"
+            // The header record is prepended to the parsed rows; an empty grid JSON of "[]"
             // gets no header row.
-            string replace = hidJsonValue.Replace("[{", sb1.ToString());
-            replace = replace.Replace(",,", "},");
+            string replace = hidJsonValue;
 
             Dictionary<string, string>[] items = JSON.Deserialize<Dictionary<string, string>[]>(replace);
+            if (items.Length > 0) items = new[] { header }.Concat(items).ToArray();
           
 
 
@@ -222,16 +224,15 @@ namespace ALSAREL.Site
                     if (j < list.Count - 1)
                     {
 
-                        // Values are inserted between single quotes unescaped, so a value
-                        // containing a quote breaks the JSON.
-                        if (d.ContainsKey(s)) sb.Append("'" + s + "':'" + d[s] + "',");
-                        else sb.Append("'" + s + "':'',");
+                        // Keys and values are written as escaped JSON strings.
+                        if (d.ContainsKey(s)) sb.Append(JSON.Serialize(s) + ":" + JSON.Serialize(d[s] ?? "") + ",");
+                        else sb.Append(JSON.Serialize(s) + ":\"\",");
 
                     }
                     else
                     {
-                        if (d.ContainsKey(s)) sb.Append("'" + s + "':'" + d[s] + "'");
-                        else sb.Append("'" + s + "':''");
+                        if (d.ContainsKey(s)) sb.Append(JSON.Serialize(s) + ":" + JSON.Serialize(d[s] ?? ""));
+                        else sb.Append(JSON.Serialize(s) + ":\"\"");
                     }
                     j++;
                 }
