@@ -39,16 +39,17 @@ namespace ALSAREL.Site.SiteManagement.NoticeManagement
         {
             bool boolResuse = false;
             var aryParam = JSON.Deserialize<Dictionary<string, string>[]>(strMsg);
+            string userId = ALSAREL.Component.Tools.DotNetUser.GetUser().UserID;
             //保存前,先删除该用户原有的订阅记录
            
                 if (aryParam.Count() > 0)
                 {
-                    _bllNotice.DeleteUserNewsType(hidUserId.Text);
+                    _bllNotice.DeleteUserNewsType(userId);
                 }
                 for (int i = 0; i < aryParam.Count(); i++)
                 {
                     Core.Model.WELVALIA_USER_SUBSCRIBE item = new Core.Model.WELVALIA_USER_SUBSCRIBE();
-                    item.USER_ID = hidUserId.Text;
+                    item.USER_ID = userId;
                     item.P_ID = CommonHelper.GetGuid;
                     item.NEWS_TYPE_ID = aryParam[i]["NEWS_TYPE_ID"].ToString();
                     item.MESSAGE_FLAG = aryParam[i]["MESSAGE_FLAG"].ToString()=="true"?"1":"0";
