@@ -117,8 +117,9 @@ namespace ALSAREL.Tests.Site
 
             const string list = "SiteManagement/UserManagement/User.aspx";
             string rows = "[{\"USER_ID\":\"" + id + "\"}]";
+            // the first of several selected users gets the new password too
             DbHelper.Execute("update WELVALIA_USERINFO set USER_PWD='x' where USER_ID=@id", new { id });
-            Assert.Contains("重置密码成功", SiteClient.Messages(admin.DirectMethod(list, "ReptPwsUser", new object[] { rows })));
+            Assert.Contains("重置密码成功", SiteClient.Messages(admin.DirectMethod(list, "ReptPwsUser", new object[] { rows.Replace("}]", "},{\"USER_ID\":\"6f1c2a3e-5b7d-4e8f-9a0b-1c2d3e4f5a01\"}]") })));
             admin.DirectMethod(list, "EnableChange", new object[] { id, false });
             Assert.Equal(Md5Helper.MD5("123456", 32) + "|0", DbHelper.Scalar("select concat_ws('|', USER_PWD, ENABLE) from WELVALIA_USERINFO where USER_ID=@id", new { id }));
             admin.DirectMethod(list, "DeleteUsers", new object[] { rows });

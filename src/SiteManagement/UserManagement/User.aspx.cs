@@ -84,13 +84,18 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
                 return;
             }
             string strUserID="";
+            bool bSuccess = true;
             foreach (Dictionary<string, string> d1 in d)
             {
+                if (!this._bllUserManage.UpdateUserPassword(d1["USER_ID"].ToString(), Md5Helper.MD5("123456", 32)))
+                {
+                    bSuccess = false;
+                }
                 strUserID = d1["USER_ID"].ToString();            
             }
 
 
-            if (this._bllUserManage.UpdateUserPassword(strUserID, Md5Helper.MD5("123456", 32)))
+            if (bSuccess)
             {
                 X.Msg.Alert("提示", "重置密码成功！").Show();
             }
