@@ -123,7 +123,7 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             {
                 if (dt.Rows.Count != 0)
                 {
-                    EditOrganizaTree.GetNodeById(dt.Rows[i]["POSITION_ID"]).SetChecked(true);
+                    EditOrganizaTree.GetNodeById(dt.Rows[i]["POSITION_ID"].ToString()).SetChecked(true);
                     getAllOrganizaOfUser.Add(dt.Rows[i]["POSITION_ID"].ToString());
                 }
             }
