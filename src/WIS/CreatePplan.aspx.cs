@@ -54,7 +54,13 @@ namespace ALSAREL.Site.WIS
 
                 plan.typeid = 1;
                 plan.pplan_code = pplan_code.Text;
-                plan.pplan_num = int.Parse(this.pplan_num.Text);
+                int pplanNum;
+                if (!int.TryParse(this.pplan_num.Text.Trim(), out pplanNum))
+                {
+                    X.Msg.Alert("提示", "计划数量必须为整数！").Show();
+                    return;
+                }
+                plan.pplan_num = pplanNum;
                 plan.jh_material_id = material_id.Text;
                 plan.jh_material_name = material_name.Text;
                 plan.jh_material_sort = material_sort.Text;
