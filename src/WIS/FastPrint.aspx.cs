@@ -26,7 +26,7 @@ namespace ALSAREL.Site.WIS
                 ds.Tables.Add(dt);
 
                 FastReport.Utils.Config.WebMode = true;
-                 using (FastReport.Web.WebReport rpt = this.WebReport1)
+                 FastReport.Web.WebReport rpt = this.WebReport1;
                  {
 
                         string rptPath = Server.MapPath(@"~/WIS/Report/pgdList.frx");
