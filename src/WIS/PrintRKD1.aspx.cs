@@ -25,7 +25,7 @@ namespace ALSAREL.Site.WIS
 
                 Config.WebMode = true;
 
-                using (WebReport webReport1 = this.WebReport3)
+                WebReport webReport1 = this.WebReport3;
                 {
                     string prpath = Server.MapPath("~/WIS/Report/rkdwis.frx");
                     webReport1.Report.Load(prpath);
