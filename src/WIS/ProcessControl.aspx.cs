@@ -361,8 +361,8 @@ namespace ALSAREL.Site.WIS
 
         /// <summary>
         /// Inserts rows that have no "probill_id" and updates rows that have one. The page-level
-        /// _WIS_processbill is reused for every row, so optional fields not in the current row keep
-        /// the previous row's values.
+        /// _WIS_processbill is reused for every row, so optional fields not in the current row,
+        /// other than the description, keep the previous row's values.
         /// </summary>
         [Ext.Net.DirectMethod]
         public void save_click(string Values)
@@ -391,6 +391,8 @@ namespace ALSAREL.Site.WIS
                 _WIS_processbill.process_name = _d["process_name"];
                 if (_d.ContainsKey("process_dscr"))
                     _WIS_processbill.process_dscr = _d["process_dscr"];
+                else
+                    _WIS_processbill.process_dscr = null;
                 _WIS_processbill.hour = _d["hour"];
                 // standhour is stored in seconds, for example 1.5 in hours gives 5400 and 2 in
                 // minutes gives 120. An unknown unit leaves standhour unchanged.
