@@ -93,8 +93,8 @@ namespace ALSAREL.Site.WIS
         protected void RowSelect(object sender, DirectEventArgs e)
         {
             ALSAREL.Core.Bussiness.bllProcessBill _bll = new ALSAREL.Core.Bussiness.bllProcessBill();
-            // One model instance is reused for all rows. A field that a later row lacks keeps the
-            // earlier row's value, for example a department or a time.
+            // A new model instance is created for each row, so a field that a row lacks stays
+            // at its default value.
             ALSAREL.Core.Model.WIS_processbill _m = new ALSAREL.Core.Model.WIS_processbill();
             string Values = e.ExtraParams["Values"];
             //解析json
@@ -105,6 +105,7 @@ namespace ALSAREL.Site.WIS
             }
             foreach (Dictionary<string, string> d in dic)
             {
+                _m = new ALSAREL.Core.Model.WIS_processbill();
                 _m.process_name = d["PROCESS_NAME"];
                 _m.process_dscr = d["PROCESS_DSCR"];
                 _m.bomver_id =int.Parse(Request.QueryString["bomverID"]);
