@@ -59,7 +59,7 @@ namespace ALSAREL.Site.WIS
                     //获取文件类型后缀名（也可根据需求取其他属性）
                     string extension = Path.GetExtension(fufDevice.PostedFile.FileName).ToUpper();
                     //限制文件类型
-                    if (extension != ".XLS" && extension != ".XLSX" && extension != ".CSV")
+                    if (extension != ".XLS" && extension != ".XLSX")
                     {
                         X.Msg.Alert("提示信息", "文件格式不正确！").Show();
                     }
