@@ -59,7 +59,7 @@ namespace ALSAREL.Site.WIS.Report
                     sb.Append("\"");
                     sb.Append(dt.Columns[j].ColumnName);
                     sb.Append("\":\"");
-                    sb.Append(dt.Rows[i][j].ToString().Replace("\"", "\\\""));
+                    sb.Append(dt.Rows[i][j].ToString().Replace("\\", "\\\\").Replace("\"", "\\\"").Replace("\r", "\\r").Replace("\n", "\\n").Replace("\t", "\\t"));
                     sb.Append("\",");
                 }
                 // Drops the comma after the last field of this row's object.
