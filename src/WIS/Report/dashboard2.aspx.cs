@@ -46,7 +46,7 @@ namespace ALSAREL.Site.WIS.Report
                     sb.Append("\"");
                     sb.Append(dt.Columns[j].ColumnName);
                     sb.Append("\":\"");
-                    sb.Append(dt.Rows[i][j].ToString().Replace("\"", "\\\""));
+                    sb.Append(System.Web.HttpUtility.JavaScriptStringEncode(dt.Rows[i][j].ToString()));
                     sb.Append("\",");
                 }
                 // Drops the comma after this row's last field.
@@ -103,7 +103,7 @@ namespace ALSAREL.Site.WIS.Report
                 sb.Append("\",\"");
                 sb.Append("name");
                 sb.Append("\":\"");
-                sb.Append(dt.Rows[i]["MATERIAL_NAME"]);
+                sb.Append(System.Web.HttpUtility.JavaScriptStringEncode(dt.Rows[i]["MATERIAL_NAME"].ToString()));
                 sb.Append("\"");
                 sb.Append("},");
 
