@@ -134,12 +134,15 @@ namespace ALSAREL.Site.WIS
                 #region 用户信息
                 if (i.ContainsKey("task_user"))
                 {
-                    if (i["task_user"] != null)
+                    if (!string.IsNullOrEmpty(i["task_user"]))
                     {
                         DataTable userinfo = _bllTaskDispatching.Getwisuserinfo(i["task_user"]);
-                        m.bg_userid = userinfo.Rows[0]["user_id"].ToString();
-                        m.bg_user_num = userinfo.Rows[0]["user_num"].ToString();
-                        m.bg_username = i["task_user"];
+                        if (userinfo != null && userinfo.Rows.Count > 0)
+                        {
+                            m.bg_userid = userinfo.Rows[0]["user_id"].ToString();
+                            m.bg_user_num = userinfo.Rows[0]["user_num"].ToString();
+                            m.bg_username = i["task_user"];
+                        }
                     }
                 }
                 #endregion
