@@ -13,6 +13,7 @@ namespace ALSAREL.Site.WIS
     public partial class WisEditTaskDetail : PageBase
     {
         bllTaskDispatching _bllTaskDispatching = new bllTaskDispatching();
+        private static readonly object _pgLock = new object();
         protected void Page_Load(object sender, EventArgs e)
         {
         }
@@ -77,6 +78,8 @@ namespace ALSAREL.Site.WIS
                 DataTable pg = _bllTaskDispatching.GetpgitemDetailInfo(jhmaterialid, pplancode,PROCESSID);
 
                 //获取派工id及派工单编码
+                lock (_pgLock)
+                {
                 DataTable pgid = _bllTaskDispatching.Getwispgid();
                 DataTable pgcode = _bllTaskDispatching.Getwispgcode();
                 int TIDS = int.Parse(pgid.Rows[0]["pg_id"].ToString());
@@ -114,6 +117,7 @@ namespace ALSAREL.Site.WIS
                 else
                 {
                     ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>派工失败！</font>");
+                }
                 }
 
             }
