@@ -54,11 +54,21 @@ namespace ALSAREL.Site.WIS
             model.dept_name = dept.Text; 
             bllOrganization deptbll = new bllOrganization();
             DataTable deptt = deptbll.GetByName(dept.Text);
-            // The first matching row supplies the ID; an unknown name yields zero rows and an
-            // index exception here.
+            // The first matching row supplies the ID; an unknown name yields zero rows and the
+            // save is reported as failed.
+            if (deptt.Rows.Count == 0)
+            {
+                X.Msg.Alert("提示", "保存失败！").Show();
+                return;
+            }
             model.dept_id = deptt.Rows[0]["ORGANIZATION_ID"].ToString();
             model.bg_username = user.Text; 
             DataTable _userlist = _bllTaskDispatching.Getwisuserinfo(user.Text);
+            if (_userlist.Rows.Count == 0)
+            {
+                X.Msg.Alert("提示", "保存失败！").Show();
+                return;
+            }
             model.bg_userid = _userlist.Rows[0]["user_id"].ToString();
             // A gdtype value that is not a number is saved as type 0.
             model.pgtype = System.Utility.ToInt(gdtype.Value, 0);
