@@ -12,10 +12,10 @@ namespace ALSAREL.Site.WIS
     public partial class Wisprocesspg : PageBase
     {
         #region 变量
-        public static string pplanid;
-        public static string _materialid;
+        public string pplanid;
+        public string _materialid;
 
-        public static string bomverid_2;
+        public string bomverid_2;
         bllbombill _bllbombill = new bllbombill();
         bllPplan _bllPplan = new bllPplan();
         private bllTaskDispatching _bllTaskDispatching = new bllTaskDispatching();
@@ -23,15 +23,15 @@ namespace ALSAREL.Site.WIS
         private DataTable _wisbombill;
         private int pplannum;
         private int highlevelnum;
-        public static string userid;
-        public static string usernum;
-        public static string username;
-        public static string bomverid_1;
-        public static string num_1;
-        public static string hlevel_1;
-        public static string ver_1;
-        public static string dept_id;
-        public static string dept_name;
+        public string userid;
+        public string usernum;
+        public string username;
+        public string bomverid_1;
+        public string num_1;
+        public string hlevel_1;
+        public string ver_1;
+        public string dept_id;
+        public string dept_name;
         DataTable dt;
         #endregion
         #region 加载事件
@@ -46,6 +46,11 @@ namespace ALSAREL.Site.WIS
             userid = new LoginUserInfo().UserID;
             usernum = new LoginUserInfo().UserNum;
             username = new LoginUserInfo().UserName;
+            bomverid_1 = Session["Wisprocesspg.bomverid_1"] as string;
+            bomverid_2 = Session["Wisprocesspg.bomverid_2"] as string;
+            num_1 = Session["Wisprocesspg.num_1"] as string;
+            hlevel_1 = Session["Wisprocesspg.hlevel_1"] as string;
+            ver_1 = Session["Wisprocesspg.ver_1"] as string;
             if (!X.IsAjaxRequest)
             {
 
@@ -241,11 +246,13 @@ namespace ALSAREL.Site.WIS
         {
             intDepth++;
             
-            highlevelnum = this.pplannum;
+            int levelnum = this.pplannum;
+            highlevelnum = levelnum;
             DataTable thisdb = _bllbombill.Getbombill_1(rootValue, pplannum);//根据Bom版本ID寻找基础用料清单
             if (thisdb.Rows.Count > 0)
             {
-                pplannum = int.Parse(thisdb.Rows[0]["pplan_num"].ToString());
+                int curnum = int.Parse(thisdb.Rows[0]["pplan_num"].ToString());
+                pplannum = curnum;
                 foreach (DataRow row in thisdb.Rows)
                 {
                     string id = row["bombill_id"].ToString() + "#" + row["material_id"].ToString() + "#" + Guid.NewGuid().ToString();
@@ -277,6 +284,8 @@ namespace ALSAREL.Site.WIS
                         node.Expanded = false;
                         node.CustomAttributes.Add(new ConfigItem("bomver_id", thisbombill.Rows[0]["bomver_id"].ToString(), ParameterMode.Value));
                         this.CreateTree(node, thisbombill.Rows[0]["bomver_id"].ToString(), intDepth);
+                        pplannum = curnum;
+                        highlevelnum = levelnum;
                     }
                 }
             }
@@ -397,6 +406,10 @@ namespace ALSAREL.Site.WIS
             num_1 = pplannum;
             hlevel_1 = hlevel;
             ver_1 = ver;
+            Session["Wisprocesspg.bomverid_1"] = bomverid_1;
+            Session["Wisprocesspg.num_1"] = num_1;
+            Session["Wisprocesspg.hlevel_1"] = hlevel_1;
+            Session["Wisprocesspg.ver_1"] = ver_1;
 
             bllBomVersin bll_bomver = new bllBomVersin();
             bllProcessBill bll_processbill = new bllProcessBill();
@@ -409,6 +422,7 @@ namespace ALSAREL.Site.WIS
                 bomverid_2 = dt.Rows[0]["bomver_id"].ToString();
             else
                 bomverid_2 = "";
+            Session["Wisprocesspg.bomverid_2"] = bomverid_2;
             Store store = this.gpnl.GetStore();
             store.DataSource = dt;
             store.DataBind();
