@@ -27,7 +27,7 @@ namespace ALSAREL.Site.WIS
 
                 Config.WebMode = true;
 
-                using (WebReport webReport1 = this.WebReport3)
+                WebReport webReport1 = this.WebReport3;
                 {
                     string prpath = Server.MapPath("~/WIS/Report/lzdwis.frx");
                    
