@@ -12,6 +12,12 @@ namespace ALSAREL.Site.WIS_WPC
         {
             bllpgdbg pgd = new bllpgdbg();
             string path = Request.QueryString["path"];            
+            Uri absolute;
+            if (string.IsNullOrEmpty(path) || (Uri.TryCreate(path, UriKind.Absolute, out absolute) && !path.StartsWith("/"))
+                || path.StartsWith("//") || path.StartsWith("\\") || path.StartsWith("/\\"))
+            {
+                return;
+            }
             Response.Redirect(path);
            
         }
