@@ -149,12 +149,12 @@ namespace ALSAREL.Site.WIS_WPC
                 return;
             }
             wisll.ll_id = Guid.NewGuid().ToString();
-            wisll.pg_id = int.Parse(pgdid);
-            DateTime ss = DateTime.Parse(lldate);
+            wisll.pg_id = int.Parse(hdpg_id.Text);
+            DateTime ss = DateTime.Parse(dfStart.Text);
             wisll.ll_date = ss;
             wisll.ll_deptid = deptid.Text;
             wisll.ll_userid = tfdll_userid.Text;
-            wisll.ll_code = lldcode;
+            wisll.ll_code = tfdll_code.Text;
             bllslpg.Save1(wisll);
             if (dict_3.Count() == 0)
             {

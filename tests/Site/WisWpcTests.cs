@@ -308,7 +308,7 @@ namespace ALSAREL.Tests.Site
             string llCode = Regex.Match(html, "SL" + DateTime.Now.ToString("yyMMdd") + "\\d{3}").Value;
 
             user.DirectMethod(page, "Save_Click", new object[] { "[{\"pg_code\":\"" + code + "\"}]", "[{\"MATERIAL_ID\":\"BCP-001\",\"sl_num\":\"10\",\"ll_num\":\"8\"}]" },
-                new { deptid = "WIS_MACHINING", tfdll_userid = ZhangsanId });
+                new { deptid = "WIS_MACHINING", tfdll_userid = ZhangsanId, hdpg_id = pgId, dfStart = DateTime.Now.ToString("yyyy-MM-dd"), tfdll_code = llCode });
             DataRow ll = DbHelper.Query("select l.ll_id, l.ll_code, l.ll_userid, l.ll_deptid, m.material_id, m.ll_num from WIS_ll l join WIS_llm m on m.ll_id=l.ll_id where l.pg_id=@pgId", new { pgId }).Rows[0];
             Assert.Equal(new object[] { llCode, ZhangsanId, "WIS_MACHINING", "BCP-001", 8.0 }, new[] { ll["ll_code"], ll["ll_userid"], ll["ll_deptid"], ll["material_id"], ll["ll_num"] });
             string view = user.Get(Wpc + "Wisllshenqing.aspx?flag=0&ll_id=" + ll["ll_id"]).Content.ReadAsStringAsync().Result;
