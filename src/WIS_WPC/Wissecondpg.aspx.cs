@@ -122,13 +122,13 @@ namespace ALSAREL.Site.WIS_WPC
                         switch (item["hourunit"])
                         {
                             case "小时":
-                                _pg.standhour = int.Parse(item["hour"]) * 3600;
+                                _pg.standhour = Convert.ToInt32(_pg.hour * 3600);
                                 break;
                             case "分钟":
-                                _pg.standhour = int.Parse(item["hour"]) * 60;
+                                _pg.standhour = Convert.ToInt32(_pg.hour * 60);
                                 break;
                             case "秒":
-                                _pg.standhour = int.Parse(item["hour"]);
+                                _pg.standhour = Convert.ToInt32(_pg.hour);
                                 break;
                         }
                         _pg.hourunit = item["hourunit"];

@@ -320,7 +320,7 @@ namespace ALSAREL.Tests.Site
         public void SecondaryDispatch_SplitsPartOfAnOrderToAnotherWorkerThenReassignsTheRest()
         {
             string code = Batch("10")[0];
-            DbHelper.Execute("update WIS_pg set hour=5, hourunit='分钟' where pg_code=@code", new { code });
+            DbHelper.Execute("update WIS_pg set hour=2.5, hourunit='分钟' where pg_code=@code", new { code });
             string worker = "工" + code;
             string workerId = Guid.NewGuid().ToString();
             DbHelper.Execute("insert into WELVALIA_USERINFO (USER_ID, USER_NUM, USER_ACCOUNT, USER_NAME, ENABLE, CREATE_DATE) values (@workerId, 'W2', @workerId, @worker, 1, now())", new { workerId, worker });
@@ -333,7 +333,7 @@ namespace ALSAREL.Tests.Site
             c.DirectMethod(Wpc + "Wissecondpg.aspx", "save_click", new object[] { new JArray(row).ToString() }, fields(2, 5));
             DataTable orders = DbHelper.Query("select pg_code, pg_num, bg_userid, pg_user_id, standhour from WIS_pg where pplan_id=@plan order by pg_id", new { plan = (int)row["pplan_id"] });
             Assert.Equal(new object[] { 3, ZhangsanId }, new[] { orders.Rows[0]["pg_num"], orders.Rows[0]["bg_userid"] });
-            Assert.Equal(new object[] { 2, workerId, ZhangsanId, 300.0 }, new[] { orders.Rows[1]["pg_num"], orders.Rows[1]["bg_userid"], orders.Rows[1]["pg_user_id"], orders.Rows[1]["standhour"] });
+            Assert.Equal(new object[] { 2, workerId, ZhangsanId, 150.0 }, new[] { orders.Rows[1]["pg_num"], orders.Rows[1]["bg_userid"], orders.Rows[1]["pg_user_id"], orders.Rows[1]["standhour"] });
             string today = DateTime.Now.ToString("yyyy-MM-dd");
             Assert.Contains((string)orders.Rows[1]["pg_code"], c.DirectEvent(Wpc + "Wissecondpg.aspx", "ypg.Read", new { dfStart = today, dfEnd = today })["updates"]["gpTaskSubmit"].ToString());
 
