@@ -44,7 +44,7 @@ namespace ALSAREL.Site.WIS_WPC
                 ds.Tables.Add(dt);
                
                 FastReport.Utils.Config.WebMode = true;
-                using (FastReport.Web.WebReport WebReport1 = this.WebReport1)
+                FastReport.Web.WebReport WebReport1 = this.WebReport1;
                 {
                     var webReport1_ReportFile = Server.MapPath("~/WIS/Report/lzd.frx");
                     WebReport1.Report.Load(webReport1_ReportFile);
