@@ -7,8 +7,8 @@ namespace ALSAREL.Site.WIS_pad
 {
     public partial class Checklogin : Page
     {
-        public static string userid;
-        public static string username;
+        public string userid;
+        public string username;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (Request.Cookies["userinfo2"] != null)
