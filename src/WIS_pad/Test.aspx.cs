@@ -89,7 +89,7 @@ namespace ALSAREL.Site.WIS_pad
                         filepath = dt1.Rows[0]["file_path"].ToString();
                         string fileid = dt1.Rows[0]["file_id"].ToString();
                         string type1 = dt1.Rows[0]["file_name"].ToString();
-                        type1 = type1.Substring(type1.Length - 4, 4);
+                        type1 = System.IO.Path.GetExtension(type1);
                         filename = fileid + type1;
                         Response.Redirect("../DMSFileRoot/" + filepath + "/" + filename);
                     }
