@@ -12,25 +12,25 @@ namespace ALSAREL.Site.WIS_pad
     public partial class Wischecknum : Page
     {
 
-        protected static string pg_id;
-        protected static string check_num;
-        protected static string ng_num;
-        protected static string good_num;
+        protected string pg_id;
+        protected string check_num;
+        protected string ng_num;
+        protected string good_num;
         public string btid;
-        protected static string pplanid;
-        protected static string pgmaterial_id;
-        protected static string processname;
-        protected static string bguserid;
-        protected static string bg_usernum;
-        protected static string bgusername;
-        protected static string checkuserid;
-        protected static string check_usernum;
-        protected static string checkusername;
-        protected static string dept_id;
-        protected static string dept_name;
+        protected string pplanid;
+        protected string pgmaterial_id;
+        protected string processname;
+        protected string bguserid;
+        protected string bg_usernum;
+        protected string bgusername;
+        protected string checkuserid;
+        protected string check_usernum;
+        protected string checkusername;
+        protected string dept_id;
+        protected string dept_name;
         private int _ngnum = 0;
         private int _goodnum = 0;
-        protected static string time1;
+        protected string time1;
 
         bllcheck _bllcheck = new bllcheck();
 
@@ -41,6 +41,8 @@ namespace ALSAREL.Site.WIS_pad
             if (!X.IsAjaxRequest)
             {
                 this.Data_Binding();
+            }
+            {
                 if (Request.Cookies["userinfo2"] != null)
                 {
                     HttpCookie userinfo = Request.Cookies["userinfo2"];
@@ -50,8 +52,11 @@ namespace ALSAREL.Site.WIS_pad
                 }
                 pg_id = Request.QueryString["pgdid"];
                 check_num = Request.QueryString["checknum"];
-                pgdid.Text = pg_id;
-                check1.Text = check_num;
+                if (!X.IsAjaxRequest)
+                {
+                    pgdid.Text = pg_id;
+                    check1.Text = check_num;
+                }
                 bllcheck bllC = new bllcheck();
                 DataTable dt = bllC.Getwispgd(pg_id);
 
