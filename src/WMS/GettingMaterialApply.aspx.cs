@@ -103,6 +103,7 @@ namespace ALSAREL.Site.WMS
             List<string> guids = new List<string>();
             IndexNums ins = new IndexNums();
             string seqNum = ins.CreateIndexNum("LLCK");
+            bool hasWmsMaterial = false;
             foreach (var dic in dics)
             {
                 if (int.Parse(dic["apply_num"]) > 0)
@@ -128,6 +129,7 @@ namespace ALSAREL.Site.WMS
                     if(_bllbllApi.Checkmertaril(dic["material_id"]).Rows.Count>0)
                     {
                         _bllOutbound.UpdateSeqNT(outbound.P_ID, seqNum);
+                        hasWmsMaterial = true;
                     }
                     if (_bllApplyMaterial.updateBomDetail(dic["Guid"].ToString(), int.Parse(dic["apply_num"]), 1) <= 0)
                     {
@@ -137,6 +139,10 @@ namespace ALSAREL.Site.WMS
                     Ext.Net.X.Msg.Alert("提示", "保存成功！", new Ext.Net.JFunction { Fn = "showResult" }).Show();
                 }
 
+            }
+            if (!hasWmsMaterial)
+            {
+                return;
             }
             ORDER_OUTBOUND_CREATE_MODEL modeloutbound = new ORDER_OUTBOUND_CREATE_MODEL();
             var list = _bllbllApi.Getorder_outboundDetailList(seqNum);
