@@ -101,7 +101,9 @@ namespace ALSAREL.Site.WMS
             }
             if (dealType == "出库")
             {
-                if (int.Parse(num) > int.Parse(stock))
+                int stockNum;
+                int.TryParse(stock, out stockNum);
+                if (int.Parse(num) > stockNum)
                 {
                     Ext.Net.X.Msg.Alert("提示", "出库数不能大于在库数!").Show();
                     return;
@@ -200,13 +202,14 @@ namespace ALSAREL.Site.WMS
                 i = 0;
                 for (i = 0; i < CNumMax; i++)
                 {
+                    string cell = dt.Columns.Contains(fName[i]) ? dt.Rows[rowNum][fName[i]].ToString() : "";
                     if (i == CNumMax - 1)
                     {
-                        ls_item += EditString(dt.Rows[rowNum][i].ToString()) + "\n";
+                        ls_item += EditString(cell) + "\n";
                     }
                     else
                     {
-                        ls_item += EditString(dt.Rows[rowNum][i].ToString()) + "\t";
+                        ls_item += EditString(cell) + "\t";
                     }
                 }
 
