@@ -34,7 +34,7 @@ namespace ALSAREL.Site.WMS
                     string wlck = _model.ckcode.ToString().Trim();
                     string createdate = Convert.ToDateTime(_model.createtime.ToString()).ToString("yyyy-MM-dd");
                     string createuset = _bllUserInfo.GetUserName(_model.createuser.ToString()).USER_NAME.Trim();
-                    string notes = _model.note.ToString().Trim();
+                    string notes = Convert.ToString((object)_model.note).Trim();
                     string customer = _model.custmer.ToString().Trim();
                     string cgtime = Convert.ToDateTime(_model.createtime.ToString()).ToString("yyyy-MM-dd");
                     string cg_user = _bllUserInfo.GetUserName(_model.ly_userid.ToString()).USER_NAME.Trim();
@@ -48,7 +48,7 @@ namespace ALSAREL.Site.WMS
                     ds.Tables.Add(dt);
 
                     FastReport.Utils.Config.WebMode = true;
-                    using (FastReport.Web.WebReport webReport = WebReport1)
+                    FastReport.Web.WebReport webReport = WebReport1;
                     {
                         string reportFilefrx = Server.MapPath("~/WIS/Report/Wms_CkStorage.frx");
                         webReport.Report.Load(reportFilefrx);
