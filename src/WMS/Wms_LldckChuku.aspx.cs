@@ -156,18 +156,26 @@ namespace ALSAREL.Site.WMS
             StoreP.DataBind();
         }
         public string pg_time;
-        public static string userid;
-        public static string usernum;
-        public static string username;
-        public static string lluser;
-        public static string ck_id;
-        public static string pg_code;
-        public static string ll_userid;
-        public static string ll_code;
-        public static string pg_id;
-        public static string ll_date;
-        public static string userinfo_username;
-        public static string ll_id;
-        public static int flag;
+        public static string userid { get { return (string)GetValue("userid"); } set { SetValue("userid", value); } }
+        public static string usernum { get { return (string)GetValue("usernum"); } set { SetValue("usernum", value); } }
+        public static string username { get { return (string)GetValue("username"); } set { SetValue("username", value); } }
+        public static string lluser { get { return (string)GetValue("lluser"); } set { SetValue("lluser", value); } }
+        public static string ck_id { get { return (string)GetValue("ck_id"); } set { SetValue("ck_id", value); } }
+        public static string pg_code { get { return (string)GetValue("pg_code"); } set { SetValue("pg_code", value); } }
+        public static string ll_userid { get { return (string)GetValue("ll_userid"); } set { SetValue("ll_userid", value); } }
+        public static string ll_code { get { return (string)GetValue("ll_code"); } set { SetValue("ll_code", value); } }
+        public static string pg_id { get { return (string)GetValue("pg_id"); } set { SetValue("pg_id", value); } }
+        public static string ll_date { get { return (string)GetValue("ll_date"); } set { SetValue("ll_date", value); } }
+        public static string userinfo_username { get { return (string)GetValue("userinfo_username"); } set { SetValue("userinfo_username", value); } }
+        public static string ll_id { get { return (string)GetValue("ll_id"); } set { SetValue("ll_id", value); } }
+        public static int flag { get { object v = GetValue("flag"); return v == null ? 0 : (int)v; } set { SetValue("flag", value); } }
+        private static object GetValue(string key)
+        {
+            return HttpContext.Current.Session["Wms_LldckChuku." + key];
+        }
+        private static void SetValue(string key, object value)
+        {
+            HttpContext.Current.Session["Wms_LldckChuku." + key] = value;
+        }
     }
 }
