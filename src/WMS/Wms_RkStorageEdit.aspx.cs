@@ -141,7 +141,11 @@ namespace ALSAREL.Site.WMS
             rk.cg_userid = this.personid.Text;
             rk.cgtime = string.IsNullOrEmpty(this.dfcgtime.Text) ? DateTime.Now : DateTime.Parse(this.dfcgtime.Text);
             rk.note = this.rkremark1.Text.Trim();
-            if (this.hdtype.Text == "3")
+            if (existing != null)
+            {
+                rk.rktype = existing.rktype;
+            }
+            else if (this.hdtype.Text == "3")
             {
                 rk.rktype = 3;
             }
