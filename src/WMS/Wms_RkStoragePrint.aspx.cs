@@ -42,7 +42,7 @@ namespace ALSAREL.Site.WMS
 
 
                         Config.WebMode = true;
-                        using (WebReport webReport = WebReport1)
+                        WebReport webReport = WebReport1;
                         {
                             string reportPathStr = Server.MapPath("~/WIS/Report/Wms_RkStorage.frx");
 
