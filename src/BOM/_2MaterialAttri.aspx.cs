@@ -197,19 +197,17 @@ namespace ALSAREL.Site.BOM
         public string GetSpec()
         {
             StringBuilder SB = new StringBuilder();
-            // Value.ToString() throws when a box has no value, so every box, hidden ones too, must
-            // hold at least an empty string here.
-            if (!string.IsNullOrEmpty(Standard.Value.ToString())) SB.Append(Standard.Value);
-            if (!string.IsNullOrEmpty(Spec1.Value.ToString())) SB.Append(Spec1.Value);
-            if (!string.IsNullOrEmpty(Spec2.Value.ToString())) SB.Append(Spec2.Value);
-            if (!string.IsNullOrEmpty(Spec3.Value.ToString())) SB.Append(Spec3.Value);
-            if (!string.IsNullOrEmpty(Spec4.Value.ToString())) SB.Append(Spec4.Value);
-            if (!string.IsNullOrEmpty(Spec5.Value.ToString())) SB.Append(Spec5.Value);
-            if (!string.IsNullOrEmpty(Spec6.Value.ToString())) SB.Append(Spec6.Value);
-            if (!string.IsNullOrEmpty(Spec7.Value.ToString())) SB.Append(Spec7.Value);
-            if (!string.IsNullOrEmpty(Spec8.Value.ToString())) SB.Append(Spec8.Value);
-            if (!string.IsNullOrEmpty(Spec9.Value.ToString())) SB.Append(Spec9.Value);
-            if (!string.IsNullOrEmpty(Spec10.Value.ToString())) SB.Append(Spec10.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Standard.Value))) SB.Append(Standard.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec1.Value))) SB.Append(Spec1.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec2.Value))) SB.Append(Spec2.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec3.Value))) SB.Append(Spec3.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec4.Value))) SB.Append(Spec4.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec5.Value))) SB.Append(Spec5.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec6.Value))) SB.Append(Spec6.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec7.Value))) SB.Append(Spec7.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec8.Value))) SB.Append(Spec8.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec9.Value))) SB.Append(Spec9.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Spec10.Value))) SB.Append(Spec10.Value);
             if (string.IsNullOrEmpty(SB.ToString()))
             {
                 return null;
@@ -223,11 +221,11 @@ namespace ALSAREL.Site.BOM
         public string GetTexture()
         {
             StringBuilder SB = new StringBuilder();
-            if (!string.IsNullOrEmpty(Texture1.Value.ToString())) SB.Append(Texture1.Value);
-            if (!string.IsNullOrEmpty(Texture2.Value.ToString())) SB.Append(Texture2.Value);
-            if (!string.IsNullOrEmpty(Texture3.Value.ToString())) SB.Append(Texture3.Value);
-            if (!string.IsNullOrEmpty(Texture4.Value.ToString())) SB.Append(Texture4.Value);
-            if (!string.IsNullOrEmpty(Texture5.Value.ToString())) SB.Append(Texture5.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture1.Value))) SB.Append(Texture1.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture2.Value))) SB.Append(Texture2.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture3.Value))) SB.Append(Texture3.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture4.Value))) SB.Append(Texture4.Value);
+            if (!string.IsNullOrEmpty(Convert.ToString(Texture5.Value))) SB.Append(Texture5.Value);
             if (string.IsNullOrEmpty(SB.ToString()))
             {
                 return null;
