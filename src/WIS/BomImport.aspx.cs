@@ -52,7 +52,7 @@ namespace ALSAREL.Site.WIS
                 else
                 {
                     string extName = Path.GetExtension(fufDevice.PostedFile.FileName).ToUpper();
-                    if (extName != ".XLS" && extName != ".XLSX" && extName != ".CSV")
+                    if (extName != ".XLS" && extName != ".XLSX")
                     {
                         X.Msg.Alert("提示信息", "文件格式不正确！").Show();
                     }

@@ -64,8 +64,8 @@ namespace ALSAREL.Site.EAMS.Archives
                 }
                 //获取扩展名
                 string ex_name = System.IO.Path.GetExtension(fufDevice.PostedFile.FileName).ToUpper();
-                //如果不是Excel或CSV文件，则阻止上传
-                if (ex_name != ".XLS" && (ex_name != ".XLSX") && ex_name != ".CSV")
+                //如果不是Excel文件，则阻止上传
+                if (ex_name != ".XLS" && (ex_name != ".XLSX"))
                 {
                     Ext.Net.X.Msg.Alert("提示信息", "文件格式不正确！").Show();
                     return;

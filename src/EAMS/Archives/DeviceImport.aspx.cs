@@ -61,10 +61,8 @@ namespace ALSAREL.Site.EAMS.Archives
                 }
 
                 string fileContentType = Path.GetExtension(this.fufDevice.PostedFile.FileName).ToUpper();
-                // The extension check ignores case because it is upper-cased first. A .CSV file
-                // passes here, yet the reader below always opens the file with the Excel 8.0 Jet
-                // provider.
-                bool IsValid = fileContentType == ".XLS" || fileContentType == ".XLSX" || fileContentType == ".CSV"; ;
+                // The extension check ignores case because it is upper-cased first.
+                bool IsValid = fileContentType == ".XLS" || fileContentType == ".XLSX"; ;
                 if (!IsValid)
                 {
                     X.Msg.Alert("提示信息", "文件格式不正确！").Show();
