@@ -49,7 +49,9 @@ namespace ALSAREL.Tests.Site
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(F + add, "btnSave.Click", json("新名"))));
             Assert.Contains("重复", SiteClient.Messages(admin.DirectEvent(F + add, "btnSave.Click", json("又一个"))));
             Assert.Contains("value=\"" + id + "\"", admin.Get(F + edit + id).Content.ReadAsStringAsync().Result);
+            DbHelper.Execute("update " + table + " set CREATE_DATE='2020-01-01' where " + key + "=@id", new { id });
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(F + edit + id, "btnSave.Click", json("改名"))));
+            Assert.Equal("2020", Scalar("select year(CREATE_DATE) from " + table + " where " + key + "=@id", new { id }));
             Assert.Contains(id, Column(admin.DirectEvent(F + list, store + ".Read"), key));
             Assert.Equal("改名", Scalar("select " + name + " from " + table + " where " + key + "=@id", new { id }));
             admin.DirectMethod(F + list, "Delete", new object[] { Rows(key, id) });

@@ -38,11 +38,10 @@ namespace ALSAREL.Site.EAMS.FendeVelArchives
         protected void btnSave_Click(object sender, DirectEventArgs e)
         {
             // The whole model, including the REPAIR_ID that picks the row to update, comes from
-            // hdnJson. The create and modify fields are all set to this edit's time and user.
+            // hdnJson. The modify fields are set to this edit's time and user; the create fields
+            // stay empty, so the update keeps the stored ones.
             EAMS_DEVICE_REPAIR_TYE model = JSON.Deserialize<EAMS_DEVICE_REPAIR_TYE>(hdnJson.Text);
-            model.CREATE_DATE = DateTime.Now;
             model.MODIFY_DATE = DateTime.Now;
-            model.CREATE_USER = new LoginUserInfo().UserID;
             model.MODIFY_USER = new LoginUserInfo().UserID;
             bllDevice objbllDevice = new bllDevice();
             if (objbllDevice.UpdateDeviceRepairType(model) != -1)
