@@ -275,7 +275,7 @@ namespace ALSAREL.Site.EAMS.Maintenance
             entity.DISCHARGE_ID = this.tfdDisChargeIDDis.Text;
             entity.TIME = DateTime.Parse(this.tfdTimeDis.Text);
             entity.POSITION = this.tfdPositionDis.Text;
-            entity.NUM = decimal.Parse(this.tfdNumDis.Text);
+            entity.NUM = this.tfdNumDis.Text == "" ? 0 : decimal.Parse(this.tfdNumDis.Text);
             entity.SITUATION = this.tfdSituationDis.Text;
             entity.RESULTS = this.tfdResultDis.Text;
             entity.REMARK = this.tfdRemarkDis.Text;
