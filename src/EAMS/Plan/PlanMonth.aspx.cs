@@ -292,7 +292,8 @@ namespace ALSAREL.Site.EAMS.Plan
             //设备日计划Model
             EAM_PLAN_DETAIL modelPlanDetail = Ext.Net.JSON.Deserialize<EAM_PLAN_DETAIL>(hdnJsonDetail.Text);
             //指定日计划保存,设备选择器
-            modelPlanDetail.PLAN_RESOURCE = "0";
+            if (string.IsNullOrEmpty(modelPlanDetail.P_ID))
+                modelPlanDetail.PLAN_RESOURCE = "0";
             modelPlanDetail.DEVICE_ID = wucChooseDevice.Value;
             modelPlanDetail.DEVICE_NAME = wucChooseDevice.Text;
             // The item type comes from the combo, not from the posted JSON.

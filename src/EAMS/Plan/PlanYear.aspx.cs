@@ -165,7 +165,8 @@ namespace ALSAREL.Site.EAMS.Plan
         protected void SaveDetail_Click(object sender, DirectEventArgs e)
         {
             ALSAREL.Core.Model.EAM_PLAN_DETAIL model = JSON.Deserialize<ALSAREL.Core.Model.EAM_PLAN_DETAIL>(this.hdnJsonDetail.Text);
-            model.PLAN_RESOURCE = "0";
+            if (string.IsNullOrEmpty(model.P_ID))
+                model.PLAN_RESOURCE = "0";
             model.DEVICE_ID = this.wucChooseDevice.Value;
             model.DEVICE_NAME = this.wucChooseDevice.Text;
             model.SORT_ID = this.cbxPlanDetailType.SelectedItem.Value;
