@@ -108,11 +108,11 @@ namespace ALSAREL.Site.WIS
             node.Text = dt.Rows[0]["material_id"].ToString() + "(" + dt.Rows[0]["MATERIAL_NAME"].ToString() + ")";
             node.Expanded = true;
             node.Icon = Icon.WrenchScrewdriver;
-            node.CustomAttributes.Add(new ConfigItem("parent_id", "", ParameterMode.Raw));
+            node.CustomAttributes.Add(new ConfigItem("parent_id", "", ParameterMode.Value));
             node.CustomAttributes.Add(new ConfigItem("bombill_id", dt.Rows[0]["bombill_id"].ToString(), ParameterMode.Raw));
             node.CustomAttributes.Add(new ConfigItem("bomver_id", dt.Rows[0]["bomver_id"].ToString(), ParameterMode.Raw));
-            node.CustomAttributes.Add(new ConfigItem("material_id", dt.Rows[0]["material_id"].ToString(), ParameterMode.Raw));
-            node.CustomAttributes.Add(new ConfigItem("MATERIAL_NAME", dt.Rows[0]["MATERIAL_NAME"].ToString(), ParameterMode.Raw));
+            node.CustomAttributes.Add(new ConfigItem("material_id", dt.Rows[0]["material_id"].ToString(), ParameterMode.Value));
+            node.CustomAttributes.Add(new ConfigItem("MATERIAL_NAME", dt.Rows[0]["MATERIAL_NAME"].ToString(), ParameterMode.Value));
             nodes.Clear();
             nodes.Add(node);
 
@@ -135,10 +135,10 @@ namespace ALSAREL.Site.WIS
                 Node newNode = new Node();
                 newNode.NodeID = item["bombill_id"].ToString() + "#" + item["material_id"].ToString() + "#" + System.Guid.NewGuid(); ;
                 newNode.Text = item["material_id"].ToString() + "(" + item["MATERIAL_NAME"].ToString() + ")";
-                newNode.CustomAttributes.Add(new ConfigItem("parent_id", item["parent_id"].ToString(), ParameterMode.Raw));
+                newNode.CustomAttributes.Add(new ConfigItem("parent_id", item["parent_id"].ToString(), ParameterMode.Value));
                 newNode.CustomAttributes.Add(new ConfigItem("bombill_id", item["bombill_id"].ToString(), ParameterMode.Raw));
-                newNode.CustomAttributes.Add(new ConfigItem("material_id", item["material_id"].ToString(), ParameterMode.Raw));
-                newNode.CustomAttributes.Add(new ConfigItem("MATERIAL_NAME", item["MATERIAL_NAME"].ToString(), ParameterMode.Raw));
+                newNode.CustomAttributes.Add(new ConfigItem("material_id", item["material_id"].ToString(), ParameterMode.Value));
+                newNode.CustomAttributes.Add(new ConfigItem("MATERIAL_NAME", item["MATERIAL_NAME"].ToString(), ParameterMode.Value));
                 root.Children.Add(newNode);
                 DataTable dt1 = _bllbombill.Getbomversion(item["material_id"].ToString());
                 if (dt1.Rows.Count == 0)
@@ -172,10 +172,10 @@ namespace ALSAREL.Site.WIS
                 Node newNode = new Node();
                 newNode.NodeID = item["bombill_id"].ToString() + "#" + item["material_id"].ToString() + "#" + System.Guid.NewGuid();
                 newNode.Text = item["material_id"].ToString() + "(" + item["MATERIAL_NAME"].ToString() + ")";
-                newNode.CustomAttributes.Add(new ConfigItem("parent_id", item["parent_id"].ToString(), ParameterMode.Raw));
+                newNode.CustomAttributes.Add(new ConfigItem("parent_id", item["parent_id"].ToString(), ParameterMode.Value));
                 newNode.CustomAttributes.Add(new ConfigItem("bombill_id", item["bombill_id"].ToString(), ParameterMode.Raw));
-                newNode.CustomAttributes.Add(new ConfigItem("material_id", item["material_id"].ToString(), ParameterMode.Raw));
-                newNode.CustomAttributes.Add(new ConfigItem("MATERIAL_NAME", item["MATERIAL_NAME"].ToString(), ParameterMode.Raw));
+                newNode.CustomAttributes.Add(new ConfigItem("material_id", item["material_id"].ToString(), ParameterMode.Value));
+                newNode.CustomAttributes.Add(new ConfigItem("MATERIAL_NAME", item["MATERIAL_NAME"].ToString(), ParameterMode.Value));
                 DataTable dt1 = _bllbombill.Getbomversion(item["material_id"].ToString());
                 if (dt1.Rows.Count == 0)
                 {

@@ -66,9 +66,9 @@ namespace ALSAREL.Site.SiteManagement.PostManagement {
             rootNode.Expanded = true;
             rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_ID", "100000", ParameterMode.Raw));
             rootNode.CustomAttributes.Add(new ConfigItem("PARENT_ID", "100000", ParameterMode.Raw));
-            rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", "", ParameterMode.Raw));
-            rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", "部门", ParameterMode.Raw));
-            rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", "", ParameterMode.Raw));
+            rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", "", ParameterMode.Value));
+            rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", "部门", ParameterMode.Value));
+            rootNode.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", "", ParameterMode.Value));
             rootNode.CustomAttributes.Add(new ConfigItem("SEQ", "1", ParameterMode.Raw));
             rootNode.CustomAttributes.Add(new ConfigItem("ENABLE", "1", ParameterMode.Raw));
             nodes.Add(rootNode);
@@ -92,9 +92,9 @@ namespace ALSAREL.Site.SiteManagement.PostManagement {
                 tnChild.Checked = false;
                 tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_ID", pm.ORGANIZATION_ID.ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("PARENT_ID", pm.PARENT_ID.ToString(), ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", pm.ORGANIZATION_CODE, ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", pm.ORGANIZATION_NAME, ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", pm.ORGANIZATION_REMARK, ParameterMode.Raw));
+                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", pm.ORGANIZATION_CODE, ParameterMode.Value));
+                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", pm.ORGANIZATION_NAME, ParameterMode.Value));
+                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", pm.ORGANIZATION_REMARK, ParameterMode.Value));
                 tnChild.CustomAttributes.Add(new ConfigItem("SEQ", pm.SEQ.ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("ENABLE", pm.ENABLE.ToString(), ParameterMode.Raw));
                 tnRoot.Children.Add(tnChild);

@@ -147,9 +147,9 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             root.Expanded = true;
             root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_ID", "100000", ParameterMode.Raw));
             root.CustomAttributes.Add(new ConfigItem("PARENT_ID", "100000", ParameterMode.Raw));
-            root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", "", ParameterMode.Raw));
-            root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", "部门", ParameterMode.Raw));
-            root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", "", ParameterMode.Raw));
+            root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", "", ParameterMode.Value));
+            root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", "部门", ParameterMode.Value));
+            root.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", "", ParameterMode.Value));
             root.CustomAttributes.Add(new ConfigItem("SEQ", "1", ParameterMode.Raw));           
             root.CustomAttributes.Add(new ConfigItem("TYPE", "0", ParameterMode.Raw));
             root.CustomAttributes.Add(new ConfigItem("ENABLE", "1", ParameterMode.Raw));
@@ -183,9 +183,9 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
 
                 tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_ID", row["ORGANIZATION_ID"].ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("PARENT_ID", row["PARENT_ID"].ToString(), ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", row["ORGANIZATION_CODE"].ToString(), ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", row["ORGANIZATION_NAME"].ToString(), ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", row["ORGANIZATION_REMARK"].ToString(), ParameterMode.Raw));
+                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_CODE", row["ORGANIZATION_CODE"].ToString(), ParameterMode.Value));
+                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_NAME", row["ORGANIZATION_NAME"].ToString(), ParameterMode.Value));
+                tnChild.CustomAttributes.Add(new ConfigItem("ORGANIZATION_REMARK", row["ORGANIZATION_REMARK"].ToString(), ParameterMode.Value));
                 tnChild.CustomAttributes.Add(new ConfigItem("SEQ", row["SEQ"].ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("TYPE", row["TYPE"].ToString(), ParameterMode.Raw));             
                 tnChild.CustomAttributes.Add(new ConfigItem("ENABLE", row["ENABLE"].ToString(), ParameterMode.Raw));
@@ -377,9 +377,9 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
             root.Expanded = true;
             root.CustomAttributes.Add(new ConfigItem("USERGROUP_ID", "100000", ParameterMode.Raw));
             root.CustomAttributes.Add(new ConfigItem("PARENT_ID", "100000", ParameterMode.Raw));
-            root.CustomAttributes.Add(new ConfigItem("USERGROUP_CODE", "", ParameterMode.Raw));
-            root.CustomAttributes.Add(new ConfigItem("USERGROUP_NAME", "系统用户组", ParameterMode.Raw));
-            root.CustomAttributes.Add(new ConfigItem("USERGROUP_REMARK", "", ParameterMode.Raw));
+            root.CustomAttributes.Add(new ConfigItem("USERGROUP_CODE", "", ParameterMode.Value));
+            root.CustomAttributes.Add(new ConfigItem("USERGROUP_NAME", "系统用户组", ParameterMode.Value));
+            root.CustomAttributes.Add(new ConfigItem("USERGROUP_REMARK", "", ParameterMode.Value));
             root.CustomAttributes.Add(new ConfigItem("SEQ", "1", ParameterMode.Raw));
             root.CustomAttributes.Add(new ConfigItem("ENABLE", "1", ParameterMode.Raw));
 
@@ -414,9 +414,9 @@ namespace ALSAREL.Site.SiteManagement.UserManagement
 
                 tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_ID", pm.USERGROUP_ID.ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("PARENT_ID", pm.PARENT_ID.ToString(), ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_CODE", pm.USERGROUP_CODE, ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_NAME", pm.USERGROUP_NAME, ParameterMode.Raw));
-                tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_REMARK", pm.USERGROUP_REMARK, ParameterMode.Raw));
+                tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_CODE", pm.USERGROUP_CODE, ParameterMode.Value));
+                tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_NAME", pm.USERGROUP_NAME, ParameterMode.Value));
+                tnChild.CustomAttributes.Add(new ConfigItem("USERGROUP_REMARK", pm.USERGROUP_REMARK, ParameterMode.Value));
                 tnChild.CustomAttributes.Add(new ConfigItem("SEQ", pm.SEQ.ToString(), ParameterMode.Raw));
                 tnChild.CustomAttributes.Add(new ConfigItem("ENABLE", pm.ENABLE.ToString(), ParameterMode.Raw));
 
