@@ -35,7 +35,7 @@ namespace ALSAREL.Site.WIS
                 ds.Tables.Add(pgddata);
 
                 Config.WebMode = true;
-                using (WebReport report = WebReport1)
+                WebReport report = WebReport1;
                 {
                     report.Report.Load(filepath);
                     report.Report.RegisterData(ds, "ds");

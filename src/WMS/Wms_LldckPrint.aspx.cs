@@ -47,7 +47,7 @@ namespace ALSAREL.Site.WMS
                 d2.TableName = "Pgddy1";
                 ds.Tables.Add(d2);
                 FastReport.Utils.Config.WebMode = true;
-                using (FastReport.Web.WebReport rpt = WebReport1)
+                FastReport.Web.WebReport rpt = WebReport1;
                 {
                     string reportPath = Server.MapPath("~/WIS/Report/lldck.frx");
                     rpt.Report.Load(reportPath);
