@@ -16,14 +16,14 @@ namespace ALSAREL.Site.WIS
         #region 变量
         private bllTaskDispatching _bllTaskDispatching = new bllTaskDispatching();
         bllbombill _bllbombill = new bllbombill();
-        public static string userid;
-        public static string usernum;
-        public static string username;
-        public static string bomver_id_2;
-        public static string bomverid_1;
-        public static string num_1;
-        public static string hlevel_1;
-        public static string ver_1;
+        public string userid;
+        public string usernum;
+        public string username;
+        public string bomver_id_2;
+        public string bomverid_1;
+        public string num_1;
+        public string hlevel_1;
+        public string ver_1;
         DataTable dtmaterialid;
         bllApplyMaterial _bllApplyMaterial = new bllApplyMaterial();
         #endregion

@@ -14,7 +14,7 @@ namespace ALSAREL.Site.WIS
     public partial class WisEditBombill : PageBase
     {
         bllBomVersin _bllBomVersin = new bllBomVersin();
-        public static string bomid;
+        public string bomid;
 
         /// <summary>
         /// 加载页面

@@ -21,7 +21,7 @@ namespace ALSAREL.Site.WMS
 {
     public partial class CorrectionDetailMx : PageBase
     {
-        public static string strMaterialSort;
+        public string strMaterialSort;
 
         bllMaterialList _bllMaterialList = new bllMaterialList();
         bllWms_Warehouse _bllWms_Warehouse = new bllWms_Warehouse();
