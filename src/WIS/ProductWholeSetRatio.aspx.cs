@@ -163,7 +163,7 @@ namespace ALSAREL.Site.WIS
                     builder.Append("\"");
                     builder.Append(dt.Columns[j].ColumnName);
                     builder.Append("\":\"");
-                    builder.Append(dt.Rows[i][j].ToString().Replace("\"", "\\\""));
+                    builder.Append(HttpUtility.JavaScriptStringEncode(dt.Rows[i][j].ToString()));
                     builder.Append("\"" + ",");
                 }
                 builder.Remove(builder.Length - 1, 1);
