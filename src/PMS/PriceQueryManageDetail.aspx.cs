@@ -260,6 +260,7 @@ namespace ALSAREL.Site.PMS
             }
             catch (Exception)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
         /// <summary>
@@ -279,7 +280,7 @@ namespace ALSAREL.Site.PMS
             foreach (Dictionary<string, string> items in dicObj)
             {
                 PMS_INQUIRY_RECORD_DETAIL_1 model = new PMS_INQUIRY_RECORD_DETAIL_1();
-                model.INQUIRY_ID = Request.QueryString["P_Id"].ToString();
+                model.INQUIRY_ID = hidId.Text;
                 model.P_ID = CommonHelper.GetGuid;
                 model.MATERIAL_ID = items["MATERIAL_ID"];
                 model.MATERIAL_NAME = items["MATERIAL_NAME"];
@@ -291,7 +292,7 @@ namespace ALSAREL.Site.PMS
             }
             try
             {
-                string iId = Request.QueryString["P_Id"].ToString();
+                string iId = hidId.Text;
                 isT = bll.SavePriceQuerySelect(iId, txtPriceQueryName.Text.Trim(), new LoginUserInfo().UserID, list);
                 if (isT)
                 {
@@ -305,6 +306,7 @@ namespace ALSAREL.Site.PMS
             }
             catch (Exception)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>保存失败！</font>");
             }
         }
 
@@ -341,10 +343,10 @@ namespace ALSAREL.Site.PMS
             {
                 bool isSuccess = false;
                 //创建-提交采购流程
-                WfExecutedResult myResult = _bllProcurePriceProcess.StartProcureProcess(Request.QueryString["P_Id"].ToString(), Convert.ToInt32(new LoginUserInfo().UserNum),txtPriceQueryName.Text);
+                WfExecutedResult myResult = _bllProcurePriceProcess.StartProcureProcess(hidId.Text, Convert.ToInt32(new LoginUserInfo().UserNum),txtPriceQueryName.Text);
                 if (myResult.Status== PeltaroWf.Engine.Core.Result.WfExecutedStatus.Success)
                 {
-                    isSuccess = bll.PriceQuerySubmit(Request.QueryString["P_Id"].ToString());
+                    isSuccess = bll.PriceQuerySubmit(hidId.Text);
                 }
                 else
                 {
@@ -367,6 +369,7 @@ namespace ALSAREL.Site.PMS
             }
             catch (Exception)
             {
+                ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>提交失败！</font>");
             }
         }
     }
