@@ -96,8 +96,9 @@ namespace ALSAREL.Site.PMS
                 gpOrderSubmit.GetStore().DataBind();
                 gpOrderSubmit.GetStore().Reload();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                X.Msg.Alert("错误", ex.Message).Show();
             }
         }
         #endregion

@@ -131,8 +131,9 @@ namespace ALSAREL.Site.PMS
                 string endTime = DateTime.Parse(dfEnd.Text).ToString("yyyy-MM-dd");
                 this.gpPriceQuerySubmit.GetStore().DataBind();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                X.Msg.Alert("错误", ex.Message).Show();
             }
         }
         /// <summary>
@@ -147,8 +148,9 @@ namespace ALSAREL.Site.PMS
                 this.gpPriceQuerySubmit.GetStore().DataBind();
                 this.gpPriceQuerySubmit.GetStore().Reload();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                X.Msg.Alert("错误", ex.Message).Show();
             }
         }
         /// <summary>
