@@ -79,7 +79,7 @@ namespace ALSAREL.Site.Frame
                     string strMenuName = row["MENU_NAME"].ToString();
                     string strNavigateurl = row["NAVIGATE_URL"].ToString();
                     string strNavigateType = row["NAVIGATE_TYPE"].ToString();
-                    if (strNavigateurl != "" && strNavigateurl != null && !strNavigateurl.Contains("http://"))
+                    if (strNavigateurl != "" && strNavigateurl != null && !strNavigateurl.Contains("http://") && !strNavigateurl.Contains("https://"))
                     {
                         if (row["NAVIGATE_URL"].ToString().Length > 2)
                         {
@@ -145,7 +145,7 @@ namespace ALSAREL.Site.Frame
                     string strPartNavigateUrl = row["NAVIGATE_URL"].ToString();
                     string strNavigateType = row["NAVIGATE_TYPE"].ToString();
                     string LOG_CONTENT = "页面访问:" + strPartMenuName;
-                    if (strPartNavigateUrl != "" && strPartNavigateUrl != null && !strPartNavigateUrl.Contains("http://"))
+                    if (strPartNavigateUrl != "" && strPartNavigateUrl != null && !strPartNavigateUrl.Contains("http://") && !strPartNavigateUrl.Contains("https://"))
                     {
                         if (row["NAVIGATE_URL"].ToString().Length > 2)
                         {
