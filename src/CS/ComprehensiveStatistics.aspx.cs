@@ -196,16 +196,16 @@ namespace ALSAREL.Site.CS
                             Model model1 = new Model();
                             model1.Fields.Add(TEXT);
                             model1.Fields.Add(VALUE);
-                            Store stotro = new Store();
-                            stotro.Model.Add(model1);
+                            Store store = new Store();
+                            store.Model.Add(model1);
                             string datasource = row["DATASOURCE"].ToString();
                             // "FROM DUAL" is taken out of the stored SQL before it runs; the
                             // statement must still return TEXT and VALUE columns for the
                             // drop-down.
                             datasource = datasource.Replace("FROM DUAL", "");
-                            stotro.DataSource = BLLINV.GetResultBySql(datasource);
-                            stotro.DataBind();
-                            sel.Store.Add(stotro);
+                            store.DataSource = BLLINV.GetResultBySql(datasource);
+                            store.DataBind();
+                            sel.Store.Add(store);
                             sel.GetStore().DataBind();
                             fpnlDetail.Items.Add(sel);
                             break;

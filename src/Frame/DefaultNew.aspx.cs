@@ -133,11 +133,11 @@ namespace ALSAREL.Site.Frame
         /// </summary>
         private void InitMenu()
         {
-            bllMenu BuOQAMM = new bllMenu();
+            bllMenu bnu = new bllMenu();
             //重新设置缓存里面,汉字转语言包.
             Repository rp = new Repository();
             System.Globalization.CultureInfo myCIintl = System.Threading.Thread.CurrentThread.CurrentCulture;
-            DataTable dt = BuOQAMM.GetAllEnabledMenuByUser(DotNetUser.GetUser().UserID);
+            DataTable dt = bnu.GetAllEnabledMenuByUser(DotNetUser.GetUser().UserID);
             if (dt != null)
             {
                 int i = 1;
@@ -210,8 +210,8 @@ namespace ALSAREL.Site.Frame
         public void BuildLeftMenu(string menuID, string menuName)
         {
             this.pnlLeft.ContentControls.Clear();
-            bllMenu BuOQAMM = new bllMenu();
-            DataTable dt = BuOQAMM.GetAllEnabledMenuByUser(DotNetUser.GetUser().UserID);
+            bllMenu bnu = new bllMenu();
+            DataTable dt = bnu.GetAllEnabledMenuByUser(DotNetUser.GetUser().UserID);
             if (dt != null)
             {
                 Ext.Net.Node tn = new Ext.Net.Node();

@@ -137,37 +137,37 @@ namespace ALSAREL.Site.PTM
         [DirectMethod]
         public void RepairRequest(string TASK_ID, string AllUsers)
         {
-            ALSAREL.Core.Model.PTM_TASK psnickel = new ALSAREL.Core.Model.PTM_TASK();
+            ALSAREL.Core.Model.PTM_TASK task = new ALSAREL.Core.Model.PTM_TASK();
             DataTable dtAfter = _bllDataHandle.getAfterSalesOne(TASK_ID);
             for (int i = 0; i < dtAfter.Rows.Count; i++)
             {
-                psnickel.TASK_ID = dtAfter.Rows[i]["TASK_ID"].ToString();
-                psnickel.TASK_STATUS = 1;
-                psnickel.BODY_CODE = dtAfter.Rows[i]["BODY_CODE"].ToString();
-                psnickel.CUSTOM_ID = dtAfter.Rows[i]["CUSTOM_ID"].ToString();
-                psnickel.CUSTOM_CONTACTOR = dtAfter.Rows[i]["CUSTOM_CONTACTOR"].ToString();
-                psnickel.CUSTOM_TELPHONE = dtAfter.Rows[i]["CUSTOM_TELPHONE"].ToString();
-                psnickel.MATERIAL_ID = dtAfter.Rows[i]["MATERIAL_ID"].ToString();
-                psnickel.MATERIAL_NAME = dtAfter.Rows[i]["MATERIAL_NAME"].ToString();
-                psnickel.BATCH_CODE = dtAfter.Rows[i]["BATCH_CODE"].ToString();
-                psnickel.PROBLEM_DSCR = dtAfter.Rows[i]["PROBLEM_DSCR"].ToString();
-                psnickel.REASON = dtAfter.Rows[i]["REASON"].ToString();
-                psnickel.HANDLE_METHOD = dtAfter.Rows[i]["HANDLE_METHOD"].ToString();
-                psnickel.HANDLE_RESULT = dtAfter.Rows[i]["HANDLE_RESULT"].ToString();
-                psnickel.CUSTOMER_EVALUATION = dtAfter.Rows[i]["CUSTOMER_EVALUATION"].ToString();
-                psnickel.SATISFACTION_TYPE = Convert.ToInt32(dtAfter.Rows[i]["SATISFACTION_TYPE"]);
-                psnickel.HANDLE_PERSON = dtAfter.Rows[i]["HANDLE_PERSON"].ToString();
-                psnickel.HANDLE_DATE = Convert.ToDateTime(dtAfter.Rows[i]["HANDLE_DATE"]);
-                psnickel.CREATE_USER = dtAfter.Rows[i]["CREATE_USER"].ToString();
-                psnickel.CREATE_DATE = Convert.ToDateTime(dtAfter.Rows[i]["CREATE_DATE"]);
-                psnickel.GUARANTEE_FLAG = Convert.ToInt32(dtAfter.Rows[i]["GUARANTEE_FLAG"]);
-                psnickel.ORDER_ID = dtAfter.Rows[i]["ORDER_ID"].ToString();
+                task.TASK_ID = dtAfter.Rows[i]["TASK_ID"].ToString();
+                task.TASK_STATUS = 1;
+                task.BODY_CODE = dtAfter.Rows[i]["BODY_CODE"].ToString();
+                task.CUSTOM_ID = dtAfter.Rows[i]["CUSTOM_ID"].ToString();
+                task.CUSTOM_CONTACTOR = dtAfter.Rows[i]["CUSTOM_CONTACTOR"].ToString();
+                task.CUSTOM_TELPHONE = dtAfter.Rows[i]["CUSTOM_TELPHONE"].ToString();
+                task.MATERIAL_ID = dtAfter.Rows[i]["MATERIAL_ID"].ToString();
+                task.MATERIAL_NAME = dtAfter.Rows[i]["MATERIAL_NAME"].ToString();
+                task.BATCH_CODE = dtAfter.Rows[i]["BATCH_CODE"].ToString();
+                task.PROBLEM_DSCR = dtAfter.Rows[i]["PROBLEM_DSCR"].ToString();
+                task.REASON = dtAfter.Rows[i]["REASON"].ToString();
+                task.HANDLE_METHOD = dtAfter.Rows[i]["HANDLE_METHOD"].ToString();
+                task.HANDLE_RESULT = dtAfter.Rows[i]["HANDLE_RESULT"].ToString();
+                task.CUSTOMER_EVALUATION = dtAfter.Rows[i]["CUSTOMER_EVALUATION"].ToString();
+                task.SATISFACTION_TYPE = Convert.ToInt32(dtAfter.Rows[i]["SATISFACTION_TYPE"]);
+                task.HANDLE_PERSON = dtAfter.Rows[i]["HANDLE_PERSON"].ToString();
+                task.HANDLE_DATE = Convert.ToDateTime(dtAfter.Rows[i]["HANDLE_DATE"]);
+                task.CREATE_USER = dtAfter.Rows[i]["CREATE_USER"].ToString();
+                task.CREATE_DATE = Convert.ToDateTime(dtAfter.Rows[i]["CREATE_DATE"]);
+                task.GUARANTEE_FLAG = Convert.ToInt32(dtAfter.Rows[i]["GUARANTEE_FLAG"]);
+                task.ORDER_ID = dtAfter.Rows[i]["ORDER_ID"].ToString();
             }
 
-            if (_bllDataHandle.UpdateAfterSales(psnickel) > 0)
+            if (_bllDataHandle.UpdateAfterSales(task) > 0)
             {
                 X.Msg.Alert("提示", "提交成功！").Show();
-                var entity = _bllAfterMaterialProcess.StartProcureProcess(psnickel.TASK_ID,0, AllUsers);
+                var entity = _bllAfterMaterialProcess.StartProcureProcess(task.TASK_ID,0, AllUsers);
 
                 this.MainAfterSaled.GetStore().Reload();
             }

@@ -31,11 +31,11 @@ namespace ALSAREL.Site.WIS
             bllNgReason reason = new bllNgReason();
             if (reason.DeleteNgReasonByID(ng_id) > 0)
             {
-                string modelIDAH = "WIS";
+                string modelid = "WIS";
                 string modelname = "不良原因设置";
                 int modeltype = 0x67;
                 string optContent = "删除数据:" + ng_id;
-                PageBase.WriteLog(modelIDAH, modelname, modeltype, optContent);
+                PageBase.WriteLog(modelid, modelname, modeltype, optContent);
 
                 //执行删除树节点后刷新树的脚本
                 X.Js.AddScript("refreshTree(App.treePanel);");

@@ -44,11 +44,11 @@ namespace ALSAREL.Site.WIS
                     model.ngreason = this.txtRemark.Text;
                     if (reason.SaveNgReason(model) > 0)
                     {
-                        string modelIDAH = "WIS";
+                        string modelid = "WIS";
                         string modelname = "不良原因设置";
                         int modeltype = 0x65;
                         string optContent = "新增数据:" + model.ng_id.ToString();
-                        PageBase.WriteLog(modelIDAH, modelname, modeltype, optContent);
+                        PageBase.WriteLog(modelid, modelname, modeltype, optContent);
                         X.Js.AddScript("window.parent.window.App.topWindow.close();");
                     }
                 }

@@ -56,11 +56,11 @@ namespace ALSAREL.Site.WIS
                     model.ngreason = Request.Form["ngreason"].ToString();
                     if (reason.EditNgReasonByID(model) > 0)
                     {
-                        string modelIDAH = "WIS";
+                        string modelid = "WIS";
                         string modelname = "不良原因设置";
                         int modeltype = 0x66;
                         string optContent = "修改数据:" + model.ng_id.ToString();
-                        PageBase.WriteLog(modelIDAH, modelname, modeltype, optContent);
+                        PageBase.WriteLog(modelid, modelname, modeltype, optContent);
                         X.Js.AddScript("window.parent.window.App.topWindow.close();");
                     }
                 }

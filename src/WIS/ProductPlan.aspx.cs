@@ -156,11 +156,11 @@ namespace ALSAREL.Site.WIS
             bllPplan plan = new bllPplan();
             if (plan.deletePplan(pplan_code) > 0)
             {
-                string modelIDAH = "WIS";
+                string modelid = "WIS";
                 string modelname = "生产计划管理";
                 int modeltype = 0x67;
                 string optContent = "删除数据:" + pplan_code;
-                PageBase.WriteLog(modelIDAH, modelname, modeltype, optContent);
+                PageBase.WriteLog(modelid, modelname, modeltype, optContent);
 
                 //执行删除树节点后刷新树的脚本
                 X.Js.AddScript("refreshTree(App.treePanel);");

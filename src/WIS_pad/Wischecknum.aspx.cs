@@ -81,14 +81,14 @@ namespace ALSAREL.Site.WIS_pad
         private void Data_Binding()
         {
             bllcheck _bllCheck = new bllcheck();
-            DataTable sersondt = _bllCheck.GetAllngcode();
-            int n = sersondt.Rows.Count;
+            DataTable reasondt = _bllCheck.GetAllngcode();
+            int n = reasondt.Rows.Count;
             DropDownList.Items.Add(new System.Web.UI.WebControls.ListItem("", "0"));
             for (int i = 0; i < n; i++)
             {
-                DropDownList.Items.Add(sersondt.Rows[i]["ngreason"].ToString());
+                DropDownList.Items.Add(reasondt.Rows[i]["ngreason"].ToString());
                 string aa = DropDownList.Text;
-                if (aa == sersondt.Rows[i]["ngreason"].ToString())
+                if (aa == reasondt.Rows[i]["ngreason"].ToString())
                 {
                 }
             }

@@ -79,9 +79,9 @@ namespace ALSAREL.Site.WIS_report
                 dtmpstart2 = "";
             }
 
-            bllpgdbg openownerlly = new bllpgdbg();
+            bllpgdbg bll = new bllpgdbg();
 
-            DataTable dt = openownerlly.Getwisbgquery(dtmpstart1, dtmpstart2);
+            DataTable dt = bll.Getwisbgquery(dtmpstart1, dtmpstart2);
 
             return dt;
         }

@@ -22,14 +22,14 @@ namespace ALSAREL.Site.SiteManagement.RoleManagement {
         }
 
         private void InitPermissionTree() {
-            bllRole _willClass = new bllRole();
-            _willClass.InitPermissionTree(this.treeNodeConfigList.Root,this.hidRoleId.Text);
+            bllRole bll = new bllRole();
+            bll.InitPermissionTree(this.treeNodeConfigList.Root,this.hidRoleId.Text);
         }
 
         [DirectMethod]
         public bool SaveNode(string strMsg) {
-            bllRole _willClass = new bllRole();
-            bool result = _willClass.SaveRoleMenu(strMsg, this.hidRoleId.Text);
+            bllRole bll = new bllRole();
+            bool result = bll.SaveRoleMenu(strMsg, this.hidRoleId.Text);
             if (result) {
                 //写日志
                 string ConSysID = "WELVALIA";//系统ID
@@ -42,14 +42,14 @@ namespace ALSAREL.Site.SiteManagement.RoleManagement {
         }
 
         private NodeCollection InitNodeTreeList() {
-            bllRole _willClass = new bllRole();
-            _willClass.InitNodeTreeList(this.treeNodeTree.Root);
+            bllRole bll = new bllRole();
+            bll.InitNodeTreeList(this.treeNodeTree.Root);
             return this.treeNodeTree.Root;
         }
 
         private void InitNodeTreeList11() {
-            bllRole _willClass = new bllRole();
-            _willClass.InitNodeTreeList(this.treeNodeTree.Root);
+            bllRole bll = new bllRole();
+            bll.InitNodeTreeList(this.treeNodeTree.Root);
         }
 
 
@@ -68,8 +68,8 @@ namespace ALSAREL.Site.SiteManagement.RoleManagement {
 
 
         private void InitNodeTree(string tree_content, string root_id, string root_name, string role) {
-            bllRole _willClass = new bllRole();
-            _willClass.InitNodeTree(this.treeNodeTreeRoleConfig.Root, tree_content, root_id, root_name, role, this.hidTreeId.Text);
+            bllRole bll = new bllRole();
+            bll.InitNodeTree(this.treeNodeTreeRoleConfig.Root, tree_content, root_id, root_name, role, this.hidTreeId.Text);
             this.panelTree.UpdateContent();
         }
 
@@ -80,8 +80,8 @@ namespace ALSAREL.Site.SiteManagement.RoleManagement {
         /// <returns></returns>
         [DirectMethod]
         public bool SaveNodeTree(string strMsg) {
-            bllRole _willClass = new bllRole();
-            bool result = _willClass.SaveAllNodeTree(strMsg, this.hidRoleId.Text, this.hidTreeId.Text);
+            bllRole bll = new bllRole();
+            bool result = bll.SaveAllNodeTree(strMsg, this.hidRoleId.Text, this.hidTreeId.Text);
             if (result) {
                 //写日志
                 string ConSysID = "WELVALIA";//系统ID
