@@ -201,7 +201,7 @@ namespace ALSAREL.Site.Frame
                 HttpContext.Current.Response.Cookies.Add(cookie);
                 FormsAuthentication.SignOut();
                 Session.Clear();
-                DotNetLog.WriteLog("WELVALIA", "Login.aspx", 202, "用户注销");
+                DotNetLog.WriteLog("WELVALIA", "Login.aspx", LogType.UserLogOut, "用户注销");
                 Response.Redirect("Login.aspx", true);
             }
             catch { }

@@ -206,7 +206,7 @@ namespace ALSAREL.Site.Frame
 
                 FormsAuthentication.SignOut();
                 Session.Clear();
-                DotNetLog.WriteLog("WELVALIA", "Login.aspx", 202, "用户注销");
+                DotNetLog.WriteLog("WELVALIA", "Login.aspx", LogType.UserLogOut, "用户注销");
                 Response.Redirect("Login.aspx");
             }
             catch

@@ -296,7 +296,7 @@ namespace ALSAREL.Site.Frame
                 FormsAuthentication.SignOut();
                 Session.Clear();
                 //写日志
-                DotNetLog.WriteLog("WELVALIA", "Login.aspx", 202, "用户注销");
+                DotNetLog.WriteLog("WELVALIA", "Login.aspx", LogType.UserLogOut, "用户注销");
 
                 Response.Redirect("Login.aspx", true);
             }
