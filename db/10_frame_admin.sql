@@ -1,4 +1,4 @@
--- ALSAREL 主框架与系统管理 A：菜单、页面按钮、角色与权限、用户组、部门、岗位、快捷菜单、门户、当前库存
+-- ALSAREL 主框架与系统管理：菜单、页面按钮、角色与权限、用户组、部门、岗位、快捷菜单、门户、当前库存
 -- MariaDB，utf8mb4；可重复执行（CREATE TABLE IF NOT EXISTS，种子数据 INSERT IGNORE）
 SET NAMES utf8mb4;
 

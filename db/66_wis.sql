@@ -1,4 +1,4 @@
--- ALSAREL 生产报工（WIS）A：异常与处理流程、不良原因、检验项目与工序检验参数、BOM 版本与组成、工艺路线与工艺文件、
+-- ALSAREL 生产报工（WIS）：异常与处理流程、不良原因、检验项目与工序检验参数、BOM 版本与组成、工艺路线与工艺文件、
 -- 生产计划与工单
 -- MariaDB，utf8mb4；可重复执行（CREATE TABLE IF NOT EXISTS，种子数据 INSERT IGNORE）
 SET NAMES utf8mb4;

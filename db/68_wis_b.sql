@@ -1,4 +1,4 @@
--- 生产报工 B：看板（读 70_wis_wpc.sql 的报工表 WIS_bg）、派工、工单打印、平板（WIS_pad）
+-- 生产报工：看板（读 70_wis_wpc.sql 的报工表 WIS_bg）、派工、工单打印、平板（WIS_pad）
 -- MariaDB，utf8mb4；可重复执行（CREATE TABLE IF NOT EXISTS，种子数据 INSERT IGNORE）
 
 -- 种子：菜单

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Site administration B: work calendar, parameters, logs, notices, subscriptions, extra properties, personal settings (FS-13, 25–31).</summary>
+    /// <summary>Site administration: work calendar, parameters, logs, notices, subscriptions, extra properties, personal settings.</summary>
     public class AdminBTests
     {
         private const string Cal = "SiteManagement/WorkCalendar/";

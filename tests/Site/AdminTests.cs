@@ -9,7 +9,7 @@ using static ALSAREL.Tests.Site.FrameTests;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Departments, positions, users, groups, roles, permissions, menus and page buttons (FS-15..24).</summary>
+    /// <summary>Departments, positions, users, groups, roles, permissions, menus and page buttons.</summary>
     public class AdminTests
     {
         private readonly SiteClient admin = SiteClient.SignedIn("admin", "admin123");

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Materials, categories, BOM structure, sections and processes (BOM-1..18, FS-35).</summary>
+    /// <summary>Materials, categories, BOM structure, sections and processes.</summary>
     public class BomTests
     {
         private const string Bom = "BOM/";

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Attachments, chat with server push, report proxy (FS-32, 33, 36).</summary>
+    /// <summary>Attachments, chat with server push, report proxy.</summary>
     public class DmsTests
     {
         private const string Host = "SiteManagement/NoticeManagement/NoticeAdd.aspx";

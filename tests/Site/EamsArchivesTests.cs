@@ -14,7 +14,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Equipment archives: device and instrument ledgers, categories, parameters, imports, archive directories, spare parts, spot checks, state, device picker (EA-1..17, FS-35).</summary>
+    /// <summary>Equipment archives: device and instrument ledgers, categories, parameters, imports, archive directories, spare parts, spot checks, state, device picker.</summary>
     public class EamsArchivesTests
     {
         private const string A = "EAMS/Archives/";

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>EAMS inspection: departments, reminders, registers, plans and records (EB-1 to EB-10).</summary>
+    /// <summary>EAMS inspection: departments, reminders, registers, plans and records.</summary>
     public class EamsCheckoutTests
     {
         private const string Checkout = "EAMS/Checkout/";

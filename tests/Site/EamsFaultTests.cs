@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Equipment repairs and care (FendeVelArchives) and faults, latent hazards (Fault): EA-18..31.</summary>
+    /// <summary>Equipment repairs and care (FendeVelArchives) and faults, latent hazards (Fault).</summary>
     public class EamsFaultTests
     {
         private const string F = "EAMS/FendeVelArchives/", T = "EAMS/Fault/";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>EAMS maintenance: repairs, lubrication, maintenance plans, seals, special-maintenance units and reports (EB-11 to EB-23).</summary>
+    /// <summary>EAMS maintenance: repairs, lubrication, maintenance plans, seals, special-maintenance units and reports.</summary>
     public class EamsMaintenanceTests
     {
         private const string Maintenance = "EAMS/Maintenance/";

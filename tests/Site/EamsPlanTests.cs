@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>EAMS overhaul plans, spare parts, device status and start/stop records (EB-24 to EB-40).</summary>
+    /// <summary>EAMS overhaul plans, spare parts, device status and start/stop records.</summary>
     public class EamsPlanTests
     {
         private const string Working = "EAMS/Working/";

@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Registration, sign-in, layout switch, sign-out and the shared page services (FS-1, 2, 3, 7, 37).</summary>
+    /// <summary>Registration, sign-in, layout switch, sign-out and the shared page services.</summary>
     public class FoundationTests
     {
         [Fact]

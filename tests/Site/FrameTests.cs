@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Main frames, password, quick menu, portal and portlets (FS-4..6, 8..12, 14).</summary>
+    /// <summary>Main frames, password, quick menu, portal and portlets.</summary>
     public class FrameTests
     {
         /// <summary>A new enabled user (password 123456); returns its USER_ID.</summary>

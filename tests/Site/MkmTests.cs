@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Sales: customers, bids, contracts, orders, production notices, delivery (MKM-1..12).</summary>
+    /// <summary>Sales: customers, bids, contracts, orders, production notices, delivery.</summary>
     public class MkmTests
     {
         private const string Edit = "MKM/OrderReceive/OrderEdit.aspx";

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Manufacturing: scheduling, acceptance, material reservation, process registration (MMS-3..6).</summary>
+    /// <summary>Manufacturing: scheduling, acceptance, material reservation, process registration.</summary>
     public class MmsTests
     {
         private readonly bllManufacture manufacture = new bllManufacture();

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Purchasing: orders with approval, contract print, price inquiries, suppliers (PMS-1..11).</summary>
+    /// <summary>Purchasing: orders with approval, contract print, price inquiries, suppliers.</summary>
     public class PmsTests
     {
         private const string P2 = "40335a39-94b9-45a8-93c8-5190a9f61aa2";

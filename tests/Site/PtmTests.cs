@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>After-sales: tickets, cost items, spare-part materials, audit (PTM-1..4).</summary>
+    /// <summary>After-sales: tickets, cost items, spare-part materials, audit.</summary>
     public class PtmTests
     {
         private const string Manage = "PTM/AfterSalesManage.aspx";

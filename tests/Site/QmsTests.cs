@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Quality: analyses and items, arrival and manufacturing inspection of the station's inspector, nonconformity records (QMS-2..6).</summary>
+    /// <summary>Quality: analyses and items, arrival and manufacturing inspection of the station's inspector, nonconformity records.</summary>
     public class QmsTests
     {
         private const string Arrival = "QMS/ArrivalQuality.aspx", Manufacture = "QMS/ManufactureQuality.aspx";

@@ -9,7 +9,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting B: dashboards, pad login, dispatching and pad checks (WIS-11 to WIS-23).</summary>
+    /// <summary>Work reporting: dashboards, pad login, dispatching and pad checks.</summary>
     public class WisBTests
     {
         private static string Unique()

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting B, dispatching: the console, order edit, work orders per step (WIS-11 to WIS-13).</summary>
+    /// <summary>Work reporting, dispatching: the console, order edit, work orders per step.</summary>
     public class WisDispatchTests
     {
         /// <summary>A released plan of 5 of a product whose default version has two steps (10, 20) and one BOM line (2 each); returns the plan id.</summary>

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Pad inspection (WIS-21) and the material and product pickers (WIS-18).</summary>
+    /// <summary>Pad inspection and the material and product pickers.</summary>
     public class WisPadTests
     {
         private static string Unique()

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting B prints (WIS-14 to WIS-16) and the terminal's report viewer shell (WPC-10).</summary>
+    /// <summary>Work reporting prints and the terminal's report viewer shell.</summary>
     public class WisPrintTests
     {
         /// <summary>A batch of two work orders (processes 10 and 20) of one plan, and a production stock-in note of the second.</summary>

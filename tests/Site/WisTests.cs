@@ -13,7 +13,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Work reporting A: alerts, NG reasons, inspection items, BOM versions, production plans (WIS-1 to WIS-10).</summary>
+    /// <summary>Work reporting: alerts, NG reasons, inspection items, BOM versions, production plans.</summary>
     public class WisTests
     {
         private const string Wis = "WIS/";

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Warehouse B: goods receipt of purchase and production orders, outbound, inventory statistics and analysis, stock-take corrections (WMS-19..21).</summary>
+    /// <summary>Warehouse: goods receipt of purchase and production orders, outbound, inventory statistics and analysis, stock-take corrections.</summary>
     public class WmsBTests
     {
         private static double Stock(string materialId, string warehouseId)

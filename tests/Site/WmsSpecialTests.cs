@@ -7,7 +7,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Warehouse B: owed-material outbound, special parts requisitions, special in/out operations (WMS-16..18).</summary>
+    /// <summary>Warehouse: owed-material outbound, special parts requisitions, special in/out operations.</summary>
     public class WmsSpecialTests
     {
         /// <summary>A material of its own in warehouse 1 with the given stock.</summary>

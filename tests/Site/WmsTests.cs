@@ -8,7 +8,7 @@ using Xunit;
 
 namespace ALSAREL.Tests.Site
 {
-    /// <summary>Warehouse A: warehouses, positions, units, storekeepers, receipt and outbound notes (WMS-1..8).</summary>
+    /// <summary>Warehouse: warehouses, positions, units, storekeepers, receipt and outbound notes.</summary>
     public class WmsTests
     {
         private const string Wms = "WMS/";
