@@ -11,7 +11,7 @@ using Xunit;
 namespace ALSAREL.Tests.Site
 {
     /// <summary>Warehouse: goods receipt of purchase and production orders, outbound, inventory statistics and analysis, stock-take corrections.</summary>
-    public class WmsBTests
+    public class WmsReceiptStockTests
     {
         private static double Stock(string materialId, string warehouseId)
         {

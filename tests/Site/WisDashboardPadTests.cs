@@ -10,7 +10,7 @@ using Xunit;
 namespace ALSAREL.Tests.Site
 {
     /// <summary>Work reporting: dashboards, pad login, dispatching and pad checks.</summary>
-    public class WisBTests
+    public class WisDashboardPadTests
     {
         private static string Unique()
         {

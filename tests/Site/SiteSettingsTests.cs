@@ -12,7 +12,7 @@ using Xunit;
 namespace ALSAREL.Tests.Site
 {
     /// <summary>Site administration: work calendar, parameters, logs, notices, subscriptions, extra properties, personal settings.</summary>
-    public class AdminBTests
+    public class SiteSettingsTests
     {
         private const string Cal = "SiteManagement/WorkCalendar/";
         private const string Notices = "SiteManagement/NoticeManagement/";
