@@ -176,28 +176,21 @@ namespace ALSAREL.Site
             int n = 0;
             int count = gp.ColumnModel.Columns.Count();
             //存储数据的dataindex集合
-            StringBuilder sb1 = new StringBuilder();
             StringBuilder sb = new StringBuilder();
             List<string> list = new List<string>();
             Dictionary<string, string> header = new Dictionary<string, string>();
-            sb1.Append("[{");
             for (n = 0; n < count; n++)
             {
                 if (gp.ColumnModel.Columns[n].Hidden == false)
                 {
                     if (!string.IsNullOrEmpty(gp.ColumnModel.Columns[n].DataIndex))
                     {
-                        sb1.Append("'" + gp.ColumnModel.Columns[n].DataIndex + "':'" + gp.ColumnModel.Columns[n].Text + "',");
                         list.Add(gp.ColumnModel.Columns[n].DataIndex);
                         header[gp.ColumnModel.Columns[n].DataIndex] = gp.ColumnModel.Columns[n].Text;
                     }
                 }
 
             }
-            // sb1 keeps the header as text; the header record itself comes from the header
-            // dictionary.
-            sb1.Append(",{");
-
             // The header record is prepended to the parsed rows; an empty grid JSON of "[]"
             // gets no header row.
             string replace = hidJsonValue;
