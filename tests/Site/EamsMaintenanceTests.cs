@@ -192,6 +192,9 @@ namespace ALSAREL.Tests.Site
                     new { txtUnitID = unit, txtUnitName = "机组改", cbxSubsidiaryUnit = dept, cbxPersonID = zs, cbxUnitState = "1", Department = dept });
                 Assert.Equal(dept, Value("select SUBSIDIARY_UNIT from EAM_UNIT where UNIT_ID=@unit and UNIT_NAME='机组改'", new { unit }));
                 Assert.Equal(1L, Convert.ToInt64(Value("select count(*) from EAM_UNIT_DEVICE where UNIT_ID=@unit", new { unit })));
+                Assert.Contains("请选择机组负责人", SiteClient.Messages(admin.DirectMethod(edit, "btnSave", new object[] { JsonConvert.SerializeObject(new[] { new { P_ID = device } }) },
+                    new { txtUnitID = unit, txtUnitName = "机组改", cbxSubsidiaryUnit = dept, cbxPersonID = "", cbxUnitState = "1", Department = dept })));
+                Assert.Equal(1L, Convert.ToInt64(Value("select count(*) from EAM_UNIT_DEVICE where UNIT_ID=@unit", new { unit })));
                 Assert.Contains("<option value=\"" + dept + "\" selected=\"selected\">", admin.Get(edit).Content.ReadAsStringAsync().Result);
                 Assert.Equal(unit, (string)admin.DirectEvent(Maintenance + "SpecialMaintenance.aspx", "storeSpecialUnit.Read", new { hdnDepartment = dept })["data"].Single()["UNIT_ID"]);
 

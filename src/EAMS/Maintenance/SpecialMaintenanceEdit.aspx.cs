@@ -50,29 +50,6 @@ namespace ALSAREL.Site.EAMS.Maintenance
         public void btnSave(string values)
         {
 
-            try
-            {
-
-                // Existing device links for the unit are removed before the new set is inserted,
-                // so saving replaces the list rather than adding to it. Column 38 of the result is
-                // taken as the link key.
-                DataTable dt = _bllUnit.getDeviceInfobyUnitId(txtUnitID.Text);
-                for (int i = 0; i < dt.Rows.Count; i++)
-                {
-                    loadUnitDevice.Add(dt.Rows[i][38].ToString());
-                }
-                //删除EAM_UNIT_DEVICE
-                if (_bllUnit.delEAM_UNIT_DEVICEByID(loadUnitDevice) > 0)
-                {
-
-                    loadUnitDevice.Clear();
-                }
-            }
-            catch (Exception)
-            {
-                X.Msg.Alert("提示", "保存失败!").Show();
-                return;
-            }
             if (txtUnitID.Text == "")
             {
                 X.Msg.Alert("提示", "机组编码不能为空!").Show();
@@ -99,6 +76,29 @@ namespace ALSAREL.Site.EAMS.Maintenance
 
             if (_bllUnit.updateEAM_UNIT(unitObj) > 0)
             {
+                try
+                {
+
+                    // Existing device links for the unit are removed before the new set is inserted,
+                    // so saving replaces the list rather than adding to it. Column 38 of the result is
+                    // taken as the link key.
+                    DataTable dt = _bllUnit.getDeviceInfobyUnitId(txtUnitID.Text);
+                    for (int i = 0; i < dt.Rows.Count; i++)
+                    {
+                        loadUnitDevice.Add(dt.Rows[i][38].ToString());
+                    }
+                    //删除EAM_UNIT_DEVICE
+                    if (_bllUnit.delEAM_UNIT_DEVICEByID(loadUnitDevice) > 0)
+                    {
+
+                        loadUnitDevice.Clear();
+                    }
+                }
+                catch (Exception)
+                {
+                    X.Msg.Alert("提示", "保存失败!").Show();
+                    return;
+                }
                 //循环响应多选事件
                 List<EAM_UNIT_DEVICE> lstUnitDevice = new List<EAM_UNIT_DEVICE>();
                 // An empty array leaves the unit updated but with no device links.
