@@ -1,6 +1,7 @@
 namespace ALSAREL.Site.WIS
 {
     using ALSAREL.Core.Bussiness;
+    using ALSAREL.Core.Bussiness.DMS;
     using ALSAREL.Core.Model;
     using ALSAREL.Site.UserControls;
     using Ext.Net;
@@ -62,6 +63,7 @@ namespace ALSAREL.Site.WIS
                 timeTarget.update_time = nullable;
                 if (this._bllProcessFile.Add(item))
                 {
+                    new bllAttachment().MoveToObject(this.wucAttachmentUploaderExtend.ObjectID, item.material_id + "_probill" + item.probill_id + "_profid" + item.prof_id);
                     X.Js.AddScript("window.parent.window.App.topWindow.close();");
                 }
             }
@@ -73,8 +75,9 @@ namespace ALSAREL.Site.WIS
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            string str = (this._bllProcessFile.getCurrentMaxId() + 1).ToString();
-            this.wucAttachmentUploaderExtend.ObjectID = Request.QueryString["materialID"].ToString() + "_probill" + Request.QueryString["probillID"].ToString() + "_profid" + str;
+            // Keyed to this page until the save moves the attachments to the record's id
+            if (!X.IsAjaxRequest)
+                this.wucAttachmentUploaderExtend.ObjectID = Request.QueryString["materialID"].ToString() + "_probill" + Request.QueryString["probillID"].ToString() + "_profid" + Guid.NewGuid().ToString("N");
         }
     }
 }

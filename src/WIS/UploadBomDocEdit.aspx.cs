@@ -2,6 +2,7 @@ using System;
 using ALSAREL.Site.UserControls;
 using Ext.Net;
 using ALSAREL.Core.Bussiness;
+using ALSAREL.Core.Bussiness.DMS;
 using ALSAREL.Core.Model;
 using ALSAREL.Component.Tools.DotNetUI;
 
@@ -24,10 +25,10 @@ namespace ALSAREL.Site.WIS
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            // The attachment key uses the next expected record id, e.g. max 41 gives "M100_No42";
-            // it only matches the saved record if that record really receives id 42.
-            string nextId = (_bllArchives.getCurrentMaxId() + 1).ToString();
-            wucAttachmentUploaderExtend.ObjectID = Request.QueryString["ID"].ToString() +"_No"+ nextId;     
+            // Until the record is saved its attachments are keyed to this page, e.g. "M100_No<guid>";
+            // the save moves them to the record's own key, e.g. "M100_No42".
+            if (!X.IsAjaxRequest)
+                wucAttachmentUploaderExtend.ObjectID = Request.QueryString["ID"].ToString() + "_No" + Guid.NewGuid().ToString("N");
         }
         bllArchives _bllArchives = new bllArchives();
         protected void EditUserInfo_Click(object sender, EventArgs e)
@@ -85,6 +86,7 @@ namespace ALSAREL.Site.WIS
                 _WIS_productfile.update_time = _WIS_productfile.create_time = DateTime.Now;
                 if (_bllArchives.Add(_WIS_productfile))
                 {
+                    new bllAttachment().MoveToObject(wucAttachmentUploaderExtend.ObjectID, _WIS_productfile.material_id + "_No" + _WIS_productfile.pf_id);
                     X.Js.AddScript("window.parent.window.App.topWindow.close();");//关闭当前窗口;
                 }
             }

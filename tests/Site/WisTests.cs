@@ -280,14 +280,18 @@ namespace ALSAREL.Tests.Site
             SiteClient admin = SiteClient.SignedIn("admin", "admin123");
             string product = Material("换热器", "成品"), edit = Wis + "UploadBomDocEdit.aspx?ID=" + product;
             Assert.Contains(product, admin.Get(Wis + "UploadBomDoc.aspx").Content.ReadAsStringAsync().Result);
-            int next = Convert.ToInt32(DbHelper.Scalar("select AUTO_INCREMENT from information_schema.TABLES where TABLE_SCHEMA=database() and TABLE_NAME='WIS_productfile'"));
-            Assert.Contains("value=\"" + product + "_No" + next + "\"", admin.Get(edit).Content.ReadAsStringAsync().Result);
-            admin.DirectEvent(edit, "SaveInfo.Click", new { Version = "A", IsDefault = "是", DocType = "产品图档" });
-            admin.DirectEvent(edit, "SaveInfo.Click", new { Version = "B", IsDefault = "是", DocType = "产品图档" });
+            // two pages opened at once, each with a file uploaded: each record keeps its own
+            Func<string> opened = () => Regex.Match(admin.Get(edit).Content.ReadAsStringAsync().Result, "value=\"(" + product + "_No\\w+)\"").Groups[1].Value;
+            string pageA = opened(), pageB = opened();
+            foreach (string o in new[] { pageA, pageB })
+                DbHelper.Execute("insert into DMS_ATTACHMENT (FILE_ID, OBJECT_ID, OBJECT_TYPE, FILE_NAME, FILE_PATH) values (@f, @o, 10, 'a.pdf', 'x')", new { f = Guid.NewGuid().ToString(), o });
+            admin.DirectEvent(edit, "SaveInfo.Click", new { Version = "A", IsDefault = "是", DocType = "产品图档", hidObjectID = pageA });
+            admin.DirectEvent(edit, "SaveInfo.Click", new { Version = "B", IsDefault = "是", DocType = "产品图档", hidObjectID = pageB });
             Func<string> files = () => string.Join(",", DbHelper.Query("select concat(version, typeid, isdefault) from WIS_productfile where material_id=@product order by pf_id", new { product }).Rows.Cast<DataRow>().Select(r => r[0]));
             Assert.Equal("A10,B11", files());
+            Assert.Equal("1,1", string.Join(",", DbHelper.Query("select (select count(*) from DMS_ATTACHMENT a where a.OBJECT_ID=concat(f.material_id, '_No', f.pf_id)) from WIS_productfile f "
+                + "where f.material_id=@product order by f.pf_id", new { product }).Rows.Cast<DataRow>().Select(r => r[0])));
             int first = Convert.ToInt32(DbHelper.Scalar("select min(pf_id) from WIS_productfile where material_id=@product", new { product }));
-            Assert.Equal(next, first);
             admin.DirectEvent(Wis + "UploadBomDocEdit1.aspx?ID=" + product + "&pfid=" + first, "SaveInfo.Click", new { Version = "A2", IsDefault = "是", DocType = "检验说明" });
             Assert.Equal("A231,B11", files());
 

@@ -19,14 +19,6 @@ namespace ALSAREL.Core.Bussiness
         }
 
         /// <summary>
-        /// 已分配的最大ID（下一条记录的ID为其加 1，删除过的ID不再使用）
-        /// </summary>
-        public int getCurrentMaxId()
-        {
-            return Convert.ToInt32(DbHelper.Scalar("select AUTO_INCREMENT - 1 from information_schema.TABLES where TABLE_SCHEMA=database() and TABLE_NAME='WIS_productfile'"));
-        }
-
-        /// <summary>
         /// 取消该产品该类型档案的默认标志
         /// </summary>
         public void isdefault(string materialId, int typeid)
@@ -34,9 +26,15 @@ namespace ALSAREL.Core.Bussiness
             DbHelper.Execute("update WIS_productfile set isdefault=0 where material_id=@materialId and typeid=@typeid", new { materialId, typeid });
         }
 
+        /// <summary>
+        /// 新增档案，新记录的ID写回 pf_id
+        /// </summary>
         public bool Add(WIS_productfile m)
         {
-            return DbHelper.Insert("WIS_productfile", m) > 0;
+            m.pf_id = Convert.ToInt32(DbHelper.Scalar("insert into WIS_productfile (material_id, version, typeid, isdefault, create_userid, create_username, create_time, "
+                + "update_userid, update_username, update_time) values (@material_id, @version, @typeid, @isdefault, @create_userid, @create_username, @create_time, "
+                + "@update_userid, @update_username, @update_time); select last_insert_id();", m));
+            return m.pf_id > 0;
         }
 
         public int SaveEdit(WIS_productfile m)

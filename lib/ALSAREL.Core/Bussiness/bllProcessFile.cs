@@ -26,17 +26,15 @@ namespace ALSAREL.Core.Bussiness
             if (m != null) DbHelper.Execute("delete from WIS_processfile where prof_id=@prof_id", m);
         }
 
+        /// <summary>
+        /// 新增工序文件，新记录的ID写回 prof_id
+        /// </summary>
         public bool Add(WIS_processfile m)
         {
-            return DbHelper.Insert("WIS_processfile", m) > 0;
-        }
-
-        /// <summary>
-        /// 已分配的最大ID（下一条记录的ID为其加 1，删除过的ID不再使用）
-        /// </summary>
-        public int getCurrentMaxId()
-        {
-            return Convert.ToInt32(DbHelper.Scalar("select AUTO_INCREMENT - 1 from information_schema.TABLES where TABLE_SCHEMA=database() and TABLE_NAME='WIS_processfile'"));
+            m.prof_id = Convert.ToInt32(DbHelper.Scalar("insert into WIS_processfile (material_id, probill_id, version, isdefault, typeid, create_userid, create_username, create_time, "
+                + "update_userid, update_username, update_time) values (@material_id, @probill_id, @version, @isdefault, @typeid, @create_userid, @create_username, @create_time, "
+                + "@update_userid, @update_username, @update_time); select last_insert_id();", m));
+            return m.prof_id > 0;
         }
 
         public int SaveEdit(WIS_processfile m)

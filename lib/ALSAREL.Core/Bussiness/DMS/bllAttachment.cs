@@ -19,6 +19,14 @@ namespace ALSAREL.Core.Bussiness.DMS
         }
 
         /// <summary>
+        /// 把一个对象的附件改挂到另一个对象
+        /// </summary>
+        public void MoveToObject(string fromObjectId, string toObjectId)
+        {
+            DbHelper.Execute("update DMS_ATTACHMENT set OBJECT_ID=@toObjectId where OBJECT_ID=@fromObjectId", new { fromObjectId, toObjectId });
+        }
+
+        /// <summary>
         /// 取得一个附件；没有时返回 null
         /// </summary>
         public DMS_ATTACHMENT GetOne(string fileId)
