@@ -414,16 +414,26 @@ namespace ALSAREL.Site.PMS
             else
             {
                 string path = txtFilePath.Text;
-                uploadServer(path);
+                if (!uploadServer(path))
+                {
+                    Ext.Net.X.Msg.Alert("提示", "只能保存到上传目录之下！").Show();
+                    return;
+                }
                 winFileUpload.Hidden = true;
                 Ext.Net.X.Msg.Notify("文件上传成功", "文件名: " + e.FileName).Show();
             }
         }
 
-        private void uploadServer(string path)
+        private bool uploadServer(string path)
         {
             System.Web.HttpFileCollection hfc = System.Web.HttpContext.Current.Request.Files;
-            string uploadPath = path;
+            // 目录是上传根目录之下的子目录，出了上传根目录的不存
+            string uploadRoot = Path.GetFullPath(UserControls.FileHelper.GetAttachmentUploadPath("", true)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string uploadPath = Path.GetFullPath(Path.Combine(uploadRoot, path.TrimStart('/', '\\')));
+            if (!(uploadPath + Path.DirectorySeparatorChar).StartsWith(uploadRoot))
+            {
+                return false;
+            }
             if (!Directory.Exists(uploadPath))
             {
                 Directory.CreateDirectory(uploadPath);
@@ -440,9 +450,10 @@ namespace ALSAREL.Site.PMS
                     back += hpf.FileName + "<br>";
                     back += filename + "<br>";
                     back += name + "<br>";
-                    hpf.SaveAs(uploadPath + filename);
+                    hpf.SaveAs(Path.Combine(uploadPath, filename));
                 }
             }
+            return true;
         }
 
         [Ext.Net.DirectMethod]

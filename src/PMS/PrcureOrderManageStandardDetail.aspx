@@ -70,7 +70,7 @@
         </ext:Panel>
         <ext:Window ID="winFileUpload" runat="server" Title="上传附件" Hidden="true">
             <ext:GridPanel ID="UploadGrid" runat="server">
-                <ext:TextField ID="txtFilePath" runat="server" FieldLabel="保存到服务器目录" />
+                <ext:TextField ID="txtFilePath" runat="server" FieldLabel="保存到上传目录下的子目录" />
                 <ext:MultiUpload ID="MultiUpload1" runat="server" OnFileUpload="MultiUpload1_FileUpload" />
                 <ext:Button ID="btnStartUpload" runat="server" Text="开始上传" Handler="upload()" />
             </ext:GridPanel>

@@ -389,17 +389,27 @@ namespace ALSAREL.Site.PMS
             else
             {
                 string path = txtFilePath.Text;
-                uploadServer(path);
+                if (!uploadServer(path))
+                {
+                    X.Msg.Alert("提示", "只能保存到上传目录之下！").Show();
+                    return;
+                }
                 this.winFileUpload.Hidden = true;
                 X.Msg.Notify("文件上传成功", "文件名: " + e.FileName).Show();
             }
         }
 
-        private void uploadServer(string path)
+        private bool uploadServer(string path)
         {
             HttpFileCollection uploadFiles = HttpContext.Current.Request.Files;
 
-            string physicalStoragePath = path;
+            // 目录是上传根目录之下的子目录，出了上传根目录的不存
+            string uploadRoot = Path.GetFullPath(UserControls.FileHelper.GetAttachmentUploadPath("", true)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string physicalStoragePath = Path.GetFullPath(Path.Combine(uploadRoot, path.TrimStart('/', '\\')));
+            if (!(physicalStoragePath + Path.DirectorySeparatorChar).StartsWith(uploadRoot))
+            {
+                return false;
+            }
             if (!System.IO.Directory.Exists(physicalStoragePath))
             {
                 System.IO.Directory.CreateDirectory(physicalStoragePath);
@@ -413,6 +423,7 @@ namespace ALSAREL.Site.PMS
                     userPostedFile.SaveAs(Path.Combine(physicalStoragePath, fileName));
                 }
             }
+            return true;
         }
         #endregion
 

@@ -1,5 +1,7 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
 using System.Text.RegularExpressions;
 using ALSAREL.Component.Data;
 using Newtonsoft.Json;
@@ -51,6 +53,15 @@ namespace ALSAREL.Tests.Site
             var form = new { txtOrderId = orderId, sbxSupplier = "GYS001", cbxCurrency = "人民币", txtDiscount = "0", txtContractPrice = "22500" };
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page, "SaveGridOrderAdd", new object[] { Line(demand, "true") }, form)));
             Assert.Equal("M-STEEL-01", Scalar("select d.MATERIAL_ID from PMS_ORDER_DETAIL d join PMS_ORDER_DEMAND_RELATION r on r.P_ID=d.P_ID where r.DEMAND_ID=@demand and d.ORDER_ID=@orderId", new { demand, orderId }));
+
+            // 附件存到上传目录下所填的子目录
+            string folder = "合同" + orderId;
+            MultipartFormDataContent upload = new MultipartFormDataContent { { new StringContent("MultiUpload1.FileUpload"), "__DirectEvent" }, { new StringContent(folder), "txtFilePath" },
+                { new StringContent("contract"), "MultiUpload1", "contract.txt" } };
+            Assert.Contains("文件上传成功", new HttpClient(new HttpClientHandler { CookieContainer = admin.Cookies }) { BaseAddress = new Uri(SiteClient.Url) }.PostAsync(page, upload).Result.Content.ReadAsStringAsync().Result);
+            string saved = Path.Combine(SiteClient.Root, "Upload", folder, "contract.txt");
+            Assert.Equal("contract", File.ReadAllText(saved));
+            Directory.Delete(Path.GetDirectoryName(saved), true);
 
             JObject drafts = admin.DirectEvent("PMS/PrcureOrderManage.aspx", "sreOrder.Read");
             Assert.Contains(orderId, drafts["data"].Select(r => (string)r["ORDER_ID"]));
