@@ -110,7 +110,10 @@ namespace ALSAREL.Site.MKM.ProductSend
                     if (_bllProductSendInstruction.SaveDeliveryInstructionData(deliveryList))
                     {
                         WfExecutedResult wfResult = _bllDeliveryProcess.StartJumpFirstStep(strDeliveryNo.ToString(), null, AllUsers);
-                        ShowMsgHelper.ShowMessageBoxAlert("成功", "<font color='green'>出货指示成功！</font>");
+                        if (wfResult.Status == WfExecutedStatus.Success)
+                            ShowMsgHelper.ShowMessageBoxAlert("成功", "<font color='green'>出货指示成功！</font>");
+                        else
+                            ShowMsgHelper.ShowMessageBoxAlertNoResult("失败", "<font color='red'>发货流程启动失败：" + wfResult.Message + "</font>");
                     }
                     else
                     {
