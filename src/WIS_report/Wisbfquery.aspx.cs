@@ -49,8 +49,7 @@ namespace ALSAREL.Site.WIS_report
         //绑定报废按计划单初始化页面数据       
         protected void getwisbf_1(object sender, StoreReadDataEventArgs e)
         {
-            // Any exception is swallowed, so the grid
-            // simply keeps its old rows and the user sees no error message.
+            // A failed query is reported to the user; the grid keeps its old rows.
             try
             {
                 // The same loader is reused by the export, so the grid and the exported sheet
@@ -63,7 +62,7 @@ namespace ALSAREL.Site.WIS_report
             }
             catch (Exception ex)
             {
-
+                X.Msg.Alert("提示", "查询失败：" + ex.Message).Show();
             }
         }
         /// <summary>
@@ -122,7 +121,7 @@ namespace ALSAREL.Site.WIS_report
             }
             catch (Exception ex)
             {
-
+                X.Msg.Alert("提示", "查询失败：" + ex.Message).Show();
             }
         }
         /// <summary>
