@@ -26,6 +26,7 @@ namespace ALSAREL.Site.SiteManagement.NoticeManagement
         {
             string strId = Request["NOTICE_ID"].ToString();
             var item = _bllNotice.GetNoitceById(strId);
+            if (item.CREATE_USERID != new LoginUserInfo().UserID) return;//只能修改自己发布的通知
             txtTitle.Text = item.NOTICE_TITLE;
             cbType.Value = item.NOTICE_TYPE;
             cbDegree.Value = item.NOTICE_DEGREE;
@@ -48,6 +49,11 @@ namespace ALSAREL.Site.SiteManagement.NoticeManagement
         protected void btnSave_DirectClick(object sender, DirectEventArgs e)
         {
             string strId = Request["NOTICE_ID"].ToString();
+            if (_bllNotice.GetNoitceById(strId).CREATE_USERID != new LoginUserInfo().UserID)
+            {
+                X.Msg.Alert("提示", "只能修改自己发布的通知！").Show();
+                return;
+            }
             Core.Model.WELVALIA_NOTICE item = new Core.Model.WELVALIA_NOTICE();
             item.NOTICE_ID = strId;
             item.NOTICE_TITLE = txtTitle.Text;
