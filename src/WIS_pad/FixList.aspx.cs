@@ -5,6 +5,7 @@ using System.Web;
 using ALSAREL.Core.Bussiness.WIS;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
+using ALSAREL.Component.Tools;
 
 namespace ALSAREL.Site.WIS_pad
 {
@@ -74,13 +75,10 @@ namespace ALSAREL.Site.WIS_pad
                     obj.pgtype = 0;
                     obj.pg_num = int.Parse(dic["repaire_num"].ToString());
 
-                    if (Request.Cookies["userinfo2"] != null)
-                    {
-                        HttpCookie cookie = Request.Cookies["userinfo2"];
-                        obj.pg_user_id = HttpUtility.UrlDecode(cookie.Values["userid"].ToString());
-                        obj.pg_user_num = HttpUtility.UrlDecode(cookie.Values["usernum"].ToString());
-                        obj.pg_username = HttpUtility.UrlDecode(cookie.Values["username"].ToString());
-                    }
+                    DotNetUser pgUser = DotNetUser.GetUser();
+                    obj.pg_user_id = pgUser.UserID;
+                    obj.pg_user_num = pgUser.UserNum;
+                    obj.pg_username = pgUser.UserName;
                     pg_user_id_str = obj.pg_user_id;
                     obj.pg_time = DateTime.Now;
                     objTask.Savepg(obj);

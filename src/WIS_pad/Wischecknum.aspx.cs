@@ -6,6 +6,7 @@ using System.Web.UI.WebControls;
 using System.Data;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Model;
+using ALSAREL.Component.Tools;
 
 namespace ALSAREL.Site.WIS_pad
 {
@@ -43,13 +44,10 @@ namespace ALSAREL.Site.WIS_pad
                 this.Data_Binding();
             }
             {
-                if (Request.Cookies["userinfo2"] != null)
-                {
-                    HttpCookie userinfo = Request.Cookies["userinfo2"];
-                    checkuserid = HttpUtility.UrlDecode(userinfo.Values["userid"].ToString());
-                    check_usernum = HttpUtility.UrlDecode(userinfo.Values["usernum"].ToString());
-                    checkusername = HttpUtility.UrlDecode(userinfo.Values["username"].ToString());
-                }
+                DotNetUser checkUser = DotNetUser.GetUser();
+                checkuserid = checkUser.UserID;
+                check_usernum = checkUser.UserNum;
+                checkusername = checkUser.UserName;
                 pg_id = Request.QueryString["pgdid"];
                 check_num = Request.QueryString["checknum"];
                 if (!X.IsAjaxRequest)

@@ -6,6 +6,7 @@ using System.Data;
 using ALSAREL.Core.Model;
 using ALSAREL.Core.Bussiness;
 using ALSAREL.Core.Bussiness.WIS;
+using ALSAREL.Component.Tools;
 namespace ALSAREL.Site.WIS_pad
 {
 
@@ -64,9 +65,9 @@ namespace ALSAREL.Site.WIS_pad
                 obj.ng_reason = reason.Text;
             }
             obj.ng_num = int.Parse(num.Text);
-            HttpCookie cookieRead = Request.Cookies["userinfo2"];
-            obj.check_user_id = HttpUtility.UrlDecode(cookieRead.Values["userid"].ToString());
-            obj.check_user_name = HttpUtility.UrlDecode(cookieRead.Values["username"].ToString());
+            DotNetUser checkUser = DotNetUser.GetUser();
+            obj.check_user_id = checkUser.UserID;
+            obj.check_user_name = checkUser.UserName;
             obj.check_time = DateTime.Now;
             return _bllWisProcessCheck.save(obj);
         }
@@ -94,9 +95,9 @@ namespace ALSAREL.Site.WIS_pad
                     repaire_num += int.Parse(js["ng_num"]);
                 }
             }
-            HttpCookie cookieRead = Request.Cookies["userinfo2"];
-            string ngUserId = HttpUtility.UrlDecode(cookieRead.Values["userid"].ToString());
-            string ngUserName = HttpUtility.UrlDecode(cookieRead.Values["username"].ToString());
+            DotNetUser ngUser = DotNetUser.GetUser();
+            string ngUserId = ngUser.UserID;
+            string ngUserName = ngUser.UserName;
             if (repaire_num > 0)//不良品送维修
             {
                 IndexNums objIndex = new IndexNums();
