@@ -8,6 +8,7 @@ using ALSAREL.Core.Bussiness;
 using System.Data.SqlClient;
 using ALSAREL.Core.Model;
 using System.Data;
+using ALSAREL.Component.Tools;
 using ALSAREL.Component.Tools.DotNetCode;
 using System.Web.UI.WebControls;
 using Ext.Net;
@@ -30,15 +31,10 @@ namespace ALSAREL.Site.WIS_WPC
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Request.Cookies["userinfo"] != null)
-            {
-                HttpCookie cook = Request.Cookies["userinfo"];
-
-                userid = HttpUtility.UrlDecode(cook.Values["userid"].ToString());
-                usernum = HttpUtility.UrlDecode(cook.Values["usernum"].ToString());
-                username = HttpUtility.UrlDecode(cook.Values["username"].ToString());
-
-            }
+            DotNetUser user = DotNetUser.GetUser();
+            userid = user.UserID;
+            usernum = user.UserNum;
+            username = user.UserName;
             if (!X.IsAjaxRequest)
             {
 

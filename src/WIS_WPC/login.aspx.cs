@@ -68,6 +68,7 @@ namespace ALSAREL.Site.WIS_WPC
             usercookie.Values["username"] = HttpUtility.UrlEncode(username);
 
             Response.AppendCookie(usercookie);
+            setCookie(userid, userid + "|" + usernum + "|" + dt.Rows[0]["USER_ACCOUNT"] + "|" + username);
 
             Response.Redirect("Bglogin.aspx", false);
 
@@ -140,6 +141,7 @@ namespace ALSAREL.Site.WIS_WPC
                 usercookie.Values["deptid"] = HttpUtility.UrlEncode(deptid);
 
                 Response.AppendCookie(usercookie);
+                setCookie(userid, userid + "|" + usernum + "|" + dt.Rows[0]["USER_ACCOUNT"] + "|" + username);
 
                 //记录用户登录的时间
                 buser.UpdateUserState(dt.Rows[0]["USER_ID"].ToString(), 1);
