@@ -428,9 +428,8 @@ namespace ALSAREL.Site.PMS
         {
             System.Web.HttpFileCollection hfc = System.Web.HttpContext.Current.Request.Files;
             // 目录是上传根目录之下的子目录，出了上传根目录的不存
-            string uploadRoot = Path.GetFullPath(UserControls.FileHelper.GetAttachmentUploadPath("", true)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string uploadPath = Path.GetFullPath(Path.Combine(uploadRoot, path.TrimStart('/', '\\')));
-            if (!(uploadPath + Path.DirectorySeparatorChar).StartsWith(uploadRoot))
+            string uploadPath = UserControls.FileHelper.GetUploadSubPath(path);
+            if (uploadPath == null)
             {
                 return false;
             }

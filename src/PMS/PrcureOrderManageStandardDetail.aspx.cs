@@ -404,9 +404,8 @@ namespace ALSAREL.Site.PMS
             HttpFileCollection uploadFiles = HttpContext.Current.Request.Files;
 
             // 目录是上传根目录之下的子目录，出了上传根目录的不存
-            string uploadRoot = Path.GetFullPath(UserControls.FileHelper.GetAttachmentUploadPath("", true)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-            string physicalStoragePath = Path.GetFullPath(Path.Combine(uploadRoot, path.TrimStart('/', '\\')));
-            if (!(physicalStoragePath + Path.DirectorySeparatorChar).StartsWith(uploadRoot))
+            string physicalStoragePath = UserControls.FileHelper.GetUploadSubPath(path);
+            if (physicalStoragePath == null)
             {
                 return false;
             }

@@ -58,6 +58,18 @@ namespace ALSAREL.Site.UserControls
         }
 
         /// <summary>
+        /// 上传根目录之下的子目录（物理路径）；出了上传根目录时为 null
+        /// </summary>
+        /// <param name="subPath"></param>
+        /// <returns></returns>
+        public static string GetUploadSubPath(string subPath)
+        {
+            string uploadRoot = Path.GetFullPath(GetAttachmentUploadPath("", true)).TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+            string path = Path.GetFullPath(Path.Combine(uploadRoot, subPath.TrimStart('/', '\\')));
+            return (path + Path.DirectorySeparatorChar).StartsWith(uploadRoot) ? path : null;
+        }
+
+        /// <summary>
         /// 下载附件
         /// </summary>
         /// <param name="fileID"></param>
