@@ -123,9 +123,9 @@ namespace ALSAREL.Site.BOM
                 FMS_PARA_VALUE fpv = _bllMaterialBill.GetOneFPV(Request.QueryString["PID"], Request.QueryString["OrderPID"]);
                 fpv.SPEC_DSCR = GetSpec();
                 fpv.TEXTURE_DSCR = GetTexture();
-                // double.Parse throws when the number field is empty, and it uses the server
+                // An empty number field keeps the stored quantity; double.Parse uses the server
                 // culture.
-                fpv.MATERIAL_NUM = double.Parse(NumNfd.Value.ToString());
+                if (NumNfd.Value != null) fpv.MATERIAL_NUM = double.Parse(NumNfd.Value.ToString());
                 _bllMaterialBill.UpdateOneFPV(fpv);                
                 X.AddScript("ReplaceMaterial('" + HttpUtility.JavaScriptStringEncode(Request.QueryString["PID"]) + "')");
             }

@@ -379,6 +379,10 @@ namespace ALSAREL.Tests.Site
             JToken quoted = Rows(admin.DirectEvent(page, "Store.Read")).Single();
             Assert.Equal(25.0, (double)quoted["DISTRIBUTE_NUM"]);
             Assert.Equal("6mm", (string)quoted["SPEC_DSCR"]);
+            // Replacing the quoted material with its quantity field left empty keeps the quantity.
+            string replace = "BOM/_2MaterialAttri.aspx?IsGuSuan=钢板&PID=B02&OrderPID=" + line;
+            Assert.Contains("ReplaceMaterial('B02')", (string)admin.DirectEvent(replace, "btnQuery.Click", new { Spec1 = "8mm" })["script"]);
+            Assert.Equal(2.0, Convert.ToDouble(DbHelper.Scalar("select MATERIAL_NUM from FMS_PARA_VALUE where PARA_P_ID='B02' and ORDER_P_ID=@line", new { line })));
             admin.DirectMethod(page, "Delete", new object[] { "[{\"P_ID\":\"B02\"}]" });
             Assert.Empty(Rows(admin.DirectEvent(page, "Store.Read")));
         }
