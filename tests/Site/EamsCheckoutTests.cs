@@ -183,10 +183,15 @@ namespace ALSAREL.Tests.Site
                 Assert.Contains("保存成功", SiteClient.Messages(admin.Post(page, Chosen(no, "Button1.Click", json, "EAM_INSPECT_DEPT_1"))));
                 Assert.Contains("该设备已添加", SiteClient.Messages(admin.Post(page, Chosen(no, "Button1.Click", json, "EAM_INSPECT_DEPT_1"))));
                 Assert.Equal(12m, Value("select INSPECTION_CYCLE from EAM_DEVICE_INFO where P_ID=@no", new { no }));
+                string special = (string)Value("select P_ID from EAM_DEVICE_SPECIAL where DEVICE_NO=@no", new { no });
+                // Saved again with the cycle left empty: the record is saved and the device keeps its cycle.
+                json = JsonConvert.SerializeObject(new { P_ID = special, NEXT_DATE = "2027-01-10", DEVICE_TYPE = "02" });
+                Assert.Contains("保存成功", SiteClient.Messages(admin.Post(page, Chosen(no, "Button1.Click", json, "EAM_INSPECT_DEPT_1"))));
+                Assert.Equal(12m, Value("select INSPECTION_CYCLE from EAM_DEVICE_INFO where P_ID=@no", new { no }));
                 Func<string, JToken> ofType = code => admin.DirectEvent(page, "sreSpecial.Read", new { tpnlType_selected = JsonConvert.SerializeObject(new { id = code, CODE = code }) })["data"];
                 Assert.Contains(ofType("02"), r => (string)r["DEVICE_NO"] == no && (string)r["INSPECT_DEPT_NAME"] == "市特种设备检验所");
                 Assert.DoesNotContain(ofType("01"), r => (string)r["DEVICE_NO"] == no);
-                admin.DirectMethod(page, "DeleteClick", new object[] { JsonConvert.SerializeObject(new[] { new { P_ID = (string)Value("select P_ID from EAM_DEVICE_SPECIAL where DEVICE_NO=@no", new { no }) } }) });
+                admin.DirectMethod(page, "DeleteClick", new object[] { JsonConvert.SerializeObject(new[] { new { P_ID = special } }) });
                 Assert.Null(Value("select P_ID from EAM_DEVICE_SPECIAL where DEVICE_NO=@no", new { no }));
             }
             finally

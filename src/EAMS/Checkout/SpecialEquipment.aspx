@@ -64,7 +64,7 @@
         document.addEventListener('click', function (e) { var tr = e.target.closest && e.target.closest('#gpnlSpecial tr[data-record]'); if (tr) { tr.classList.toggle('x-selected'); Ext.net.directEvent('gpnlSpecial', 'Select'); } });
         function selectedRecords() { return [].map.call(document.querySelectorAll('#gpnlSpecial tr.x-selected[data-record]'), function (t) { return JSON.parse(t.dataset.record); }); }
         function detailJson() {
-            return { P_ID: field('hdnId'), LAST_DATE: field('dfLast') || null, NEXT_DATE: field('dfNext') || null, INSPECTION_CYCLE: field('nfInspect') || 0,
+            return { P_ID: field('hdnId'), LAST_DATE: field('dfLast') || null, NEXT_DATE: field('dfNext') || null, INSPECTION_CYCLE: field('nfInspect') || null,
                 WARN_CYCLE: field('nfWarnCycle') || null, INSPECT_TYPE: field('sbInspectType'), DEVICE_TYPE: field('sbSpecialType'), SECURITY_LEVEL: field('sbSecurityLevel'), INSPECT_PERSON: field('tfPerson') };
         }
         function fill(r) {

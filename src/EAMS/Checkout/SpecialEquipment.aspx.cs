@@ -100,9 +100,8 @@ namespace ALSAREL.Site.EAMS.Checkout
                 {
                     flag = _bllInspect.AddDeviceSpecial(so);
                     // After saving, the inspection cycle is pushed to all records of this device
-                    // number; a null INSPECTION_CYCLE makes int.Parse throw after the record is
-                    // already saved.
-                    _bllInspect.UpdateDeviceSpecialInspectionCycleByDeviceNo(so.DEVICE_NO, int.Parse(so.INSPECTION_CYCLE.ToString()));
+                    // number; an empty cycle leaves them as they are.
+                    if (so.INSPECTION_CYCLE != null) _bllInspect.UpdateDeviceSpecialInspectionCycleByDeviceNo(so.DEVICE_NO, int.Parse(so.INSPECTION_CYCLE.ToString()));
                 }
                 else
                 {
@@ -116,7 +115,7 @@ namespace ALSAREL.Site.EAMS.Checkout
                 so.MODIFY_DATE = DateTime.Now;
                 so.MODIFY_USER = new PageBase.LoginUserInfo().UserName;
                 flag = _bllInspect.UpdateDeviceSpecial(so);
-                _bllInspect.UpdateDeviceSpecialInspectionCycleByDeviceNo(so.DEVICE_NO, int.Parse(so.INSPECTION_CYCLE.ToString()));
+                if (so.INSPECTION_CYCLE != null) _bllInspect.UpdateDeviceSpecialInspectionCycleByDeviceNo(so.DEVICE_NO, int.Parse(so.INSPECTION_CYCLE.ToString()));
             }
             #endregion
             #region 返回信息
