@@ -242,6 +242,15 @@ namespace ALSAREL.Site.MMS
                 }
                 else
                 {
+                    // Sends the task back from the status after J4, so it shows again in the
+                    // unreserved tree; only a task that was sent back returns its reservation.
+                    WfExecutedResult workFlowResult = bllDesign.SendBackManufactrueProcess(i, int.Parse(new LoginUserInfo().UserNum), bllDesign.GetNextStatusCode("J4"));//退回
+                    if (!string.IsNullOrEmpty(workFlowResult.Message))
+                    {
+                        flag = false;
+                        ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", i+":"+workFlowResult.Message);
+                        continue;
+                    }
                     List<MMS_ORDER_APPOINT> loa = bllp.GetAppointDataById(i);
                     List<WMS_INVENTORY> li = new List<WMS_INVENTORY>();
                     foreach (MMS_ORDER_APPOINT a in loa)
@@ -255,20 +264,11 @@ namespace ALSAREL.Site.MMS
                     }
                     int blnResult = bllp.UpdateInventoryAppointData(li);//返还预约量
                     // Stock must be returned before the reservation rows and outbound orders are
-                    // deleted and the task is sent back; if the return fails, none of these steps
-                    // run for that task.
+                    // deleted; if the return fails, neither is deleted for that task.
                     if (blnResult > -1)
                     {
                         bllp.DeleteOrderAppoint(i);//返还中间表
                         bllp.DeleteOutBoundOrder(i);//返还出库单
-                        // Sends the task back from the status after J4, so it shows again in the
-                        // unreserved tree.
-                        WfExecutedResult workFlowResult = bllDesign.SendBackManufactrueProcess(i, int.Parse(new LoginUserInfo().UserNum), bllDesign.GetNextStatusCode("J4"));//退回
-                        if (!string.IsNullOrEmpty(workFlowResult.Message))
-                        {
-                            flag = false;
-                            ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", i+":"+workFlowResult.Message);
-                        }
                     }
                     else
                     {
