@@ -211,6 +211,7 @@ namespace ALSAREL.Site.MMS
                         if (!string.IsNullOrEmpty(workFlowResult.Message))
                         {
                             flag = false;
+                            ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", j + ":" + workFlowResult.Message);
                         }
                     }
                     else
@@ -235,6 +236,7 @@ namespace ALSAREL.Site.MMS
                         if (!string.IsNullOrEmpty(workFlowResult.Message))
                         {
                             flag = false;
+                            ShowMsgHelper.ShowMessageBoxNotifyNoResult("提示", j + ":" + workFlowResult.Message);
                         }
                     }
                     else
@@ -243,12 +245,13 @@ namespace ALSAREL.Site.MMS
                     }
                 }                
             }
-            // Any workflow failure hides the message and skips the grid reload.
-            if (flag)
+            // A workflow failure is reported for its task above and hides only the success message;
+            // the tasks not yet reserved are still named and the grid is reloaded.
+            if (flag || !string.IsNullOrEmpty(msg))
             {
                 ShowMsgHelper.ShowMessageBoxAlert("提示", string.IsNullOrEmpty(msg)?"提交成功":msg + "尚未保存预约！");
-                gpnlOrder.GetStore().Reload();
             }
+            gpnlOrder.GetStore().Reload();
 
         }
 

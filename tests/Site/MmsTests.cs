@@ -20,10 +20,10 @@ namespace ALSAREL.Tests.Site
         private readonly SiteClient admin = SiteClient.SignedIn("admin", "admin123");
 
         /// <summary>A new task of the seeded bill line (two designed processes), moved on to the given status.</summary>
-        private string Task(string status)
+        private string Task(string status, string bill = "BL2026001")
         {
             string id = "P" + manufacture.GetTaskNo();
-            Assert.Equal(1, manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = id, PARENT_ID = "100000", MATERIAL_ID = "CP-001", MATERIAL_NAME = "换热器", MATERIAL_NUM = 7, BILL_ID = "BL2026001", STATUS = "G0" }));
+            Assert.Equal(1, manufacture.AddNewTask(new MMS_ORDER { ORDER_ID = id, PARENT_ID = "100000", MATERIAL_ID = "CP-001", MATERIAL_NAME = "换热器", MATERIAL_NUM = 7, BILL_ID = bill, STATUS = "G0" }));
             while (Status(id) != status) Assert.Equal("", process.RunManufactureProcess(id, 0, Status(id)).Message);
             return id;
         }
@@ -132,6 +132,10 @@ namespace ALSAREL.Tests.Site
             {
                 DbHelper.Execute("delete from WMS_INVENTORY where P_ID=@id", new { id });
             }
+            // A task whose bill needs no material goes on at once; submitted again from the same page, it is refused with the workflow's reason.
+            string bare = "MMS/MaterialAppointDetail.aspx?MODE=1&ID=" + Task("J4", "NONE") + "%7C";
+            Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(bare, "SubmitAppoint", new object[] { "[]" })));
+            Assert.Contains("不在步骤", SiteClient.Messages(admin.DirectMethod(bare, "SubmitAppoint", new object[] { "[]" })));
         }
 
         [Fact]
