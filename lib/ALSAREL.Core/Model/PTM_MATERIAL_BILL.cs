@@ -14,7 +14,7 @@ namespace ALSAREL.Core.Model
         public string SPEC_DSCR { get; set; }
         public string TEXTURE_DSCR { get; set; }
         public int MATERIAL_NUM { get; set; }
-        public int MATERIAL_PRICE { get; set; }
+        public decimal MATERIAL_PRICE { get; set; }
         public string INVENTORY_STATUS { get; set; }
         public double PURCHASE_NUM { get; set; }
         public int BILL_CONFIRM_FLAG { get; set; }

@@ -124,7 +124,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
             pTM_MATERIAL_BILL.MATERIAL_ID = txtMATERIAL_ID.Text;
             pTM_MATERIAL_BILL.MATERIAL_NAME = txtMATERIAL_NAME.Text;
             pTM_MATERIAL_BILL.MATERIAL_NUM = Convert.ToInt32(txtMATERIAL_NUM.Text);
-            pTM_MATERIAL_BILL.MATERIAL_PRICE = Convert.ToInt32(txtMATERIAL_PRICE.Text);
+            pTM_MATERIAL_BILL.MATERIAL_PRICE = Convert.ToDecimal(txtMATERIAL_PRICE.Text);
             pTM_MATERIAL_BILL.P_ID = CommonHelper.GetGuid;
             pTM_MATERIAL_BILL.TASK_ID = hidTask_ID.Text;
             pTM_MATERIAL_BILL.SPEC_DSCR = txtSPEC_DSCR.Text;
@@ -170,7 +170,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
                 if (d.ContainsKey("MATERIAL_NUMS"))
                     pTM_MATERIAL_BILL.MATERIAL_NUM = Convert.ToInt32(d["MATERIAL_NUMS"].ToString());
                 if (d.ContainsKey("MATERIAL_PRICE"))
-                    pTM_MATERIAL_BILL.MATERIAL_PRICE = Convert.ToInt32(d["MATERIAL_PRICE"].ToString());
+                    pTM_MATERIAL_BILL.MATERIAL_PRICE = Convert.ToDecimal(d["MATERIAL_PRICE"].ToString());
                 pTM_MATERIAL_BILL.P_ID = CommonHelper.GetGuid;
                 pTM_MATERIAL_BILL.TASK_ID = hidTask_ID.Text;
                 pTM_MATERIAL_BILL.SPEC_DSCR = d["SPEC_DSCR"] == null ? null : d["SPEC_DSCR"].ToString();
@@ -191,7 +191,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
                 if (_d.ContainsKey("MATERIAL_NUMS"))
                     _pTM_MATERIAL_BILL.MATERIAL_NUM = Convert.ToInt32(_d["MATERIAL_NUMS"].ToString());
                 if (_d.ContainsKey("MATERIAL_PRICE"))
-                    _pTM_MATERIAL_BILL.MATERIAL_PRICE = Convert.ToInt32(_d["MATERIAL_PRICE"].ToString());
+                    _pTM_MATERIAL_BILL.MATERIAL_PRICE = Convert.ToDecimal(_d["MATERIAL_PRICE"].ToString());
                 _pTM_MATERIAL_BILL.P_ID = CommonHelper.GetGuid;
                 _pTM_MATERIAL_BILL.TASK_ID = hidTask_ID.Text;
                 _pTM_MATERIAL_BILL.SPEC_DSCR = _d["SPEC_DSCR"] == null ? null : _d["SPEC_DSCR"].ToString();

@@ -147,7 +147,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
                 ptmMaterialBill.MATERIAL_ID = txtMATERIAL_ID.Text;
                 ptmMaterialBill.MATERIAL_NAME = txtMATERIAL_NAME.Text;
                 ptmMaterialBill.MATERIAL_NUM = Convert.ToInt32(txtMATERIAL_NUM.Text);
-                ptmMaterialBill.MATERIAL_PRICE = Convert.ToInt32(txtMATERIAL_PRICE.Text);
+                ptmMaterialBill.MATERIAL_PRICE = Convert.ToDecimal(txtMATERIAL_PRICE.Text);
                 ptmMaterialBill.P_ID = hidP_ID.Text;
                 ptmMaterialBill.TASK_ID = hidTask_ID.Text;
 
@@ -198,7 +198,7 @@ namespace ALSAREL.Site.PTM.CostMaterial
                     ptmMaterialBill.MATERIAL_ID = row["MATERIAL_ID"].ToString();
                     ptmMaterialBill.MATERIAL_NAME = row["MATERIAL_NAME"].ToString();
                     ptmMaterialBill.MATERIAL_NUM = Convert.ToInt32(row["MATERIAL_NUMS"].ToString());
-                    ptmMaterialBill.MATERIAL_PRICE = Convert.ToInt32(row["MATERIAL_PRICE"].ToString());
+                    ptmMaterialBill.MATERIAL_PRICE = Convert.ToDecimal(row["MATERIAL_PRICE"].ToString());
                     ptmMaterialBill.P_ID = hidP_ID.Text;
                     ptmMaterialBill.TASK_ID = hidTask_ID.Text;
                     ptmMaterialBill.SPEC_DSCR = row["SPEC_DSCR"] == null ? null : row["SPEC_DSCR"].ToString();
