@@ -34,7 +34,7 @@
         function addSelected() {
             var g = function (id) { return document.getElementById(id); }, dept = document.querySelector('#cbxdeptname select');
             var rows = selectedRecords('gpnl').map(function (r) {
-                var d = { PROCESS_NAME: r.PROCESS_NAME, PROCESS_DSCR: r.PROCESS_DSCR || '', process_code: g('a_process_code').value, hour: g('a_hour').value, hourunit: g('a_hourunit').value,
+                var d = { PROCESS_ID: r.PROCESS_ID, PROCESS_NAME: r.PROCESS_NAME, PROCESS_DSCR: r.PROCESS_DSCR || '', process_code: g('a_process_code').value, hour: g('a_hour').value, hourunit: g('a_hourunit').value,
                     ischeck: g('a_ischeck').checked ? '是' : '否', isprepare: g('a_isprepare').checked ? '是' : '否' };
                 if (dept && dept.value) d.dept_name = dept.value;
                 return d;

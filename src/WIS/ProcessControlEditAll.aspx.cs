@@ -106,6 +106,7 @@ namespace ALSAREL.Site.WIS
             foreach (Dictionary<string, string> d in dic)
             {
                 _m = new ALSAREL.Core.Model.WIS_processbill();
+                _m.process_id = d["PROCESS_ID"];
                 _m.process_name = d["PROCESS_NAME"];
                 _m.process_dscr = d["PROCESS_DSCR"];
                 _m.bomver_id =int.Parse(Request.QueryString["bomverID"]);

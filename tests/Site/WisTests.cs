@@ -127,12 +127,14 @@ namespace ALSAREL.Tests.Site
             DbHelper.Execute("insert into BOM_MATERIAL (MATERIAL_ID, MATERIAL_NAME, MATERIAL_RESOURCE_DSCR, MATERIAL_TYPE, MATERIAL_TYPE_DSCR, UNIT) values (@material, '泵体', '自制', '3', '成品', '台')", new { material });
             Assert.Contains(material, admin.Get(Wis + "CreatePplan.aspx").Content.ReadAsStringAsync().Result);
             Assert.Contains("泵体", (string)admin.DirectMethod(Wis + "CreatePplan.aspx", "loadBomInfomation", null, new { material_id = material })["updates"]["material_name"]);
-            var plan = new { pplan_code = code, material_id = material, pplan_num = "10", material_name = "泵体", material_type = "成品", current_num = "0", pplan_start = "2026-12-01", pplan_complete = "2026-12-20", txtnotes = "急" };
+            var plan = new { pplan_code = code, material_id = material, pplan_num = "10", material_name = "泵体", material_type = "成品", current_num = "", pplan_start = "2026-12-01", pplan_complete = "2026-12-20", txtnotes = "急" };
             admin.DirectEvent(Wis + "CreatePplan.aspx", "EditUserInfo.Click", plan);
             Assert.Contains("计划号已存在", SiteClient.Messages(admin.DirectEvent(Wis + "CreatePplan.aspx", "EditUserInfo.Click", plan)));
 
             string edit = Wis + "EditPplan.aspx?ID=" + code;
             Assert.Contains("value=\"3\"", admin.Get(edit).Content.ReadAsStringAsync().Result);
+            Assert.Contains("成品", (string)admin.DirectMethod(edit, "loadBomInfomation", null, new { material_id = material, material_id_text = material })["updates"]["material_type"]);
+            Assert.Contains("计划数量必须为整数", SiteClient.Messages(admin.DirectEvent(edit, "EditUserInfo.Click", new { pplan_code = code, material_id = material, pplan_num = "", pplan_start = "2026-12-01", pplan_complete = "2026-12-21", txtnotes = "改" })));
             admin.DirectEvent(edit, "EditUserInfo.Click", new { pplan_code = code, material_id = material, pplan_num = "12", material_name = "泵体", material_type = "3", current_num = "", pplan_start = "2026-12-01", pplan_complete = "2026-12-21", txtnotes = "改" });
             DataRow row = Row("select * from WIS_pplan where pplan_code=@code", new { code });
             Assert.Equal(new object[] { 12, "3", "改", 1 }, new[] { row["pplan_num"], row["jh_material_type"], row["notes"], row["typeid"] });
@@ -247,6 +249,10 @@ namespace ALSAREL.Tests.Site
                 new[] { "1", "20", "装配", "总装", "2", "分钟", "是", "否" })["updates"]["gpnlDataDetail"]);
             admin.DirectEvent(import, "btnImport.Click", new { hdnJson = "[{\"process_code\":\"20\",\"process_name\":\"装配\",\"hour\":\"2\",\"hourunit\":\"分钟\",\"ischeck\":\"1\",\"isprepare\":\"0\"}]" });
             Assert.Equal("10:下料:1800,20:装配:120", Convert.ToString(DbHelper.Scalar("select group_concat(concat(process_code, ':', process_name, ':', standhour) order by process_code) from WIS_processbill where bomver_id=@target", new { target })));
+            // A step added from the process catalogue keeps the catalogue's process id.
+            admin.DirectEvent(Wis + "ProcessControlEditAll.aspx?MeterialID=" + product + "&bomverID=" + v, "btnSave.Click", null, new { Values = "[{\"PROCESS_ID\":\"P01\",\"PROCESS_NAME\":\"切割\","
+                + "\"PROCESS_DSCR\":\"数控切割\",\"process_code\":\"30\",\"hour\":\"1\",\"hourunit\":\"分钟\",\"ischeck\":\"否\",\"isprepare\":\"否\"}]" });
+            Assert.Equal("P01", DbHelper.Scalar("select process_id from WIS_processbill where bomver_id=@v and process_code='30'", new { v }));
 
             admin.DirectEvent(Wis + "ProcessUploadFile.aspx?materialID=" + product + "&probillID=" + id, "SaveInfo.Click", new { Version = "A", IsDefault = "是", DocType = "操作说明" });
             int file = Convert.ToInt32(DbHelper.Scalar("select prof_id from WIS_processfile where probill_id=@id", new { id }));
