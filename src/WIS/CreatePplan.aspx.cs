@@ -83,7 +83,7 @@ namespace ALSAREL.Site.WIS
                 plan.jh_material_SPEC_DSCR = material_spec_dscr.Text;
                 plan.pp_begin = Convert.ToDateTime(pplan_start.Value);
                 plan.pp_complete = Convert.ToDateTime(pplan_complete.Value);
-                plan.INVENTORY_NUM = int.Parse(current_num.Text.ToString().Trim());
+                plan.INVENTORY_NUM = current_num.Text.Trim() == "" ? 0 : int.Parse(current_num.Text.ToString().Trim());
                 plan.pp_create_username = new LoginUserInfo().UserName;
                 plan.pp_create_userid = new LoginUserInfo().UserID;
                 plan.pp_create_time = DateTime.Now;

@@ -84,7 +84,13 @@ namespace ALSAREL.Site.WIS
             else
             {
                 model.pplan_code= Request.Form["pplan_code"].ToString();
-                model.pplan_num = int.Parse(Request.Form["pplan_num"]);
+                int pplanNum;
+                if (!int.TryParse(Request.Form["pplan_num"], out pplanNum))
+                {
+                    X.Msg.Alert("提示", "计划数量必须为整数！").Show();
+                    return;
+                }
+                model.pplan_num = pplanNum;
                 model.jh_material_id = Request.Form["material_id"];
                 model.jh_material_name = Request.Form["material_name"];
                 model.jh_material_sort = Request.Form["material_sort"];
@@ -145,7 +151,7 @@ namespace ALSAREL.Site.WIS
             this.material_id.Text = mtID;
             this.material_name.Text = bomls.Rows[0]["MATERIAL_NAME"].ToString();
             this.material_unit.Text = bomls.Rows[0]["UNIT"].ToString();
-            this.material_type.Text = bomls.Rows[0]["MATERIAL_TYPE"].ToString();
+            this.material_type.Text = bomls.Rows[0]["MATERIAL_TYPE_DSCR"].ToString();
             this.material_sort.Text = bomls.Rows[0]["MATERIAL_SORT_DSCR"].ToString();
             this.material_dscr.Text = bomls.Rows[0]["TEXTURE_DSCR"].ToString();
             this.material_spec_dscr.Text = bomls.Rows[0]["SPEC_DSCR"].ToString();
