@@ -477,6 +477,7 @@ namespace ALSAREL.Site.PTM
                 this.cbxGuaranteeFlag.SetValue(da.Rows[i]["GUARANTEE_FLAG"].ToString());
                 this.DateHandleDate.Text = da.Rows[i]["HANDLE_DATE"].ToString();
                 this.cbxSatisfactionType.SetValue(da.Rows[i]["SATISFACTION_TYPE"].ToString());
+                this.cbxHandleMethod.SetValue(da.Rows[i]["HANDLE_METHOD"].ToString());
 
             }
 
@@ -535,7 +536,7 @@ namespace ALSAREL.Site.PTM
                     htlml.BATCH_CODE = this.cbxBATCH_CODE.Value.ToString();
                     htlml.PROBLEM_DSCR = this.txtProblemDscr.Text;
                     htlml.REASON = this.txtReason.Text;
-                    htlml.HANDLE_METHOD = null;
+                    htlml.HANDLE_METHOD = this.cbxHandleMethod.SelectedItem.Value;
                     htlml.HANDLE_RESULT = this.txtHandleResult.Text;
                     htlml.CUSTOMER_EVALUATION = this.txtCustomerEvaluation.Text;
                     htlml.SATISFACTION_TYPE = Convert.ToInt32(this.cbxSatisfactionType.Value);
@@ -600,7 +601,7 @@ namespace ALSAREL.Site.PTM
                     disls.BATCH_CODE = this.cbxBATCH_CODE.Value.ToString();
                     disls.PROBLEM_DSCR = this.txtProblemDscr.Text;
                     disls.REASON = this.txtReason.Text;
-                    disls.HANDLE_METHOD = null;
+                    disls.HANDLE_METHOD = this.cbxHandleMethod.SelectedItem.Value;
                     disls.HANDLE_RESULT = this.txtHandleResult.Text;
                     disls.CUSTOMER_EVALUATION = this.txtCustomerEvaluation.Text;
                     disls.SATISFACTION_TYPE = Convert.ToInt32(this.cbxSatisfactionType.Value);

@@ -147,7 +147,7 @@ namespace ALSAREL.Site.PTM
                 str.BATCH_CODE = this.cbxBATCH_CODE.SelectedItem.Text;
                 str.PROBLEM_DSCR = this.txtProblemDscr.Text;
                 str.REASON = this.txtReason.Text;
-                str.HANDLE_METHOD = null;
+                str.HANDLE_METHOD = this.cbxHandleMethod.SelectedItem.Value;
                 str.HANDLE_RESULT = this.txtHandleResult.Text;
                 str.CUSTOMER_EVALUATION = this.txtCustomerEvaluation.Text;
                 str.SATISFACTION_TYPE = Convert.ToInt32(this.cbxSatisfactionType.Value);

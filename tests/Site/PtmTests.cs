@@ -36,9 +36,16 @@ namespace ALSAREL.Tests.Site
             string problem = Guid.NewGuid().ToString();
             var form = new { cbxMKM_ORDER = "乙公司", cbxMKM_ORDER_text = "乙公司", ComboBox1 = "XS2026PTM01", ComboBox1_text = "XS2026PTM01", cbxCONTACTOR_text = "李四",
                 cbxBATCH_CODE = "B2026PTM", cbxBATCH_CODE_text = "B2026PTM", cbxProductOrder = "CP-001", cbxProductOrder_text = "换热器", cbxGuaranteeFlag = "0",
-                cbxSatisfactionType = "4", DateHandleDate = "2026-12-14", txtProblemDscr = problem };
+                cbxSatisfactionType = "4", DateHandleDate = "2026-12-14", txtProblemDscr = problem, cbxHandleMethod = "2" };
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(page, "btnSave.Click", form)));
             Assert.Equal("CP-001", DbHelper.Scalar("select MATERIAL_ID from PTM_TASK where PROBLEM_DSCR=@problem and ORDER_ID='XS2026PTM01'", new { problem }));
+            // The edit form shows the handle method saved and keeps the one picked.
+            string id = (string)DbHelper.Scalar("select TASK_ID from PTM_TASK where PROBLEM_DSCR=@problem", new { problem }), edit = "PTM/Manage/EditAfterSales.aspx?TaskId=" + id;
+            Assert.Contains("value=\"2\" selected", admin.Get(edit).Content.ReadAsStringAsync().Result);
+            var edited = new { txtTaskId = id, cbxMKM_ORDER_text = "乙公司", ComboBox1 = "XS2026PTM01", ComboBox1_text = "XS2026PTM01", cbxBATCH_CODE_text = "B2026PTM", cbxProductOrder = "CP-001",
+                cbxProductOrder_text = "换热器", cbxGuaranteeFlag = "0", cbxSatisfactionType = "4", DateHandleDate = "2026-12-14", txtProblemDscr = problem, cbxHandleMethod = "3" };
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(edit, "btnSave.Click", edited)));
+            Assert.Equal("3", DbHelper.Scalar("select HANDLE_METHOD from PTM_TASK where TASK_ID=@id", new { id }));
         }
 
         [Fact]
@@ -50,8 +57,8 @@ namespace ALSAREL.Tests.Site
             JObject edit = (JObject)admin.DirectMethod(Manage, "show", new object[] { "[{\"TASK_ID\":\"" + id + "\"}]" }, new { cbxBATCH_CODE = "" })["updates"];
             Assert.Contains(edit.Properties(), u => ((string)u.Value).Contains("value=\"B2026PTM\" selected"));
             admin.DirectEvent(Manage, "btnSave.Click", new { hidSaveType = "2", txtTaskId = id, txtCUSTOMER = "乙公司", txtCONTACTOR = "王五", cbxBATCH_CODE_text = "B2026PTM",
-                cbxBATCH_CODE = "B2026PTM", txtTaskValue = "3", cbxGuaranteeFlag = "1", cbxSatisfactionType = "2", DateHandleDate = "2026-12-14" });
-            Assert.Equal("王五", DbHelper.Scalar("select CUSTOM_CONTACTOR from PTM_TASK where TASK_ID=@id", new { id }));
+                cbxBATCH_CODE = "B2026PTM", txtTaskValue = "3", cbxGuaranteeFlag = "1", cbxSatisfactionType = "2", DateHandleDate = "2026-12-14", cbxHandleMethod = "1" });
+            Assert.Equal("王五1", DbHelper.Scalar("select concat(CUSTOM_CONTACTOR, HANDLE_METHOD) from PTM_TASK where TASK_ID=@id", new { id }));
             admin.DirectEvent(Manage, "btnSaveCost.Click", new { hidTask_ID = id, item_id = "PTM_COST_TRAVEL", cost_num = "300", cost_person = "王五", start_date = "2026-12-01", end_date = "2026-12-03" });
             Assert.Contains((JArray)admin.DirectEvent(Manage, "StoreSaleCost.Read", new { hidTask_ID = id })["data"], c => (string)c["ITEM_NAME"] == "差旅费" && (int)c["COST_NUM"] == 300);
             Assert.Contains("提交成功", SiteClient.Messages(admin.DirectMethod(Manage, "RepairRequest", new object[] { id, "" })));
@@ -93,14 +100,18 @@ namespace ALSAREL.Tests.Site
             admin.DirectMethod(Manage, "RepairRequest", new object[] { id, "" });
             string add = "PTM/CostMaterial/AddCostMaterial.aspx?TASK_ID=" + id, list = "PTM/CostMaterial/CostMaterialPage.aspx";
             Assert.Contains((JArray)admin.DirectEvent(add, "Store.Read", new { hidTask_ID = id })["data"], m => (string)m["MATERIAL_ID"] == "PTM-SEAL");
-            string stock = "[{\"MATERIAL_ID\":\"GB_6_Q235\",\"MATERIAL_NAME\":\"钢板\",\"SPEC_DSCR\":\"6mm\",\"TEXTURE_DSCR\":\"Q235B\",\"MATERIAL_NUMS\":\"3\",\"MATERIAL_PRICE\":\"5\"}]";
+            string stock = "[{\"MATERIAL_ID\":\"GB_6_Q235\",\"MATERIAL_NAME\":\"钢板\",\"SPEC_DSCR\":\"6mm\",\"TEXTURE_DSCR\":\"Q235B\",\"MATERIAL_NUMS\":\"3\",\"MATERIAL_PRICE\":\"5.5\"}]";
             string bom = "[{\"MATERIAL_ID\":\"PTM-SEAL\",\"MATERIAL_NAME\":\"密封圈\",\"SPEC_DSCR\":\"DN800\",\"TEXTURE_DSCR\":null,\"MATERIAL_NUMS\":\"2\",\"MATERIAL_PRICE\":\"1\"}]";
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(add, "AddPcureNeedMaterialSelect", new object[] { stock, bom }, new { hidTask_ID = id })));
             Assert.Contains((JArray)admin.DirectEvent(list, "stateStore.Read")["data"], t => (string)t["TASK_ID"] == id);
+            Assert.Equal(5.5m, DbHelper.Scalar("select MATERIAL_PRICE from PTM_MATERIAL_BILL where TASK_ID=@id and MATERIAL_ID='GB_6_Q235'", new { id }));
+            Assert.Contains("保存成功", SiteClient.Messages(admin.DirectEvent(add, "btnSave.Click", new { hidTask_ID = id, txtMATERIAL_ID = "PTM-BOLT", txtMATERIAL_NAME = "螺栓", txtMATERIAL_NUM = "4", txtMATERIAL_PRICE = "0.75" })));
+            Assert.Equal(0.75m, DbHelper.Scalar("select MATERIAL_PRICE from PTM_MATERIAL_BILL where TASK_ID=@id and MATERIAL_ID='PTM-BOLT'", new { id }));
             string seal = (string)DbHelper.Scalar("select P_ID from PTM_MATERIAL_BILL where TASK_ID=@id and MATERIAL_ID='PTM-SEAL'", new { id });
             string edit = "PTM/CostMaterial/EditCostMaterial.aspx?TaskId=" + id + "&P_ID=" + seal;
-            admin.DirectEvent(edit, "btnSave.Click", new { hidTask_ID = id, hidP_ID = seal, txtMATERIAL_ID = "PTM-SEAL", txtMATERIAL_NAME = "密封圈", txtMATERIAL_NUM = "6", txtMATERIAL_PRICE = "1",
+            admin.DirectEvent(edit, "btnSave.Click", new { hidTask_ID = id, hidP_ID = seal, txtMATERIAL_ID = "PTM-SEAL", txtMATERIAL_NAME = "密封圈", txtMATERIAL_NUM = "6", txtMATERIAL_PRICE = "1.5",
                 hidCREATE_USER = "admin", hidCREATE_DATE = "2026-12-14 08:00:00" });
+            Assert.Equal(1.5m, DbHelper.Scalar("select MATERIAL_PRICE from PTM_MATERIAL_BILL where P_ID=@seal", new { seal }));
             int instance = Convert.ToInt32(DbHelper.Scalar("select max(ID) from WfProcessInstance where RecordGUID=@id", new { id }));
             string form = "PTM/CostMaterial/PTMMATERIAL.aspx?ProcessInstanceID=" + instance + "&ActivityGUID=fb490b68-01be-465a-b9fb-f8f46fd884f1";
             JArray rows = (JArray)admin.DirectEvent(form, "storeMaterial.Read", new { hidtaskid = id })["data"];

@@ -108,6 +108,7 @@ namespace ALSAREL.Site.PTM.Manage
                 this.txtProblemDscr.Text  = _dt.Rows[i]["PROBLEM_DSCR"].ToString();
                 this.txtReason.Text = _dt.Rows[i]["REASON"].ToString();
                 this.txtHandleResult.Text  = _dt.Rows[i]["HANDLE_RESULT"].ToString();
+                this.cbxHandleMethod.SetValue(_dt.Rows[i]["HANDLE_METHOD"].ToString());
 
                 // These set the value on the currently selected item rather than selecting by
                 // value.
@@ -215,8 +216,7 @@ namespace ALSAREL.Site.PTM.Manage
             task.BATCH_CODE = this.cbxBATCH_CODE.SelectedItem.Text;//订单批次编号
             task.PROBLEM_DSCR = txtProblemDscr.Text;
             task.REASON = txtReason.Text;
-            // This is always saved as null; cbxHandleMethod is not read here.
-            task.HANDLE_METHOD = null;
+            task.HANDLE_METHOD = this.cbxHandleMethod.SelectedItem.Value;
             task.HANDLE_RESULT = txtHandleResult.Text;
             task.CUSTOMER_EVALUATION = txtCustomerEvaluation.Text;
             // Convert.ToInt32 turns a null value into 0 but throws on non-numeric text.
