@@ -190,6 +190,7 @@ namespace ALSAREL.Site.PMS
                 }
                 catch (Exception)
                 {
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("提示", "<font color='red'>保存失败！</font>");
                 }
             }
 
@@ -270,6 +271,7 @@ namespace ALSAREL.Site.PMS
                 }
                 catch (Exception)
                 {
+                    ShowMsgHelper.ShowMessageBoxAlertNoResult("提示", "<font color='red'>保存失败！</font>");
                 }
             }
         }

@@ -201,6 +201,9 @@ namespace ALSAREL.Tests.Site
             var form = new { txtSupplierId = code, txtSupplierName = "测试供应商" };
             Assert.Contains("保存成功", SiteClient.Messages(admin.DirectMethod(page, "gpSupplierAddSaveNew", new object[] { sorts }, form)));
             Assert.Contains("编码已存在", SiteClient.Messages(admin.DirectMethod(page, "gpSupplierAddSaveNew", new object[] { sorts }, form)));
+            // A telephone longer than its column is refused by the database, and the page says so.
+            var tooLong = new { txtSupplierId = code + "x", txtSupplierName = "测试供应商", txtTelphone = new string('1', 60) };
+            Assert.Contains("保存失败", SiteClient.Messages(admin.DirectMethod(page, "gpSupplierAddSaveNew", new object[] { sorts }, tooLong)));
             Assert.Equal("[100101]", Scalar("select PRDCT_SORT from PMS_SUPPLIER where SUPPLIER_ID=@code", new { code = code.ToUpper() }));
             Assert.False((bool)admin.DirectEvent(page, "txtSupplierId.RemoteValidation", form)["valid"]);
 
